@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[System.Serializable]
+public class DayMonthType
+{
+    public int day;
+    public int month;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PlayerRetrainingTimer
+{
+    public short pID;
+    public short countdown;
+    public PlayingPosition newPos;
+}

@@ -1,0 +1,26 @@
+public class StaffFilter
+{
+	public string _name = string.Empty;
+
+	public bool _interested = true;
+
+	public int _minAge;
+
+	public int _maxAge = 100;
+
+	public int _minRating;
+
+	public int _maxRating = 100;
+
+	public int _minWage;
+
+	public int _maxWage = 1000000;
+
+	public StaffType _staffRole = StaffType.Max;
+
+	public string contractStatus = "All";
+
+	public PlayStyle _playStyle = PlayStyle.max;
+
+	public int sortOrder;
+}

@@ -1,0 +1,4 @@
+public enum ChangeFrequency
+{
+    Daily = 0, AfterGame, Monthly 
+}

@@ -1,0 +1,5 @@
+public enum ConstructionType
+{
+    stadium = 0, seating, facilities, trainingGround, academy,
+    fitness, medical, max
+}

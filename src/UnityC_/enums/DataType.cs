@@ -1,0 +1,4 @@
+public enum DataType
+{
+    User = 0, Player, Manager, HeadCoach
+}

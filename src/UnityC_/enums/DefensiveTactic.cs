@@ -1,0 +1,4 @@
+public enum DefensiveTactic
+{
+    DropOff = 0, Balanced, HighPressing
+}

@@ -1,0 +1,4 @@
+public enum FocusTarget
+{
+    Stadium = 0, Facilities, YouthGround, TrainingGround, FitnessCenter, MedicalCenter, Count
+}

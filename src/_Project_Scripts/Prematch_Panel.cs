@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Prematch_Panel : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}
