@@ -6,7 +6,6 @@ using System;
 using System.Linq;
 using UnityEngine.UI;
 using System.Globalization;
-using CSD.Data;
 
 using Random = UnityEngine.Random;
 

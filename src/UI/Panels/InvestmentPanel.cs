@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Facebook.Unity;
 using I2.Loc;
 
 public class InvestmentPanel : BasePanel

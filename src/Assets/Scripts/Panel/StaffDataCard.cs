@@ -3,9 +3,7 @@ using System;
 
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using UnityEngine.Assertions;
 
-using Utility;
 
 public class StaffDataCard : MonoBehaviour {
 

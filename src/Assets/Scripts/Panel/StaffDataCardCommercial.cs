@@ -1,8 +1,6 @@
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
-using Utility;
 
 public class StaffDataCardCommercial : StaffDataCardExtraBase {
 

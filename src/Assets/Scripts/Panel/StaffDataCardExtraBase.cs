@@ -2,7 +2,6 @@ using UnityEngine;
 
 using UnityEngine.UI;
 
-using Utility;
 
 public class StaffDataCardExtraBase : MonoBehaviour {
 

@@ -2,9 +2,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using UnityEngine.Serialization;
 using UnityEngine.UI;
-using TMPro;
 using Newtonsoft.Json;
 
 public class StaffController

@@ -1,9 +1,6 @@
 using UnityEngine;
-using DG.Tweening;
-using TMPro;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using AlraLix;
 
 
 public class MatchKit

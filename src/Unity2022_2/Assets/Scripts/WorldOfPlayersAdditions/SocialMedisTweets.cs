@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using MelriLio_Enums;
+using static MelriLio_Enums;
 
 public class SocialMedisTweets : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine.UI;
 using UnityEngine;
-using UnityEngine.Assertions;
 using I2.Loc;
 
 public class DisplayArrow : MonoBehaviour

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using MelriLio_Enums;
+using static MelriLio_Enums;
 using I2.Loc;
 using System.Collections;
 using System.Collections.Generic;
