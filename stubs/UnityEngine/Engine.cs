@@ -15,7 +15,8 @@
 //       Runs frames until done() holds (true) or maxFrames have run (false).
 //   Engine.Reset()
 //       Forgets every object (they then equal null), the scene, time, coroutines, Invoke calls, the pending
-//       scene load, logged exceptions, Application.Quit and the PlayerPrefs cache (the file stays).
+//       scene load, logged exceptions, Application.Quit, the frame rate, the screen orientation, the current
+//       EventSystem and the PlayerPrefs cache (the file stays).
 //   Engine.ActiveScene, Engine.FrameCount, Engine.QuitRequested
 //   Engine.Exceptions: what the game's messages, coroutines and Invoke calls threw; as in Unity each is logged
 //       and the frame goes on.
@@ -92,14 +93,14 @@ namespace UnityEngine
 			try
 			{
 				build();
+				foreach (Component component in _unfilled.ToArray())
+					Fill(component);
 			}
 			finally
 			{
 				_building = false;
+				_unfilled.Clear();
 			}
-			foreach (Component component in _unfilled.ToArray())
-				Fill(component);
-			_unfilled.Clear();
 			foreach (GameObject gameObject in _objects.ToArray())
 			{
 				if (gameObject.transform.parent == null)
@@ -145,6 +146,9 @@ namespace UnityEngine
 			FrameCount = 0;
 			ActiveScene = "";
 			QuitRequested = false;
+			Application.targetFrameRate = -1;
+			Screen.orientation = ScreenOrientation.LandscapeLeft;
+			EventSystems.EventSystem.current = null;
 			PlayerPrefs.Forget();
 		}
 
@@ -288,7 +292,7 @@ namespace UnityEngine
 			Component component = (Component)Activator.CreateInstance(type, true);
 			component.gameObject = gameObject;
 			gameObject._components.Add(component);
-			if (_building)
+			if (_building && _fillChain.Count == 0)
 				_unfilled.Add(component);
 			else
 				Fill(component);
@@ -311,8 +315,10 @@ namespace UnityEngine
 		}
 
 		// In place of scene and prefab files: each serialized field (public or [SerializeField], not
-		// [HideInInspector]/[NonSerialized]) left null gets a placeholder child object carrying the component it
-		// names (GameObject: the child itself). A field of one of the game's managers (a type keeping a static
+		// [NonSerialized]) is read as Unity's serializer leaves it: a field of one of the game's [Serializable]
+		// classes holds an instance, so do the elements of an array of them. Any other such field left null
+		// (and not [HideInInspector]) gets a placeholder child object carrying the component it names
+		// (GameObject: the child itself); a field of one of the game's managers (a type keeping a static
 		// instance of itself) gets the live one. Placeholders of the game's types nest PlaceholderDepth deep and
 		// never repeat a type of their chain; arrays and lists are empty.
 		static void Fill(Component component)
@@ -321,14 +327,33 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (!(field.IsPublic || field.IsDefined(typeof(SerializeField))) || (field.Attributes & FieldAttributes.NotSerialized) != 0 || field.IsInitOnly
-						|| field.IsDefined(typeof(HideInInspector)) || field.GetValue(component) != null)
+					if (!(field.IsPublic || field.IsDefined(typeof(SerializeField))) || (field.Attributes & FieldAttributes.NotSerialized) != 0 || field.IsInitOnly)
 						continue;
-					object value = Placeholder(component, field.FieldType, field.Name);
-					if (value != null)
-						field.SetValue(component, value);
+					object value = field.GetValue(component);
+					if (value == null && SerializedClass(field.FieldType, component))
+						field.SetValue(component, Activator.CreateInstance(field.FieldType));
+					else if (value is Array array && SerializedClass(field.FieldType.GetElementType(), component))
+					{
+						for (int i = 0; i < array.Length; i++)
+						{
+							if (array.GetValue(i) == null)
+								array.SetValue(Activator.CreateInstance(field.FieldType.GetElementType()), i);
+						}
+					}
+					else if (value == null && !field.IsDefined(typeof(HideInInspector)))
+					{
+						value = Placeholder(component, field.FieldType, field.Name);
+						if (value != null)
+							field.SetValue(component, value);
+					}
 				}
 			}
+		}
+
+		static bool SerializedClass(Type type, Component owner)
+		{
+			return type.IsClass && !type.IsAbstract && type.Assembly == owner.GetType().Assembly && (type.Attributes & TypeAttributes.Serializable) != 0
+				&& !typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null;
 		}
 
 		static object Placeholder(Component owner, Type type, string name)
