@@ -61,6 +61,10 @@ namespace UnityEngine
 
 	public sealed class AudioSource : AudioBehaviour
 	{
+		public AudioClip clip { get; set; }
+
+		public bool loop { get; set; }
+
 		public bool isPlaying
 		{
 			get { return false; }

@@ -314,13 +314,13 @@ namespace UnityEngine
 			return null;
 		}
 
-		// In place of scene and prefab files: each serialized field (public or [SerializeField], not
-		// [NonSerialized]) is read as Unity's serializer leaves it: a field of one of the game's [Serializable]
-		// classes holds an instance, so do the elements of an array of them. Any other such field left null
-		// (and not [HideInInspector]) gets a placeholder child object carrying the component it names
-		// (GameObject: the child itself); a field of one of the game's managers (a type keeping a static
-		// instance of itself) gets the live one. Placeholders of the game's types nest PlaceholderDepth deep and
-		// never repeat a type of their chain; arrays and lists are empty.
+		// In place of scene and prefab files: each serialized field (public or [SerializeField], not [NonSerialized])
+		// is read as Unity's serializer leaves it: a field of one of the game's [Serializable] classes holds an
+		// instance, so do the elements of an array of them. Any other such field left null (and not
+		// [HideInInspector]) gets a placeholder child object carrying the component it names (GameObject: the child
+		// itself). A field of one of the game's types gets instead, for a manager (a type keeping a static instance
+		// of itself), the live one, else one the scene put under the owner. Placeholders of the game's types nest
+		// PlaceholderDepth deep and never repeat a type of their chain; arrays and lists are empty.
 		static void Fill(Component component)
 		{
 			for (Type type = component.GetType(); type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component); type = type.BaseType)
@@ -374,6 +374,11 @@ namespace UnityEngine
 				{
 					foreach (Object live in FindObjects(type, true))
 						return live;
+				}
+				foreach (Component child in owner.GetComponentsInChildren<Component>(true))
+				{
+					if (type.IsInstanceOfType(child) && child != owner)
+						return child;
 				}
 				if (_fillChain.Count >= PlaceholderDepth || type.IsInstanceOfType(owner) || _fillChain.Exists(type.IsInstanceOfType))
 					return null;

@@ -1,4 +1,4 @@
-// Stand-ins for Unity's math types: Vector2, Vector3, Color, Color32, Rect, RectOffset, Mathf and
+// Stand-ins for Unity's math types: Vector2, Vector3, Quaternion, Color, Color32, Rect, RectOffset, Mathf and
 // UnityEngine.Random (Unity's ranges: int max exclusive, float max inclusive; InitState seeds it).
 using System;
 
@@ -88,6 +88,11 @@ namespace UnityEngine
 		{
 			return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ", " + z.ToString("F2") + ")";
 		}
+	}
+
+	// A rotation, held and copied as it is (nothing here turns).
+	public struct Quaternion
+	{
 	}
 
 	public struct Color
@@ -228,6 +233,7 @@ namespace UnityEngine
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int value) { return Math.Abs(value); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
+		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }

@@ -14,6 +14,8 @@ namespace UnityEngine
 
 		public Vector3 localScale { get; set; } = Vector3.one;
 
+		public Quaternion rotation { get; set; }
+
 		public Vector3 position
 		{
 			get
