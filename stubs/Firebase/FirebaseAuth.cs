@@ -1,6 +1,7 @@
 // Stand-in for Firebase Authentication (Firebase.Auth), the sign-in service the game uses for cloud saves.
-// The service can't be had here: accounts are made on this machine, and creating one signs it in.
+// The service can't be had here: e-mail accounts are kept in memory on this machine; creating one signs it in.
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace Firebase.Auth
@@ -9,14 +10,38 @@ namespace Firebase.Auth
     {
         public static FirebaseAuth DefaultInstance { get; } = new FirebaseAuth();
 
+        private readonly Dictionary<string, KeyValuePair<string, FirebaseUser>> _accounts = new Dictionary<string, KeyValuePair<string, FirebaseUser>>();
+
         public FirebaseUser CurrentUser { get; private set; }
 
         public Task<FirebaseUser> CreateUserWithEmailAndPasswordAsync(string email, string password)
         {
             return Task.Run(() =>
             {
-                CurrentUser = new FirebaseUser(Guid.NewGuid().ToString("N"));
-                return CurrentUser;
+                var user = new FirebaseUser(Guid.NewGuid().ToString("N"));
+                lock (_accounts)
+                {
+                    _accounts[email] = new KeyValuePair<string, FirebaseUser>(password, user);
+                }
+                CurrentUser = user;
+                return user;
+            });
+        }
+
+        public Task<FirebaseUser> SignInWithEmailAndPasswordAsync(string email, string password)
+        {
+            return Task.Run(() =>
+            {
+                KeyValuePair<string, FirebaseUser> account;
+                lock (_accounts)
+                {
+                    if (!_accounts.TryGetValue(email, out account) || account.Key != password)
+                    {
+                        throw new InvalidOperationException("The email address or password is wrong.");
+                    }
+                }
+                CurrentUser = account.Value;
+                return account.Value;
             });
         }
     }

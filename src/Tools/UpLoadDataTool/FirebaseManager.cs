@@ -33,7 +33,8 @@ public class FirebaseManager : MonoBehaviour
         "FixturesBinary.csd",
         "StaffTransfers.txt",
         "PlayerTransfers.txt",
-        "TickerMessage.txt"
+        "TickerMessage.txt",
+        "Mail.txt"
     };
 
     private static FirebaseManager _instance;
