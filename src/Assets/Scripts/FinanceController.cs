@@ -1517,7 +1517,7 @@ public class FinanceController
 
     public static float GetExpectationsModifier(ExpectedFinish ef)
     {
-        if (ef == ExpectedFinish.Promotion || ef == ExpectedFinish.Champions)
+        if (ef == ExpectedFinish.Promotion || ef == ExpectedFinish.Win)
         {
             return 1.2f;
         }
@@ -2724,7 +2724,7 @@ public class FinanceController
     public void AcceptAllBudgetIncreaseRequest()
     {
         ExpectedFinish expectedFinish = _parentClub.GetExpectedFinish();
-        if (expectedFinish != ExpectedFinish.Promotion && expectedFinish != ExpectedFinish.Champions)
+        if (expectedFinish != ExpectedFinish.Promotion && expectedFinish != ExpectedFinish.Win)
         {
             GetNewBudgetsIfIncreaseAccepted(out int newWageBudget, out int newTransferBudget);
             WageBudget = newWageBudget;
@@ -2772,7 +2772,7 @@ public class FinanceController
 
     public bool CanIncreaseBudgets()
     {
-        if (FinancialHealth > 4 || _parentClub.GetExpectedFinish() == ExpectedFinish.Promotion || _parentClub.GetExpectedFinish() == ExpectedFinish.Champions)
+        if (FinancialHealth > 4 || _parentClub.GetExpectedFinish() == ExpectedFinish.Promotion || _parentClub.GetExpectedFinish() == ExpectedFinish.Win)
         {
             return false;
         }

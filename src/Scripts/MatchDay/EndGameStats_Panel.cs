@@ -52,7 +52,7 @@ public class EndGameStats_Panel : BasePanel
                 homeBadge.SetBadge(fixture._homeTeam);
                 awayBadge.SetBadge(fixture._awayTeam);
 
-                if (CompetitionManager.GetRevenueType(fixture) == Fixture.RevenueType.Neutral)
+                if (CompetitionManager.GetRevenueType(fixture) == RevenueType.National)
                 {
                     venueName.text = ScriptLocalization.NationalStadium;
                 }

@@ -54,7 +54,7 @@ public class EndMatchPanel : BasePanel
                 homeBadge.SetBadge(fixture._homeTeam);
                 awayBadge.SetBadge(fixture._awayTeam);
 
-                if (CompetitionManager.GetRevenueType(fixture) == Fixture.RevenueType.Neutral)
+                if (CompetitionManager.GetRevenueType(fixture) == RevenueType.National)
                 {
                     venueName.text = ScriptLocalization.NationalStadium;
                 }

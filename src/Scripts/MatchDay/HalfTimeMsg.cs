@@ -283,7 +283,7 @@ public class HalfTimeMsg : MonoBehaviour
             if(team._activePlayers[i] != null)
             {
                 float ratingNow = (float)team._activePlayers[i]._matchRating[0] / 100f;
-                if(team._activePlayers[i].Position != HattrickTypes.FieldPosition.Keeper)
+                if(team._activePlayers[i].Position != PlayingPosition.GK)
                 {
                     if(badPerformer == null ||
                        ratingNow < badPerformerRating)
@@ -343,7 +343,7 @@ public class HalfTimeMsg : MonoBehaviour
         }
         for (int i = 0; i < team._activePlayers.Length; ++i)
         {
-            if (team._activePlayers[i] != null && team._activePlayers[i].Position != HattrickTypes.FieldPosition.Keeper)
+            if (team._activePlayers[i] != null && team._activePlayers[i].Position != PlayingPosition.GK)
             {
                 if (worstPlayer == null ||
                    team._activePlayers[i].Fitness < worstFitness)

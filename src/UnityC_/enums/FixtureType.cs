@@ -1,4 +1,4 @@
 public enum FixtureType
 {
-    Friendly = 0, DomCup, League, Playoffs, Euro, Champs, WinnersCup, SuperCup
+    Friendly = 0, DomCup, League, Playoffs, Euro, Champs, WinnersCup, SuperCup, None
 }

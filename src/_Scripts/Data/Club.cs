@@ -451,7 +451,7 @@ public partial class Club
 
                 if (!WillBeFiredOrReleased())
                 {
-                    if (DataManager.Instance.CurrentUser.upgradesThisSeason[(int)StatType.Stadium])
+                    if (DataManager.Instance.CurrentUser.upgradesThisSeason[(int)ConstructionType.stadium])
                     {
                         PanelManager.Instance.ShowTickerTapeMessage(this,
                             TickerTapeEntry.TickerTapePanelType.EndSeasonReviewUpgradedStad, null, ScriptLocalization.ButtonOkay,

@@ -194,7 +194,7 @@ public partial class Club
 		if ((date.Month > 10 || date.Month < 5) && date.DayOfWeek == DayOfWeek.Friday && date.Day > DateTime.DaysInMonth(date.Year, date.Month) - 7)
 		{
 			List<Fixture> lastXFixturesForClub = FixtureManager.GetLastXFixturesForClub(ClubID, 1);
-			if (lastXFixturesForClub != null && lastXFixturesForClub.Count > 0 && lastXFixturesForClub[0]._played && lastXFixturesForClub[0]._fixtureType != Fixture.FixtureType.Friendly)
+			if (lastXFixturesForClub != null && lastXFixturesForClub.Count > 0 && lastXFixturesForClub[0]._played && lastXFixturesForClub[0]._fixtureType != FixtureType.Friendly)
 			{
 				Staff staffMember7 = GetStaffMember(StaffType.Manager);
 				if (staffMember7 != null)
@@ -219,7 +219,7 @@ public partial class Club
 		if (date.DayOfWeek == DayOfWeek.Thursday)
 		{
 			List<Fixture> lastXFixturesForClub2 = FixtureManager.GetLastXFixturesForClub(ClubID, 1);
-			if (lastXFixturesForClub2 != null && lastXFixturesForClub2.Count > 0 && lastXFixturesForClub2[0]._played && lastXFixturesForClub2[0]._fixtureType != Fixture.FixtureType.Friendly && lastXFixturesForClub2[0].GetLoser() == this && UnityEngine.Random.Range(0, 25) < 10)
+			if (lastXFixturesForClub2 != null && lastXFixturesForClub2.Count > 0 && lastXFixturesForClub2[0]._played && lastXFixturesForClub2[0]._fixtureType != FixtureType.Friendly && lastXFixturesForClub2[0].GetLoser() == this && UnityEngine.Random.Range(0, 25) < 10)
 			{
 				Staff staffMember8 = GetStaffMember(StaffType.Manager);
 				if (staffMember8 != null)

@@ -53,6 +53,14 @@ public class UprMesh
         }    
     }
 
+    public void SetVerts_SpriteImage(int iVert, SpritePageElement ele)
+    {
+        UV0[iVert + 0] = new Vector2(ele.fU0, ele.fV0);
+        UV0[iVert + 1] = new Vector2(ele.fU1, ele.fV0);
+        UV0[iVert + 2] = new Vector2(ele.fU1, ele.fV1);
+        UV0[iVert + 3] = new Vector2(ele.fU0, ele.fV1);
+    }
+
     [Flags]
     public enum Flags
     {

@@ -2355,7 +2355,7 @@ public class CSDUser
 	
 	public void ExtendContractAfterInvestment(FinanceController.InvestmentType type)
 	{
-		if(type != FinanceController.InvestmentType.PayToExtendContract)
+		if(type != FinanceController.InvestmentType.Billionaire)
 		{
 			return;
 		}

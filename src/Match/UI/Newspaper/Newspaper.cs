@@ -69,6 +69,17 @@ public class Newspaper : BasePanel
         NewsHeadlineScoreLose
     }
 
+    public enum NewsPaperTier
+    {
+        U19 = 7
+    }
+
+    public enum NewsPaperType
+    {
+        SackingOrLeaving = 1,
+        Personal = 14
+    }
+
     static Newspaper[] headlines = null;
     public Avatar avatar;
     public Text headline;

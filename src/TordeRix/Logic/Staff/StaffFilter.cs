@@ -23,4 +23,10 @@ public class StaffFilter
 	public PlayStyle _playStyle = PlayStyle.max;
 
 	public int sortOrder;
+
+	public static class SortOrder
+	{
+		public const int HighToLow = 0;
+		public const int LowToHigh = 1;
+	}
 }

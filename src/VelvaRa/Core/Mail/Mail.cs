@@ -366,6 +366,17 @@ public class Mail
         #endregion
     }
 
+    public enum Sender
+    {
+        Other = 0
+    }
+
+    public enum Action
+    {
+        Stay = -2,
+        NoAction = -1
+    }
+
     private static uint s_mailCount = 0;
     [JsonProperty] public uint _mailID;
 

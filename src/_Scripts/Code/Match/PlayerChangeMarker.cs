@@ -57,7 +57,7 @@ public class PlayerChangeMarker : MonoBehaviour
             return;
         }
 
-        if (_player.Position == PlayerPosition.Keeper)
+        if (_player.Position == PlayingPosition.GK)
         {
             _avatar.SetPlayerClothes(2, Color.gray, Color.white);
             return;
@@ -136,7 +136,7 @@ public class PlayerChangeMarker : MonoBehaviour
         
         _avatar.SetFromSeed(_player._avatarID);
 
-        if (_player.Position == PlayerPosition.Keeper)
+        if (_player.Position == PlayingPosition.GK)
         {
             _avatar.SetPlayerClothes(2, Color.gray, Color.white);
         }

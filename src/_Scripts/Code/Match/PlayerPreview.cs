@@ -10,7 +10,7 @@ public class PlayerPreview : MonoBehaviour
         _playerName.text = player.PlayerName;
 
         _avatar.SetFromSeed(player._avatarID);
-        if (player.Position == PlayerPosition.Keeper)
+        if (player.Position == PlayingPosition.GK)
         {
             _avatar.SetPlayerClothes(2, Color.gray, Color.white);
         }

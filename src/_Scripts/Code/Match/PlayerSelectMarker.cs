@@ -45,7 +45,7 @@ public class PlayerSelectMarker : MonoBehaviour
             kit = TeamSelection_Panel.GetAwayKit();
         }
 
-        if (_player.Position == PlayerPosition.Keeper)
+        if (_player.Position == PlayingPosition.GK)
         {
             _avatar.SetPlayerClothes(2, Color.gray, Color.white);
             return;
@@ -91,7 +91,7 @@ public class PlayerSelectMarker : MonoBehaviour
         _player = player;
         _avatar.SetFromSeed(_player._avatarID);
 
-        if(_player.Position == PlayerPosition.Keeper)
+        if(_player.Position == PlayingPosition.GK)
         {
             _avatar.SetPlayerClothes(2, Color.gray, Color.white);
         }

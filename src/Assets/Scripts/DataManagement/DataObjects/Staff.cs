@@ -1035,4 +1035,9 @@ public class Staff : IListData
 		pretendValue = Utils.RoundSeverence(pretendValue);
 		return (int)pretendValue;
 	}
+
+	public static class WarningTypes
+	{
+		public const int None = 2;
+	}
 }

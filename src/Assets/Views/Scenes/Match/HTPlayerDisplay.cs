@@ -39,7 +39,7 @@ public class HTPlayerDisplay : MonoBehaviour
         }
 
         _playerAvatar.SetFromSeed(_player._avatarID);
-        if(player.Position == Position.GKP)
+        if(player.Position == PlayingPosition.GK)
         {
             _playerAvatar.SetPlayerClothes(2, Color.gray, Color.white);
         }

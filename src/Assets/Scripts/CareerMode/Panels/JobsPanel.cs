@@ -1,0 +1,4 @@
+public interface JobsPanel
+{
+	void SelectClub(Club club);
+}

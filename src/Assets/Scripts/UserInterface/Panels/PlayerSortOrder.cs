@@ -1,0 +1,4 @@
+public static class PlayerSortOrder
+{
+    public const int HighestOverall = 0;
+}

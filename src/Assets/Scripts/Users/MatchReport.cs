@@ -1,0 +1,8 @@
+public class MatchReport
+{
+	public enum ResultType
+	{
+		DRAW = 0,
+		WIN = 1
+	}
+}

@@ -1,0 +1,4 @@
+public static class Constants
+{
+    public const int WEEKS_IN_YEAR = 52;
+}

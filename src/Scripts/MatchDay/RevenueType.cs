@@ -1,0 +1,4 @@
+public static class RevenueType
+{
+    public const int National = 2;
+}

@@ -1,0 +1,4 @@
+public enum GamePlan
+{
+    VeryDefensive = 0, Cautious, Normal, Attacking, AllOutAttack
+}

@@ -1,0 +1,4 @@
+public enum GenderType
+{
+    Male = 0
+}

@@ -1,0 +1,4 @@
+public enum MatchEvent
+{
+    Goal = 0, MissedShot, SavedShot, PenaltyGiven
+}

@@ -1,0 +1,4 @@
+public enum Mentality
+{
+    Cautious = 0, Balanced, Attacking
+}

@@ -1,0 +1,4 @@
+public enum PersonaType
+{
+    Coach = 3
+}

@@ -1,0 +1,4 @@
+public enum PersonalityType
+{
+    Stubborn = 5
+}

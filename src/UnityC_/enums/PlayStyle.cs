@@ -1,0 +1,4 @@
+public enum PlayStyle
+{
+    None = 0, Possession, Direct, LongBall, Counter, max
+}

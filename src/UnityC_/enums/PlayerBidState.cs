@@ -1,0 +1,4 @@
+public enum PlayerBidState
+{
+    none = 0, feeAccepted, wagesProposed
+}

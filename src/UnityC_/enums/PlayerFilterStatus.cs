@@ -1,0 +1,4 @@
+public enum PlayerFilterStatus
+{
+    All = 0, Free, Listed, Loanable
+}

@@ -1,0 +1,4 @@
+public enum PlayerRole
+{
+    GoalKeeper = 0, Defender, Midfielder, Forward, None
+}

@@ -1,0 +1,4 @@
+public enum PlayingPosition
+{
+    GK = 0, CB, FB, CDM, CM, WM, CAM, WF, CF, None
+}

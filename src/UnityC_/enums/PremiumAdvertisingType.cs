@@ -1,0 +1,4 @@
+public enum PremiumAdvertisingType
+{
+    ScoreboardPartner = 0, DigitalPartner, max
+}

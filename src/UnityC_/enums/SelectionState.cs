@@ -1,0 +1,4 @@
+public enum SelectionState
+{
+    StartingEleven = 0, Substitute, Unpicked
+}

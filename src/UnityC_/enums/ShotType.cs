@@ -1,0 +1,4 @@
+public enum ShotType
+{
+    ShortShot = 0, LongShot, Cross, Corner, Freekick, Penalty, Rebound
+}

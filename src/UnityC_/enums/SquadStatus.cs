@@ -1,0 +1,4 @@
+public enum SquadStatus
+{
+    None = 0, FirstString, Reserves, Prospects, Surplus
+}

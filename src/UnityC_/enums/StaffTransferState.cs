@@ -1,0 +1,4 @@
+public enum StaffTransferState
+{
+    none = 0, feeAccepted, wagesProposed
+}

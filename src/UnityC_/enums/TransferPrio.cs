@@ -1,0 +1,4 @@
+public enum TransferPrio
+{
+    FirstString = 0, FirstStringUpgrade, Reserve, ReserveUpgrade, U23Squad
+}

@@ -1,0 +1,4 @@
+public enum TransferStage
+{
+    Searching = 0, ApplicantsFound, OfferMade, AwaitingDeletion
+}

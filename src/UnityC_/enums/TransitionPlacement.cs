@@ -1,0 +1,4 @@
+public enum TransitionPlacement
+{
+    BringIn = 0, Dismiss
+}
