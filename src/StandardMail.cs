@@ -1,0 +1,8 @@
+// Plain text mail body.
+public class StandardMail : MailBodyOption
+{
+	public void ShowMail(string body)
+	{
+		ShowBody(body);
+	}
+}
