@@ -25,23 +25,14 @@ public class Avatar : MonoBehaviour
     [SerializeField]
     private Image _kitTrimImage;
 
-    [HideInInspector]
     public int _genderID;
-    [HideInInspector]
     public int _faceID;
-    [HideInInspector]
     public int _ageID;
-    [HideInInspector]
     public int _skinColorID;
-    [HideInInspector]
     public int _hairStyleID;
-    [HideInInspector]
     public int _accessoryID;
-    [HideInInspector]
     public int _hairColorID;
-    [HideInInspector]
     public int _facialHairID;
-    [HideInInspector]
     public int _clothesID;
 
     private bool _speaking;
@@ -76,7 +67,7 @@ public class Avatar : MonoBehaviour
         }
 
         int age = persona == 0 ? 0 : persona == 3 ? 1 : random.Next(2);
-        int facialHair = gender == 0 && persona != 0 && random.Next(2) == 0 ? random.Next(1, AvatarManager.FacialHairCount) : 0;
+        int facialHair = gender == 0 && random.Next(2) == 0 ? random.Next(1, AvatarManager.FacialHairCount) : 0;
         int accessory = persona != 0 && random.Next(3) == 0 ? random.Next(1, AvatarManager.AccessoryCount) : 0;
 
         return Pack(gender, random.Next(AvatarManager.FaceCount(gender)), age, random.Next(AvatarManager.SkinColorCount),
