@@ -39,7 +39,7 @@ public class StaffDataCardTactical : StaffDataCardExtraBase {
             playingStyle.text = Utils.GetPlayingStyleString(staffMember.GetPreferredPlaystyle(true));
         }
         if( prefferedFormation != null ){
-            prefferedFormation.text = FormationManager.GetFormationString(staffMember.PreferredFormation);
+            prefferedFormation.text = Utils.GetFormationString(staffMember.PreferredFormation);
         }
         if( possesionMentality != null ){
             possesionMentality.text = Utils.GetMentalityString(staffMember.Mentality);

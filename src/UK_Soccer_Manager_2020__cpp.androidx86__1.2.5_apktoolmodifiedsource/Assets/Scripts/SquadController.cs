@@ -655,9 +655,9 @@ public class SquadController
 				{
 					if (num > 0 && YouthManager._youthPlayers[i] != null)
 					{
+						SendYouthPlayerPromotedMail(YouthManager._youthPlayers[i]);
 						Hire(YouthManager._youthPlayers[i], YouthManager._youthPlayers[i].GetWageEstimateForClub(GameController.Instance.GetMyClub()), 0, 1);
 						num--;
-						SendYouthPlayerPromotedMail(YouthManager._youthPlayers[i]);
 					}
 				}
 			}

@@ -504,8 +504,8 @@ public class Mail
 
     public void SetRead()
     {
-        MailManager.ReadMail();
         _read = true;
+        MailManager.ReadMail();
     }
 
     public void RevertCaretakerID()

@@ -294,7 +294,7 @@ public class StaffSearchDataCard : BasePanel
 
                 if (prefferedFormation != null)
                 {
-                    prefferedFormation.text = FormationManager.GetFormationString(staffMember.PreferredFormation);
+                    prefferedFormation.text = Utils.GetFormationString(staffMember.PreferredFormation);
                 }
                 if (possesionMentality != null)
                 {

@@ -1,0 +1,32 @@
+using System.Linq;
+
+/// <summary>
+/// The user's academy: the youth players, who carry the youth team's club id (-10) until they are promoted or signed
+/// </summary>
+public static class YouthManager
+{
+    private const int YouthTeamClubID = -10;
+
+    public static Player[] _youthPlayers = new Player[0];
+
+    public static void HardReset()
+    {
+        _youthPlayers = new Player[0];
+    }
+
+    public static void Load()
+    {
+        _youthPlayers = DataManager.Instance.Players.Where(p => p.ClubID == YouthTeamClubID).ToArray();
+    }
+
+    public static void RemoveYouth(Player player)
+    {
+        for (int i = 0; i < _youthPlayers.Length; i++)
+        {
+            if (_youthPlayers[i] == player)
+            {
+                _youthPlayers[i] = null;
+            }
+        }
+    }
+}
