@@ -87,6 +87,6 @@ public static class JobManager
     {
         Club club = candidates[UnityEngine.Random.Range(0, candidates.Count)];
         candidates.Remove(club);
-        return new Job { _club = club, _clubID = club.ClubID };
+        return new Job(club);
     }
 }
