@@ -1429,6 +1429,7 @@ public class DataManager : MonoBehaviour
         // New Game
         if (newGame)
         {
+            GameController.Create();
             SceneManager.LoadScene("User Creation");
         }
         else
