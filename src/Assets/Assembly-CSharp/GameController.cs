@@ -214,6 +214,7 @@ public class GameController : MonoBehaviour
             _dayShown = false;
             DateManager.AdvanceDay();
             TickerTapeList.AdvanceDay();
+            MailManager.AdvanceDay();
 
             yield return StartDay();
 
@@ -285,11 +286,7 @@ public class GameController : MonoBehaviour
             clubs[i]._squadController.CheckForLoanPlayerRecalls();
         }
 
-        if (_myClub == null)
-        {
-            JobManager.UpdateJobs();
-        }
-        else if (date.AddDays(1).Month != date.Month && _myClub.GetCurrentLeague() != null)
+        if (_myClub != null && date.AddDays(1).Month != date.Month && _myClub.GetCurrentLeague() != null)
         {
             // The manager of the month is judged on the month's results, so before it ends
             Staff managerOfTheMonth = _myClub.GetCurrentLeague().GetManagerOfTheMonth();
@@ -378,7 +375,11 @@ public class GameController : MonoBehaviour
             }
         }
 
-        if (_myClub != null)
+        if (_myClub == null)
+        {
+            JobManager.UpdateJobs();
+        }
+        else
         {
             TransferMarket.FindU23PlayerToRecommend(IsTransferWindowOpen());
             if (IsTransferWindowOpen())
