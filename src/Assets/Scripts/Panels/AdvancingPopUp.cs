@@ -1,0 +1,4 @@
+// The pop-up PanelManager shows while the game advances days.
+public class AdvancingPopUp : BasePanel
+{
+}
