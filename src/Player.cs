@@ -341,7 +341,7 @@ public class Player : IListData {
 		//Season Stats
 		_seasonStats = new PlayerSeasonStats();
 		
-		_seasonStats._matchesPlayed = (int)data[index];
+		_seasonStats._matchesPlayed = (byte)data[index];
 		index += 1; //_seasonStats._matchesPlayed
 
 		_seasonStats._assists = BitConverter.ToUInt16(data, index);
@@ -358,13 +358,13 @@ public class Player : IListData {
 		index += 2; //_seasonStats._yellowCards
 		_seasonStats._redCards = BitConverter.ToUInt16(data, index);
 		index += 2; //_seasonStats._redCards
-		_seasonStats._matchesAvailableForSelection = (int)data[index];
+		_seasonStats._matchesAvailableForSelection = (byte)data[index];
 		index += 1; //_seasonStats._matchesAvailableForSelection
 		_seasonStats._subbedOn = BitConverter.ToInt16(data, index);
 		index += 2; //_seasonStats._subbedOn
 		_seasonStats._fouls = BitConverter.ToUInt16(data, index);
 		index += 2; //_seasonStats._fouls
-		_seasonStats._starPlayer = (int)data[index];
+		_seasonStats._starPlayer = (byte)data[index];
 		index += 1; //_seasonStats._starPlayer
 		
 		//Match ratings
@@ -1355,7 +1355,7 @@ public class Player : IListData {
 		return coachingDiffMod;
 	}
 
-	public float GetGoalkeeping(bool withMods) {
+	public float GetGoalkeeping(bool withMods = false) {
 		return GetGoalkeeping (withMods, 1f);
 	}
 	
@@ -1367,7 +1367,7 @@ public class Player : IListData {
 		return Goalkeeping;
 	}
 	
-	public float GetDefense(bool withMods) {
+	public float GetDefense(bool withMods = false) {
 		return GetDefense (withMods, 1f);
 	}
 	
@@ -1386,7 +1386,7 @@ public class Player : IListData {
 		return defending;
 	}
 	
-	public float GetPossession(bool withMods) {
+	public float GetPossession(bool withMods = false) {
 		return GetPossession (withMods, 1f);
 	}
 	
@@ -1409,7 +1409,7 @@ public class Player : IListData {
 		return possession;
 	}
 	
-	public float GetAttacking(bool withMods) {
+	public float GetAttacking(bool withMods = false) {
 		return GetAttacking (withMods, 1f);
 	}
 	
@@ -1428,7 +1428,7 @@ public class Player : IListData {
 		return attacking;
 	}
 	
-	public float GetFinishing(bool withMods) {
+	public float GetFinishing(bool withMods = false) {
 		return GetFinishing (withMods, 1f);
 	}
 	
@@ -1530,7 +1530,7 @@ public class Player : IListData {
 	}
 
 	//This method determines the minimum transfer fee a club will accept for this player, and is based on the value of the player relative to the club's rating
-	public int GetMinTransferFee (bool listed) {
+	public int GetMinTransferFee (bool listed = false) {
 		int value;
 		if (_currentClub == null) {
 			value = 0;

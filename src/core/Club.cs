@@ -199,7 +199,7 @@ public partial class Club
         return 6;
     }
 
-    public int GetCapacity(bool excludeConstructionReductions)
+    public int GetCapacity(bool excludeConstructionReductions = false)
     {
         if (excludeConstructionReductions)
         {

@@ -709,7 +709,7 @@ public class FinanceController
         return WageBudget + _netWageChanges;
     }
 
-    public int GetRemainingWageBudget(bool perWeek)
+    public int GetRemainingWageBudget(bool perWeek = false)
     {
         if (perWeek)
         {
@@ -718,7 +718,7 @@ public class FinanceController
         return GetTotalWageBudget() - _netWageCosts;
     }
 
-    public int GetRemainingTransferBudget(bool excludeWitheld)
+    public int GetRemainingTransferBudget(bool excludeWitheld = false)
     {
         if (excludeWitheld)
         {
@@ -779,7 +779,7 @@ public class FinanceController
         _twTransferCosts += amount;
     }
 
-    public void PayTransferFee(Club payee, int amount, bool usingWitheldFunds)
+    public void PayTransferFee(Club payee, int amount, bool usingWitheldFunds = false)
     {
         if (usingWitheldFunds)
         {
@@ -2481,7 +2481,7 @@ public class FinanceController
         return (int)(num * num2);
     }
 
-    public void CreateSponsorOffer(SponsorshipType type, int startSponsor, int numOffers, bool finalOffer, int mailDelay)
+    public void CreateSponsorOffer(SponsorshipType type, int startSponsor, int numOffers, bool finalOffer, int mailDelay = 0)
     {
         if (GameController.Instance.GetMyClub() == null || GameController.Instance.GetMyClub() != _parentClub)
         {

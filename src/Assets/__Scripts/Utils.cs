@@ -595,7 +595,7 @@ public static class Utils
 		return amount;
 	}
 
-	public static float GetSignificantFigureInterval(float amount, bool goingUp)
+	public static float GetSignificantFigureInterval(float amount, bool goingUp = false)
 	{
 		if (goingUp)
 		{

@@ -790,7 +790,7 @@ public class MatchEngine : MonoBehaviour {
 			if(_teams[teamIndex]._activePlayers[i]._lastMatchStats._startTime > 0)
 				continue;
 
-			weighting = (100 - _teams[teamIndex]._activePlayers[i].Fitness)
+			weighting = (int)(100 - _teams[teamIndex]._activePlayers[i].Fitness)
 					  + (_teams[teamIndex]._activePlayers[i]._lastMatchStats._yellowCards * 5);	//Value fatigue
 					 
 			swap = _teams[teamIndex].GetBestSub(FormationManager.GetPositionOrigin(_teams[teamIndex].GetFormation(true), i));	//Compare sub to existing player (yes, this means many calculations are done every active play sub window)
@@ -1235,7 +1235,7 @@ public class MatchEngine : MonoBehaviour {
 		_isShootOut = true;
 	}
 
-	public PitchCoord GetBallPos(bool teamRelative) {
+	public PitchCoord GetBallPos(bool teamRelative = false) {
 		if(teamRelative)
 			return _ballLoc;
 

@@ -34,7 +34,7 @@ public partial class Club
 
     const int maxFanbase = 5000000;
 
-    public sbyte GetTier(bool applyLowerLimit)
+    public sbyte GetTier(bool applyLowerLimit = false)
     {
         if (applyLowerLimit)
         {
@@ -896,7 +896,7 @@ public partial class Club
     /// <summary>
     /// Check player's budgets aren't exceeded
     /// </summary>
-    public void CheckBudgets(bool newDay)
+    public void CheckBudgets(bool newDay = false)
     {
         float budgetMargin = GetBudgetMargin();
 

@@ -303,7 +303,7 @@ public class PanelManager : MonoBehaviour
     #region WarningsPopUp
 
     // This command will show the warning message given parameters.
-    public void ShowWarning(string title, string message, int avatar, bool isPlayer, bool offerTierUpgrade = false)
+    public void ShowWarning(string title, string message, int avatar, bool isPlayer = false, bool offerTierUpgrade = false)
     {
         WarningPopUpList.NewWarning(title, message, avatar, isPlayer, offerTierUpgrade, null, null);
     }
@@ -394,8 +394,9 @@ public class PanelManager : MonoBehaviour
     // This command will show the ticker tape message window.
     // The panelType will decide what graphic should be shown.
     public void ShowTickerTapeMessage(Staff staff, TickerTapeEntry.TickerTapePanelType panelType, string backBtnText, string advanceBtnText, int delay = 0,
-        int param1 = -1, int param2 = -1, int param3 = -1, bool showInstQuit = false)
+        int param1 = -1, int param2 = -1, int param3 = -1, bool showInstQuit = false, bool clearMessages = false)
     {
+        if (clearMessages) TickerTapeList.ClearAllMessages();
         TickerTapeList.NewMessage(staff, panelType, backBtnText, advanceBtnText, delay, param1, param2, param3, showInstQuit);
     }
     public void ShowTickerTapeMessage(Player player, TickerTapeEntry.TickerTapePanelType panelType, string backBtnText, string advanceBtnText, int delay = 0,
@@ -983,7 +984,7 @@ public class PanelManager : MonoBehaviour
 
     #region Buy Coins
 
-    public void ShowBuyCoinsPanel(bool notEnoughCoinsError)
+    public void ShowBuyCoinsPanel(bool notEnoughCoinsError = false)
     {
         if(buyCoinsPanel == null)
         {

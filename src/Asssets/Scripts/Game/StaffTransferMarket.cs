@@ -437,7 +437,7 @@ public static class StaffTransferMarket
         return applicants;
     }
 
-    public static Staff FindNextBestStaffMemberForClub(Club forClub, StaffType staffType, List<int> rejectees, bool forceHireForMyClub)
+    public static Staff FindNextBestStaffMemberForClub(Club forClub, StaffType staffType, List<int> rejectees = null, bool forceHireForMyClub = false)
     {
         if (forClub == null)
         {

@@ -915,7 +915,7 @@ public class StaffController
         _parentClub.UpdateStaffRating();
     }
 
-    public void CheckManagerWantsStaff(Staff newManager, bool forNewManager)
+    public void CheckManagerWantsStaff(Staff newManager, bool forNewManager = false)
     {
         if (DataManager.Instance.CurrentUser.LastManagerStaffCheck > 0 && DateManager.GetWeek() - DataManager.Instance.CurrentUser.LastManagerStaffCheck < 6)
         {

@@ -342,7 +342,7 @@ public partial class Club
 
     public int GetMonthlyWageCalc()
     {
-        float expectation = GetExpectedFinish();
+        ExpectedFinish expectation = GetExpectedFinish();
         float expectationsModifier = FinanceController.GetExpectationsModifier(expectation);
         int weeklyWage = _financeController.GetWageBudget(expectationsModifier);
         int monthlyWage = weeklyWage / 52;
@@ -389,7 +389,7 @@ public partial class Club
         return contractMultiplier;
     }
 
-    public int GetNewContractMonthlyWageCalc(int endSeasonReviewScore, int tierChange, bool finalOffer)
+    public int GetNewContractMonthlyWageCalc(int endSeasonReviewScore, int tierChange, bool finalOffer = false)
     {
         float monthlyWage = DataManager.Instance.CurrentUser.GetMonthlyWage();
 
@@ -419,7 +419,7 @@ public partial class Club
         return (int)Utils.RoundToIncrement(monthlyWage, 10);
     }
 
-    public int GetNewContractWinBonusCalc(int endSeasonReviewScore, int tierChange, bool finalOffer)
+    public int GetNewContractWinBonusCalc(int endSeasonReviewScore, int tierChange, bool finalOffer = false)
     {
         float winBonus = DataManager.Instance.CurrentUser.GetWinBonus();
 
@@ -440,12 +440,12 @@ public partial class Club
         return (int)Utils.RoundToIncrement(winBonus, 10);
     }
 
-    public int GetNewContractDrawBonusCalc(int endSeasonReviewScore, int tierChange, bool finalOffer)
+    public int GetNewContractDrawBonusCalc(int endSeasonReviewScore, int tierChange, bool finalOffer = false)
     {
         return (int)(float)(GetNewContractWinBonusCalc(endSeasonReviewScore, tierChange, finalOffer) / 4);    
     }
 
-    public int GetNewContractHitTargetBonusCalc(int endSeasonReviewScore, int tierChange, bool finalOffer)
+    public int GetNewContractHitTargetBonusCalc(int endSeasonReviewScore, int tierChange, bool finalOffer = false)
     {
         float htb = DataManager.Instance.CurrentUser.GetHitTargetBonus();
 

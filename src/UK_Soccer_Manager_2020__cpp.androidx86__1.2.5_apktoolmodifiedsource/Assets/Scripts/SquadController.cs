@@ -623,7 +623,7 @@ public class SquadController
 		{
 			AutoSelectSquad();
 		}
-		return Mathf.RoundToInt((0f + _matchSquad.GetDefensiveRating(withStyle: true, factorInSharpness: true) + _matchSquad.GetMidRating(withStyle: true, factorInSharpness: true) + _matchSquad.GetOffenseRating(withStyle: true, factorInSharpness: true)) / 3f * _matchSquad.GetStaffMod());
+		return Mathf.RoundToInt((0f + _matchSquad.GetDefensiveRating(true, true) + _matchSquad.GetMidRating(true, true) + _matchSquad.GetOffenseRating(true, true)) / 3f * _matchSquad.GetStaffMod());
 	}
 
 	public void AutoSelectSquad()
@@ -893,7 +893,7 @@ public class SquadController
 				role = PlayerRole.Forward;
 			}
 		}
-		emptyPlayer.GenerateAsNewPlayer(GetClubRating() + UnityEngine.Random.Range(-5, 8), role, urgent: false, 17);
+		emptyPlayer.GenerateAsNewPlayer(GetClubRating() + UnityEngine.Random.Range(-5, 8), role, false, 17);
 		Hire(emptyPlayer, emptyPlayer.GetWageEstimateForClub(_parentClub), 0);
 		return emptyPlayer;
 	}
@@ -1361,7 +1361,7 @@ public class SquadController
 					if (flag && list8[num6].GetRemainingContractMonths() >= 12)
 					{
 						PanelManager.Instance.ShowTickerTapeMessage(staffMember, TickerTapeEntry.TickerTapePanelType.ManagerPlayerNotInPlans, ScriptLocalization.ButtonOkay, ScriptLocalization.PlayerProfile, 0, list8[num6]._pID);
-						TransferMarket.FindImmediateBuyersForPlayer(list8[num6], list8[num6].GetGenericPlayerValuation(), isReq: false);
+						TransferMarket.FindImmediateBuyersForPlayer(list8[num6], list8[num6].GetGenericPlayerValuation(), false);
 					}
 				}
 				num3 += list8[num6].Wage;
@@ -1407,7 +1407,7 @@ public class SquadController
 						if (flag && list8[num9].GetRemainingContractMonths() >= 12)
 						{
 							PanelManager.Instance.ShowTickerTapeMessage(staffMember, TickerTapeEntry.TickerTapePanelType.ManagerPlayerNotInPlans, ScriptLocalization.ButtonOkay, ScriptLocalization.PlayerProfile, 0, list8[num9]._pID);
-							TransferMarket.FindImmediateBuyersForPlayer(list8[num9], list8[num9].GetGenericPlayerValuation(), isReq: false);
+							TransferMarket.FindImmediateBuyersForPlayer(list8[num9], list8[num9].GetGenericPlayerValuation(), false);
 						}
 					}
 					num3 += list8[num9].Wage;
@@ -1432,7 +1432,7 @@ public class SquadController
 						if (flag && list8[num10].GetRemainingContractMonths() >= 12)
 						{
 							PanelManager.Instance.ShowTickerTapeMessage(staffMember, TickerTapeEntry.TickerTapePanelType.ManagerPlayerNotInPlans, ScriptLocalization.ButtonOkay, ScriptLocalization.PlayerProfile, 0, list8[num10]._pID);
-							TransferMarket.FindImmediateBuyersForPlayer(list8[num10], list8[num10].GetGenericPlayerValuation(), isReq: false);
+							TransferMarket.FindImmediateBuyersForPlayer(list8[num10], list8[num10].GetGenericPlayerValuation(), false);
 						}
 					}
 					num3 += list8[num10].Wage;
@@ -1541,7 +1541,7 @@ public class SquadController
 				{
 					return;
 				}
-				_parentClub._financeController.TransferToWageBudget((averageWage - num3) * 55, silent: false);
+				_parentClub._financeController.TransferToWageBudget((averageWage - num3) * 55, false);
 				num3 += averageWage;
 			}
 			if (num5 < targetSquadSize)
@@ -1846,12 +1846,12 @@ public class SquadController
 				{
 					if (num2 < (_allPlayers[num].GetAge() - 32) * 8)
 					{
-						_allPlayers[num].SetRetiring(retiring: true);
+						_allPlayers[num].SetRetiring(true);
 					}
 				}
 				else if (num2 < (_allPlayers[num].GetAge() - 32) * 15)
 				{
-					_allPlayers[num].SetRetiring(retiring: true);
+					_allPlayers[num].SetRetiring(true);
 				}
 			}
 		}
@@ -2391,11 +2391,11 @@ public class SquadController
 		}
 		if (flag || club == null)
 		{
-			_parentClub._financeController.PaySigningOnFee(wage, term, fromExpiredContract: false);
+			_parentClub._financeController.PaySigningOnFee(wage, term, false);
 		}
 		else
 		{
-			_parentClub._financeController.PaySigningOnFee(wage, term, fromExpiredContract: true);
+			_parentClub._financeController.PaySigningOnFee(wage, term, true);
 		}
 		if (fee > 20000000)
 		{
@@ -2690,7 +2690,7 @@ public class SquadController
 			}
 		}
 		firee.SetSquadStatus(SquadStatus.None);
-		firee.SetRetiring(retiring: false);
+		firee.SetRetiring(false);
 		_parentClub.UpdateClubRating();
 		if (_parentClub == GameController.Instance.GetMyClub())
 		{

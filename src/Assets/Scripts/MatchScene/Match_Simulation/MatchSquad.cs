@@ -885,7 +885,7 @@ public class MatchSquad
 				{
 					continue;
 				}
-				num2 = _reserves[i].GetRatingForLocation(pos, withSecondaryMods: true);
+				num2 = _reserves[i].GetRatingForLocation(pos, true);
 				if (num2 > num)
 				{
 					num = num2;

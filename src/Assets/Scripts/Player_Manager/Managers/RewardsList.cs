@@ -69,7 +69,7 @@ public static class RewardsList
         }
     }
 
-    public static void NewReward(Reward.RewardType rewardType, int delay)
+    public static void NewReward(Reward.RewardType rewardType, int delay = 0)
     {
         NewReward(rewardType, 0, null, delay);
     }

@@ -22,7 +22,7 @@ public class WarningsPopUp : BasePanel
         }
     }
 
-    public void ShowWarning(string title, string message, int avatar, bool isPlayer, bool offerTierUpgrade = false, Player player = null, Staff staff = null)
+    public void ShowWarning(string title, string message, int avatar, bool isPlayer = false, bool offerTierUpgrade = false, Player player = null, Staff staff = null)
     {
         GameController.Instance.HaltAdvance();
 

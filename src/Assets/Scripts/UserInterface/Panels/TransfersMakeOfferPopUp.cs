@@ -473,7 +473,7 @@ public class TransfersMakeOfferPopUp : BasePanel
         }
     }
 
-    public static void SendAcceptableOffer(Player player, int actualOffer, bool firstBid, NotificationPopUp notification = null)
+    public static void SendAcceptableOffer(Player player, int actualOffer, bool firstBid = false, NotificationPopUp notification = null)
     {
         Club myClub = GameController.Instance.GetMyClub();
         bool willAttractedToClub = player.IsPlayerAttractedToClub(myClub);

@@ -27,7 +27,7 @@ public class HTPlayerDisplay : MonoBehaviour
 
     public Slider _fitnessSlider;
 
-    public void SetPlayer(Player player, bool starPlayer)
+    public void SetPlayer(Player player, bool starPlayer = false)
     {
 
         _player = player;

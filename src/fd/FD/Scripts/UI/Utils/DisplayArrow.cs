@@ -28,7 +28,7 @@ public class DisplayArrow : MonoBehaviour
         _teamText.text = teamName;
     }
 
-    public void SetEvent(Transform parent, DisplayEvent newEvent, string extraText)
+    public void SetEvent(Transform parent, DisplayEvent newEvent, string extraText = "")
     {
         if (!gameObject.activeSelf)
         {
