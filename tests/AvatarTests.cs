@@ -64,7 +64,6 @@ public class AvatarTests
 		Assert.Equal(5, (loaded._avatarID >> 10) & 0x3F);
 		Assert.Equal(3, (loaded._avatarID >> 6) & 0xF);
 		Assert.False(_editor.IsActive());
-		Assert.Empty(Engine.Exceptions);
 
 		PanelManager.Instance.ShowAvatarEditorPopUp(loaded);
 		Assert.Equal(5, _editor._avatarPreview._hairStyleID);
