@@ -12,6 +12,7 @@ public class PanelsMailTests : IDisposable
 	DataManager _dataManager;
 	SquadList_Panel _squadList;
 	SimpleQuestionPopUp _question;
+	TransferListPlayerPopUp _transferList;
 
 	public PanelsMailTests()
 	{
@@ -33,10 +34,12 @@ public class PanelsMailTests : IDisposable
 			_squadList.transform.SetParent(panelManager.transform);
 			_question = new GameObject("Simple Question").AddComponent<SimpleQuestionPopUp>();
 			_question.transform.SetParent(panelManager.transform);
+			_transferList = new GameObject("Transfer List Player").AddComponent<TransferListPlayerPopUp>();
+			_transferList.transform.SetParent(panelManager.transform);
 			panelManager.m_panelGroups = new PanelGroup[]
 			{
 				new PanelGroup { m_groupID = "MainNav", m_panels = new BasePanel[] { _squadList } },
-				new PanelGroup { m_groupID = "POPUP", m_panels = new BasePanel[] { _question } }
+				new PanelGroup { m_groupID = "POPUP", m_panels = new BasePanel[] { _question, _transferList } }
 			};
 		});
 		Engine.LoadScene("Game Hub");
@@ -113,5 +116,26 @@ public class PanelsMailTests : IDisposable
 		Assert.False(File.Exists(savedUser));
 		Assert.Equal(0, PlayerPrefs.GetInt("LastSave", 0));
 		Assert.True(File.Exists(Path.Combine(_folder, "Saves", "ClubsBinary.csd")));
+	}
+
+	[Fact]
+	public void APlayerGoesOnTheTransferListAtTheAskingPriceTheUserSets()
+	{
+		AddClub(7, "Rovers", 70);
+		Player player = _dataManager.Players[0];
+		MailManager.HardReset();
+		TransferMarket.HardReset();
+
+		_transferList.SetPlayer(player, -1);
+		_transferList.BringIn();
+		Assert.Equal(Utils.GetFormattedCurrency(player.GetGenericPlayerValuation()), _transferList.askingPriceText.text);
+		_transferList.IncreasePrice();
+		int askingPrice = player.GetGenericPlayerValuation() + (int)Utils.GetSignificantFigureInterval(player.GetGenericPlayerValuation(), true);
+		_transferList.OnConfirm();
+
+		Assert.True(player.IsTransferListed());
+		Assert.Equal(askingPrice, player.GetListedValue());
+		Assert.True(TransferMarket.IsPlayerTransferListed(player));
+		Assert.True(MailManager.DoesMailForPlayerExist(Mail.MailType.TransferListAccepted, player));
 	}
 }
