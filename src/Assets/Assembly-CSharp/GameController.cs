@@ -207,6 +207,9 @@ public class GameController : MonoBehaviour
 
     private IEnumerator AdvanceDays()
     {
+        // The calendar finishes coming in first
+        yield return null;
+
         do
         {
             EndDay();
