@@ -22,9 +22,14 @@ public class GameLoopTests : IDisposable
 		// The game logs every step of every match it plays
 		Console.SetOut(_log);
 		Engine.Reset();
+		// Engine.Reset forgets the objects of earlier tests without disabling them: their handlers stay on the loop's events
+		typeof(DateManager).GetField("DateChanged", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		typeof(GameController).GetField("AdvanceFinished", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		typeof(GameController).GetField("ProcessingStageChanged", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		Engine.RegisterScene("User Creation", () => BuildScene(false));
 		Engine.RegisterScene("Game Hub", () => BuildScene(true));
 		Engine.RegisterScene("Match Day", () => BuildScene(false));
+		Engine.RegisterScene("Unemployment", () => BuildScene(false));
 		Engine.RegisterScene("Loading", () => new GameObject("Loading").AddComponent<LoadingScene>());
 		Engine.RegisterScene("GameLoopTests End", () => { });
 	}
@@ -124,6 +129,17 @@ public class GameLoopTests : IDisposable
 		UnityEngine.Object.Destroy(engine.gameObject);
 	}
 
+	// The user closes each pop-up that comes up
+	static void ClosePopUps()
+	{
+		for (int i = 0; i < 100 && PanelManager.Instance.IsPopUpActive(); i++)
+		{
+			PanelGroup open = PanelManager.Instance.m_panelGroups.First(g => g.m_groupID.Contains("POPUP") && g.m_activePanelIndex >= 0);
+			open.m_panels[open.m_activePanelIndex].Dismiss();
+			Engine.RunFrames(1);
+		}
+	}
+
 	// Day by day, without the calendar
 	static void AdvanceTo(DateTime date)
 	{
@@ -212,5 +228,28 @@ public class GameLoopTests : IDisposable
 		Assert.Equal(1, secondTierTable[0].GetTier(false));
 		Assert.All(FixtureManager.GetAllFixtures(), f => Assert.True(f._matchDate >= new DateTime(2020, 7, 7)));
 		Assert.Contains(FixtureManager.GetAllFixtures(), f => f._played);
+	}
+
+	[Fact]
+	public void TheSackedUserWaitsInTheUnemploymentHubUntilTakingTheNextJob()
+	{
+		Club firstClub = StartNewGame(Country.Scotland);
+
+		DataManager.Instance.CurrentUser.SetFiredFromJob(true);
+		GameController.Instance.SetClub(null);
+		Engine.RunFrames(1);
+		Assert.Equal("Game Hub", Engine.ActiveScene);
+		ClosePopUps();
+		Assert.True(Engine.RunUntil(() => Engine.ActiveScene == "Unemployment", 60));
+		Engine.RunFrames(1);
+		AdvanceTo(new DateTime(2019, 6, 12));
+		Club nextClub = JobManager.GetJobs()[0]._club;
+		GameController.Instance.SetClub(nextClub);
+		Assert.True(Engine.RunUntil(() => Engine.ActiveScene == "Game Hub", 60));
+
+		Assert.Empty(LoopExceptions());
+		Assert.Equal(nextClub, GameController.Instance.GetMyClub());
+		Assert.Equal(nextClub.ClubID, DataManager.Instance.CurrentUser._club);
+		Assert.Equal(firstClub.ClubID, DataManager.Instance.CurrentUser._playerClubRecords.Last()._clubID);
 	}
 }

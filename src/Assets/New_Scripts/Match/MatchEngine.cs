@@ -516,6 +516,7 @@ public class MatchEngine : MonoBehaviour {
 		//Forcing a loss
 		if(forceLoss) {
 			if(_teams[0]._coach.GetClub() == GameController.Instance.GetMyClub()) {
+				_teamOnBall = 1;
 				if(_teams[1]._activePlayers[10] != null)
 					GoalScored(_teams[1]._activePlayers[10], ShotType.Penalty);
 			} else if(_teams[1]._coach.GetClub() == GameController.Instance.GetMyClub()) {
