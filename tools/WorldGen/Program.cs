@@ -35,22 +35,22 @@ public static class Program
 
 	// The leagues of CompetitionManager.InitialiseLeagues (team count by tier), the clubs of the tier below the
 	// bottom league that relegation and the cups' first rounds draw on, and the strength of the best and worst club
-	static readonly WorldCountry[] LeagueCountries =
+	static readonly (Country Country, int[] TeamCounts, int DummyClubs, int BestStrength, int WorstStrength)[] LeagueCountries =
 	{
-		new WorldCountry(Country.Argentina, new[] { 24, 28 }, 2, 74, 62),
-		new WorldCountry(Country.Brazil, new[] { 20, 20 }, 4, 75, 62),
-		new WorldCountry(Country.England, new[] { 20, 24, 24, 24, 24, 22, 22 }, 4, 80, 50),
-		new WorldCountry(Country.France, new[] { 20, 20, 18 }, 6, 78, 55),
-		new WorldCountry(Country.Germany, new[] { 18, 18, 20 }, 8, 80, 55),
-		new WorldCountry(Country.Italy, new[] { 20, 20, 22 }, 3, 80, 55),
-		new WorldCountry(Country.Mexico, new[] { 18, 16 }, 2, 72, 62),
-		new WorldCountry(Country.Netherlands, new[] { 18, 18 }, 3, 75, 62),
-		new WorldCountry(Country.Portugal, new[] { 18, 14 }, 1, 76, 62),
-		new WorldCountry(Country.Russia, new[] { 16, 18 }, 0, 73, 60),
-		new WorldCountry(Country.Scotland, new[] { 12, 10, 10 }, 0, 72, 59),
-		new WorldCountry(Country.Spain, new[] { 20, 22, 22 }, 4, 80, 55),
-		new WorldCountry(Country.Turkey, new[] { 18, 18 }, 6, 73, 62),
-		new WorldCountry(Country.US, new[] { 16, 16 }, 2, 71, 62)
+		(Country.Argentina, new[] { 24, 28 }, 2, 74, 62),
+		(Country.Brazil, new[] { 20, 20 }, 4, 75, 62),
+		(Country.England, new[] { 20, 24, 24, 24, 24, 22, 22 }, 4, 80, 50),
+		(Country.France, new[] { 20, 20, 18 }, 6, 78, 55),
+		(Country.Germany, new[] { 18, 18, 20 }, 8, 80, 55),
+		(Country.Italy, new[] { 20, 20, 22 }, 3, 80, 55),
+		(Country.Mexico, new[] { 18, 16 }, 2, 72, 62),
+		(Country.Netherlands, new[] { 18, 18 }, 3, 75, 62),
+		(Country.Portugal, new[] { 18, 14 }, 1, 76, 62),
+		(Country.Russia, new[] { 16, 18 }, 0, 73, 60),
+		(Country.Scotland, new[] { 12, 10, 10 }, 0, 72, 59),
+		(Country.Spain, new[] { 20, 22, 22 }, 4, 80, 55),
+		(Country.Turkey, new[] { 18, 18 }, 6, 73, 62),
+		(Country.US, new[] { 16, 16 }, 2, 71, 62)
 	};
 
 	// The countries without leagues whose clubs the Champions and Europa League draw on (each needs a club ranked
@@ -81,24 +81,6 @@ public static class Program
 	static DataManager _dataManager;
 	static readonly HashSet<string> _clubNames = new HashSet<string>();
 	static readonly List<int> _strengths = new List<int>();    // the squad strength of each club, as the clubs are listed
-
-	class WorldCountry
-	{
-		public Country Country;
-		public int[] TeamCounts;
-		public int DummyClubs;
-		public int BestStrength;
-		public int WorstStrength;
-
-		public WorldCountry(Country country, int[] teamCounts, int dummyClubs, int bestStrength, int worstStrength)
-		{
-			Country = country;
-			TeamCounts = teamCounts;
-			DummyClubs = dummyClubs;
-			BestStrength = bestStrength;
-			WorstStrength = worstStrength;
-		}
-	}
 
 	public static int Main(string[] args)
 	{
@@ -164,7 +146,7 @@ public static class Program
 			return nextID++;
 		};
 
-		foreach (WorldCountry country in LeagueCountries)
+		foreach (var country in LeagueCountries)
 		{
 			int total = country.TeamCounts.Sum() + country.DummyClubs;
 			int index = 0;
