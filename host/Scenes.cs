@@ -1,0 +1,309 @@
+// The game's scenes, built as Unity's scene files would have them (the files are not written): for each scene
+// the game loads, its root objects and what the scene sets on them, as found from the code that expects it.
+// Program and the tests register them with the engine.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Scenes
+{
+	// Sponsors a club can take: a club holds up to 16 at once (6 deals, 8 stadium boards, 2 premium boards)
+	const int SponsorCount = 32;
+
+	public static void Register()
+	{
+		Engine.RegisterScene("Startup", Startup);
+		Engine.RegisterScene("User Creation", UserCreation);
+		Engine.RegisterScene("Loading", () => new GameObject("Loading").AddComponent<LoadingScene>());
+		Engine.RegisterScene("Stadium", Stadium);
+		// the portrait scenes (LoadingScene's "... Port") hold the same as the landscape ones
+		foreach (string layout in new[] { "", " Port" })
+		{
+			Engine.RegisterScene("Game Hub" + layout, Hub);
+			Engine.RegisterScene("Unemployment" + layout, Unemployment);
+			Engine.RegisterScene("Match Day" + layout, MatchDay);
+			Engine.RegisterScene("Post Match" + layout, PostMatch);
+		}
+	}
+
+	// The first scene: the data manager with the panels it shows, and the managers that live through every scene after it
+	static void Startup()
+	{
+		DataManager data = new GameObject("DataManager").AddComponent<DataManager>();
+		new GameObject("AvatarManager").AddComponent<AvatarManager>();
+		new GameObject("AchievementManager").AddComponent<AchievementManager>();
+		SponsorshipManager sponsorship = new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>();
+		sponsorship.sponsors = Enumerable.Range(1, SponsorCount).Select(i => new Sponsor { name = "Sponsor " + i, agentName = "Agent " + i, agentAvatar = i }).ToArray();
+		PanelManager panels = Canvas();
+		panels.Panel<LoadSaveGamePanel>("Main", "Load Save Game");
+		panels.Panel<CreateAccountPanel>("Main", "Create Account");
+		panels.Popup<StartNewGameWarning>("New Game Warning Pop Up");
+		data._corruptDataPopup = panels.Popup<BasePanel>("Corrupt Data Pop Up");
+		Finish(panels, "Main");
+		Link(data.gameObject, panels.gameObject);
+	}
+
+	// A new career: the welcome screen, which starts the introduction, then the choice of a job or a club
+	static void UserCreation()
+	{
+		GameObject root = new GameObject("User Creation");
+		root.AddComponent<UserCreation>();
+		PanelManager panels = Canvas();
+		panels.Panel<GameIntro>("Main", "Game Intro", true);
+		InterviewPanel interview = panels.Panel<InterviewPanel>("Main", "Interview");
+		interview.careerOptionsPanel = panels.Panel<CareerOptionsPanel>("Main", "Career Options");
+		panels.Panel<JobsScreen_Panel>("Main", "Jobs").topNav = panels.Panel<BasePanel>("TopNav", "Top Nav");
+		panels.Panel<ClubCreation_Panel>("Main", "Club Creation")._pages = new[] { panels.Panel<BasePanel>("Club Creation", "Club Creation Page 1"), panels.Panel<BasePanel>("Club Creation", "Club Creation Page 2") };
+		panels.Panel<OrientationSelectPanel>("Main", "Orientation Select");
+		panels.Popup<UpgradeTierPopUp>("Upgrade Tier Pop Up");
+		panels.Popup<UpgradeCoachingBadgePopUp>("Upgrade Badge Pop Up");
+		Finish(panels, "Main");
+		Link(root, panels.gameObject);
+	}
+
+	// The hub's full-screen panels, in the order of its "MainNav" group, whose 37th and 39th the code takes by index
+	static readonly (Type Type, string Name)[] HubPanels =
+	{
+		(typeof(HomeScreen_Panel), "Home"),
+		(typeof(SquadList_Panel), "Team Main"),
+		(typeof(Staff_Panel), "Staff Main"),
+		(typeof(TransferMarketMain_Panel), "Transfers Main"),
+		(typeof(TransferMarketShortlist_Panel), "Transfers Targets"),
+		(typeof(PlayerSearchPanel), "Transfers Player Search"),
+		(typeof(TransferMarket_Panel), "Transfer Market"),
+		(typeof(StaffTransferMarket_Panel), "Staff Transfer Market"),
+		(typeof(ManagerAdvice_Panel), "Manager Recommendations"),
+		(typeof(ManagerTactics_Panel), "Manager Tactics"),
+		(typeof(BudgetsPanel), "Finances"),
+		(typeof(FinancialBreakdown_Panel), "Financial Breakdown"),
+		(typeof(BoardOfDirectorsPanel), "The Board - Main"),
+		(typeof(ClubOverviewPanel), "Board - Club Overview"),
+		(typeof(CommercialSponsorshipPanel), "Commercial Overview"),
+		(typeof(MailBox_Panel), "Mail Box"),
+		(typeof(MailDisplay_Panel), "Mail Display"),
+		(typeof(CompetitionDisplay_Panel), "League Tables"),
+		(typeof(FixturesResultsDisplay_Panel), "Fixtures And Results"),
+		(typeof(TrophyCabinetPanel), "Trophy Cabinet"),
+		(typeof(MyProfilePanel), "My Profile"),
+		(typeof(AchievementPanel), "Achievements"),
+		(typeof(OptionsPanel), "Options"),
+		(typeof(SettingsPanel), "Settings"),
+		(typeof(HelpPanel), "Help"),
+		(typeof(CoinStorePanel), "Coin Store"),
+		(typeof(UpgradesPanel), "Upgrades"),
+		(typeof(PlayerInfo_Panel), "Player Info"),
+		(typeof(PlayerStatsPanel), "Player Stats"),
+		(typeof(ScoutPanel), "Scouting"),
+		(typeof(ScoutSearch_Panel), "Scout Search"),
+		(typeof(AcademyManager_Panel), "Academy Manager"),
+		(typeof(TrainingGroundYouth_Panel), "Youth Training Ground"),
+		(typeof(U23ManagerPanel), "U23 Manager"),
+		(typeof(SportsScientistPanel), "Sports Scientist"),
+		(typeof(JobsScreen_Panel), "Jobs"),
+		(typeof(SquadList_Panel), "Team EDITOR"),
+		(typeof(Staff_Panel), "Staff EDITOR"),
+		(typeof(StaffSearchDataCard), "Staff Search Data Card")
+	};
+
+	// The club's hub, from the home screen
+	static void Hub()
+	{
+		PanelManager panels = Canvas();
+		foreach ((Type type, string name) in HubPanels)
+			panels.Panel(type, "MainNav", name);
+		BasePanel[] main = panels.GetPanelGroup("MainNav").m_panels;
+		HomeScreen_Panel home = (HomeScreen_Panel)main[0];
+		home.m_startActive = true;
+		home._advancementIcons = Sprites(3);
+		panels.squadListPanel = (SquadList_Panel)main[1];
+		Set(home, "squadListPanel", main[1]);
+		panels.squadListPanelEditor = (SquadList_Panel)main[36];
+		panels.staffEditorPanel = (Staff_Panel)main[37];
+		panels.Popup<CalendarDisplay>("Calendar Pop Up");
+		panels.Popup<Newspaper>("Newspaper Pop Up");
+		panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance");
+		panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
+		panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
+		Finish(panels, "MainNav");
+		Link(panels.gameObject);
+	}
+
+	// Out of work: the unemployment hub, with the job offers
+	static void Unemployment()
+	{
+		PanelManager panels = Canvas();
+		UnemploymentHub hub = panels.Panel<UnemploymentHub>("Main", "Unemployment Hub", true);
+		hub._advancementIcons = Sprites(3);
+		panels.Panel<MailBox_Panel>("Main", "Mail Box");
+		panels.Panel<InterviewPanel>("Main", "Interview");
+		hub._clubPreview = panels.Panel<ClubOverviewPanel>("Main", "Board - Club Overview");
+		panels.Popup<CalendarDisplay>("Calendar Pop Up");
+		Finish(panels, "Main");
+		Link(panels.gameObject);
+	}
+
+	// The player's match: team selection, the day's fixtures, the press, the match and its end
+	static void MatchDay()
+	{
+		PanelManager panels = Canvas();
+		panels.Panel<TeamSelection_Panel>("Main", "Team Selection");
+		panels.Panel<TodaysFixturesPanel>("Main", "Todays Fixtures");
+		panels.Panel<SquadPreviewPanel>("Main", "Squad Preview");
+		panels.Panel<MatchDayPrePressConference>("Main", "Pre Match Press Conference");
+		panels.Panel<ActiveMatch_Panel>("Main", "Active Match");
+		panels.Panel<EndMatchPanel>("Main", "End Match");
+		panels.Panel<EndGameStats_Panel>("Main", "End Game Stats");
+		panels.Popup<HalfTimePanel>("Half Time Pop Up");
+		panels.Popup<MatchChangesPanel>("Match Changes Pop Up");
+		panels.Popup<PlayerInfoView>("Player Info Pop Up");
+		Finish(panels, "Main");
+		Link(panels.gameObject);
+	}
+
+	// After the match: the day's results and tables, then the managers' press conference
+	static void PostMatch()
+	{
+		PanelManager panels = Canvas();
+		PMResults_Panel results = panels.Panel<PMResults_Panel>("Main", "Results", true);
+		GameObject pressConference = new GameObject("Press Conference");
+		pressConference.transform.SetParent(results.transform);
+		pressConference.AddComponent<PMPressConference_Panel>();
+		panels.Panel<PostMatchSummary_Panel>("Main", "Post Match Summary");
+		Finish(panels, "Main");
+		Link(panels.gameObject);
+	}
+
+	// The club's ground and facilities
+	static void Stadium()
+	{
+		PanelManager panels = Canvas();
+		panels.Panel<Stadium_Panel>("Main", "Stadium", true);
+		panels.Popup<FacilitiesUpgradePopUp>("Facilities Upgrade Pop Up");
+		Finish(panels, "Main");
+		Link(panels.gameObject);
+	}
+
+	// An inspector field the scene sets, private to its class
+	static void Set(MonoBehaviour owner, string field, object value)
+	{
+		owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(owner, value);
+	}
+
+	// Inspector art the code indexes: blank placeholders
+	static Sprite[] Sprites(int count)
+	{
+		return Enumerable.Range(0, count).Select(i => new Sprite()).ToArray();
+	}
+
+	// A scene's UI: the canvas with the UIManager and the PanelManager whose groups hold the panels
+	static PanelManager Canvas()
+	{
+		GameObject canvas = new GameObject("Canvas");
+		canvas.AddComponent<UIManager>();
+		PanelManager panels = canvas.AddComponent<PanelManager>();
+		panels.m_panelGroups = new PanelGroup[0];
+		return panels;
+	}
+
+	// The panels PanelManager keeps a field for, which its code looks for under it in every scene that has one, the
+	// pop-ups first
+	static readonly (Type Type, string Name)[] CommonPopups =
+	{
+		(typeof(WarningsPopUp), "Warning Pop Up"),
+		(typeof(TickerTapePopUp), "Ticker Tape Pop Up"),
+		(typeof(RewardsPopUp), "Rewards Pop Up"),
+		(typeof(BadgeAchievementRewardPopUp), "Badge Reward Pop Up"),
+		(typeof(AdvancingPopUp), "Advancing Pop Up"),
+		(typeof(PurchaseCoinsPopUp), "Purchase Coins Pop Up"),
+		(typeof(HintsAndTipsPanel), "Hints And Tips Pop Up"),
+		(typeof(TextEntryPopUp), "Text Entry Pop Up"),
+		(typeof(CreateAvatar_Panel), "Avatar Editor Pop Up"),
+		(typeof(SimpleQuestionPopUp), "Simple Question Pop Up"),
+		(typeof(ForceTacticsPopUp), "Force Tactics Pop Up"),
+		(typeof(NotificationPopUp), "Notification Pop Up"),
+		(typeof(LoginPanel), "Login Pop Up"),
+		(typeof(ProcessingPanel), "Processing Pop Up"),
+		(typeof(PhoneCallPopUp), "Phone Call Pop Up"),
+		(typeof(SeasonAwardsPanel), "Season Awards Pop Up"),
+		(typeof(KitEditor), "Kit Editor Pop Up")
+	};
+
+	static readonly (Type Type, string Name)[] CommonPanels =
+	{
+		(typeof(HomeScreen_Panel), "Home"),
+		(typeof(SquadList_Panel), "Team Main"),
+		(typeof(AchievementPanel), "Achievements"),
+		(typeof(MailDisplay_Panel), "Mail Display"),
+		(typeof(JobsScreen_Panel), "Jobs"),
+		(typeof(ClubOverviewPanel), "Board - Club Overview"),
+		(typeof(Staff_Panel), "Staff EDITOR")
+	};
+
+	// Adds the common panels the scene hasn't got: the pop-ups in groups of their own, the others to the main group
+	static void Finish(PanelManager panels, string mainGroupID)
+	{
+		BasePanel[] held = panels.m_panelGroups.SelectMany(group => group.m_panels).ToArray();
+		foreach ((Type type, string name) in CommonPopups)
+		{
+			if (!held.Any(type.IsInstanceOfType))
+				panels.Panel(type, name + " POPUP", name);
+		}
+		foreach ((Type type, string name) in CommonPanels)
+		{
+			if (!held.Any(type.IsInstanceOfType))
+				panels.Panel(type, mainGroupID, name);
+		}
+	}
+
+	// A panel under the canvas, last of the group `groupID` (made when new)
+	static T Panel<T>(this PanelManager panels, string groupID, string name, bool startActive = false) where T : BasePanel
+	{
+		T panel = (T)panels.Panel(typeof(T), groupID, name);
+		panel.m_startActive = startActive;
+		return panel;
+	}
+
+	static BasePanel Panel(this PanelManager panels, Type type, string groupID, string name)
+	{
+		PanelGroup group = panels.GetPanelGroup(groupID);
+		if (group == null)
+		{
+			group = new PanelGroup { m_groupID = groupID, m_panels = new BasePanel[0] };
+			panels.m_panelGroups = panels.m_panelGroups.Append(group).ToArray();
+		}
+		GameObject gameObject = new GameObject(name);
+		gameObject.transform.SetParent(panels.transform);
+		BasePanel panel = (BasePanel)gameObject.AddComponent(type);
+		group.m_panels = group.m_panels.Append(panel).ToArray();
+		return panel;
+	}
+
+	// A pop-up, in a pop-up group of its own so that it shows over the others
+	static T Popup<T>(this PanelManager panels, string name) where T : BasePanel
+	{
+		return panels.Panel<T>(name + " POPUP", name);
+	}
+
+	// The references between a scene's objects: an inspector field of one of the game's types, still unset, points
+	// at the scene's object of that type where the scene holds just one
+	static void Link(params GameObject[] roots)
+	{
+		MonoBehaviour[] scene = roots.SelectMany(root => root.transform.GetComponentsInChildren<MonoBehaviour>(true)).ToArray();
+		foreach (MonoBehaviour owner in scene)
+		{
+			for (Type type = owner.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
+			{
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!(field.IsPublic || field.IsDefined(typeof(SerializeField))) || field.IsNotSerialized || field.GetValue(owner) != null)
+						continue;
+					MonoBehaviour[] matches = scene.Where(field.FieldType.IsInstanceOfType).ToArray();
+					if (matches.Length == 1 && matches[0] != owner)
+						field.SetValue(owner, matches[0]);
+				}
+			}
+		}
+	}
+}
