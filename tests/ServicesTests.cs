@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -57,5 +59,50 @@ public class ServicesTests
 		StoreManager.Instance.InitiatePurchase("CoinPack3", paid => answers.Add(paid));
 		Assert.Equal(new[] { false, true, false }, answers);
 		Assert.Equal(15000, user.GetCoinBalance());
+	}
+
+	[Fact]
+	public void AGameSavedToTheCloudLoadsBackWithItsClubAndDateAfterTheLocalSaveIsWiped()
+	{
+		string folder = Path.Combine(Path.GetTempPath(), "CSD-ServicesTests");
+		if (Directory.Exists(folder))
+		{
+			Directory.Delete(folder, true);
+		}
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(folder, "device"));
+		Environment.SetEnvironmentVariable("FIREBASE_STORAGE_PATH", Path.Combine(folder, "cloud"));
+		try
+		{
+			Engine.Reset();
+			DataManager data = new GameObject("DataManager").AddComponent<DataManager>();
+			Assert.True(Engine.RunUntil(() => data.DataLoaded, 600));
+
+			// a career at a club, some months on, saved on the device and copied to the cloud
+			Club club = data.Clubs[data.Clubs.Count / 2];
+			DateTime date = DateManager.GetDate().AddDays(100);
+			data.CurrentUser._club = club.ClubID;
+			DateManager.SetDate(date);
+			data.SaveGame();
+			int uploaded = 0;
+			var failures = new List<string>();
+			FirebaseManager.Instance.FireBaseUploadToCloud(() => uploaded++, failures.Add);
+			Assert.True(Engine.RunUntil(() => uploaded == FirebaseManager.GetNumUploadFiles(), 10));
+			Assert.Empty(failures);
+
+			// the device starts over (LoadSaveGamePanel.OnStartNewGameWithoutWarning), then loads the cloud save
+			DataManager.Restart(true);
+			data.PostLogin(false, DataManager.SAVE_VERSION);
+			Assert.True(Engine.RunUntil(() => data.DataLoaded, 600));
+
+			Assert.Empty(Engine.Exceptions);
+			Assert.Equal(club.ClubID, data.CurrentUser._club);
+			Assert.Equal(club.ClubName, GameController.Instance.GetMyClub().ClubName);
+			Assert.Equal(date, DateManager.GetDate());
+		}
+		finally
+		{
+			// the world it loaded stays in the game's static managers: wipe it for the next test
+			DataManager.Restart(true);
+		}
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for Firebase Authentication (Firebase.Auth), the sign-in service the game uses for cloud saves.
 // The service can't be had here: e-mail accounts are kept in memory on this machine; creating one signs it in.
+// Each call returns its task completed (faulted when the sign-in is refused).
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -16,33 +17,20 @@ namespace Firebase.Auth
 
         public Task<FirebaseUser> CreateUserWithEmailAndPasswordAsync(string email, string password)
         {
-            return Task.Run(() =>
-            {
-                var user = new FirebaseUser(Guid.NewGuid().ToString("N"));
-                lock (_accounts)
-                {
-                    _accounts[email] = new KeyValuePair<string, FirebaseUser>(password, user);
-                }
-                CurrentUser = user;
-                return user;
-            });
+            CurrentUser = new FirebaseUser(Guid.NewGuid().ToString("N"));
+            _accounts[email] = new KeyValuePair<string, FirebaseUser>(password, CurrentUser);
+            return Task.FromResult(CurrentUser);
         }
 
         public Task<FirebaseUser> SignInWithEmailAndPasswordAsync(string email, string password)
         {
-            return Task.Run(() =>
+            KeyValuePair<string, FirebaseUser> account;
+            if (!_accounts.TryGetValue(email, out account) || account.Key != password)
             {
-                KeyValuePair<string, FirebaseUser> account;
-                lock (_accounts)
-                {
-                    if (!_accounts.TryGetValue(email, out account) || account.Key != password)
-                    {
-                        throw new InvalidOperationException("The email address or password is wrong.");
-                    }
-                }
-                CurrentUser = account.Value;
-                return account.Value;
-            });
+                return Task.FromException<FirebaseUser>(new InvalidOperationException("The email address or password is wrong."));
+            }
+            CurrentUser = account.Value;
+            return Task.FromResult(CurrentUser);
         }
     }
 

@@ -1,7 +1,8 @@
 // Stand-in for Firebase Storage (Firebase.Storage), the cloud file store behind the game's cloud saves and the
 // data editor's packs. The server can't be had here: this small replacement keeps the files in a local folder,
 // given by the setting FIREBASE_STORAGE_PATH (default: a "firebase-storage" folder under the system temp folder).
-// Each call returns a task that completes in the background, as the SDK's do; a missing file faults it.
+// Each call does its work at once and returns its task completed, so that the callers' polling and continuations
+// see it done; a missing file faults it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -45,12 +46,12 @@ namespace Firebase.Storage
 
         public Task<Uri> GetDownloadUrlAsync()
         {
-            return Task.Run(() => new Uri(ExistingFile()));
+            return Completed(() => new Uri(ExistingFile()));
         }
 
         public Task<StorageMetadata> GetMetadataAsync()
         {
-            return Task.Run(() =>
+            return Completed(() =>
             {
                 ExistingFile();
                 var custom = new Dictionary<string, string>();
@@ -64,7 +65,7 @@ namespace Firebase.Storage
 
         public Task<StorageMetadata> PutBytesAsync(byte[] bytes, MetadataChange customMetadata)
         {
-            return Task.Run(() =>
+            return Completed(() =>
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(_file));
                 File.WriteAllBytes(_file, bytes);
@@ -75,7 +76,7 @@ namespace Firebase.Storage
 
         public Task<byte[]> GetBytesAsync(long maxDownloadSizeBytes)
         {
-            return Task.Run(() =>
+            return Completed(() =>
             {
                 if (new FileInfo(ExistingFile()).Length > maxDownloadSizeBytes)
                 {
@@ -87,15 +88,36 @@ namespace Firebase.Storage
 
         public Task GetFileAsync(string destinationFilePath)
         {
-            return Task.Run(() => File.Copy(ExistingFile(), destinationFilePath, true));
+            return Completed(() => File.Copy(ExistingFile(), destinationFilePath, true));
         }
 
         public Task DeleteAsync()
         {
-            return Task.Run(() =>
+            return Completed(() =>
             {
                 File.Delete(ExistingFile());
                 File.Delete(MetadataFile);
+            });
+        }
+
+        private static Task<T> Completed<T>(Func<T> work)
+        {
+            try
+            {
+                return Task.FromResult(work());
+            }
+            catch (Exception e)
+            {
+                return Task.FromException<T>(e);
+            }
+        }
+
+        private static Task Completed(Action work)
+        {
+            return Completed(() =>
+            {
+                work();
+                return true;
             });
         }
 
