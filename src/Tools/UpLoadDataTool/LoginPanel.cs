@@ -1,6 +1,9 @@
+using System.Collections;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using Firebase.Auth;
 using I2.Loc;
 
 // The Firebase e-mail sign-in screen, shown at start-up unless it can be skipped and when the editor
@@ -16,10 +19,6 @@ public class LoginPanel : BasePanel
 
     public Text errorMsg;
 
-    private string showError = string.Empty;
-
-    private bool signedIn;
-
     public static bool ShouldBypass()
     {
         return !FirebaseManager.Instance.IsFirebaseAvailable() || FirebaseManager.Instance.IsSignedIn() || PlayerPrefs.GetInt("LastLoginType", -1) == 0;
@@ -32,49 +31,31 @@ public class LoginPanel : BasePanel
         if (calledByManager)
         {
             inputEmail.text = PlayerPrefs.GetString("signInName", string.Empty);
-            showError = string.Empty;
             errorMsg.text = string.Empty;
             errorMsg.gameObject.SetActive(false);
         }
     }
 
-    public override void Update()
-    {
-        base.Update();
-
-        if (showError != string.Empty && showError != errorMsg.text)
-        {
-            errorMsg.text = showError;
-            errorMsg.gameObject.SetActive(true);
-        }
-
-        if (signedIn)
-        {
-            signedIn = false;
-            PlayerPrefs.SetString("signInName", inputEmail.text);
-            PlayerPrefs.SetInt("LastLoginType", 1);
-            PostLogin();
-        }
-    }
-
     public void SignInPressed()
     {
-        showError = string.Empty;
-        FirebaseManager.Instance.GetFirebaseAuth().SignInWithEmailAndPasswordAsync(inputEmail.text, inputPassword.text).ContinueWith(task =>
-        {
-            if (task.IsCanceled)
-            {
-                showError = ScriptLocalization.LoginCancelled;
-                return;
-            }
-            if (task.IsFaulted)
-            {
-                showError = task.Exception.GetBaseException().Message;
-                return;
-            }
+        StartCoroutine(SignIn(inputEmail.text, inputPassword.text));
+    }
 
-            signedIn = true;
-        });
+    private IEnumerator SignIn(string email, string password)
+    {
+        Task<FirebaseUser> signIn = FirebaseManager.Instance.GetFirebaseAuth().SignInWithEmailAndPasswordAsync(email, password);
+        yield return new WaitUntil(() => signIn.IsCompleted);
+
+        if (signIn.IsCanceled || signIn.IsFaulted)
+        {
+            errorMsg.text = signIn.IsCanceled ? ScriptLocalization.LoginCancelled : signIn.Exception.GetBaseException().Message;
+            errorMsg.gameObject.SetActive(true);
+            yield break;
+        }
+
+        PlayerPrefs.SetString("signInName", email);
+        PlayerPrefs.SetInt("LastLoginType", 1);
+        PostLogin();
     }
 
     public void CreateAccountPressed()

@@ -1,5 +1,7 @@
+using System.Collections;
 using System.IO;
-using System.Threading;
+using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,7 +17,6 @@ public class ImportEntry : MonoBehaviour
 
     private StorageReference folder;
     private EditorImport parentPanel;
-    private int downloadsPending = -1;
 
     public void SetEntryInfo(string description, StorageReference folderRef, EditorImport parent)
     {
@@ -26,27 +27,19 @@ public class ImportEntry : MonoBehaviour
 
     public void Pressed()
     {
-        PanelManager.Instance.ShowImportingMessage();
-        downloadsPending = packFiles.Length;
-
-        for (int i = 0; i < packFiles.Length; i++)
-        {
-            folder.Child(packFiles[i]).GetFileAsync(Path.Combine(Application.persistentDataPath, packFiles[i])).ContinueWith(task =>
-            {
-                Interlocked.Decrement(ref downloadsPending);
-            });
-        }
+        StartCoroutine(Import());
     }
 
-    private void Update()
+    private IEnumerator Import()
     {
-        if (downloadsPending == 0)
-        {
-            downloadsPending = -1;
-            DataManager.Instance.ImportNames();
-            EditorMain.competitionNamesChanged = true;
-            PanelManager.Instance.DismissProcessingMessage();
-            parentPanel.GoToLastPanel();
-        }
+        PanelManager.Instance.ShowImportingMessage();
+
+        Task[] downloads = packFiles.Select(file => folder.Child(file).GetFileAsync(Path.Combine(Application.persistentDataPath, file))).ToArray();
+        yield return new WaitUntil(() => downloads.All(download => download.IsCompleted));
+
+        DataManager.Instance.ImportNames();
+        EditorMain.competitionNamesChanged = true;
+        PanelManager.Instance.DismissProcessingMessage();
+        parentPanel.GoToLastPanel();
     }
 }

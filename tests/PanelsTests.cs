@@ -1,0 +1,447 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The panels, pop-ups and list widgets written for the game, each reached as the game reaches it, on the shipped
+// world loaded through DataManager's start
+public class PanelsTests : IDisposable
+{
+	readonly string _folder = Path.Combine(Path.GetTempPath(), "CSD-PanelsTests");
+
+	public PanelsTests()
+	{
+		if (Directory.Exists(_folder))
+		{
+			Directory.Delete(_folder, true);
+		}
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _folder);
+		ResetGame();
+		new GameObject("AvatarManager").AddComponent<AvatarManager>();
+		new GameObject("AchievementManager").AddComponent<AchievementManager>();
+		DataManager dataManager = new GameObject("DataManager").AddComponent<DataManager>();
+		Assert.True(Engine.RunUntil(() => dataManager.DataLoaded, 600));
+	}
+
+	public void Dispose()
+	{
+		// the game loads these scenes itself: later tests mustn't build this test's
+		foreach (string scene in new[] { "Startup", "User Creation", "Game Hub", "Match Day" })
+		{
+			Engine.RegisterScene(scene, () => { });
+		}
+		ResetGame();
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+		Directory.Delete(_folder, true);
+	}
+
+	// Each test starts the game afresh in the same process, and leaves none of it to the next: the engine's objects go,
+	// and the game's statics are cleared as its restart clears them
+	static void ResetGame()
+	{
+		Engine.Reset();
+		Club.HardReset();
+		DateManager.HardReset();
+		Mail.HardReset();
+		ConstructionController.HardReset();
+		JobManager.HardReset();
+		StaffTransferMarket.HardReset();
+		TransferMarket.HardReset();
+		MailManager.HardReset();
+		TickerTapeList.HardReset();
+		RewardsList.HardReset();
+		CompetitionManager.HardReset();
+		FixtureManager.HardReset();
+		YouthManager.HardReset();
+		WarningPopUpList.HardReset();
+	}
+
+	// The user manages the leader of the first league, on the day of its first league match
+	static Club StartAtFirstMatch()
+	{
+		Club club = CompetitionManager.Leagues[0].GetLeagueTable()[0];
+		Fixture fixture = FixtureManager.GetAllFixturesForClub(club).Where(f => f._fixtureType == FixtureType.League).OrderBy(f => f._matchDate).First();
+		DateManager.SetDate(fixture._matchDate);
+		DataManager.Instance.CurrentUser.Initialise();
+		DataManager.Instance.CurrentUser._club = club.ClubID;
+		GameController.Create();
+		// as the Loading scene does on the way to every scene
+		DataManager.Instance.SaveGame();
+		return club;
+	}
+
+	// Loads a scene whose PanelManager holds the ticker pop-up and the panels `build` adds
+	static PanelManager LoadScene(string name, Action<PanelManager> build)
+	{
+		PanelManager panels = null;
+		Engine.RegisterScene(name, () =>
+		{
+			new GameObject("UIManager").AddComponent<UIManager>();
+			panels = new GameObject("PanelManager").AddComponent<PanelManager>();
+			panels.m_panelGroups = new PanelGroup[0];
+			Add<TickerTapePopUp>(panels, "Ticker Tape POPUP");
+			build(panels);
+		});
+		Engine.LoadScene(name);
+		Engine.RunFrames(1);
+		return panels;
+	}
+
+	// A panel on an object of its own under the PanelManager, last in the group
+	static T Add<T>(PanelManager panels, string groupID) where T : BasePanel
+	{
+		PanelGroup group = panels.GetPanelGroup(groupID);
+		if (group == null)
+		{
+			group = new PanelGroup { m_groupID = groupID, m_panels = new BasePanel[0] };
+			panels.m_panelGroups = panels.m_panelGroups.Append(group).ToArray();
+		}
+		T panel = new GameObject(typeof(T).Name).AddComponent<T>();
+		panel.transform.SetParent(panels.transform);
+		group.m_panels = group.m_panels.Append(panel).ToArray();
+		return panel;
+	}
+
+	static T Make<T>() where T : Component
+	{
+		return new GameObject(typeof(T).Name).AddComponent<T>();
+	}
+
+	// The text of a Text field a component keeps private: its object is named after the field
+	static string TextOf(Component owner, string field)
+	{
+		return owner.GetComponentsInChildren<Text>(true).First(t => t.name == field && t.transform.parent == owner.transform).text;
+	}
+
+	static void AssertNothingThrownBy(params string[] classes)
+	{
+		Assert.Empty(Engine.Exceptions.Where(e => classes.Any(c => e.StackTrace.Contains(" " + c + "."))));
+	}
+
+	// The Match Day scene with the match under way and the changes panel brought in from it
+	static MatchChangesPanel OpenChangesDuringTheMatch(out ActiveMatch_Panel match)
+	{
+		StartAtFirstMatch();
+		Fixture fixture = GameController.Instance.GetTodaysFixture();
+		fixture._homeTeam._squadController.AutoSelectSquad();
+		fixture._awayTeam._squadController.AutoSelectSquad();
+
+		ActiveMatch_Panel matchPanel = null;
+		MatchChangesPanel changes = null;
+		LoadScene("Match Day", panels =>
+		{
+			matchPanel = Add<ActiveMatch_Panel>(panels, "Main");
+			changes = Add<MatchChangesPanel>(panels, "Main");
+			changes._activeElevenContainers = Enumerable.Range(0, 11).Select(i => Make<PlayerChangeDropZone>()).ToArray();
+			changes._subContainers = Enumerable.Range(0, 7).Select(i => Make<PlayerChangeDropZone>()).ToArray();
+			changes._matchPanel = matchPanel;
+			matchPanel._changesPanel = changes;
+		});
+		match = matchPanel;
+		// the match panel fades in: the match starts once it is in
+		match.GetComponent<TransitionManager>().m_transitions[0].transitions.Add(new Transition { m_type = Transition.TransitionType.Fade, m_time = 0.1f, m_endValue = 1f });
+		match.BringIn();
+		Assert.True(Engine.RunUntil(() => matchPanel.GetEngine() != null && matchPanel.GetEngine().GetMatchTime() > 0, 600));
+
+		match.MakeChanges_Pressed();
+		Engine.RunFrames(1);
+		Assert.True(changes.IsActive());
+		Assert.True(match.GetEngine().IsPaused());
+		// the marker prefab's art (the stand-in's Instantiate leaves a clone's arrays empty)
+		foreach (PlayerChangeDropZone zone in changes._activeElevenContainers.Concat(changes._subContainers))
+		{
+			zone.GetMarker()._movementIcons = new[] { new Sprite(), new Sprite() };
+		}
+		return changes;
+	}
+
+	[Fact]
+	public void APlayerIsSubstitutedDuringTheMatchThroughTheChangesPanel()
+	{
+		MatchChangesPanel changes = OpenChangesDuringTheMatch(out ActiveMatch_Panel match);
+		MatchSquad squad = GameController.Instance.GetMyClub()._squadController.GetMatchDaySquad();
+		PlayerChangeMarker starter = changes._activeElevenContainers[10].GetMarker();
+		PlayerChangeMarker substitute = changes._subContainers[0].GetMarker();
+		Player off = starter.GetPlayer();
+		Player on = substitute.GetPlayer();
+		Assert.Same(off, squad._activePlayers[10]);
+
+		Assert.True(changes.SwitchMarkers(substitute, starter));
+		changes.Confirm();
+
+		Assert.True(Engine.RunUntil(() => !match.GetEngine().IsPaused(), 60));
+		Assert.True(match.IsActive());
+		Assert.Same(on, squad._activePlayers[10]);
+		Assert.Contains(off, squad._reserves);
+		Assert.DoesNotContain(on, squad._reserves);
+		Assert.Equal(1, squad._stats._subsMade);
+		Assert.True(off._lastMatchStats._endTime >= 0);
+
+		// the player taken off is no longer offered
+		match.MakeChanges_Pressed();
+		Engine.RunFrames(1);
+		Assert.DoesNotContain(off, changes._subContainers.Select(z => z.GetMarker().GetPlayer()));
+		AssertNothingThrownBy("MatchChangesPanel", "PlayerChangeMarker", "MatchEngine", "ActiveMatch_Panel");
+	}
+
+	[Fact]
+	public void TheChangesPanelKeepsToTheSubstitutionLimitAndAPlannedChangeCanBeTakenBack()
+	{
+		MatchChangesPanel changes = OpenChangesDuringTheMatch(out ActiveMatch_Panel match);
+		MatchSquad squad = GameController.Instance.GetMyClub()._squadController.GetMatchDaySquad();
+		squad._stats._subsMade = match.GetEngine().GetSubCount() - 1;
+		PlayerChangeMarker[] pitch = changes._activeElevenContainers.Select(z => z.GetMarker()).ToArray();
+		PlayerChangeMarker[] bench = changes._subContainers.Select(z => z.GetMarker()).ToArray();
+		Player[] startingEleven = squad._activePlayers.ToArray();
+
+		Assert.True(changes.SwitchMarkers(bench[0], pitch[10]));
+		Assert.False(changes.SwitchMarkers(bench[1], pitch[9]));
+		// dropping the pair back takes the change back, which frees the last substitution
+		Assert.True(changes.SwitchMarkers(pitch[10], bench[0]));
+		Assert.Same(pitch[10], changes._activeElevenContainers[10].GetMarker());
+		Assert.True(changes.SwitchMarkers(bench[1], pitch[9]));
+		Assert.True(changes.SwitchMarkers(pitch[1], pitch[2]));
+		Assert.False(changes.SwitchMarkers(bench[2], bench[3]));
+		changes.Confirm();
+
+		Assert.Equal(match.GetEngine().GetSubCount(), squad._stats._subsMade);
+		Assert.Same(bench[1].GetPlayer(), squad._activePlayers[9]);
+		Assert.Same(startingEleven[10], squad._activePlayers[10]);
+		Assert.Same(startingEleven[2], squad._activePlayers[1]);
+		Assert.Same(startingEleven[1], squad._activePlayers[2]);
+		AssertNothingThrownBy("MatchChangesPanel", "PlayerChangeMarker");
+	}
+
+	[Fact]
+	public void TheDaysFixturesOfTheCompetitionAreListedBeforeTheMatch()
+	{
+		StartAtFirstMatch();
+		Fixture today = GameController.Instance.GetTodaysFixture();
+		TodaysFixturesPanel fixtures = null;
+		LoadScene("Match Day", panels => fixtures = Add<TodaysFixturesPanel>(panels, "Main"));
+		typeof(ManagedScrollList).GetField("_itemPrefab", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(fixtures.todaysFixtures, Make<FixtureEntry>());
+
+		fixtures.BringIn();
+
+		FixtureEntry[] rows = fixtures.todaysFixtures.GetComponentsInChildren<FixtureEntry>();
+		Assert.Equal(FixtureManager.GetFixturesForCompetitionForDate(today._compID, today._matchDate).Select(f => f._homeTeam.ClubName), rows.Select(r => r._homeTeam.text));
+		Assert.Contains(today._awayTeam.ClubName, rows.Select(r => r._awayTeam.text));
+	}
+
+	[Fact]
+	public void TheTableOfAClubsLeagueShowsItsClubsInOrder()
+	{
+		Club club = StartAtFirstMatch();
+		CompetitionDisplay_Panel tables = null;
+		LoadScene("Game Hub", panels => tables = Add<CompetitionDisplay_Panel>(panels, "MainNav"));
+
+		tables.SetStartLeague(club, 0);
+		tables.BringIn();
+		Engine.RunFrames(1);
+
+		League league = club.GetCurrentLeague();
+		Assert.Equal(CompetitionManager.GetCompetitionName(league._compID), tables._leagueName.text);
+		Text[] rows = tables._leagueTable._tableList.GetComponentsInChildren<Text>().Where(t => t.name.StartsWith("_rowPrefab")).ToArray();
+		Assert.Equal(league.GetTeamCount(), rows.Length);
+		Assert.StartsWith("1. " + league.GetLeagueTable()[0].ClubName, rows[0].text);
+		Assert.Equal(club.Country, tables._leagueTable.GetCountry());
+	}
+
+	[Fact]
+	public void TheFixturesScreenShowsTheUsersLeagueOnItsNextMatchDay()
+	{
+		Club club = StartAtFirstMatch();
+		FixturesResultsDisplay_Panel fixtures = null;
+		PanelManager hub = LoadScene("Game Hub", panels => fixtures = Add<FixturesResultsDisplay_Panel>(panels, "MainNav"));
+
+		hub.ShowFixtures();
+
+		Assert.True(fixtures.IsActive());
+		FixtureResultEntry[] rows = fixtures.GetComponentsInChildren<FixtureResultEntry>();
+		Assert.Equal(FixtureManager.GetFixturesForCompetitionForDate(club.GetCurrentLeague()._compID, DateManager.GetDate()).Select(f => f._homeTeam.ClubName), rows.Select(r => r._homeTeam.text));
+	}
+
+	[Fact]
+	public void TheManagerPlaysTheFormationSuggestedToHimUnlessHeIsOneWhoRefuses()
+	{
+		Club club = StartAtFirstMatch();
+		PanelManager hub = LoadScene("Game Hub", panels => Add<ForceTacticsPopUp>(panels, "POPUP"));
+		Staff manager = club.GetStaffMember(StaffType.Manager);
+		manager.Personality = 1;
+		FormationID suggested = (FormationID)(((int)manager.PreferredFormation + 1) % (int)FormationID.Count);
+		float morale = manager.Morale;
+
+		ForceTacticsPopUp popUp = hub.GetForceTacticsPopUp();
+		popUp.SetStaff(manager);
+		popUp.BringIn();
+		Assert.Equal(Utils.GetFormationString(manager.PreferredFormation), popUp._currentFormationText.text);
+		popUp._formationDropdown.value = (int)suggested;
+		popUp.OnConfirm();
+
+		Assert.False(popUp.IsActive());
+		Assert.Equal(suggested, manager.PreferredFormation);
+		Assert.True(manager.Morale < morale);
+		// the manager's answer shows at once
+		Assert.True(hub.GetTickerTapePopUp().IsActive());
+		// he picks the side in it
+		club._squadController.AutoSelectSquad();
+		Assert.Equal(suggested, club._squadController.GetMatchDaySquad().GetFormation(false));
+
+		manager.Personality = 5;
+		popUp.BringIn();
+		popUp._formationDropdown.value = (int)FormationID._442;
+		popUp.OnConfirm();
+		Assert.Equal(suggested, manager.PreferredFormation);
+		// queued behind the first answer
+		Assert.True(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.ManagerForceTacticsDisagree));
+	}
+
+	[Fact]
+	public void AClubCreatedByTheUserIsTakenOnInTheChosenOrientation()
+	{
+		ClubCreation_Panel creation = null;
+		OrientationSelectPanel orientation = null;
+		Newspaper newspaper = null;
+		LoadScene("User Creation", panels =>
+		{
+			// the sponsors a new manager's club is offered
+			new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>().sponsors = Enumerable.Range(1, 16).Select(i => new Sponsor { name = "Sponsor " + i, agentName = "Agent " + i, agentAvatar = i }).ToArray();
+			creation = Add<ClubCreation_Panel>(panels, "Main");
+			orientation = Add<OrientationSelectPanel>(panels, "Main");
+			creation._orientationSelection = orientation;
+			newspaper = Add<Newspaper>(panels, "Newspaper POPUP");
+			creation._pages = new BasePanel[] { Add<BasePanel>(panels, "Club Creation"), Add<BasePanel>(panels, "Club Creation") };
+		});
+
+		// the scene's one newspaper is the pop-up: the stand-in fills the panel fields of the PanelManager this scene
+		// has no panel for with placeholders, which hold newspapers of their own
+		foreach (Newspaper other in PanelManager.Instance.GetNewsPapers().Where(n => n != newspaper))
+		{
+			UnityEngine.Object.Destroy(other.gameObject);
+		}
+		Engine.RunFrames(1);
+		DataManager.Instance.CurrentUser._firstName = "Alex";
+		DataManager.Instance.CurrentUser._lastName = "Morgan";
+		creation.BringIn();
+		creation._clubName.text = "Harbour Town";
+		creation._stadiumName.text = "The Quay";
+		creation.Apply();
+		creation.Apply();
+		Assert.True(orientation.IsActive());
+		orientation.SelectOrientation(false);
+
+		Club club = GameController.Instance.GetMyClub();
+		Assert.Equal("Harbour Town", club.ClubName);
+		Assert.True(club.IsCustomClub());
+		Assert.True(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.CustomClubIntro));
+		Assert.False(DataManager.IsLandscape());
+		Assert.Equal(1, PlayerPrefs.GetInt("Orientation", 0));
+	}
+
+	[Fact]
+	public void AUserSignsInWithHisEmailAndGoesOnToTheSavedGames()
+	{
+		string email = Guid.NewGuid().ToString("N") + "@example.com";
+		FirebaseManager.Instance.GetFirebaseAuth().CreateUserWithEmailAndPasswordAsync(email, "secret");
+		LoginPanel login = null;
+		LoadSaveGamePanel saves = null;
+		LoadScene("Startup", panels =>
+		{
+			login = Add<LoginPanel>(panels, "Main");
+			saves = Add<LoadSaveGamePanel>(panels, "Main");
+			login.loadSaveGamePanel = saves;
+		});
+		// without Firebase the start goes straight to the saves
+		Assert.True(LoginPanel.ShouldBypass());
+
+		login.BringIn();
+		login.inputEmail.text = email;
+		login.inputPassword.text = "wrong";
+		login.SignInPressed();
+		Engine.RunFrames(1);
+		Assert.True(login.errorMsg.gameObject.activeSelf);
+		Assert.True(login.IsActive());
+
+		login.inputPassword.text = "secret";
+		login.SignInPressed();
+		Engine.RunFrames(1);
+		Assert.True(saves.IsActive());
+		Assert.Equal(1, PlayerPrefs.GetInt("LastLoginType", -1));
+		Assert.Equal(email, PlayerPrefs.GetString("signInName", string.Empty));
+	}
+
+	[Fact]
+	public void PressingAJobOnTheJobsScreenShowsThatClub()
+	{
+		JobsScreen_Panel jobs = null;
+		LoadScene("User Creation", panels => jobs = Add<JobsScreen_Panel>(panels, "Main"));
+
+		jobs.BringIn();
+		JobButton[] buttons = jobs.jobList.GetComponentsInChildren<JobButton>();
+		Assert.NotEmpty(buttons);
+		buttons[1].GetToggle().isOn = true;
+
+		Assert.Equal(TextOf(buttons[1], "_clubName"), jobs.clubText.text);
+		Assert.NotEmpty(jobs.clubText.text);
+	}
+
+	[Fact]
+	public void TheStaffScreenOpensTheCardOfTheStaffMemberPressed()
+	{
+		Club club = StartAtFirstMatch();
+		Staff_Panel staff = null;
+		MyStaffDataCard card = null;
+		LoadScene("Game Hub", panels =>
+		{
+			staff = Add<Staff_Panel>(panels, "MainNav");
+			card = Add<MyStaffDataCard>(panels, "MainNav");
+			card.gameObject.AddComponent<StaffDataCard>();
+			staff.myStaffDataCards = card;
+		});
+
+		staff.BringIn();
+		staff.OnClickStaffMember((int)StaffType.Coach);
+
+		Assert.True(card.IsActive());
+		Assert.Equal(StaffType.Coach, card.GetStaffType());
+		Assert.Equal(club.GetStaffMember(StaffType.Coach).Name, TextOf(card, "_nameText"));
+	}
+
+	[Fact]
+	public void ADataPackExportedFromTheEditorIsImportedBackFromItsList()
+	{
+		FirebaseManager.Instance.GetFirebaseAuth().CreateUserWithEmailAndPasswordAsync(Guid.NewGuid().ToString("N") + "@example.com", "secret");
+		Club club = DataManager.Instance.Clubs[0];
+		string name = club.ClubName;
+		string description = "Pack " + Guid.NewGuid().ToString("N");
+		club.ClubName = "Renamed Rovers";
+		bool exported = false;
+		DataManager.Instance.ExportNames(description, () => exported = true, error => { });
+		Assert.True(Engine.RunUntil(() => exported, 60));
+		club.ClubName = name;
+		EditorImport import = null;
+		LoadScene("Game Hub", panels =>
+		{
+			import = Add<EditorImport>(panels, "MainNav");
+			Add<NotificationPopUp>(panels, "Notification POPUP");
+		});
+		try
+		{
+			import.BringIn();
+			Assert.True(Engine.RunUntil(() => import.GetComponentsInChildren<ImportEntry>().Any(e => e.descriptionText.text == description), 600));
+			import.GetComponentsInChildren<ImportEntry>().First(e => e.descriptionText.text == description).Pressed();
+
+			Assert.True(Engine.RunUntil(() => club.ClubName == "Renamed Rovers", 60));
+			Assert.True(EditorMain.competitionNamesChanged);
+		}
+		finally
+		{
+			// the packs live in the storage stand-in's folder
+			string pack = FirebaseManager.Instance.GetFirebaseRootStorageRef().Child("datapacks/1/Description.txt").GetDownloadUrlAsync().Result.LocalPath;
+			Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(pack)), true);
+		}
+	}
+}
