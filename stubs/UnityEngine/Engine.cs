@@ -316,7 +316,7 @@ namespace UnityEngine
 
 		// In place of scene and prefab files: each serialized field (public or [SerializeField], not [NonSerialized])
 		// is read as Unity's serializer leaves it: a field of one of the game's [Serializable] classes holds an
-		// instance, so do the elements of an array of them. Any other such field left null (and not
+		// instance, so do the elements of an array of them, their component and GameObject fields filled as below. Any other such field left null (and not
 		// [HideInInspector]) gets a placeholder child object carrying the component it names (GameObject: the child
 		// itself). A field of one of the game's types gets instead, for a manager (a type keeping a static instance
 		// of itself), the live one, else one the scene put under the owner. Placeholders of the game's types nest
@@ -331,13 +331,13 @@ namespace UnityEngine
 						continue;
 					object value = field.GetValue(component);
 					if (value == null && SerializedClass(field.FieldType, component))
-						field.SetValue(component, Activator.CreateInstance(field.FieldType));
+						field.SetValue(component, Serialized(component, field.FieldType));
 					else if (value is Array array && SerializedClass(field.FieldType.GetElementType(), component))
 					{
 						for (int i = 0; i < array.Length; i++)
 						{
 							if (array.GetValue(i) == null)
-								array.SetValue(Activator.CreateInstance(field.FieldType.GetElementType()), i);
+								array.SetValue(Serialized(component, field.FieldType.GetElementType()), i);
 						}
 					}
 					else if (value == null && !field.IsDefined(typeof(HideInInspector)))
@@ -348,6 +348,20 @@ namespace UnityEngine
 					}
 				}
 			}
+		}
+
+		// An instance of one of the game's [Serializable] classes as the scene leaves it: its fields naming a component
+		// or GameObject hold placeholders under the owner
+		static object Serialized(Component owner, Type type)
+		{
+			object instance = Activator.CreateInstance(type);
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && (field.Attributes & FieldAttributes.NotSerialized) == 0 && !field.IsInitOnly
+					&& !field.IsDefined(typeof(HideInInspector)) && typeof(Object).IsAssignableFrom(field.FieldType) && field.GetValue(instance) == null)
+					field.SetValue(instance, Placeholder(owner, field.FieldType, field.Name));
+			}
+			return instance;
 		}
 
 		static bool SerializedClass(Type type, Component owner)
