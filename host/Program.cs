@@ -1,6 +1,7 @@
-// The start: does Unity's part for the game's scripts. It registers the game's scenes (Scenes.cs), loads the
-// first one ("Startup"), runs the frame loop for the number of frames given on the command line (default 1200,
-// 20 seconds of game time) and exits non-zero if the game threw. The game's log goes to the console.
+// The start: does Unity's part for the game's scripts and no more. It registers the game's scenes (Scenes.cs),
+// loads the first one ("Startup"), runs the frame loop for the number of frames given on the command line
+// (default 1200, 20 seconds of game time), then says where the game stands: the scene and the panels it shows.
+// The game's log goes to the console. It exits non-zero if the game threw.
 using System;
 using UnityEngine;
 
@@ -12,7 +13,16 @@ public static class Program
 		Scenes.Register();
 		Engine.LoadScene("Startup");
 		Engine.RunFrames(frames);
-		Console.WriteLine("host: " + Engine.FrameCount + " frames, scene \"" + Engine.ActiveScene + "\", " + Engine.Exceptions.Count + " exception(s)");
+		Console.WriteLine("host: " + Engine.FrameCount + " frames, scene \"" + Engine.ActiveScene + "\"");
+		if (PanelManager.Instance != null)
+		{
+			foreach (PanelGroup group in PanelManager.Instance.m_panelGroups)
+			{
+				if (group.m_activePanelIndex >= 0)
+					Console.WriteLine("host: showing \"" + group.m_panels[group.m_activePanelIndex].name + "\"");
+			}
+		}
+		Console.WriteLine("host: " + Engine.Exceptions.Count + " exception(s)");
 		return Engine.Exceptions.Count == 0 ? 0 : 1;
 	}
 }

@@ -112,17 +112,14 @@ public static class Scenes
 	{
 		PanelManager panels = Canvas();
 		foreach ((Type type, string name) in HubPanels)
-			panels.Panel(type, "MainNav", name);
+			panels.Panel(type, "MainNav", name, type == typeof(HomeScreen_Panel));
 		BasePanel[] main = panels.GetPanelGroup("MainNav").m_panels;
 		HomeScreen_Panel home = (HomeScreen_Panel)main[0];
-		home.m_startActive = true;
 		home._advancementIcons = Sprites(3);
 		panels.squadListPanel = (SquadList_Panel)main[1];
 		Set(home, "squadListPanel", main[1]);
 		panels.squadListPanelEditor = (SquadList_Panel)main[36];
 		panels.staffEditorPanel = (Staff_Panel)main[37];
-		panels.Popup<CalendarDisplay>("Calendar Pop Up");
-		panels.Popup<Newspaper>("Newspaper Pop Up");
 		panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance");
 		panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
 		panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
@@ -139,7 +136,6 @@ public static class Scenes
 		panels.Panel<MailBox_Panel>("Main", "Mail Box");
 		panels.Panel<InterviewPanel>("Main", "Interview");
 		hub._clubPreview = panels.Panel<ClubOverviewPanel>("Main", "Board - Club Overview");
-		panels.Popup<CalendarDisplay>("Calendar Pop Up");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
 	}
@@ -180,6 +176,12 @@ public static class Scenes
 	{
 		PanelManager panels = Canvas();
 		panels.Panel<Stadium_Panel>("Main", "Stadium", true);
+		panels.Panel<SeatingWindow>("Stadium Windows", "Seating");
+		panels.Panel<FacilitiesWindow>("Stadium Windows", "Facilities");
+		panels.Panel<TrainingWindow>("Stadium Windows", "Training Ground");
+		panels.Panel<AcademyWindow>("Stadium Windows", "Academy");
+		panels.Panel<FitnessWindow>("Stadium Windows", "Fitness");
+		panels.Panel<MedicalWindow>("Stadium Windows", "Medical");
 		panels.Popup<FacilitiesUpgradePopUp>("Facilities Upgrade Pop Up");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
@@ -227,7 +229,9 @@ public static class Scenes
 		(typeof(ProcessingPanel), "Processing Pop Up"),
 		(typeof(PhoneCallPopUp), "Phone Call Pop Up"),
 		(typeof(SeasonAwardsPanel), "Season Awards Pop Up"),
-		(typeof(KitEditor), "Kit Editor Pop Up")
+		(typeof(KitEditor), "Kit Editor Pop Up"),
+		(typeof(Newspaper), "Newspaper"),
+		(typeof(CalendarDisplay), "Calendar")
 	};
 
 	static readonly (Type Type, string Name)[] CommonPanels =
@@ -257,15 +261,14 @@ public static class Scenes
 		}
 	}
 
-	// A panel under the canvas, last of the group `groupID` (made when new)
+	// A panel under the canvas, last of the group `groupID` (made when new). The scene holds it inactive, as
+	// BasePanel expects (its Awake may not have run when it is first brought in), but for the group's first screen.
 	static T Panel<T>(this PanelManager panels, string groupID, string name, bool startActive = false) where T : BasePanel
 	{
-		T panel = (T)panels.Panel(typeof(T), groupID, name);
-		panel.m_startActive = startActive;
-		return panel;
+		return (T)panels.Panel(typeof(T), groupID, name, startActive);
 	}
 
-	static BasePanel Panel(this PanelManager panels, Type type, string groupID, string name)
+	static BasePanel Panel(this PanelManager panels, Type type, string groupID, string name, bool startActive = false)
 	{
 		PanelGroup group = panels.GetPanelGroup(groupID);
 		if (group == null)
@@ -275,7 +278,9 @@ public static class Scenes
 		}
 		GameObject gameObject = new GameObject(name);
 		gameObject.transform.SetParent(panels.transform);
+		gameObject.SetActive(startActive);
 		BasePanel panel = (BasePanel)gameObject.AddComponent(type);
+		panel.m_startActive = startActive;
 		group.m_panels = group.m_panels.Append(panel).ToArray();
 		return panel;
 	}
