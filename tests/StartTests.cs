@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The game's start as the host runs it: the Startup scene's DataManager loads the world, then the game loads the
+// scene of its first screen.
+public class StartTests : IDisposable
+{
+	const int MaxFrames = 3000;
+
+	readonly string _folder = Path.Combine(Path.GetTempPath(), "CSD-StartTests");
+
+	public StartTests()
+	{
+		if (Directory.Exists(_folder))
+			Directory.Delete(_folder, true);
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _folder);
+		Engine.Reset();
+		Scenes.Register();
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+		Directory.Delete(_folder, true);
+	}
+
+	static bool Showing<T>(string scene, string groupID) where T : BasePanel
+	{
+		if (Engine.ActiveScene != scene || PanelManager.Instance == null)
+			return false;
+		PanelGroup group = PanelManager.Instance.GetPanelGroup(groupID);
+		return group.m_activePanelIndex >= 0 && group.m_panels[group.m_activePanelIndex] is T;
+	}
+
+	static void Launch()
+	{
+		Engine.Reset();
+		Engine.LoadScene("Startup");
+	}
+
+	[Fact]
+	public void AFirstLaunchLoadsTheWorldAndWaitsOnTheWelcomeOfANewCareer()
+	{
+		Launch();
+
+		Assert.True(Engine.RunUntil(() => Showing<GameIntro>("User Creation", "Main"), MaxFrames));
+		Engine.RunFrames(60);
+		Assert.Empty(Engine.Exceptions);
+		Assert.True(Showing<GameIntro>("User Creation", "Main"));
+		Assert.True(DataManager.Instance.DataLoaded);
+		Assert.True(File.Exists(Path.Combine(_folder, "ClubsBinary.csd")));
+		Assert.Null(GameController.Instance.GetMyClub());
+		Assert.Equal("en-GB", PlayerPrefs.GetString("prefLanguage"));
+	}
+
+	[Fact]
+	public void ASecondLaunchResumesTheSavedCareerAtTheHub()
+	{
+		Launch();
+		Assert.True(Engine.RunUntil(() => Showing<GameIntro>("User Creation", "Main"), MaxFrames));
+		// the profile a new career is given in the User Creation scene
+		DataManager.Instance.CurrentUser._firstName = "Alex";
+		DataManager.Instance.CurrentUser._lastName = "Ward";
+		Club club = DataManager.Instance.Clubs.Find(c => c.GetCurrentLeague() != null);
+		GameController.Instance.SetClub(club);
+		Assert.True(Engine.RunUntil(() => Showing<HomeScreen_Panel>("Game Hub", "MainNav"), MaxFrames));
+
+		Launch();
+
+		Assert.True(Engine.RunUntil(() => Showing<HomeScreen_Panel>("Game Hub", "MainNav"), MaxFrames));
+		Engine.RunFrames(60);
+		Assert.Empty(Engine.Exceptions);
+		Assert.Equal(club.ClubID, GameController.Instance.GetMyClub().ClubID);
+		Assert.Equal("Ward", DataManager.Instance.CurrentUser._lastName);
+	}
+
+	[Fact]
+	public void AWorldFileThatFailsToLoadIsKeptAsideAndTheCorruptDataPopUpShows()
+	{
+		Directory.CreateDirectory(_folder);
+		File.Copy(Path.Combine(Application.streamingAssetsPath, "ClubsBinary.csd"), Path.Combine(_folder, "ClubsBinary.csd"));
+		File.Copy(Path.Combine(Application.streamingAssetsPath, "PlayerBinary.csd"), Path.Combine(_folder, "PlayerBinary.csd"));
+		File.WriteAllBytes(Path.Combine(_folder, "StaffBinary.csd"), new byte[] { 1, 2, 3 });
+		PlayerPrefs.SetInt("Binaryfilescopied", 1);
+		PlayerPrefs.Save();
+
+		Launch();
+
+		Assert.True(Engine.RunUntil(() => Showing<BasePanel>("Startup", "Corrupt Data Pop Up POPUP"), MaxFrames));
+		Assert.Empty(Engine.Exceptions);
+		Assert.False(DataManager.Instance.DataLoaded);
+		Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(_folder, "CorruptData", "StaffBinary.csd")));
+	}
+}
