@@ -2,7 +2,6 @@
 // the game loads, its root objects and what the scene sets on them, as found from the code that expects it.
 // Program and the tests register them with the engine.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -135,7 +134,7 @@ public static class Scenes
 		hub._advancementIcons = Sprites(3);
 		panels.Panel<MailBox_Panel>("Main", "Mail Box");
 		panels.Panel<InterviewPanel>("Main", "Interview");
-		hub._clubPreview = panels.Panel<ClubOverviewPanel>("Main", "Board - Club Overview");
+		hub._clubPreview = panels.Panel<BasePanel>("Club Preview", "Club Preview");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
 	}
@@ -163,9 +162,10 @@ public static class Scenes
 	{
 		PanelManager panels = Canvas();
 		PMResults_Panel results = panels.Panel<PMResults_Panel>("Main", "Results", true);
-		GameObject pressConference = new GameObject("Press Conference");
-		pressConference.transform.SetParent(results.transform);
-		pressConference.AddComponent<PMPressConference_Panel>();
+		ManagedScrollList fixtures = Child<ManagedScrollList>(Child<FixtureList>(results, "Fixture List"), "Fixtures");
+		Set(fixtures, "_itemPrefab", Prefab<FixtureEntry>(fixtures, "Fixture Entry"));
+		Child<LeagueTable_Display>(Child<PMLeagueTable_Panel>(results, "League Table"), "Table");
+		Child<PMPressConference_Panel>(results, "Press Conference");
 		panels.Panel<PostMatchSummary_Panel>("Main", "Post Match Summary");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
@@ -185,6 +185,22 @@ public static class Scenes
 		panels.Popup<FacilitiesUpgradePopUp>("Facilities Upgrade Pop Up");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
+	}
+
+	// An object of the scene under `parent`
+	static T Child<T>(Component parent, string name) where T : Component
+	{
+		GameObject gameObject = new GameObject(name);
+		gameObject.transform.SetParent(parent.transform);
+		return gameObject.AddComponent<T>();
+	}
+
+	// A prefab the scene's code instantiates: kept inactive, as an asset is
+	static T Prefab<T>(Component parent, string name) where T : Component
+	{
+		T prefab = Child<T>(parent, name);
+		prefab.gameObject.SetActive(false);
+		return prefab;
 	}
 
 	// An inspector field the scene sets, private to its class
@@ -291,8 +307,8 @@ public static class Scenes
 		return panels.Panel<T>(name + " POPUP", name);
 	}
 
-	// The references between a scene's objects: an inspector field of one of the game's types, still unset, points
-	// at the scene's object of that type where the scene holds just one
+	// The references between a scene's objects: an inspector field naming a component type, still unset, points at
+	// the scene's object of that type where the scene holds just one
 	static void Link(params GameObject[] roots)
 	{
 		MonoBehaviour[] scene = roots.SelectMany(root => root.transform.GetComponentsInChildren<MonoBehaviour>(true)).ToArray();
