@@ -11,6 +11,9 @@ public static class Scenes
 	// Sponsors a club can take: a club holds up to 16 at once (6 deals, 8 stadium boards, 2 premium boards)
 	const int SponsorCount = 32;
 
+	// The calendar shows today and four other days across its width (5.25 standard days wide, today 1.25)
+	const int CalendarDays = 6;
+
 	public static void Register()
 	{
 		Engine.RegisterScene("Startup", Startup);
@@ -275,6 +278,12 @@ public static class Scenes
 			if (!held.Any(type.IsInstanceOfType))
 				panels.Panel(type, mainGroupID, name);
 		}
+		// the calendar's day cells (yesterday, today and the days ahead across its width, and one to scroll in), and
+		// its bring-in transition: the advance it starts once in must wait until its BringIn has set it up
+		CalendarDisplay calendar = panels.GetComponentInChildren<CalendarDisplay>(true);
+		Set(calendar, "_entries", Enumerable.Range(0, CalendarDays).Select(i => Child<CalendarEntry>(calendar, "Day")).ToArray());
+		Transition fadeIn = new Transition { m_type = Transition.TransitionType.Fade, m_endValue = 1, m_time = 0.25f };
+		calendar.GetComponent<TransitionManager>().m_transitions[(int)TransitionPlacement.BringIn] = new TransitionManager.TransitionCollection { transitions = { fadeIn } };
 	}
 
 	// A panel under the canvas, last of the group `groupID` (made when new). The scene holds it inactive, as
