@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -44,7 +45,11 @@ public class StartTests : IDisposable
 	[Fact]
 	public void AFirstLaunchLoadsTheWorldAndWaitsOnTheWelcomeOfANewCareer()
 	{
+		CultureInfo culture = CultureInfo.CurrentUICulture;
+		CultureInfo.CurrentUICulture = new CultureInfo("de-DE");	// Steam's UI language: German
 		Launch();
+		Engine.RunFrames(1);
+		CultureInfo.CurrentUICulture = culture;
 
 		Assert.True(Engine.RunUntil(() => Showing<GameIntro>("User Creation", "Main"), MaxFrames));
 		Engine.RunFrames(60);
@@ -53,7 +58,7 @@ public class StartTests : IDisposable
 		Assert.True(DataManager.Instance.DataLoaded);
 		Assert.True(File.Exists(Path.Combine(_folder, "ClubsBinary.csd")));
 		Assert.Null(GameController.Instance.GetMyClub());
-		Assert.Equal("en-GB", PlayerPrefs.GetString("prefLanguage"));
+		Assert.Equal("de-DE", PlayerPrefs.GetString("prefLanguage"));
 	}
 
 	[Fact]
