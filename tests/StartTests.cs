@@ -10,22 +10,13 @@ public class StartTests : IDisposable
 {
 	const int MaxFrames = 3000;
 
-	readonly string _folder = Path.Combine(Path.GetTempPath(), "CSD-StartTests");
+	readonly TestGame _game = new TestGame("StartTests");
 
-	public StartTests()
-	{
-		if (Directory.Exists(_folder))
-			Directory.Delete(_folder, true);
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _folder);
-		Engine.Reset();
-		Scenes.Register();
-	}
+	string _folder => _game.Folder;
 
 	public void Dispose()
 	{
-		Engine.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-		Directory.Delete(_folder, true);
+		_game.Dispose();
 	}
 
 	static bool Showing<T>(string scene, string groupID) where T : BasePanel

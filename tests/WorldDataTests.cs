@@ -4,26 +4,25 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class WorldDataTests
+public class WorldDataTests : IDisposable
 {
+	readonly TestGame _game = new TestGame("WorldDataTests");
+
+	public void Dispose()
+	{
+		_game.Dispose();
+	}
+
 	// The start as a new game: DataManager logs in without Firebase, copies the shipped world from StreamingAssets,
 	// loads it and sets up the competitions and fixtures
 	[Fact]
 	public void ShippedWorldLoadsThroughDataManagerWithEveryLeagueFull()
 	{
-		string persistentDataPath = Path.Combine(Path.GetTempPath(), "CSD-WorldDataTests");
-		if (Directory.Exists(persistentDataPath))
-		{
-			Directory.Delete(persistentDataPath, true);
-		}
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", persistentDataPath);
-		Engine.Reset();
-
 		DataManager dataManager = new GameObject("DataManager").AddComponent<DataManager>();
 
 		Assert.True(Engine.RunUntil(() => dataManager.DataLoaded, 600));
 		Assert.Empty(Engine.Exceptions);
-		Assert.True(File.Exists(Path.Combine(persistentDataPath, "ClubsBinary.csd")));
+		Assert.True(File.Exists(Path.Combine(_game.Folder, "ClubsBinary.csd")));
 		Assert.NotEmpty(dataManager.Players.FindAll(p => p.ClubID == 159));
 		Assert.NotEmpty(dataManager.Staff.FindAll(s => s.ClubID == 159));
 		// League.PopulateLeague throws when a league doesn't get its team count
