@@ -2,7 +2,6 @@
 // the game loads, its root objects and what the scene sets on them, as found from the code that expects it.
 // Program and the tests register them with the engine.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -11,6 +10,9 @@ public static class Scenes
 {
 	// Sponsors a club can take: a club holds up to 16 at once (6 deals, 8 stadium boards, 2 premium boards)
 	const int SponsorCount = 32;
+
+	// The calendar shows today and four other days across its width (5.25 standard days wide, today 1.25)
+	const int CalendarDays = 6;
 
 	public static void Register()
 	{
@@ -112,17 +114,14 @@ public static class Scenes
 	{
 		PanelManager panels = Canvas();
 		foreach ((Type type, string name) in HubPanels)
-			panels.Panel(type, "MainNav", name);
+			panels.Panel(type, "MainNav", name, type == typeof(HomeScreen_Panel));
 		BasePanel[] main = panels.GetPanelGroup("MainNav").m_panels;
 		HomeScreen_Panel home = (HomeScreen_Panel)main[0];
-		home.m_startActive = true;
 		home._advancementIcons = Sprites(3);
 		panels.squadListPanel = (SquadList_Panel)main[1];
 		Set(home, "squadListPanel", main[1]);
 		panels.squadListPanelEditor = (SquadList_Panel)main[36];
 		panels.staffEditorPanel = (Staff_Panel)main[37];
-		panels.Popup<CalendarDisplay>("Calendar Pop Up");
-		panels.Popup<Newspaper>("Newspaper Pop Up");
 		panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance");
 		panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
 		panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
@@ -138,8 +137,7 @@ public static class Scenes
 		hub._advancementIcons = Sprites(3);
 		panels.Panel<MailBox_Panel>("Main", "Mail Box");
 		panels.Panel<InterviewPanel>("Main", "Interview");
-		hub._clubPreview = panels.Panel<ClubOverviewPanel>("Main", "Board - Club Overview");
-		panels.Popup<CalendarDisplay>("Calendar Pop Up");
+		hub._clubPreview = panels.Panel<BasePanel>("Club Preview", "Club Preview");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
 	}
@@ -167,9 +165,10 @@ public static class Scenes
 	{
 		PanelManager panels = Canvas();
 		PMResults_Panel results = panels.Panel<PMResults_Panel>("Main", "Results", true);
-		GameObject pressConference = new GameObject("Press Conference");
-		pressConference.transform.SetParent(results.transform);
-		pressConference.AddComponent<PMPressConference_Panel>();
+		ManagedScrollList fixtures = Child<ManagedScrollList>(Child<FixtureList>(results, "Fixture List"), "Fixtures");
+		Set(fixtures, "_itemPrefab", Prefab<FixtureEntry>(fixtures, "Fixture Entry"));
+		Child<LeagueTable_Display>(Child<PMLeagueTable_Panel>(results, "League Table"), "Table");
+		Child<PMPressConference_Panel>(results, "Press Conference");
 		panels.Panel<PostMatchSummary_Panel>("Main", "Post Match Summary");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
@@ -180,9 +179,31 @@ public static class Scenes
 	{
 		PanelManager panels = Canvas();
 		panels.Panel<Stadium_Panel>("Main", "Stadium", true);
+		panels.Panel<SeatingWindow>("Stadium Windows", "Seating");
+		panels.Panel<FacilitiesWindow>("Stadium Windows", "Facilities");
+		panels.Panel<TrainingWindow>("Stadium Windows", "Training Ground");
+		panels.Panel<AcademyWindow>("Stadium Windows", "Academy");
+		panels.Panel<FitnessWindow>("Stadium Windows", "Fitness");
+		panels.Panel<MedicalWindow>("Stadium Windows", "Medical");
 		panels.Popup<FacilitiesUpgradePopUp>("Facilities Upgrade Pop Up");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
+	}
+
+	// An object of the scene under `parent`
+	static T Child<T>(Component parent, string name) where T : Component
+	{
+		GameObject gameObject = new GameObject(name);
+		gameObject.transform.SetParent(parent.transform);
+		return gameObject.AddComponent<T>();
+	}
+
+	// A prefab the scene's code instantiates: kept inactive, as an asset is
+	static T Prefab<T>(Component parent, string name) where T : Component
+	{
+		T prefab = Child<T>(parent, name);
+		prefab.gameObject.SetActive(false);
+		return prefab;
 	}
 
 	// An inspector field the scene sets, private to its class
@@ -227,7 +248,9 @@ public static class Scenes
 		(typeof(ProcessingPanel), "Processing Pop Up"),
 		(typeof(PhoneCallPopUp), "Phone Call Pop Up"),
 		(typeof(SeasonAwardsPanel), "Season Awards Pop Up"),
-		(typeof(KitEditor), "Kit Editor Pop Up")
+		(typeof(KitEditor), "Kit Editor Pop Up"),
+		(typeof(Newspaper), "Newspaper"),
+		(typeof(CalendarDisplay), "Calendar")
 	};
 
 	static readonly (Type Type, string Name)[] CommonPanels =
@@ -255,17 +278,22 @@ public static class Scenes
 			if (!held.Any(type.IsInstanceOfType))
 				panels.Panel(type, mainGroupID, name);
 		}
+		// the calendar's day cells (yesterday, today and the days ahead across its width, and one to scroll in), and
+		// its bring-in transition: the advance it starts once in must wait until its BringIn has set it up
+		CalendarDisplay calendar = panels.GetComponentInChildren<CalendarDisplay>(true);
+		Set(calendar, "_entries", Enumerable.Range(0, CalendarDays).Select(i => Child<CalendarEntry>(calendar, "Day")).ToArray());
+		Transition fadeIn = new Transition { m_type = Transition.TransitionType.Fade, m_endValue = 1, m_time = 0.25f };
+		calendar.GetComponent<TransitionManager>().m_transitions[(int)TransitionPlacement.BringIn] = new TransitionManager.TransitionCollection { transitions = { fadeIn } };
 	}
 
-	// A panel under the canvas, last of the group `groupID` (made when new)
+	// A panel under the canvas, last of the group `groupID` (made when new). The scene holds it inactive, as
+	// BasePanel expects (its Awake may not have run when it is first brought in), but for the group's first screen.
 	static T Panel<T>(this PanelManager panels, string groupID, string name, bool startActive = false) where T : BasePanel
 	{
-		T panel = (T)panels.Panel(typeof(T), groupID, name);
-		panel.m_startActive = startActive;
-		return panel;
+		return (T)panels.Panel(typeof(T), groupID, name, startActive);
 	}
 
-	static BasePanel Panel(this PanelManager panels, Type type, string groupID, string name)
+	static BasePanel Panel(this PanelManager panels, Type type, string groupID, string name, bool startActive = false)
 	{
 		PanelGroup group = panels.GetPanelGroup(groupID);
 		if (group == null)
@@ -275,7 +303,9 @@ public static class Scenes
 		}
 		GameObject gameObject = new GameObject(name);
 		gameObject.transform.SetParent(panels.transform);
+		gameObject.SetActive(startActive);
 		BasePanel panel = (BasePanel)gameObject.AddComponent(type);
+		panel.m_startActive = startActive;
 		group.m_panels = group.m_panels.Append(panel).ToArray();
 		return panel;
 	}
@@ -286,8 +316,8 @@ public static class Scenes
 		return panels.Panel<T>(name + " POPUP", name);
 	}
 
-	// The references between a scene's objects: an inspector field of one of the game's types, still unset, points
-	// at the scene's object of that type where the scene holds just one
+	// The references between a scene's objects: an inspector field naming a component type, still unset, points at
+	// the scene's object of that type where the scene holds just one
 	static void Link(params GameObject[] roots)
 	{
 		MonoBehaviour[] scene = roots.SelectMany(root => root.transform.GetComponentsInChildren<MonoBehaviour>(true)).ToArray();
