@@ -10,16 +10,10 @@ using Xunit;
 // world loaded through DataManager's start
 public class PanelsTests : IDisposable
 {
-	readonly string _folder = Path.Combine(Path.GetTempPath(), "CSD-PanelsTests");
+	readonly TestGame _game = new TestGame("PanelsTests");
 
 	public PanelsTests()
 	{
-		if (Directory.Exists(_folder))
-		{
-			Directory.Delete(_folder, true);
-		}
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _folder);
-		ResetGame();
 		new GameObject("AvatarManager").AddComponent<AvatarManager>();
 		new GameObject("AchievementManager").AddComponent<AchievementManager>();
 		DataManager dataManager = new GameObject("DataManager").AddComponent<DataManager>();
@@ -28,35 +22,9 @@ public class PanelsTests : IDisposable
 
 	public void Dispose()
 	{
-		// the game loads these scenes itself: later tests mustn't build this test's
-		foreach (string scene in new[] { "Startup", "User Creation", "Game Hub", "Match Day" })
-		{
-			Engine.RegisterScene(scene, () => { });
-		}
-		ResetGame();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-		Directory.Delete(_folder, true);
-	}
-
-	// Each test starts the game afresh in the same process, and leaves none of it to the next: the engine's objects go,
-	// and the game's statics are cleared as its restart clears them
-	static void ResetGame()
-	{
-		Engine.Reset();
-		Club.HardReset();
-		DateManager.HardReset();
-		Mail.HardReset();
-		ConstructionController.HardReset();
-		JobManager.HardReset();
-		StaffTransferMarket.HardReset();
-		TransferMarket.HardReset();
-		MailManager.HardReset();
-		TickerTapeList.HardReset();
-		RewardsList.HardReset();
-		CompetitionManager.HardReset();
-		FixtureManager.HardReset();
-		YouthManager.HardReset();
-		WarningPopUpList.HardReset();
+		_game.Dispose();
+		// the scenes this test built in place of the game's
+		Scenes.Register();
 	}
 
 	// The user manages the leader of the first league, on the day of its first league match
