@@ -6,116 +6,64 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
+// The game loop on the shipped world, in the host's scenes: a new career at a Scottish club (its country's
+// matches are played in full, the others' quickly), advanced day by day through the game's GameController.
 public class GameLoopTests : IDisposable
 {
-	readonly string _folder = Path.Combine(Path.GetTempPath(), "CSD-GameLoopTests");
+	const int MaxFrames = 3000;
+
+	readonly TestGame _game = new TestGame("GameLoopTests");
 	readonly TextWriter _console = Console.Out;
 	readonly StringWriter _log = new StringWriter();
 
 	public GameLoopTests()
 	{
-		if (Directory.Exists(_folder))
+		// Engine.Reset forgets the objects of earlier tests without disabling or closing them: their handlers stay on
+		// the loop's events, and the pop-ups they showed are still marked as showing
+		foreach ((Type type, string name) in new[] { (typeof(DateManager), "DateChanged"), (typeof(GameController), "AdvanceFinished"), (typeof(GameController), "ProcessingStageChanged") })
 		{
-			Directory.Delete(_folder, true);
+			type.GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		}
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _folder);
-		// The game logs every step of every match it plays
+		Newspaper.showingHeadline = false;
+		SeasonAwardsPanel.inAwards = false;
+		PhoneCallPopUp.inPhoneCall = false;
+		// the game logs every step of every match it plays
 		Console.SetOut(_log);
-		Engine.Reset();
-		// Engine.Reset forgets the objects of earlier tests without disabling them: their handlers stay on the loop's events
-		typeof(DateManager).GetField("DateChanged", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		typeof(GameController).GetField("AdvanceFinished", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		typeof(GameController).GetField("ProcessingStageChanged", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		Engine.RegisterScene("User Creation", () => BuildScene(false));
-		Engine.RegisterScene("Game Hub", () => BuildScene(true));
-		Engine.RegisterScene("Match Day", () => BuildScene(false));
-		Engine.RegisterScene("Unemployment", () => BuildScene(false));
-		Engine.RegisterScene("Loading", () => new GameObject("Loading").AddComponent<LoadingScene>());
-		Engine.RegisterScene("GameLoopTests End", () => { });
 	}
 
 	public void Dispose()
 	{
-		// the scene's panels let go of the game's events as they close
-		Engine.LoadScene("GameLoopTests End");
-		Engine.Reset();
 		Console.SetOut(_console);
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-		Directory.Delete(_folder, true);
+		_game.Dispose();
 	}
 
-	// A scene's panel manager with the pop-ups the loop brings in; the hub has its home screen and calendar
-	static void BuildScene(bool hub)
+	static bool Showing<T>(string scene, string groupID) where T : BasePanel
 	{
-		new GameObject("UIManager").AddComponent<UIManager>();
-		PanelManager panelManager = new GameObject("PanelManager").AddComponent<PanelManager>();
-		GameObject home = new GameObject("Home");
-		List<PanelGroup> groups = new List<PanelGroup>();
-		GameObject newspaper = new GameObject("Newspaper");
-		if (hub)
-		{
-			home.transform.SetParent(panelManager.transform);
-			HomeScreen_Panel homeScreen = home.AddComponent<HomeScreen_Panel>();
-			homeScreen.m_startActive = true;
-			homeScreen._advancementIcons = new Sprite[3];
-			CalendarDisplay calendar = new GameObject("Calendar").AddComponent<CalendarDisplay>();
-			calendar.transform.SetParent(home.transform);
-			CalendarEntry[] entries = new CalendarEntry[6];
-			for (int i = 0; i < entries.Length; i++)
-			{
-				entries[i] = new GameObject("Day " + i).AddComponent<CalendarEntry>();
-				entries[i].transform.SetParent(calendar.transform);
-			}
-			typeof(CalendarDisplay).GetField("_entries", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(calendar, entries);
-			newspaper.transform.SetParent(calendar.transform);
-			groups.Add(new PanelGroup { m_groupID = "MainNav", m_panels = new BasePanel[] { homeScreen } });
-			groups.Add(new PanelGroup { m_groupID = "Calendar", m_panels = new BasePanel[] { calendar } });
-		}
-		else
-		{
-			// Not shown here: kept aside so that its newspaper isn't taken for the pop-up one
-			home.SetActive(false);
-			panelManager.homeScreen = home.AddComponent<HomeScreen_Panel>();
-			newspaper.transform.SetParent(panelManager.transform);
-		}
-		List<BasePanel> popUps = new List<BasePanel> { newspaper.AddComponent<Newspaper>() };
-		foreach (Type type in new[] { typeof(TickerTapePopUp), typeof(RewardsPopUp), typeof(BadgeAchievementRewardPopUp), typeof(ProcessingPanel), typeof(SeasonAwardsPanel), typeof(PhoneCallPopUp) })
-		{
-			GameObject popUp = new GameObject(type.Name);
-			popUp.transform.SetParent(panelManager.transform);
-			popUps.Add((BasePanel)popUp.AddComponent(type));
-		}
-		SeasonAwardsPanel awards = popUps.OfType<SeasonAwardsPanel>().Single();
-		awards.competitions = Enumerable.Range(0, 8).Select(i => new GameObject("Award " + i).AddComponent<SeasonAwardsEntry>()).ToArray();
-		Array.ForEach(awards.competitions, a => a.transform.SetParent(awards.transform));
-		// each in a group of its own, as one pop-up may come up over another
-		groups.AddRange(popUps.Select(p => new PanelGroup { m_groupID = "POPUP " + p.name, m_panels = new[] { p } }));
-		panelManager.m_panelGroups = groups.ToArray();
+		if (Engine.ActiveScene != scene || PanelManager.Instance == null)
+			return false;
+		PanelGroup group = PanelManager.Instance.GetPanelGroup(groupID);
+		return group.m_activePanelIndex >= 0 && group.m_panels[group.m_activePanelIndex] is T;
 	}
 
-	// A new game on the shipped world: the user takes the job at the club through the game's own choice of a club
+	// A new career: the user takes the job at the country's first top-flight club, as the jobs screen does
 	static Club StartNewGame(Country country)
 	{
-		new GameObject("AchievementManager").AddComponent<AchievementManager>();
-		new GameObject("AvatarManager").AddComponent<AvatarManager>();
-		SponsorshipManager sponsorship = new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>();
-		sponsorship.sponsors = Enumerable.Range(0, 20).Select(i => new Sponsor { name = "Sponsor " + i }).ToArray();
-		DataManager dataManager = new GameObject("DataManager").AddComponent<DataManager>();
-		// what an earlier game in this process left behind goes, as when the user starts a new career
-		DataManager.Restart(false);
-		Assert.True(Engine.RunUntil(() => dataManager.DataLoaded && Engine.ActiveScene == "User Creation", 600));
-		Engine.RunFrames(1);
-		dataManager.CurrentUser._firstName = "Alex";
-		dataManager.CurrentUser._lastName = "Morgan";
+		Engine.LoadScene("Startup");
+		Assert.True(Engine.RunUntil(() => Showing<GameIntro>("User Creation", "Main"), MaxFrames));
+		DataManager.Instance.CurrentUser._firstName = "Alex";
+		DataManager.Instance.CurrentUser._lastName = "Morgan";
 
-		Club club = dataManager.Clubs.First(c => c.Country == country && c.GetTier(false) == 1);
+		Club club = DataManager.Instance.Clubs.First(c => c.Country == country && c.GetTier(false) == 1);
 		GameController.Instance.SetClub(club);
-		Assert.True(Engine.RunUntil(() => Engine.ActiveScene == "Game Hub", 60));
+		// the new club's welcome comes up before the hub
 		Engine.RunFrames(1);
+		Assert.True(PanelManager.Instance.IsPopUpActive());
+		ClosePopUps();
+		Assert.True(Engine.RunUntil(() => Showing<HomeScreen_Panel>("Game Hub", "MainNav"), MaxFrames));
 		return club;
 	}
 
-	// What the game threw from within the loop (the placeholder panels of these scenes throw in their own Update)
+	// What the game threw within the loop (the placeholders standing in for the match scene's widgets throw in their own Update)
 	static IEnumerable<Exception> LoopExceptions()
 	{
 		return Engine.Exceptions.Where(e => e.StackTrace.Contains("GameController"));
@@ -127,17 +75,6 @@ public class GameLoopTests : IDisposable
 		MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
 		engine.QuickSimFixture(GameController.Instance.GetTodaysFixture());
 		UnityEngine.Object.Destroy(engine.gameObject);
-	}
-
-	// The user closes each pop-up that comes up
-	static void ClosePopUps()
-	{
-		for (int i = 0; i < 100 && PanelManager.Instance.IsPopUpActive(); i++)
-		{
-			PanelGroup open = PanelManager.Instance.m_panelGroups.First(g => g.m_groupID.Contains("POPUP") && g.m_activePanelIndex >= 0);
-			open.m_panels[open.m_activePanelIndex].Dismiss();
-			Engine.RunFrames(1);
-		}
 	}
 
 	// Day by day, without the calendar
@@ -152,6 +89,25 @@ public class GameLoopTests : IDisposable
 			GameController.Instance.Advance();
 			Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 60), string.Join("\n", LoopExceptions()));
 		}
+	}
+
+	// The user closes each pop-up that comes up
+	static void ClosePopUps()
+	{
+		for (int i = 0; i < 100 && PanelManager.Instance.IsPopUpActive(); i++)
+		{
+			PanelGroup open = PanelManager.Instance.m_panelGroups.First(g => g.m_groupID.Contains("POPUP") && g.m_activePanelIndex >= 0);
+			open.m_panels[open.m_activePanelIndex].Dismiss();
+			Engine.RunFrames(30);
+		}
+	}
+
+	// Before pressing Advance the user reads what needs reading and deals with the messages
+	static void ReadEverything()
+	{
+		MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
+		TickerTapeList.ClearAllMessages();
+		ClosePopUps();
 	}
 
 	[Fact]
@@ -180,11 +136,9 @@ public class GameLoopTests : IDisposable
 
 		for (int presses = 0; !GameController.Instance.IsMatchDay() && presses < 60; presses++)
 		{
-			// the user reads what needs reading and closes the pop-ups, then presses Advance
-			MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
-			TickerTapeList.ClearAllMessages();
+			ReadEverything();
 			hub.AdvancePressed();
-			Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, 600), string.Join("\n", LoopExceptions()));
+			Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, MaxFrames), string.Join("\n", LoopExceptions()));
 		}
 
 		Assert.Equal(firstMatch._matchDate, DateManager.GetDate());
@@ -192,8 +146,9 @@ public class GameLoopTests : IDisposable
 		Assert.DoesNotContain("Skipped an anim", _log.ToString());
 		Assert.DoesNotContain("El Problemo", _log.ToString());
 
+		ReadEverything();
 		hub.AdvancePressed();
-		Assert.True(Engine.RunUntil(() => Engine.ActiveScene == "Match Day", 60));
+		Assert.True(Engine.RunUntil(() => Engine.ActiveScene == "Match Day", MaxFrames));
 
 		Assert.Empty(LoopExceptions());
 		Assert.False(firstMatch._played);
@@ -212,6 +167,10 @@ public class GameLoopTests : IDisposable
 	public void TheSeasonRollsOverOnSevenJuneWithPromotionsAndNewFixtures()
 	{
 		StartNewGame(Country.Scotland);
+		// the awards' rows, which the host's scenes don't give the awards pop-up yet
+		SeasonAwardsPanel awards = PanelManager.Instance.GetComponentInChildren<SeasonAwardsPanel>(true);
+		awards.competitions = Enumerable.Range(0, 8).Select(i => new GameObject("Award").AddComponent<SeasonAwardsEntry>()).ToArray();
+		Array.ForEach(awards.competitions, row => row.transform.SetParent(awards.transform));
 		List<int> stages = new List<int>();
 		Action<int> stageShown = stages.Add;
 		GameController.ProcessingStageChanged += stageShown;
@@ -238,14 +197,14 @@ public class GameLoopTests : IDisposable
 		DataManager.Instance.CurrentUser.SetFiredFromJob(true);
 		GameController.Instance.SetClub(null);
 		Engine.RunFrames(1);
-		Assert.Equal("Game Hub", Engine.ActiveScene);
 		ClosePopUps();
-		Assert.True(Engine.RunUntil(() => Engine.ActiveScene == "Unemployment", 60));
-		Engine.RunFrames(1);
+		Assert.True(Engine.RunUntil(() => Showing<UnemploymentHub>("Unemployment", "Main"), MaxFrames));
 		AdvanceTo(new DateTime(2019, 6, 12));
 		Club nextClub = JobManager.GetJobs()[0]._club;
 		GameController.Instance.SetClub(nextClub);
-		Assert.True(Engine.RunUntil(() => Engine.ActiveScene == "Game Hub", 60));
+		Engine.RunFrames(1);
+		ClosePopUps();
+		Assert.True(Engine.RunUntil(() => Showing<HomeScreen_Panel>("Game Hub", "MainNav"), MaxFrames));
 
 		Assert.Empty(LoopExceptions());
 		Assert.Equal(nextClub, GameController.Instance.GetMyClub());

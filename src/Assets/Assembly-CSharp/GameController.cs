@@ -78,7 +78,7 @@ public class GameController : MonoBehaviour
             user.targets.OnLeaveJob();
             TickerTapeList.ClearAllMessages();
             JobsScreen_Panel.ShowNoClubMessage(user.GetFiredFromJob());
-            StartCoroutine(GoToUnemployment());
+            StartCoroutine(GoToScene(SceneID.Unemployment));
             return;
         }
 
@@ -109,23 +109,23 @@ public class GameController : MonoBehaviour
         }
 
         club.SetupNewClubMessage(switchedFromAnotherClub, NewJobContractYears);
-
-        LoadingScene.s_nextScene = SceneID.Hub;
-        SceneManager.LoadScene("Loading");
+        StartCoroutine(GoToScene(SceneID.Hub));
     }
 
-    private IEnumerator GoToUnemployment()
+    /// <summary>
+    /// To the hub with a club, or to the unemployment hub without, once the pop-ups telling the user about it are closed
+    /// </summary>
+    private IEnumerator GoToScene(SceneID scene)
     {
-        // Let the pop-ups telling the user about it finish first
         do
         {
             yield return null;
         }
         while (PanelManager.Instance != null && PanelManager.Instance.IsPopUpActive());
 
-        if (_myClub == null)
+        if ((_myClub == null) == (scene == SceneID.Unemployment))
         {
-            LoadingScene.s_nextScene = SceneID.Unemployment;
+            LoadingScene.s_nextScene = scene;
             SceneManager.LoadScene("Loading");
         }
     }
@@ -207,9 +207,6 @@ public class GameController : MonoBehaviour
 
     private IEnumerator AdvanceDays()
     {
-        // The calendar finishes coming in first
-        yield return null;
-
         do
         {
             EndDay();
