@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,23 +9,12 @@ using Xunit;
 // matches are played in full, the others' quickly), advanced day by day through the game's GameController.
 public class GameLoopTests : IDisposable
 {
-	const int MaxFrames = 3000;
-
 	readonly TestGame _game = new TestGame("GameLoopTests");
 	readonly TextWriter _console = Console.Out;
 	readonly StringWriter _log = new StringWriter();
 
 	public GameLoopTests()
 	{
-		// Engine.Reset forgets the objects of earlier tests without disabling or closing them: their handlers stay on
-		// the loop's events, and the pop-ups they showed are still marked as showing
-		foreach ((Type type, string name) in new[] { (typeof(DateManager), "DateChanged"), (typeof(GameController), "AdvanceFinished"), (typeof(GameController), "ProcessingStageChanged") })
-		{
-			type.GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		}
-		Newspaper.showingHeadline = false;
-		SeasonAwardsPanel.inAwards = false;
-		PhoneCallPopUp.inPhoneCall = false;
 		// the game logs every step of every match it plays
 		Console.SetOut(_log);
 	}
@@ -37,30 +25,10 @@ public class GameLoopTests : IDisposable
 		_game.Dispose();
 	}
 
-	static bool Showing<T>(string scene, string groupID) where T : BasePanel
-	{
-		if (Engine.ActiveScene != scene || PanelManager.Instance == null)
-			return false;
-		PanelGroup group = PanelManager.Instance.GetPanelGroup(groupID);
-		return group.m_activePanelIndex >= 0 && group.m_panels[group.m_activePanelIndex] is T;
-	}
-
-	// A new career: the user takes the job at the country's first top-flight club, as the jobs screen does
+	// A new career at the country's first top-flight club
 	static Club StartNewGame(Country country)
 	{
-		Engine.LoadScene("Startup");
-		Assert.True(Engine.RunUntil(() => Showing<GameIntro>("User Creation", "Main"), MaxFrames));
-		DataManager.Instance.CurrentUser._firstName = "Alex";
-		DataManager.Instance.CurrentUser._lastName = "Morgan";
-
-		Club club = DataManager.Instance.Clubs.First(c => c.Country == country && c.GetTier(false) == 1);
-		GameController.Instance.SetClub(club);
-		// the new club's welcome comes up before the hub
-		Engine.RunFrames(1);
-		Assert.True(PanelManager.Instance.IsPopUpActive());
-		ClosePopUps();
-		Assert.True(Engine.RunUntil(() => Showing<HomeScreen_Panel>("Game Hub", "MainNav"), MaxFrames));
-		return club;
+		return TestGame.StartCareer(c => c.Country == country && c.GetTier(false) == 1);
 	}
 
 	// What the game threw within the loop (the placeholders standing in for the match scene's widgets throw in their own Update)
@@ -91,23 +59,12 @@ public class GameLoopTests : IDisposable
 		}
 	}
 
-	// The user closes each pop-up that comes up
-	static void ClosePopUps()
-	{
-		for (int i = 0; i < 100 && PanelManager.Instance.IsPopUpActive(); i++)
-		{
-			PanelGroup open = PanelManager.Instance.m_panelGroups.First(g => g.m_groupID.Contains("POPUP") && g.m_activePanelIndex >= 0);
-			open.m_panels[open.m_activePanelIndex].Dismiss();
-			Engine.RunFrames(30);
-		}
-	}
-
 	// Before pressing Advance the user reads what needs reading and deals with the messages
 	static void ReadEverything()
 	{
 		MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
 		TickerTapeList.ClearAllMessages();
-		ClosePopUps();
+		TestGame.ClosePopUps();
 	}
 
 	[Fact]
@@ -138,7 +95,7 @@ public class GameLoopTests : IDisposable
 		{
 			ReadEverything();
 			hub.AdvancePressed();
-			Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, MaxFrames), string.Join("\n", LoopExceptions()));
+			Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, TestGame.MaxFrames), string.Join("\n", LoopExceptions()));
 		}
 
 		Assert.Equal(firstMatch._matchDate, DateManager.GetDate());
@@ -148,7 +105,7 @@ public class GameLoopTests : IDisposable
 
 		ReadEverything();
 		hub.AdvancePressed();
-		Assert.True(Engine.RunUntil(() => Engine.ActiveScene == "Match Day", MaxFrames));
+		Assert.True(Engine.RunUntil(() => Engine.ActiveScene == "Match Day", TestGame.MaxFrames));
 
 		Assert.Empty(LoopExceptions());
 		Assert.False(firstMatch._played);
@@ -197,14 +154,14 @@ public class GameLoopTests : IDisposable
 		DataManager.Instance.CurrentUser.SetFiredFromJob(true);
 		GameController.Instance.SetClub(null);
 		Engine.RunFrames(1);
-		ClosePopUps();
-		Assert.True(Engine.RunUntil(() => Showing<UnemploymentHub>("Unemployment", "Main"), MaxFrames));
+		TestGame.ClosePopUps();
+		Assert.True(Engine.RunUntil(() => TestGame.Showing<UnemploymentHub>("Unemployment", "Main"), TestGame.MaxFrames));
 		AdvanceTo(new DateTime(2019, 6, 12));
 		Club nextClub = JobManager.GetJobs()[0]._club;
 		GameController.Instance.SetClub(nextClub);
 		Engine.RunFrames(1);
-		ClosePopUps();
-		Assert.True(Engine.RunUntil(() => Showing<HomeScreen_Panel>("Game Hub", "MainNav"), MaxFrames));
+		TestGame.ClosePopUps();
+		Assert.True(Engine.RunUntil(() => TestGame.Showing<HomeScreen_Panel>("Game Hub", "MainNav"), TestGame.MaxFrames));
 
 		Assert.Empty(LoopExceptions());
 		Assert.Equal(nextClub, GameController.Instance.GetMyClub());

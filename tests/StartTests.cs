@@ -8,8 +8,6 @@ using Xunit;
 // scene of its first screen.
 public class StartTests : IDisposable
 {
-	const int MaxFrames = 3000;
-
 	readonly TestGame _game = new TestGame("StartTests");
 
 	string _folder => _game.Folder;
@@ -17,14 +15,6 @@ public class StartTests : IDisposable
 	public void Dispose()
 	{
 		_game.Dispose();
-	}
-
-	static bool Showing<T>(string scene, string groupID) where T : BasePanel
-	{
-		if (Engine.ActiveScene != scene || PanelManager.Instance == null)
-			return false;
-		PanelGroup group = PanelManager.Instance.GetPanelGroup(groupID);
-		return group.m_activePanelIndex >= 0 && group.m_panels[group.m_activePanelIndex] is T;
 	}
 
 	static void Launch()
@@ -42,10 +32,10 @@ public class StartTests : IDisposable
 		Engine.RunFrames(1);
 		CultureInfo.CurrentUICulture = culture;
 
-		Assert.True(Engine.RunUntil(() => Showing<GameIntro>("User Creation", "Main"), MaxFrames));
+		Assert.True(Engine.RunUntil(() => TestGame.Showing<GameIntro>("User Creation", "Main"), TestGame.MaxFrames));
 		Engine.RunFrames(60);
 		Assert.Empty(Engine.Exceptions);
-		Assert.True(Showing<GameIntro>("User Creation", "Main"));
+		Assert.True(TestGame.Showing<GameIntro>("User Creation", "Main"));
 		Assert.True(DataManager.Instance.DataLoaded);
 		Assert.True(File.Exists(Path.Combine(_folder, "ClubsBinary.csd")));
 		Assert.Null(GameController.Instance.GetMyClub());
@@ -55,22 +45,15 @@ public class StartTests : IDisposable
 	[Fact]
 	public void ASecondLaunchResumesTheSavedCareerAtTheHub()
 	{
-		Launch();
-		Assert.True(Engine.RunUntil(() => Showing<GameIntro>("User Creation", "Main"), MaxFrames));
-		// the profile a new career is given in the User Creation scene
-		DataManager.Instance.CurrentUser._firstName = "Alex";
-		DataManager.Instance.CurrentUser._lastName = "Ward";
-		Club club = DataManager.Instance.Clubs.Find(c => c.GetCurrentLeague() != null);
-		GameController.Instance.SetClub(club);
-		Assert.True(Engine.RunUntil(() => Showing<HomeScreen_Panel>("Game Hub", "MainNav"), MaxFrames));
+		Club club = TestGame.StartCareer(c => true);
 
 		Launch();
 
-		Assert.True(Engine.RunUntil(() => Showing<HomeScreen_Panel>("Game Hub", "MainNav"), MaxFrames));
+		Assert.True(Engine.RunUntil(() => TestGame.Showing<HomeScreen_Panel>("Game Hub", "MainNav"), TestGame.MaxFrames));
 		Engine.RunFrames(60);
 		Assert.Empty(Engine.Exceptions);
 		Assert.Equal(club.ClubID, GameController.Instance.GetMyClub().ClubID);
-		Assert.Equal("Ward", DataManager.Instance.CurrentUser._lastName);
+		Assert.Equal("Morgan", DataManager.Instance.CurrentUser._lastName);
 	}
 
 	[Fact]
@@ -85,7 +68,7 @@ public class StartTests : IDisposable
 
 		Launch();
 
-		Assert.True(Engine.RunUntil(() => Showing<BasePanel>("Startup", "Corrupt Data Pop Up POPUP"), MaxFrames));
+		Assert.True(Engine.RunUntil(() => TestGame.Showing<BasePanel>("Startup", "Corrupt Data Pop Up POPUP"), TestGame.MaxFrames));
 		Assert.Empty(Engine.Exceptions);
 		Assert.False(DataManager.Instance.DataLoaded);
 		Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(_folder, "CorruptData", "StaffBinary.csd")));

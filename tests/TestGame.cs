@@ -1,12 +1,17 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using Xunit;
 
 // What a test that runs the game starts and ends with: a save folder of its own, the engine fresh with the
 // game's scenes registered as the host registers them, and at the end the game's static managers wiped by the
-// game's own restart, so the next test starts from nothing as a new process would.
+// game's own restart, so the next test starts from nothing as a new process would. And the steps most tests
+// take: a new career from the start to the hub, closing pop-ups, asking what a scene shows.
 public sealed class TestGame : IDisposable
 {
+	public const int MaxFrames = 3000;
+
 	public readonly string Folder;
 
 	public TestGame(string name)
@@ -17,6 +22,10 @@ public sealed class TestGame : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Folder);
 		Engine.Reset();
 		Scenes.Register();
+		// flags a new process starts with: a pop-up an earlier test left showing leaves them set
+		Newspaper.showingHeadline = false;
+		SeasonAwardsPanel.inAwards = false;
+		PhoneCallPopUp.inPhoneCall = false;
 	}
 
 	public void Dispose()
@@ -27,5 +36,40 @@ public sealed class TestGame : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
 		if (Directory.Exists(Folder))
 			Directory.Delete(Folder, true);
+	}
+
+	public static bool Showing<T>(string scene, string groupID) where T : BasePanel
+	{
+		if (Engine.ActiveScene != scene || PanelManager.Instance == null)
+			return false;
+		PanelGroup group = PanelManager.Instance.GetPanelGroup(groupID);
+		return group.m_activePanelIndex >= 0 && group.m_panels[group.m_activePanelIndex] is T;
+	}
+
+	// A new career from the start: the Startup scene loads the shipped world, the user (with a name) takes the job at
+	// the first club that `which` picks, closes the welcome and is in the hub
+	public static Club StartCareer(Func<Club, bool> which)
+	{
+		Engine.LoadScene("Startup");
+		Assert.True(Engine.RunUntil(() => Showing<GameIntro>("User Creation", "Main"), MaxFrames));
+		DataManager.Instance.CurrentUser._firstName = "Alex";
+		DataManager.Instance.CurrentUser._lastName = "Morgan";
+		Club club = DataManager.Instance.Clubs.First(c => c.GetCurrentLeague() != null && which(c));
+		GameController.Instance.SetClub(club);
+		Engine.RunFrames(1);
+		ClosePopUps();
+		Assert.True(Engine.RunUntil(() => Showing<HomeScreen_Panel>("Game Hub", "MainNav"), MaxFrames));
+		return club;
+	}
+
+	// The user closes each pop-up that comes up
+	public static void ClosePopUps()
+	{
+		for (int i = 0; i < 100 && PanelManager.Instance.IsPopUpActive(); i++)
+		{
+			PanelGroup open = PanelManager.Instance.m_panelGroups.First(g => g.m_groupID.Contains("POPUP") && g.m_activePanelIndex >= 0);
+			open.m_panels[open.m_activePanelIndex].Dismiss();
+			Engine.RunFrames(30);
+		}
 	}
 }

@@ -14,7 +14,8 @@
 //   bool Engine.RunUntil(Func<bool> done, int maxFrames)
 //       Runs frames until done() holds (true) or maxFrames have run (false).
 //   Engine.Reset()
-//       Forgets every object (they then equal null), the scene, time, coroutines, Invoke calls, the pending
+//       Tears every object down as when the application ends (OnDisable, then OnDestroy) and forgets it (it then
+//       equals null); forgets the scene, time, coroutines, Invoke calls, the pending
 //       scene load, logged exceptions, Application.Quit, the frame rate, the screen orientation, the current
 //       EventSystem and the PlayerPrefs cache (the file stays).
 //   Engine.ActiveScene, Engine.FrameCount, Engine.QuitRequested
@@ -127,6 +128,12 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			// torn down as when the application ends: each live script gets OnDisable, then OnDestroy
+			foreach (GameObject gameObject in _objects.ToArray())
+			{
+				if (gameObject.transform.parent == null)
+					DestroyNow(gameObject);
+			}
 			foreach (GameObject gameObject in _objects)
 			{
 				gameObject._destroyed = true;
