@@ -17,6 +17,8 @@ public class TransferMarket_Panel : BasePanel
     public override void Awake()
     {
         base.Awake();
+        _filter = new PlayerFilter();
+
         HomeScreen_Panel.OnReturnHome += ClearOnReturnHome;
     }
 
