@@ -5,11 +5,15 @@ using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes
 {
 	// Sponsors a club can take: a club holds up to 16 at once (6 deals, 8 stadium boards, 2 premium boards)
 	const int SponsorCount = 32;
+
+	// A scout's searches at once: one for each 30 points of his rating
+	const int MaxScoutSearches = 3;
 
 	// The calendar shows today and four other days across its width (5.25 standard days wide, today 1.25)
 	const int CalendarDays = 6;
@@ -122,6 +126,22 @@ public static class Scenes
 		Set(home, "squadListPanel", main[1]);
 		panels.squadListPanelEditor = (SquadList_Panel)main[36];
 		panels.staffEditorPanel = (Staff_Panel)main[37];
+		// the transfer screens: their lists with the prefabs of their rows, the shortlist's filter, the scout's searches
+		TransferMarketMain_Panel transfers = (TransferMarketMain_Panel)main[3];
+		transfers.transferHistory = List<TransferHistory_ListItem>(transfers, "Transfer History");
+		transfers._transferActivityButtons = new[] { Child<Button>(transfers, "Player Search"), Child<Button>(transfers, "Targets"), Child<Button>(transfers, "Scouting") };
+		((TransferMarketShortlist_Panel)main[4]).shortlist = List<TransferMarket_ListItem>(main[4], "Shortlist");
+		Child<ShortlistFilterPanel>(main[4], "Filter");
+		((TransferMarket_Panel)main[6])._targetDisplayList = List<TransferMarket_ListItem>(main[6], "Targets");
+		ScoutPanel scouting = (ScoutPanel)main[29];
+		scouting._searchDisplays = Enumerable.Range(0, MaxScoutSearches).Select(i => Child<SearchDisplay>(scouting, "Search")).ToArray();
+		scouting._shortlistPanel = main[4];
+		scouting._searchPanel = main[30];
+		// the player card: the tab it opens on, and its pop-ups for the deals it starts
+		((PlayerInfo_Panel)main[27])._statsDisplay = panels.Panel<PlayerStatsDisplay>("Player Info", "Player Info Stats");
+		panels.Popup<TransfersMakeOfferPopUp>("Transfer Offer Pop Up");
+		panels.Popup<StaffRenewContractPopUp>("Contract Offer Pop Up");
+		panels.Popup<LoanAgreement_Popup>("Loan Agreement Pop Up");
 		panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance");
 		panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
 		panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
@@ -204,6 +224,14 @@ public static class Scenes
 		T prefab = Child<T>(parent, name);
 		prefab.gameObject.SetActive(false);
 		return prefab;
+	}
+
+	// A scroll list under `parent`, with the prefab of its rows
+	static ManagedScrollList List<T>(Component parent, string name) where T : ManagedScrollItem
+	{
+		ManagedScrollList list = Child<ManagedScrollList>(parent, name);
+		Set(list, "_itemPrefab", Prefab<T>(list, name + " Entry"));
+		return list;
 	}
 
 	// An inspector field the scene sets, private to its class
