@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The transfer jobs from a new career in the host's scenes: the market, the shortlist, the scout, offers both ways,
+// contracts, loans, the staff's and agents' proposals and the windows, through the hub's panels and the game loop.
+public class TransfersJobsTests : IDisposable
+{
+	readonly TestGame _game = new TestGame("TransfersJobsTests");
+
+	public void Dispose()
+	{
+		_game.Dispose();
+	}
+
+	// A new career at an English second-tier club: a squad with room for signings and a budget for them
+	static Club StartCareer()
+	{
+		return TestGame.StartCareer(c => c.Country == Country.England && c.GetTier(false) == 2);
+	}
+
+	// The hub's panel of that type, as its panel groups hold it
+	static T Panel<T>() where T : BasePanel
+	{
+		return PanelManager.Instance.m_panelGroups.SelectMany(g => g.m_panels).OfType<T>().First();
+	}
+
+	static bool ShowingCard(Player player)
+	{
+		return TestGame.Showing<PlayerInfo_Panel>("Game Hub", "MainNav") && Panel<PlayerInfo_Panel>()._player == player;
+	}
+
+	static List<TransferMarket_ListItem> Rows(BasePanel panel)
+	{
+		return panel.GetComponentsInChildren<TransferMarket_ListItem>(false).ToList();
+	}
+
+	static string RowName(TransferMarket_ListItem row)
+	{
+		return row.GetComponentsInChildren<Text>(true)[0].text;
+	}
+
+	// Day by day, without the calendar, the user's matches played as the match scene plays them
+	static void AdvanceTo(DateTime date)
+	{
+		while (DateManager.GetDate() < date)
+		{
+			if (GameController.Instance.IsMatchDay())
+			{
+				MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
+				engine.QuickSimFixture(GameController.Instance.GetTodaysFixture());
+				UnityEngine.Object.Destroy(engine.gameObject);
+			}
+			GameController.Instance.Advance();
+			Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 60));
+		}
+	}
+
+	// Opens the card of a player the user is shown, as pressing him does
+	static PlayerInfo_Panel OpenCard(Player player)
+	{
+		PlayerInfo_Panel card = Panel<PlayerInfo_Panel>();
+		card.SetPlayer(player);
+		card.BringIn();
+		Engine.RunFrames(30);
+		return card;
+	}
+
+	[Fact]
+	public void SearchingThePlayerMarketByNameListsTheMatchesBestFirstAndOpensTheOnePressed()
+	{
+		Club myClub = StartCareer();
+		Player wanted = DataManager.Instance.Players.First(p => p.ClubID == 159 && p.IsPlayerAttractedToClub(myClub));
+		string search = wanted.PlayerName.Substring(2);
+
+		PlayerSearchPanel searchPanel = Panel<PlayerSearchPanel>();
+		searchPanel.BringIn();
+		Engine.RunFrames(30);
+		searchPanel.inputField.text = search;
+		searchPanel.OnSubmitPlayerSearch();
+		Engine.RunFrames(30);
+
+		Assert.True(TestGame.Showing<TransferMarket_Panel>("Game Hub", "MainNav"));
+		List<TransferMarket_ListItem> rows = Rows(Panel<TransferMarket_Panel>());
+		Assert.Contains(wanted.PlayerName, rows.Select(RowName));
+		Assert.All(rows, r => Assert.Contains(search, RowName(r)));
+		List<int> ratings = rows.Select(r => int.Parse(r.GetComponentsInChildren<Text>(true)[1].text)).ToList();
+		Assert.Equal(ratings.OrderByDescending(r => r), ratings);
+
+		rows.First(r => RowName(r) == wanted.PlayerName).Pressed();
+		Engine.RunFrames(30);
+
+		Assert.True(ShowingCard(wanted));
+	}
+
+	[Fact]
+	public void TransferActivityIsClosedFromSevenJuneToTheEndOfJune()
+	{
+		StartCareer();
+		TransferMarketMain_Panel transfers = Panel<TransferMarketMain_Panel>();
+
+		transfers.BringIn();
+		Engine.RunFrames(30);
+		Assert.All(transfers._transferActivityButtons, b => Assert.False(b.interactable));
+		Assert.True(transfers._unavailableDisplay.activeSelf);
+
+		DateManager.SetDate(new DateTime(2019, 7, 1));
+		Panel<HomeScreen_Panel>().BringIn();
+		transfers.BringIn();
+		Engine.RunFrames(30);
+		Assert.All(transfers._transferActivityButtons, b => Assert.True(b.interactable));
+		Assert.False(transfers._unavailableDisplay.activeSelf);
+	}
+
+	[Fact]
+	public void AShortlistedPlayerIsAmongTheTargetsAsTheUsersPickUntilTakenOff()
+	{
+		Club myClub = StartCareer();
+		Player wanted = DataManager.Instance.Players.First(p => p.ClubID == 159 && p.IsPlayerAttractedToClub(myClub));
+		TransferMarketShortlist_Panel targets = Panel<TransferMarketShortlist_Panel>();
+		ShortlistFilterPanel filter = targets.filterPanel;
+
+		OpenCard(wanted).OnShortlist();
+		targets.BringIn();
+		Engine.RunFrames(30);
+		Assert.Equal(new[] { wanted.PlayerName }, Rows(targets).Select(RowName));
+
+		filter._shortlistedBy.value = 3;
+		filter.UpdateSearch_Pressed();
+		Engine.RunFrames(1);
+		Assert.Empty(Rows(targets));
+		filter._shortlistedBy.value = 1;
+		filter.UpdateSearch_Pressed();
+		Engine.RunFrames(1);
+		Assert.Equal(new[] { wanted.PlayerName }, Rows(targets).Select(RowName));
+
+		OpenCard(wanted).OnShortlist();
+		targets.BringIn();
+		Engine.RunFrames(30);
+		Assert.Empty(Rows(targets));
+	}
+}
