@@ -70,6 +70,35 @@ public class TransfersJobsTests : IDisposable
 		return card;
 	}
 
+	// Opens the mail in the mail display, as pressing it in the mail box does
+	static MailDisplay_Panel ReadMail(Mail mail)
+	{
+		MailDisplay_Panel display = PanelManager.Instance.GetMailDisplayPanel();
+		display.SetMail(mail);
+		display.BringIn();
+		Engine.RunFrames(30);
+		return display;
+	}
+
+	static Mail MailFor(Mail.MailType type, Player player)
+	{
+		return MailManager.GetMail(false).SingleOrDefault(m => m._mailType == type && m._playerID == player._pID);
+	}
+
+	// The user agrees the player's terms in the contract pop-up: once his agent has spoken, offers until the deal is done
+	static void AgreeTerms(StaffRenewContractPopUp contract)
+	{
+		Assert.True(contract.IsActive());
+		Assert.True(Engine.RunUntil(() => contract.acceptBtn.activeSelf, 600));
+		for (int offers = 0; offers < 10 && contract.acceptBtnText.text != I2.Loc.ScriptLocalization.ButtonOkay; offers++)
+		{
+			contract.OnAccept();
+			Engine.RunFrames(1);
+		}
+		contract.OnAccept();
+		Engine.RunFrames(30);
+	}
+
 	[Fact]
 	public void SearchingThePlayerMarketByNameListsTheMatchesBestFirstAndOpensTheOnePressed()
 	{
@@ -142,5 +171,65 @@ public class TransfersJobsTests : IDisposable
 		targets.BringIn();
 		Engine.RunFrames(30);
 		Assert.Empty(Rows(targets));
+	}
+
+	[Fact]
+	public void AClubsPlayerIsBoughtForTheAgreedFeeOnTheTermsHisAgentAccepts()
+	{
+		Club myClub = StartCareer();
+		AdvanceTo(GameController.GetSummerTransferWindowStartDate());
+		int funds = myClub._financeController.GetRemainingTransferBudget(true);
+		Player target = DataManager.Instance.Players.First(p => p.GetClub() != null && p.GetClub() != myClub && !p.IsOnLoan() && !p.IsStarPlayer()
+			&& p.IsPlayerAttractedToClub(myClub) && p.GetGenericPlayerValuation() > 0 && p.GetGenericPlayerValuation() * 2 < funds
+			&& p.GetMinFeeThatTheClubWillAccept() <= TransfersMakeOfferPopUp.RoundTransferFee(p.GetGenericPlayerValuation()));
+		Club seller = target.GetClub();
+		int fee = TransfersMakeOfferPopUp.RoundTransferFee(target.GetGenericPlayerValuation());
+		TransfersMakeOfferPopUp offer = Panel<TransfersMakeOfferPopUp>();
+
+		OpenCard(target).OnClickMakeApproach();
+		Engine.RunFrames(1);
+		Assert.True(offer.IsActive());
+		Assert.Equal(Utils.GetFormattedCurrency(fee), offer.offerText.text);
+		offer.OnAccept();
+		Assert.True(Engine.RunUntil(() => !offer.IsActive(), 600));
+
+		Assert.True(TransferMarket.HasHadBidAccepted(target));
+		ReadMail(MailFor(Mail.MailType.ContractOfferInterested, target)).OnAccept();
+		Engine.RunFrames(30);
+		Assert.True(ShowingCard(target));
+		Panel<PlayerInfo_Panel>().OnClickMakeApproach();
+		Engine.RunFrames(1);
+		AgreeTerms(Panel<StaffRenewContractPopUp>());
+
+		Assert.Same(myClub, target.GetClub());
+		Assert.DoesNotContain(target, seller._squadController.GetPlayers());
+		AdvanceTo(DateManager.GetDate().AddDays(1));
+		Assert.NotNull(MailFor(Mail.MailType.YourTransferCompleted, target));
+		Assert.Null(MailFor(Mail.MailType.ContractOfferInterested, target));
+		TransferMarketMain_Panel transfers = Panel<TransferMarketMain_Panel>();
+		transfers.BringIn();
+		Engine.RunFrames(30);
+		Assert.Equal(Utils.GetFormattedCurrency(fee), transfers.feesPaid.text);
+		TransferHistory_ListItem row = transfers.GetComponentsInChildren<TransferHistory_ListItem>(false).Single();
+		Assert.Equal(new[] { target.PlayerName, seller.ClubName, myClub.ClubName, Utils.GetFormattedCurrency(fee) },
+			row.GetComponentsInChildren<Text>(true).Select(t => t.text).Where((t, i) => i != 1 && i < 5));
+	}
+
+	[Fact]
+	public void AFreeAgentSignsOnTheTermsHisAgentAccepts()
+	{
+		Club myClub = StartCareer();
+		Player freeAgent = DataManager.Instance.Players.First(p => p.ClubID == 159 && p.IsPlayerAttractedToClub(myClub));
+		int squad = myClub._squadController.GetPlayerCount();
+
+		OpenCard(freeAgent).OnClickMakeApproach();
+		Engine.RunFrames(1);
+		AgreeTerms(Panel<StaffRenewContractPopUp>());
+
+		Assert.Same(myClub, freeAgent.GetClub());
+		Assert.Equal(squad + 1, myClub._squadController.GetPlayerCount());
+		AdvanceTo(DateManager.GetDate().AddDays(1));
+		Assert.NotNull(MailFor(Mail.MailType.NewContractOfferConfirmed, freeAgent));
+		Assert.True(freeAgent.GetRemainingContractMonths() > 0);
 	}
 }
