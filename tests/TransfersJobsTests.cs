@@ -232,4 +232,50 @@ public class TransfersJobsTests : IDisposable
 		Assert.NotNull(MailFor(Mail.MailType.NewContractOfferConfirmed, freeAgent));
 		Assert.True(freeAgent.GetRemainingContractMonths() > 0);
 	}
+
+	[Fact]
+	public void AClubsOfferForOneOfTheUsersPlayersIsAcceptedAndHeLeavesForTheFee()
+	{
+		Club myClub = StartCareer();
+		AdvanceTo(GameController.GetSummerTransferWindowStartDate().AddDays(1));
+		Mail offer = MailManager.GetMail(false).First(m => m._mailType == Mail.MailType.TransferOfferReceived1 && m._requiresAction == 0 && m._value2 >= m.GetPlayer().Wage);
+		Player player = offer.GetPlayer();
+		Club buyer = offer.GetClub();
+		int fee = TransferMarket.GetTransferNegotiationPayement(offer._mailType, offer._value1, offer._value3);
+		int budget = myClub._financeController.TransferBudget;
+
+		ReadMail(offer).OnAccept();
+		Engine.RunFrames(30);
+
+		Assert.Same(buyer, player.GetClub());
+		Assert.DoesNotContain(player, myClub._squadController.GetPlayers());
+		Assert.True(myClub._financeController.TransferBudget > budget);
+		Assert.Equal(fee, MailFor(Mail.MailType.TransferCompleted, player)._value1);
+		Assert.DoesNotContain(offer, MailManager.GetMail(false));
+	}
+
+	[Fact]
+	public void AnotherClubsPlayerComesOnLoanForTheWageShareAgreed()
+	{
+		Club myClub = StartCareer();
+		AdvanceTo(GameController.GetSummerTransferWindowStartDate());
+		Player target = DataManager.Instance.Players.First(p => p.GetClub() != null && p.GetClub() != myClub && !p.IsInjured() && p.IsPlayerLoanableByClub(myClub, true));
+		Club parent = target.GetClub();
+		LoanAgreement_Popup loan = Panel<LoanAgreement_Popup>();
+
+		PlayerInfo_Panel card = OpenCard(target);
+		Assert.True(card.GetComponentsInChildren<Button>(true).Single(b => b.name == "loanButton").gameObject.activeSelf);
+		card.OnClickLoanPlayer();
+		Engine.RunFrames(1);
+		Assert.True(loan.IsActive());
+		loan.OnAgreeClick();
+		Engine.RunFrames(30);
+
+		Assert.False(loan.IsActive());
+		Assert.Same(myClub, target.GetClub());
+		Assert.True(target.IsOnLoan());
+		Assert.Contains(target, parent._squadController.GetLoanedPlayers());
+		Assert.NotNull(MailFor(Mail.MailType.LoanOfferClubAccept, target));
+		Assert.Equal(-1, TransferMarket.GetTransferHistory().Single(t => t.player == target).fee);
+	}
 }
