@@ -1,7 +1,8 @@
 // Stand-ins for UnityEngine.Application, Screen, Time and Input, with the enums they use. The data paths are
 // settings: UNITY_PERSISTENT_DATA_PATH (default: a "CSD" folder under the system temp folder) and
 // UNITY_STREAMING_ASSETS_PATH (default: src/Assets/StreamingAssets of the repo, found upwards from the program).
-// There is no network, no keyboard or mouse and no display: the screen is a fixed 1920x1080.
+// There is no network, no mouse and no display: the screen is a fixed 1920x1080. A key is let go of only when a
+// test or the host says so (Engine.ReleaseKey).
 using System;
 using System.IO;
 
@@ -139,6 +140,9 @@ namespace UnityEngine
 
 	public static class Input
 	{
+		internal static KeyCode ReleasedKey;
+		internal static int ReleasedFrame = -1;
+
 		public static Vector3 mousePosition
 		{
 			get { return Vector3.zero; }
@@ -146,7 +150,7 @@ namespace UnityEngine
 
 		public static bool GetKeyUp(KeyCode key)
 		{
-			return false;
+			return key == ReleasedKey && Engine.FrameCount == ReleasedFrame;
 		}
 
 		public static bool GetMouseButtonDown(int button)

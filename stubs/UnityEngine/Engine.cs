@@ -18,6 +18,8 @@
 //       equals null); forgets the scene, time, coroutines, Invoke calls, the pending
 //       scene load, logged exceptions, Application.Quit, the frame rate, the screen orientation, the current
 //       EventSystem and the PlayerPrefs cache (the file stays).
+//   Engine.ReleaseKey(KeyCode key)
+//       The user lets go of `key`: Input.GetKeyUp(key) holds during the next frame.
 //   Engine.ActiveScene, Engine.FrameCount, Engine.QuitRequested
 //   Engine.Exceptions: what the game's messages, coroutines and Invoke calls threw; as in Unity each is logged
 //       and the frame goes on.
@@ -115,6 +117,12 @@ namespace UnityEngine
 				Step();
 		}
 
+		public static void ReleaseKey(KeyCode key)
+		{
+			Input.ReleasedKey = key;
+			Input.ReleasedFrame = FrameCount + 1;
+		}
+
 		public static bool RunUntil(Func<bool> done, int maxFrames)
 		{
 			for (int i = 0; i < maxFrames; i++)
@@ -151,6 +159,7 @@ namespace UnityEngine
 			_sceneLoad = null;
 			_time = 0;
 			FrameCount = 0;
+			Input.ReleasedFrame = -1;
 			ActiveScene = "";
 			QuitRequested = false;
 			Application.targetFrameRate = -1;
