@@ -14,6 +14,12 @@ public static class Scenes
 	// The calendar shows today and four other days across its width (5.25 standard days wide, today 1.25)
 	const int CalendarDays = 6;
 
+	// The awards show a page of a country's leagues and cups: four at most (England's first four leagues, or its cups)
+	const int AwardRows = 4;
+
+	// The friendlies on offer: a club of each fee band (the biggest clubs, the big ones, the rest)
+	const int FriendlyRows = 3;
+
 	public static void Register()
 	{
 		Engine.RegisterScene("Startup", Startup);
@@ -106,7 +112,8 @@ public static class Scenes
 		(typeof(JobsScreen_Panel), "Jobs"),
 		(typeof(SquadList_Panel), "Team EDITOR"),
 		(typeof(Staff_Panel), "Staff EDITOR"),
-		(typeof(StaffSearchDataCard), "Staff Search Data Card")
+		(typeof(StaffSearchDataCard), "Staff Search Data Card"),
+		(typeof(FriendlyTeamSelect), "Friendly Team Select")
 	};
 
 	// The club's hub, from the home screen
@@ -122,6 +129,11 @@ public static class Scenes
 		Set(home, "squadListPanel", main[1]);
 		panels.squadListPanelEditor = (SquadList_Panel)main[36];
 		panels.staffEditorPanel = (Staff_Panel)main[37];
+		FriendlyTeamSelect friendlies = (FriendlyTeamSelect)main[39];
+		friendlies.teams = Enumerable.Range(0, FriendlyRows).Select(i => Child<FriendlyTeam>(friendlies, "Team")).ToList();
+		// the trophy cabinet's country toggles, one for each country of its list
+		TrophyCabinetPanel cabinet = (TrophyCabinetPanel)main[19];
+		cabinet.countryToggles = Enumerable.Range(0, 14).Select(i => Child<UnityEngine.UI.Toggle>(cabinet, "Country")).ToArray();
 		panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance");
 		panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
 		panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
@@ -284,6 +296,11 @@ public static class Scenes
 		Set(calendar, "_entries", Enumerable.Range(0, CalendarDays).Select(i => Child<CalendarEntry>(calendar, "Day")).ToArray());
 		Transition fadeIn = new Transition { m_type = Transition.TransitionType.Fade, m_endValue = 1, m_time = 0.25f };
 		calendar.GetComponent<TransitionManager>().m_transitions[(int)TransitionPlacement.BringIn] = new TransitionManager.TransitionCollection { transitions = { fadeIn } };
+		SeasonAwardsPanel awards = panels.GetComponentInChildren<SeasonAwardsPanel>(true);
+		awards.competitions = Enumerable.Range(0, AwardRows).Select(i => Child<SeasonAwardsEntry>(awards, "Award")).ToArray();
+		// the hints' rating texts, one for each kind of hint
+		HintsAndTipsPanel hints = panels.GetComponentInChildren<HintsAndTipsPanel>(true);
+		hints.ratingText = hints.ratingText.Select(text => Child<UnityEngine.UI.Text>(hints, "Rating")).ToArray();
 	}
 
 	// A panel under the canvas, last of the group `groupID` (made when new). The scene holds it inactive, as
