@@ -1,0 +1,397 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The competitions, the rewards and coins, and the settings and help, as the player meets them in the host's scenes
+// on the shipped world: the hub's panels and pop-ups pressed, the competitions' results reported as the loop reports
+// a played match.
+public class CompetitionsJobsTests : IDisposable
+{
+	readonly TestGame _game = new TestGame("CompetitionsJobsTests");
+
+	public void Dispose()
+	{
+		_game.Dispose();
+	}
+
+	static CSDUser User
+	{
+		get { return DataManager.Instance.CurrentUser; }
+	}
+
+	// The scene's panel of type T
+	static T Panel<T>() where T : BasePanel
+	{
+		return PanelManager.Instance.GetComponentInChildren<T>(true);
+	}
+
+	// The game is started again: the saved career resumes at the hub
+	static void Relaunch()
+	{
+		PlayerPrefs.Save();
+		Engine.Reset();
+		Engine.LoadScene("Startup");
+		Assert.True(Engine.RunUntil(() => TestGame.Showing<HomeScreen_Panel>("Game Hub", "MainNav"), TestGame.MaxFrames));
+		Engine.RunFrames(30);
+	}
+
+	// The user saves from the options screen
+	static void Save()
+	{
+		Panel<OptionsPanel>().OnSaveGame();
+		Engine.RunFrames(60);
+	}
+
+	// The text of a Text field a component keeps private: its object is named after the field
+	static string TextOf(Component owner, string field)
+	{
+		return owner.GetComponentsInChildren<Text>(true).First(t => t.name == field && t.transform.parent == owner.transform).text;
+	}
+
+	// The whole text of the message showing
+	static string TickerText()
+	{
+		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+		ticker.OnClickThrough();
+		Engine.RunFrames(1);
+		return ticker.messageText.text;
+	}
+
+	// The user presses OK on each message that comes up until one whose text holds `term` shows
+	static void ReadTickersUntil(string term)
+	{
+		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+		for (int i = 0; i < 20 && ticker.IsActive() && !TickerText().Contains(term); i++)
+		{
+			ticker.OnAccept(0);
+			Engine.RunFrames(30);
+		}
+		Assert.True(ticker.IsActive());
+		Assert.Contains(term, TickerText());
+	}
+
+	// A message nothing in the game raises, shown as the game shows its others, once the user has read those
+	static void ShowTicker(Club club, TickerTapeEntry.TickerTapePanelType type, string back, string advance)
+	{
+		TestGame.ClosePopUps();
+		TickerTapeList.ClearAllMessages();
+		PanelManager.Instance.ShowTickerTapeMessage(club, type, back, advance);
+		Engine.RunFrames(30);
+	}
+
+	// The loop's part in the competitions `which` picks: each fixture whose clubs are known, in date order, given
+	// the score `score` picks and reported as a played match, until none is left to play
+	static void ReportResults(Func<Fixture, bool> which, Func<Fixture, (byte Home, byte Away)> score)
+	{
+		List<Fixture> fixtures = FixtureManager.GetAllFixtures().FindAll(f => which(f));
+		for (Fixture next = fixtures.FirstOrDefault(f => !f._played && f._homeTeam != null && f._awayTeam != null); next != null;
+			next = fixtures.Where(f => !f._played && f._homeTeam != null && f._awayTeam != null).OrderBy(f => f._matchDate).FirstOrDefault())
+		{
+			DateManager.SetDate(next._matchDate);
+			(next._homeScore, next._awayScore) = score(next);
+			next._played = true;
+			CompetitionManager.ReportMatchResult(next);
+		}
+		Assert.All(fixtures, f => Assert.True(f._played, f._compID + " round " + f._round));
+	}
+
+	// `club` wins its matches; the others go the home side's way, but a second leg is drawn, so the first leg decides
+	static (byte, byte) ClubWins(Fixture fixture, Club club, byte goals)
+	{
+		if (fixture._homeTeam == club)
+			return (goals, 0);
+		if (fixture._awayTeam == club)
+			return (0, goals);
+		return fixture._replay >= 0 ? ((byte)0, (byte)0) : ((byte)1, (byte)0);
+	}
+
+	// A match played as the loop plays it
+	static void Play(Fixture fixture)
+	{
+		DateManager.SetDate(fixture._matchDate);
+		MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
+		engine.QuickSimFixture(fixture);
+		UnityEngine.Object.Destroy(engine.gameObject);
+	}
+
+	[Fact]
+	public void TheLastLeagueResultCrownsTheUsersClubAndDrawsThePlayoffsOfTheNextFour()
+	{
+		Club myClub = TestGame.StartCareer(c => c.Country == Country.England && c.GetTier(false) == 2);
+		League league = myClub.GetCurrentLeague();
+		Fixture lastMatch = FixtureManager.GetAllFixturesForCompetition(league._compID).Where(f => f._homeTeam == myClub || f._awayTeam == myClub).OrderBy(f => f._matchDate).Last();
+
+		// the user's club wins by three, and of the others the lower ClubID wins; the user plays the season's last match
+		ReportResults(f => f._compID == league._compID && f != lastMatch, f => f._homeTeam == myClub || f._awayTeam == myClub ? ClubWins(f, myClub, 3)
+			: f._homeTeam.ClubID < f._awayTeam.ClubID ? ((byte)1, (byte)0) : ((byte)0, (byte)1));
+		Assert.False(league.AllPlayed());
+		Assert.Empty(FixtureManager.GetAllFixturesForCompetition(league._playoffID).Where(f => f._homeTeam != null));
+		Play(lastMatch);
+
+		List<Club> table = league.GetLeagueTable();
+		Assert.True(league.AllPlayed());
+		Assert.Equal(new[] { myClub }.Concat(table.Where(c => c != myClub).OrderBy(c => c.ClubID)), table);
+		Assert.Equal(Enumerable.Range(1, table.Count), table.Select(c => (int)c.GetCurrentRank()));
+		Assert.Equal((int)Newspaper.NewsPaperHeadline.TeamwinsLeague, User.PendingNewsPaperHeadline);
+		List<Reward.RewardType> rewards = new List<Reward.RewardType>();
+		for (Reward reward = RewardsList.GetNextEntry(); reward != null; reward = RewardsList.GetNextEntry())
+		{
+			rewards.Add(reward.rewardtype);
+			RewardsList.RemoveEntry(reward);
+		}
+		Assert.Contains(Reward.RewardType.WinLeague, rewards);
+		Assert.Contains(Reward.RewardType.Promotion, rewards);
+
+		// the semi-finals, over two legs: sixth against third, fifth against fourth; the final between their winners
+		List<Fixture> playoffs = FixtureManager.GetAllFixturesForCompetition(league._playoffID).OrderBy(f => f._matchDate).ToList();
+		Assert.Equal(new[] { table[5], table[4], table[2], table[3] }, playoffs.Take(4).Select(f => f._homeTeam));
+		Assert.Equal(new[] { table[2], table[3], table[5], table[4] }, playoffs.Take(4).Select(f => f._awayTeam));
+		ReportResults(f => f._compID == league._playoffID && f._round == 1, f => f._replay >= 0 ? ((byte)2, (byte)0) : ((byte)1, (byte)0));
+		Assert.Equal(table[2], playoffs[4]._homeTeam);
+		Assert.Equal(table[3], playoffs[4]._awayTeam);
+	}
+
+	[Fact]
+	public void TheUsersCupRunIsDrawnByMailAndEndsWithTheCupItsPrizeMoneyAndItsReward()
+	{
+		Club myClub = TestGame.StartCareer(c => c.Country == Country.England && c.GetTier(false) == 1);
+		CupData cup = CompetitionManager.Cups.First(c => c._country == Country.England && c._tier == 1);
+		List<Fixture> fixtures = FixtureManager.GetAllFixturesForCompetition(cup._compID);
+		int rounds = fixtures.Max(f => f._round);
+		int income = myClub._financeController._twCompetitionIncome;
+		MailManager.HardReset();
+
+		ReportResults(f => f._compID == cup._compID, f => ClubWins(f, myClub, 1));
+
+		Assert.Same(myClub, cup.GetCupWinner());
+		// a mail for each round the club is drawn into once in the cup (the first round is drawn with the fixtures), the
+		// last for the final
+		int firstRound = fixtures.Where(f => f._homeTeam == myClub || f._awayTeam == myClub).Min(f => f._round);
+		List<Mail> draws = MailManager.GetMail(false).FindAll(m => m._mailType == Mail.MailType.CupDraw || m._mailType == Mail.MailType.CupDrawFinal);
+		Assert.Equal(rounds - Math.Max(firstRound, 2) + 1, draws.Count);
+		Assert.Equal(Mail.MailType.CupDrawFinal, draws.Last()._mailType);
+		// the winner's prize money, 1.8 million for the final alone
+		Assert.True(myClub._financeController._twCompetitionIncome - income > 1800000);
+		Assert.Contains(User.trophiesWon, t => t.competitionID == cup._compID && t.year == DateManager.GetDate().Year);
+		Assert.Equal(Reward.RewardType.WinMajorCup, RewardsList.GetNextEntry().rewardtype);
+	}
+
+	[Fact]
+	public void TheUserLiftsTheChampionsLeagueThroughItsQualifiersGroupsAndKnockoutsWhileTheEuropaLeagueIsPlayedBeside()
+	{
+		Club myClub = TestGame.StartCareer(c => c.Country == Country.England && c.GetTier(false) == 1 && c._lastSeasonRank == 1);
+
+		ReportResults(f => f._compID == "UEFA_1" || f._compID == "UEFA_2", f => ClubWins(f, myClub, 3));
+
+		// eight groups of four clubs each, the user's among them, then the user through to the knockouts
+		CupEntry[][] groups = Enumerable.Range(0, 8).Select(CompetitionManager.GetChampionsLeagueGroup).ToArray();
+		Assert.All(groups, g => Assert.Equal(4, g.Count(e => e != null)));
+		Assert.Equal(32, groups.SelectMany(g => g).Select(e => e._club).Distinct().Count());
+		Assert.Contains(myClub, groups.SelectMany(g => g).Select(e => e._club));
+		Assert.True(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.ChampLeagueKnockOutQual));
+		Assert.Equal(myClub.ClubID, User.champsWinner);
+		Assert.Contains(User.trophiesWon, t => t.competitionID == "UEFA_1");
+		List<Reward.RewardType> rewards = new List<Reward.RewardType>();
+		for (Reward reward = RewardsList.GetNextEntry(); reward != null; reward = RewardsList.GetNextEntry())
+		{
+			rewards.Add(reward.rewardtype);
+			RewardsList.RemoveEntry(reward);
+		}
+		Assert.Contains(Reward.RewardType.WinChampionsLeague, rewards);
+		// the Europa League took the clubs knocked out of the qualifiers, and has its winner
+		Fixture europaFinal = FixtureManager.GetAllFixturesForCompetition("UEFA_2").OrderBy(f => f._matchDate).Last();
+		Assert.Equal(europaFinal.GetWinner().ClubID, User.uefaWinner);
+		Assert.All(Enumerable.Range(0, 8).Select(CompetitionManager.GetEuropaLeagueGroup), g => Assert.DoesNotContain(null, g));
+	}
+
+	[Fact]
+	public void AFriendlyPickedFromTheBoardsOfferIsPlayedOnTheNextSaturdayUnlessTheCoinsRunShort()
+	{
+		Club myClub = TestGame.StartCareer(c => c.GetTier(false) > 1);
+		FriendlyTeamSelect offer = Panel<FriendlyTeamSelect>();
+		// the world's biggest clubs have under 2.5 million fans: two grow, into the bands whose friendlies cost coins
+		List<Club> biggest = DataManager.Instance.Clubs.Where(c => c != myClub).OrderByDescending(c => c.Fanbase).Take(2).ToList();
+		biggest[0].Fanbase = 4000000;
+		biggest[1].Fanbase = 3000000;
+		// nothing in the game raises the board's offer of a friendly
+		ShowTicker(myClub, TickerTapeEntry.TickerTapePanelType.FriendlyGameSelect, null, I2.Loc.ScriptLocalization.ButtonOkay);
+		PanelManager.Instance.GetTickerTapePopUp().OnAccept(0);
+		Engine.RunFrames(30);
+
+		Assert.True(offer.IsActive());
+		// a club of each fee band: the biggest clubs cost 5000 coins, the big ones 3000, the rest nothing
+		Assert.Equal(new[] { "5000", "3000", "0" }, offer.teams.Select(t => t.cost.text));
+		Assert.Equal(0, User.GetCoinBalance());
+		int friendlies = FixtureManager.GetAllFixturesForCompetition("F").Count;
+
+		offer.teams[0].OnSelectTeam();
+		Engine.RunFrames(30);
+		PurchaseCoinsPopUp coins = PanelManager.Instance.GetPurchaseCoinsPanel();
+		Assert.True(coins.IsActive());
+		Assert.Equal("NOTENOUGHCOINS", coins.titleText.text);
+		Assert.Equal(friendlies, FixtureManager.GetAllFixturesForCompetition("F").Count);
+		coins.Dismiss();
+		Engine.RunFrames(30);
+
+		offer.teams[2].OnSelectTeam();
+		Engine.RunFrames(30);
+		Fixture friendly = FixtureManager.GetAllFixturesForCompetition("F").Last();
+		Assert.Equal(friendlies + 1, FixtureManager.GetAllFixturesForCompetition("F").Count);
+		Assert.Same(myClub, friendly._homeTeam);
+		Assert.Equal(offer.teams[2].teamName.text, friendly._awayTeam.ClubName);
+		Assert.Equal(DayOfWeek.Saturday, friendly._matchDate.DayOfWeek);
+		Assert.True(friendly._matchDate > DateManager.GetDate() && friendly._matchDate <= DateManager.GetDate().AddDays(7));
+		Assert.False(offer.IsActive());
+	}
+
+	[Fact]
+	public void AtTheSeasonsEndTheTopClubsGoUpTheBottomOnesDropOutAndClubsFromBelowTakeTheirPlaces()
+	{
+		Club myClub = TestGame.StartCareer(c => c.Country == Country.Brazil && c.GetTier(false) == 2);
+		League league = myClub.GetCurrentLeague();
+		ReportResults(f => f._compID == league._compID, f => f._homeTeam == myClub || f._awayTeam == myClub ? ClubWins(f, myClub, 1)
+			: f._homeTeam.ClubID < f._awayTeam.ClubID ? ((byte)1, (byte)0) : ((byte)0, (byte)1));
+		List<Club> table = league.GetLeagueTable();
+		List<Club> belowTheLeague = DataManager.Instance.Clubs.FindAll(c => c.Country == Country.Brazil && c.GetTier(false) == 3);
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			league.HandlePromotionRelegation();
+			// a club already at the top can't go higher
+			myClub.Promote(1);
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+
+		Assert.All(table.Take(4), c => Assert.Equal(1, c.GetTier(false)));
+		Assert.All(table.Skip(4).Take(table.Count - 6), c => Assert.Equal(2, c.GetTier(false)));
+		Assert.All(table.Skip(table.Count - 2), c => Assert.Equal(3, c.GetTier(false)));
+		Assert.Equal(2, belowTheLeague.Count(c => c.GetTier(false) == 2));
+		Assert.Equal(1, User._promotions);
+		Assert.Contains("cannot promote already in top tier", log.ToString());
+	}
+
+	[Fact]
+	public void TheSeasonAwardsGoThroughTheUsersCountryThenEachOtherCountryWithLeagues()
+	{
+		TestGame.StartCareer(c => c.Country == Country.Scotland && c.GetTier(false) == 1);
+		SeasonAwardsPanel awards = Panel<SeasonAwardsPanel>();
+		List<Competition> competitions = CompetitionManager.Leagues.Cast<Competition>().Concat(CompetitionManager.Cups).ToList();
+		// the country whose competitions the page's rows name (some share their names with other countries')
+		Func<Country> pageCountry = () =>
+		{
+			List<string> titles = awards.competitions.Where(row => row.gameObject.activeSelf).Select(row => TextOf(row, "_titleText")).ToList();
+			return competitions.Where(c => titles.Contains(CompetitionManager.GetCompetitionName(c._compID))).GroupBy(c => c._country).OrderByDescending(g => g.Count()).First().Key;
+		};
+
+		// as the loop's weekly update does once the season's last match is played; the hub shows what is pending
+		PanelManager.Instance.ShowAwardsPanel(false);
+		TickerTapeList.ShowNextMessage();
+		Engine.RunFrames(30);
+		Assert.True(awards.IsActive());
+		Assert.Equal(CompetitionManager.GetCompetitionName("UEFA_1"), TextOf(awards.competitions[0], "_titleText"));
+		awards.OnNext();
+		Engine.RunFrames(30);
+		// awards already under way aren't started again
+		awards.StartAwards();
+		Engine.RunFrames(30);
+		List<Country> pages = new List<Country>();
+		for (int i = 0; i < 30 && awards.IsActive(); i++)
+		{
+			pages.Add(pageCountry());
+			awards.OnNext();
+			Engine.RunFrames(30);
+		}
+
+		List<Country> others = Enumerable.Range(0, (int)Country.Max).Select(i => (Country)i)
+			.Where(c => c != Country.Scotland && CompetitionManager.GetLeagueCountForCountry(c) > 0).ToList();
+		Assert.Equal(13, others.Count);
+		Assert.Equal(new[] { Country.Scotland }.Concat(others.SelectMany(c => c == Country.England ? new[] { c, c, c } : new[] { c })), pages);
+		Assert.False(awards.IsActive());
+		Assert.False(SeasonAwardsPanel.inAwards);
+	}
+
+	[Fact]
+	public void ACupWonGoesIntoTheTrophyCabinetWithItsYearAndItsTrophyIsClaimed()
+	{
+		Club myClub = TestGame.StartCareer(c => c.Country == Country.England && c.GetTier(false) == 1);
+		CupData cup = CompetitionManager.Cups.First(c => c._country == Country.England && c._tier == 1);
+		ReportResults(f => f._compID == cup._compID, f => ClubWins(f, myClub, 1));
+		int year = DateManager.GetDate().Year;
+
+		// the rewards come up in the hub: the cup's coins, then its trophy
+		TickerTapeList.ShowNextMessage();
+		Engine.RunFrames(30);
+		PanelManager.Instance.GetRewardsPopUp().OnClaimReward();
+		Engine.RunFrames(30);
+		BadgeAchievementRewardPopUp trophy = PanelManager.Instance.GetBadgeAchievementRewardsPopUp();
+		Assert.True(trophy.IsActive());
+		Assert.Equal(CompetitionManager.GetCompetitionName(cup._compID), trophy.trophyName.text);
+		trophy.OnClaimReward();
+		Engine.RunFrames(30);
+		Assert.False(trophy.IsActive());
+
+		TrophyCabinetPanel cabinet = Panel<TrophyCabinetPanel>();
+		cabinet.BringIn();
+		Engine.RunFrames(30);
+		TrophyCabinetEntry[] shelves = cabinet.trophiesContainer.GetComponentsInChildren<TrophyCabinetEntry>();
+		// England's leagues and cups, and the European cups
+		Assert.Equal(CompetitionManager.GetLeagueCountForCountry(Country.England) + CompetitionManager.GetCupCountForCountry(Country.England) + 2, shelves.Length);
+		Assert.Equal(new[] { year.ToString() }, shelves.Select(s => TextOf(s, "_yearsText")).Where(t => t != string.Empty));
+		Assert.Equal(year.ToString(), TextOf(shelves.Single(s => TextOf(s, "_nameText") == CompetitionManager.GetCompetitionName(cup._compID)), "_yearsText"));
+
+		cabinet.CountryChanged(1);
+		Engine.RunFrames(1);
+		shelves = cabinet.trophiesContainer.GetComponentsInChildren<TrophyCabinetEntry>();
+		Assert.Equal(CompetitionManager.GetLeagueCountForCountry(Country.France) + CompetitionManager.GetCupCountForCountry(Country.France) + 2, shelves.Length);
+		Assert.All(shelves, s => Assert.Empty(TextOf(s, "_yearsText")));
+	}
+
+	[Fact]
+	public void AnotherCountrysLeagueIsBrowsedForItsResultsAndItsTopScorers()
+	{
+		TestGame.StartCareer(c => c.Country == Country.England && c.GetTier(false) == 1);
+		League league = CompetitionManager.GetLeague(Country.Spain, 2);
+		List<Fixture> fixtures = FixtureManager.GetAllFixturesForCompetition(league._compID);
+		DateTime day = fixtures.Min(f => f._matchDate);
+		fixtures.FindAll(f => f._matchDate == day).ForEach(Play);
+
+		FixturesResultsDisplay_Panel results = Panel<FixturesResultsDisplay_Panel>();
+		results.BringIn();
+		Engine.RunFrames(30);
+		results._fixturesResults.SetCountry(Country.Spain);
+		results._fixturesResults.SetTier(2);
+		FixtureResultEntry[] rows = results.GetComponentsInChildren<FixtureResultEntry>();
+		Assert.Equal(fixtures.FindAll(f => f._matchDate == day).Select(f => f._homeTeam.ClubName + " " + f._homeScore + " - " + f._awayScore), rows.Select(r => r._homeTeam.text + " " + r._score.text));
+
+		PlayerStatsPanel stats = Panel<PlayerStatsPanel>();
+		stats.BringIn();
+		Engine.RunFrames(30);
+		stats._countryDropdown.value = stats._countryDropdown.options.FindIndex(o => o.text == CompetitionManager.GetCountryName(Country.Spain));
+		stats.CountryChanged(true);
+		stats._tierSelect.value = 1;
+		stats._statSelect.value = (int)PlayerStatsPanel.StatType.Goals;
+		stats.NeedsUpdate();
+		Engine.RunFrames(1);
+
+		PlayerStatsEntry[] scorers = stats._playerList.GetComponentsInChildren<PlayerStatsEntry>();
+		List<Player> players = league.GetLeaguePlayers();
+		Assert.Equal(20, scorers.Length);
+		Assert.Equal(players.Max(p => p.GetSeasonStats()._goals).ToString(), scorers[0]._goals.text);
+		Assert.Equal(scorers.Select(r => int.Parse(r._goals.text)).OrderByDescending(g => g), scorers.Select(r => int.Parse(r._goals.text)));
+		Assert.All(scorers, r => Assert.Contains(r._club.text, league.GetLeagueTable().Select(c => c.ClubName)));
+		Assert.Equal(league.Name(), stats.currentCompetitionText.text);
+
+		scorers[0].OnSelectPlayer();
+		Engine.RunFrames(30);
+		Assert.True(Panel<PlayerInfo_Panel>().IsActive());
+	}
+}
