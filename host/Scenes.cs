@@ -5,6 +5,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes
 {
@@ -39,6 +40,7 @@ public static class Scenes
 		SponsorshipManager sponsorship = new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>();
 		sponsorship.sponsors = Enumerable.Range(1, SponsorCount).Select(i => new Sponsor { name = "Sponsor " + i, agentName = "Agent " + i, agentAvatar = i }).ToArray();
 		PanelManager panels = Canvas();
+		panels.Panel<LoginPanel>("Main", "Login");
 		panels.Panel<LoadSaveGamePanel>("Main", "Load Save Game");
 		panels.Panel<CreateAccountPanel>("Main", "Create Account");
 		panels.Popup<StartNewGameWarning>("New Game Warning Pop Up");
@@ -47,22 +49,32 @@ public static class Scenes
 		Link(data.gameObject, panels.gameObject);
 	}
 
-	// A new career: the welcome screen, which starts the introduction, then the choice of a job or a club
+	// A new career: the user's profile, then the introduction (its backdrop in a group of its own, under the interview
+	// it starts), then the choice of a job or a club, whose offer shows in the overview of that club
 	static void UserCreation()
 	{
-		GameObject root = new GameObject("User Creation");
-		root.AddComponent<UserCreation>();
 		PanelManager panels = Canvas();
-		panels.Panel<GameIntro>("Main", "Game Intro", true);
-		InterviewPanel interview = panels.Panel<InterviewPanel>("Main", "Interview");
+		panels.Panel<UserCreation>("Main", "User Creation", true);
+		panels.Panel<GameIntro>("Game Intro", "Game Intro");
+		InterviewPanel interview = Interview(panels);
 		interview.careerOptionsPanel = panels.Panel<CareerOptionsPanel>("Main", "Career Options");
 		panels.Panel<JobsScreen_Panel>("Main", "Jobs").topNav = panels.Panel<BasePanel>("TopNav", "Top Nav");
 		panels.Panel<ClubCreation_Panel>("Main", "Club Creation")._pages = new[] { panels.Panel<BasePanel>("Club Creation", "Club Creation Page 1"), panels.Panel<BasePanel>("Club Creation", "Club Creation Page 2") };
 		panels.Panel<OrientationSelectPanel>("Main", "Orientation Select");
+		panels.Panel<ClubOverviewPanel>("Main", "Club Overview");
 		panels.Popup<UpgradeTierPopUp>("Upgrade Tier Pop Up");
 		panels.Popup<UpgradeCoachingBadgePopUp>("Upgrade Badge Pop Up");
 		Finish(panels, "Main");
-		Link(root, panels.gameObject);
+		Link(panels.gameObject);
+	}
+
+	// The board's interview, with its two answers (decline, accept) as the buttons' labels
+	static InterviewPanel Interview(PanelManager panels)
+	{
+		InterviewPanel interview = panels.Panel<InterviewPanel>("Main", "Interview");
+		interview.actionBtnsText = new[] { Child<Text>(interview, "Decline"), Child<Text>(interview, "Accept") };
+		interview.actionBtns = interview.actionBtnsText.Select(text => text.gameObject).ToArray();
+		return interview;
 	}
 
 	// The hub's full-screen panels, in the order of its "MainNav" group, whose 37th and 39th the code takes by index
@@ -136,7 +148,7 @@ public static class Scenes
 		UnemploymentHub hub = panels.Panel<UnemploymentHub>("Main", "Unemployment Hub", true);
 		hub._advancementIcons = Sprites(3);
 		panels.Panel<MailBox_Panel>("Main", "Mail Box");
-		panels.Panel<InterviewPanel>("Main", "Interview");
+		Interview(panels);
 		hub._clubPreview = panels.Panel<BasePanel>("Club Preview", "Club Preview");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
@@ -284,7 +296,14 @@ public static class Scenes
 		Set(calendar, "_entries", Enumerable.Range(0, CalendarDays).Select(i => Child<CalendarEntry>(calendar, "Day")).ToArray());
 		Transition fadeIn = new Transition { m_type = Transition.TransitionType.Fade, m_endValue = 1, m_time = 0.25f };
 		calendar.GetComponent<TransitionManager>().m_transitions[(int)TransitionPlacement.BringIn] = new TransitionManager.TransitionCollection { transitions = { fadeIn } };
+		// the avatar editor's option pages, which its tabs bring in, in a group of their own; its skin and hair colours
+		CreateAvatar_Panel avatarEditor = panels.GetComponentInChildren<CreateAvatar_Panel>(true);
+		avatarEditor._optionsPanels = AvatarPages.Select(type => (AvatarOptions_Panel)panels.Panel(type, "Avatar Options", type.Name)).ToArray();
+		avatarEditor._skinColorToggles = Enumerable.Range(0, AvatarManager.SkinColorCount).Select(i => Child<Toggle>(avatarEditor, "Skin Colour")).ToArray();
+		avatarEditor._hairColorToggles = Enumerable.Range(0, AvatarManager.HairColorCount).Select(i => Child<Toggle>(avatarEditor, "Hair Colour")).ToArray();
 	}
+
+	static readonly Type[] AvatarPages = { typeof(GenderOptions_Panel), typeof(FaceOptions_Panel), typeof(HairOptions_Panel), typeof(FacialHairOptions_Panel), typeof(AccessoriesOptions_Panel), typeof(ClothesOptions_Panel) };
 
 	// A panel under the canvas, last of the group `groupID` (made when new). The scene holds it inactive, as
 	// BasePanel expects (its Awake may not have run when it is first brought in), but for the group's first screen.
