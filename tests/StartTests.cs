@@ -24,7 +24,7 @@ public class StartTests : IDisposable
 	}
 
 	[Fact]
-	public void AFirstLaunchLoadsTheWorldAndWaitsOnTheWelcomeOfANewCareer()
+	public void AFirstLaunchLoadsTheWorldAndWaitsOnTheProfileOfANewUser()
 	{
 		CultureInfo culture = CultureInfo.CurrentUICulture;
 		CultureInfo.CurrentUICulture = new CultureInfo("de-DE");	// Steam's UI language: German
@@ -32,10 +32,10 @@ public class StartTests : IDisposable
 		Engine.RunFrames(1);
 		CultureInfo.CurrentUICulture = culture;
 
-		Assert.True(Engine.RunUntil(() => TestGame.Showing<GameIntro>("User Creation", "Main"), TestGame.MaxFrames));
+		Assert.True(Engine.RunUntil(() => TestGame.Showing<UserCreation>("User Creation", "Main"), TestGame.MaxFrames));
 		Engine.RunFrames(60);
 		Assert.Empty(Engine.Exceptions);
-		Assert.True(TestGame.Showing<GameIntro>("User Creation", "Main"));
+		Assert.True(TestGame.Showing<UserCreation>("User Creation", "Main"));
 		Assert.True(DataManager.Instance.DataLoaded);
 		Assert.True(File.Exists(Path.Combine(_folder, "ClubsBinary.csd")));
 		Assert.Null(GameController.Instance.GetMyClub());

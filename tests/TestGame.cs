@@ -46,14 +46,16 @@ public sealed class TestGame : IDisposable
 		return group.m_activePanelIndex >= 0 && group.m_panels[group.m_activePanelIndex] is T;
 	}
 
-	// A new career from the start: the Startup scene loads the shipped world, the user (with a name) takes the job at
-	// the first club that `which` picks, closes the welcome and is in the hub
+	// A new career from the start: the Startup scene loads the shipped world, the user gives his name on the profile
+	// screen, takes the job at the first club that `which` picks, closes the welcome and is in the hub
 	public static Club StartCareer(Func<Club, bool> which)
 	{
 		Engine.LoadScene("Startup");
-		Assert.True(Engine.RunUntil(() => Showing<GameIntro>("User Creation", "Main"), MaxFrames));
-		DataManager.Instance.CurrentUser._firstName = "Alex";
-		DataManager.Instance.CurrentUser._lastName = "Morgan";
+		Assert.True(Engine.RunUntil(() => Showing<UserCreation>("User Creation", "Main"), MaxFrames));
+		UserCreation profile = PanelManager.Instance.GetComponentInChildren<UserCreation>();
+		profile._firstName.text = "Alex";
+		profile._lastName.text = "Morgan";
+		profile.OnConfirm();
 		Club club = DataManager.Instance.Clubs.First(c => c.GetCurrentLeague() != null && which(c));
 		GameController.Instance.SetClub(club);
 		Engine.RunFrames(1);
