@@ -285,7 +285,7 @@ namespace UnityEngine
 			Send(behaviour, live ? "OnEnable" : "OnDisable");
 		}
 
-		internal static Component AddComponent(GameObject gameObject, Type type)
+		internal static Component AddComponent(GameObject gameObject, Type type, Component original = null)
 		{
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
 				return null;
@@ -299,6 +299,8 @@ namespace UnityEngine
 			Component component = (Component)Activator.CreateInstance(type, true);
 			component.gameObject = gameObject;
 			gameObject._components.Add(component);
+			if (original != null)
+				CopyReferences(original, component);
 			if (_building && _fillChain.Count == 0)
 				_unfilled.Add(component);
 			else
@@ -353,6 +355,32 @@ namespace UnityEngine
 						if (value != null)
 							field.SetValue(component, value);
 					}
+				}
+			}
+		}
+
+		// Instantiate: the clone keeps what the original's serialized fields point at outside the original's own object
+		// (other scene objects, assets) and its arrays of them, as Unity copies them; the original's own children are not
+		// cloned, so the fields pointing at them are filled afresh
+		static void CopyReferences(Component original, Component clone)
+		{
+			for (Type type = original.GetType(); type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component); type = type.BaseType)
+			{
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!(field.IsPublic || field.IsDefined(typeof(SerializeField))) || (field.Attributes & FieldAttributes.NotSerialized) != 0 || field.IsInitOnly)
+						continue;
+					if (field.GetValue(original) is Array array && typeof(Object).IsAssignableFrom(field.FieldType.GetElementType()))
+					{
+						field.SetValue(clone, array.Clone());
+						continue;
+					}
+					Object value = field.GetValue(original) as Object;
+					Transform target = value is Component component ? component.transform : (value as GameObject)?.transform;
+					while (target != null && target != original.transform)
+						target = target.parent;
+					if (value != null && target == null)
+						field.SetValue(clone, value);
 				}
 			}
 		}
@@ -475,7 +503,7 @@ namespace UnityEngine
 			foreach (Component component in original._components.ToArray())
 			{
 				if (FindExact(clone, component.GetType()) == null)
-					AddComponent(clone, component.GetType());
+					AddComponent(clone, component.GetType(), component);
 			}
 			clone.SetActive(original._activeSelf);
 			return clone;
