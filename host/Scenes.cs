@@ -125,6 +125,22 @@ public static class Scenes
 		panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance");
 		panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
 		panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
+		// the squad's rows, which open the player's card; the card's reports, and the pop-ups its buttons bring in
+		Prefab<PlayerStatsEntry>(main[1], "Player Entry");
+		// the manager's and the sports scientist's player cards, with their advice icons
+		Prefab<PlayerAdvice_Display>(main[8], "Player Advice")._icons = Sprites(5);
+		PlayerInfo_Panel playerInfo = (PlayerInfo_Panel)main[27];
+		panels.Panel<PlayerStatsDisplay>("Player Info Reports", "Stats Report");
+		panels.Panel<PotentialReport>("Player Info Reports", "Potential Report");
+		panels.Panel<ScoutReport>("Player Info Reports", "Scout Report");
+		panels.Popup<StaffRenewContractPopUp>("Renew Contract Pop Up");
+		panels.Popup<StaffTerminateContractPopUp>("Terminate Contract Pop Up");
+		panels.Popup<TransferListPlayerPopUp>("Transfer List Pop Up");
+		panels.Popup<PotentialReportPopUp>("Potential Report Pop Up");
+		playerInfo.trainingPopUp = panels.Popup<SpecialistTrainingPopUp>("Specialist Training Pop Up");
+		Set(playerInfo, "_retrainingPopup", panels.Popup<PlayerRetraining_Popup>("Retraining Pop Up"));
+		panels.Popup<PhysioPopUp>("Physio Pop Up");
+		panels.Popup<PurchasePopup>("Purchase Pop Up")._sprites = Sprites(13);
 		Finish(panels, "MainNav");
 		Link(panels.gameObject);
 	}
