@@ -89,6 +89,7 @@ namespace UnityEngine
 				if (gameObject.transform.parent == null && !gameObject._persistent)
 					DestroyNow(gameObject);
 			}
+			Forget();
 			ActiveScene = name;
 			_building = true;
 			try
@@ -204,6 +205,7 @@ namespace UnityEngine
 				_toDestroy.RemoveAt(0);
 				DestroyNow(target);
 			}
+			Forget();
 		}
 
 		static void SendAll(MonoBehaviour[] behaviours, string message)
@@ -486,9 +488,20 @@ namespace UnityEngine
 			if (target == null)
 				return;
 			if (now)
+			{
 				DestroyNow(target);
+				Forget();
+			}
 			else if (!_toDestroy.Contains(target))
 				_toDestroy.Add(target);
+		}
+
+		// The engine lets go of destroyed objects once a batch of them is destroyed, not one by one (a list of
+		// thousands of rows is destroyed at once)
+		static void Forget()
+		{
+			_objects.RemoveAll(gameObject => gameObject._destroyed);
+			_behaviours.RemoveAll(behaviour => behaviour._destroyed);
 		}
 
 		static void DestroyNow(Object target)
@@ -505,7 +518,6 @@ namespace UnityEngine
 				gameObject.transform._destroyed = true;
 				if (gameObject.transform.parent != null)
 					gameObject.transform.parent._children.Remove(gameObject.transform);
-				_objects.Remove(gameObject);
 				return;
 			}
 			if (target is MonoBehaviour behaviour)
@@ -518,7 +530,6 @@ namespace UnityEngine
 				StopCoroutines(behaviour);
 				if (behaviour._awoken)
 					Send(behaviour, "OnDestroy");
-				_behaviours.Remove(behaviour);
 				_invocations.RemoveAll(call => call.Owner == behaviour);
 			}
 			if (target is Component component)
