@@ -122,6 +122,15 @@ public static class Scenes
 		Set(home, "squadListPanel", main[1]);
 		panels.squadListPanelEditor = (SquadList_Panel)main[36];
 		panels.staffEditorPanel = (Staff_Panel)main[37];
+		StaffTransferMarket_Panel staffMarket = (StaffTransferMarket_Panel)main[7];
+		staffMarket._targetDisplayList = Child<ManagedScrollList>(staffMarket, "Staff List");
+		Set(staffMarket._targetDisplayList, "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(staffMarket, "Staff Entry"));
+		// the card of one of the user's staff, and what it opens
+		panels.Panel<MyStaffDataCard>("MainNav", "My Staff Data Card").gameObject.AddComponent<StaffDataCard>();
+		panels.Popup<StaffAgreeCompensationPopUp>("Staff Compensation Pop Up");
+		panels.Popup<StaffRenewContractPopUp>("Staff Contract Pop Up");
+		panels.Popup<StaffTerminateContractPopUp>("Staff Terminate Pop Up");
+		panels.Popup<StaffTrainingPopUp>("Staff Training Pop Up");
 		panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance");
 		panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
 		panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
