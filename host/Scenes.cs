@@ -5,6 +5,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes
 {
@@ -122,11 +123,35 @@ public static class Scenes
 		Set(home, "squadListPanel", main[1]);
 		panels.squadListPanelEditor = (SquadList_Panel)main[36];
 		panels.staffEditorPanel = (Staff_Panel)main[37];
-		panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance");
+		Investors(panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance"));
+		MatchdayRevenuePanel revenue = panels.Panel<MatchdayRevenuePanel>("MainNav", "Matchday Revenue");
+		revenue.increaseFanbaseBtn = Child<PurchasePopup_Button>(revenue, "Increase Fanbase").gameObject;
+		revenue.increaseFanbaseBtn.GetComponent<PurchasePopup_Button>()._purchaseType = PurchasePopup_Button.PopupTypes.FanbaseIncrease;
+		panels.Popup<SetTicketPricePopUp>("Set Ticket Price Pop Up");
+		panels.Popup<PurchasePopup>("Purchase Pop Up")._sprites = Sprites(13);
 		panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
 		panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
 		Finish(panels, "MainNav");
 		Link(panels.gameObject);
+	}
+
+	// The raise-finance pop-up: a button for each kind of investor, which its screen locks out of season or past the
+	// wage cap, and brings in the purchase pop-up for that investment
+	static void Investors(InvestmentPanel panel)
+	{
+		RaiseFinanceScreenUtil screen = panel.gameObject.AddComponent<RaiseFinanceScreenUtil>();
+		Button Investor(PurchasePopup_Button.PopupTypes type)
+		{
+			PurchasePopup_Button button = Child<PurchasePopup_Button>(panel, type.ToString());
+			button._purchaseType = type;
+			return button.GetComponent<Button>();
+		}
+		screen.localInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.LocalInvestment);
+		screen.supportersInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.SupportersInvestment);
+		screen.celebrityInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.CelebrityInvestment);
+		screen.globalInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.GlobalInvestment);
+		screen.millionaireInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.MultiMillionaireInvestment);
+		screen.billionaireInvestmentBtn = panel.BillionaireInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.BillionaireInvestment);
 	}
 
 	// Out of work: the unemployment hub, with the job offers
@@ -174,20 +199,37 @@ public static class Scenes
 		Link(panels.gameObject);
 	}
 
-	// The club's ground and facilities
+	// The club's ground and facilities: its windows, whose progress bars hold a segment per seating tier (5) or
+	// level (6); the ground's models (a stadium and a seating per tier, a building site per construction type);
+	// the camera, with a view point per facility
 	static void Stadium()
 	{
 		PanelManager panels = Canvas();
 		panels.Panel<Stadium_Panel>("Main", "Stadium", true);
-		panels.Panel<SeatingWindow>("Stadium Windows", "Seating");
-		panels.Panel<FacilitiesWindow>("Stadium Windows", "Facilities");
-		panels.Panel<TrainingWindow>("Stadium Windows", "Training Ground");
-		panels.Panel<AcademyWindow>("Stadium Windows", "Academy");
-		panels.Panel<FitnessWindow>("Stadium Windows", "Fitness");
-		panels.Panel<MedicalWindow>("Stadium Windows", "Medical");
+		Segments(panels.Panel<SeatingWindow>("Stadium Windows", "Seating"), 5);
+		Segments(panels.Panel<FacilitiesWindow>("Stadium Windows", "Facilities"), 6);
+		Segments(panels.Panel<TrainingWindow>("Stadium Windows", "Training Ground"), 6);
+		Segments(panels.Panel<AcademyWindow>("Stadium Windows", "Academy"), 6);
+		Segments(panels.Panel<FitnessWindow>("Stadium Windows", "Fitness"), 6);
+		Segments(panels.Panel<MedicalWindow>("Stadium Windows", "Medical"), 6);
 		panels.Popup<FacilitiesUpgradePopUp>("Facilities Upgrade Pop Up");
+		panels.Popup<StadiumUpgrade_Popup>("Stadium Upgrade Pop Up");
 		Finish(panels, "Main");
-		Link(panels.gameObject);
+		StadiumController ground = new GameObject("Ground").AddComponent<StadiumController>();
+		Set(ground, "_stadiumModels", Children(ground, "Stadium", 6));
+		Set(ground, "_seatingModels", Children(ground, "Seating", 5));
+		Set(ground, "_constructionSites", Children(ground, "Construction", (int)ConstructionType.max));
+		CameraController camera = new GameObject("Main Camera").AddComponent<CameraController>();
+		camera._focusPoints = Children(camera, "Focus", (int)FocusTarget.Count).Select(point => point.transform).ToArray();
+		Link(panels.gameObject, ground.gameObject, camera.gameObject);
+	}
+
+	// A window's progress bar, with its segments
+	static void Segments(BasePanel window, int count)
+	{
+		SegmentedProgressBar bar = Child<SegmentedProgressBar>(window, "Progress Bar");
+		Set(bar, "_segments", Enumerable.Range(0, count).Select(i => Child<Image>(bar, "Segment")).ToArray());
+		Set(window, "_progressBar", bar);
 	}
 
 	// An object of the scene under `parent`
@@ -196,6 +238,12 @@ public static class Scenes
 		GameObject gameObject = new GameObject(name);
 		gameObject.transform.SetParent(parent.transform);
 		return gameObject.AddComponent<T>();
+	}
+
+	// Objects of the scene under `parent`, `count` of them
+	static GameObject[] Children(Component parent, string name, int count)
+	{
+		return Enumerable.Range(1, count).Select(i => Child<Transform>(parent, name + " " + i).gameObject).ToArray();
 	}
 
 	// A prefab the scene's code instantiates: kept inactive, as an asset is
