@@ -1,0 +1,238 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The finance jobs, from a new career's hub in the host's scenes: the finances and board screens, the raise-finance
+// and ticket-price pop-ups, the board's mails and tickers, and what the days bring.
+public class FinanceJobsTests : IDisposable
+{
+	readonly TestGame _game = new TestGame("FinanceJobsTests");
+
+	public void Dispose()
+	{
+		_game.Dispose();
+	}
+
+	static T Panel<T>(string name) where T : BasePanel
+	{
+		return (T)PanelManager.Instance.GetPanelByName(name);
+	}
+
+	// The ticker the user reads, once it has typed its message out
+	static string TickerText()
+	{
+		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+		Assert.True(ticker.IsActive());
+		ticker.OnClickThrough();
+		Engine.RunFrames(1);
+		return ticker.messageText.text;
+	}
+
+	// The user opens the newest mail of the type from the mail box
+	static MailDisplay_Panel OpenMail(Mail.MailType type)
+	{
+		Panel<MailBox_Panel>("Mail Box").BringIn();
+		Engine.RunFrames(1);
+		EmailEntry entry = Panel<MailBox_Panel>("Mail Box")._mailList.GetComponentsInChildren<EmailEntry>(true).First(e => e.GetMail()._mailType == type);
+		entry.Pressed();
+		Engine.RunFrames(1);
+		return PanelManager.Instance.GetMailDisplayPanel();
+	}
+
+	// Day by day through the game loop, the user's matches played as the match scene plays them
+	static void AdvanceTo(DateTime date)
+	{
+		while (DateManager.GetDate() < date)
+		{
+			if (GameController.Instance.IsMatchDay())
+			{
+				MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
+				engine.QuickSimFixture(GameController.Instance.GetTodaysFixture());
+				UnityEngine.Object.Destroy(engine.gameObject);
+			}
+			GameController.Instance.Advance();
+			Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 60));
+		}
+		TickerTapeList.ClearAllMessages();
+		TestGame.ClosePopUps();
+	}
+
+	[Fact]
+	public void TheFinancesScreenShowsTheBudgetsAndTheBreakdownTheSeasonsMoney()
+	{
+		Club club = TestGame.StartCareer(c => true);
+		FinanceController finances = club._financeController;
+		AdvanceTo(DateManager.GetDate().AddDays(7));
+
+		BudgetsPanel budgets = Panel<BudgetsPanel>("Finances");
+		budgets.BringIn();
+		FinancialBreakdown_Panel breakdown = Panel<FinancialBreakdown_Panel>("Financial Breakdown");
+		breakdown.BringIn();
+
+		Assert.Equal(Utils.GetFormattedCurrency(finances.GetWeeklyWageBudget()), budgets.weeklyWageBudget.text);
+		Assert.Equal(Utils.GetFormattedCurrency(finances.TransferBudget), budgets.totalAvailableFundsBudget.text);
+		Assert.Equal(finances.GetFinancialHealthString(), budgets.financialHealth.text);
+		Assert.NotEqual(0, finances.GetAnnualIncome());
+		Assert.Equal(Utils.GetFormattedCurrency(finances.GetAnnualIncome() - finances.GetAnnualOutgoings()), breakdown.profitLoss.text);
+		Assert.Equal(Utils.GetFormattedCurrency(finances.Balance), breakdown.balance.text);
+	}
+
+	[Fact]
+	public void MoneyMovesBetweenWagesAndFundsInStepsUpToTheWageCapAndDownToTheWageBill()
+	{
+		Club club = TestGame.StartCareer(c => true);
+		FinanceController finances = club._financeController;
+		BudgetsPanel budgets = Panel<BudgetsPanel>("Finances");
+		budgets.BringIn();
+		int step = (int)(finances.GetInitialWeeklyWageBudget() * 0.05f);
+		int cap = (int)(finances.GetInitialWeeklyWageBudget() * finances.GetWageCapMultiplier());
+		int funds = finances.TransferBudget;
+
+		budgets.OnMoveToWageBudget();
+		Assert.Equal(finances.GetInitialWeeklyWageBudget() + step, finances.GetWeeklyWageBudget());
+		Assert.Equal(funds - step * 52, finances.TransferBudget);
+		Assert.Equal(Utils.GetFormattedCurrency(finances.GetWeeklyWageBudget()), budgets.weeklyWageBudget.text);
+
+		for (int i = 0; i < 20; i++)
+			budgets.OnMoveToWageBudget();
+		Assert.True(finances.GetWeeklyWageBudget() <= cap && finances.GetWeeklyWageBudget() + step > cap);
+
+		for (int i = 0; i < 40; i++)
+			budgets.OnMoveToAvailableFunds();
+		Assert.True(finances.GetWeeklyWageBudget() >= finances.GetTotalWageBill(true) && finances.GetWeeklyWageBudget() - step < finances.GetTotalWageBill(true));
+		Assert.Equal(funds, finances.TransferBudget + finances.GetTotalWageBudget() - finances.GetInitialWageBudget());
+	}
+
+	// A club whose board may raise its budgets: not expected to win or go up, finances healthy enough
+	static bool BoardCanRaiseBudgets(Club club)
+	{
+		return club.GetExpectedFinish() != ExpectedFinish.Win && club.GetExpectedFinish() != ExpectedFinish.Promotion && club._financeController.FinancialHealth <= 4;
+	}
+
+	[Fact]
+	public void TheBoardMetForBiggerBudgetsOffersThemByMailAgainstAHigherTarget()
+	{
+		Club club = TestGame.StartCareer(BoardCanRaiseBudgets);
+		FinanceController finances = club._financeController;
+		AdvanceTo(new DateTime(2019, 6, 10));
+		int wageBudget = finances.GetTotalWageBudget();
+		int funds = finances.TransferBudget;
+		int expectedRank = club.ExpectedRank;
+		Panel<BudgetsPanel>("Finances").BringIn();
+
+		Panel<BudgetsPanel>("Finances").OnMeetTheBoard();
+		Assert.Contains("TB_Intro", TickerText());
+		PanelManager.Instance.GetTickerTapePopUp().OnAccept(0);
+		Assert.Contains("TB_Fundsintro", TickerText());
+		PanelManager.Instance.GetTickerTapePopUp().OnAccept(0);
+		Assert.Contains("TB_FundsEnd", TickerText());
+		TestGame.ClosePopUps();
+		OpenMail(Mail.MailType.AllBudgetsIncreaseRequest).OnAccept();
+
+		Assert.True(finances.GetTotalWageBudget() > wageBudget);
+		Assert.True(finances.TransferBudget > funds);
+		Assert.True(club.ExpectedRank < expectedRank);
+		Assert.False(MailManager.DoesMailExist(Mail.MailType.AllBudgetsIncreaseRequest));
+	}
+
+	[Fact]
+	public void TheBoardRefusesBudgetRequestsUntilEightJuneAndOncePerRequestAndAnswersAPendingOneOnlyOnce()
+	{
+		Club club = TestGame.StartCareer(BoardCanRaiseBudgets);
+		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+
+		// 7 June: the season's budgets are still being set
+		club._financeController.RequestAllBudgetsIncrease();
+		Assert.True(MailManager.DoesMailExist(Mail.MailType.BudgetIncreaseRequestRefused));
+		Assert.False(MailManager.DoesMailExist(Mail.MailType.AllBudgetsIncreaseRequest));
+
+		AdvanceTo(new DateTime(2019, 6, 10));
+		MailManager.GetMail(false).ForEach(MailManager.DestroyMail);
+		Panel<BudgetsPanel>("Finances").BringIn();
+		Panel<BudgetsPanel>("Finances").OnMeetTheBoard();
+		ticker.OnAccept(0);
+		ticker.OnAccept(0);
+		TestGame.ClosePopUps();
+		Assert.True(MailManager.DoesMailExist(Mail.MailType.AllBudgetsIncreaseRequest));
+
+		// asked again while the offer waits in the mail box
+		Panel<BudgetsPanel>("Finances").OnMeetTheBoard();
+		ticker.OnAccept(0);
+		ticker.OnAccept(0);
+		Assert.Contains("TB_FundsEndAlreadyAsked", TickerText());
+		TestGame.ClosePopUps();
+
+		// asked again once it has been answered
+		OpenMail(Mail.MailType.AllBudgetsIncreaseRequest).OnAccept();
+		club._financeController.RequestAllBudgetsIncrease();
+		Assert.True(MailManager.DoesMailExist(Mail.MailType.BudgetIncreaseRequestRefused));
+		Assert.False(MailManager.DoesMailExist(Mail.MailType.AllBudgetsIncreaseRequest));
+	}
+
+	// The raise-finance pop-up as the board's button brings it in, its buttons set up
+	static InvestmentPanel OpenRaiseFinance()
+	{
+		InvestmentPanel investors = Panel<InvestmentPanel>("Board - IAP Pop Up - Raise Finance");
+		investors.BringIn();
+		Engine.RunFrames(1);
+		return investors;
+	}
+
+	static Button Investor(InvestmentPanel investors, PurchasePopup_Button.PopupTypes type)
+	{
+		return investors.GetComponentsInChildren<PurchasePopup_Button>(true).First(b => b._purchaseType == type).GetComponent<Button>();
+	}
+
+	[Fact]
+	public void ALocalInvestorBoughtWithCoinsBringsFundsAndFans()
+	{
+		Club club = TestGame.StartCareer(c => true);
+		FinanceController finances = club._financeController;
+		AdvanceTo(new DateTime(2019, 6, 10));
+		int funds = finances.TransferBudget;
+		int balance = finances.Balance;
+		int fanbase = club.Fanbase;
+		int investment = finances.GetInvestmentForType(FinanceController.InvestmentType.Local);
+		DataManager.Instance.CurrentUser.AddCoins(StoreManager.GetBasePrice(StoreManager.PurchaseID.LocalInvestment), false);
+
+		InvestmentPanel investors = OpenRaiseFinance();
+		Assert.True(Investor(investors, PurchasePopup_Button.PopupTypes.LocalInvestment).interactable);
+		Investor(investors, PurchasePopup_Button.PopupTypes.LocalInvestment).onClick.Invoke();
+		PurchasePopup purchase = Panel<PurchasePopup>("Purchase Pop Up");
+		Assert.True(purchase.IsActive());
+		purchase.PurchasePressed();
+
+		Assert.Equal(0, DataManager.Instance.CurrentUser.GetCoinBalance());
+		Assert.Equal(funds + investment, finances.TransferBudget);
+		Assert.True(finances.Balance > balance);
+		Assert.Equal((int)(fanbase * 1.01f), club.Fanbase);
+		Assert.True(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.GlobalLocalInvestment));
+	}
+
+	[Fact]
+	public void InvestorsAreLockedOutOfSeasonAndTheBigOnesPastTheWageCapAndWithoutCoinsTheStoreOpens()
+	{
+		Club club = TestGame.StartCareer(c => true);
+		// the billionaire's button is the investment pop-up's own, enabled by the club's balance alone
+		InvestmentPanel investors = OpenRaiseFinance();
+		Assert.All(investors.GetComponentsInChildren<PurchasePopup_Button>(true).Where(b => b._purchaseType != PurchasePopup_Button.PopupTypes.BillionaireInvestment), b => Assert.False(b.GetComponent<Button>().interactable));
+		investors.Dismiss();
+
+		AdvanceTo(new DateTime(2019, 6, 10));
+		DataManager.Instance.CurrentUser.BillionaireInvestmentsThisSeason = 7;
+		club._financeController.UpdateBalance(500000001 - club._financeController.Balance);
+		investors = OpenRaiseFinance();
+		Assert.True(Investor(investors, PurchasePopup_Button.PopupTypes.CelebrityInvestment).interactable);
+		Assert.False(Investor(investors, PurchasePopup_Button.PopupTypes.GlobalInvestment).interactable);
+		Assert.False(Investor(investors, PurchasePopup_Button.PopupTypes.MultiMillionaireInvestment).interactable);
+		Assert.False(Investor(investors, PurchasePopup_Button.PopupTypes.BillionaireInvestment).interactable);
+
+		Investor(investors, PurchasePopup_Button.PopupTypes.CelebrityInvestment).onClick.Invoke();
+		int funds = club._financeController.TransferBudget;
+		Panel<PurchasePopup>("Purchase Pop Up").PurchasePressed();
+		Assert.Equal(funds, club._financeController.TransferBudget);
+		Assert.True(PanelManager.Instance.GetPurchaseCoinsPanel().IsActive());
+	}
+}
