@@ -5,6 +5,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes
 {
@@ -45,6 +46,7 @@ public static class Scenes
 		SponsorshipManager sponsorship = new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>();
 		sponsorship.sponsors = Enumerable.Range(1, SponsorCount).Select(i => new Sponsor { name = "Sponsor " + i, agentName = "Agent " + i, agentAvatar = i }).ToArray();
 		PanelManager panels = Canvas();
+		panels.Panel<LoginPanel>("Main", "Login");
 		panels.Panel<LoadSaveGamePanel>("Main", "Load Save Game");
 		panels.Panel<CreateAccountPanel>("Main", "Create Account");
 		panels.Popup<StartNewGameWarning>("New Game Warning Pop Up");
@@ -53,22 +55,32 @@ public static class Scenes
 		Link(data.gameObject, panels.gameObject);
 	}
 
-	// A new career: the welcome screen, which starts the introduction, then the choice of a job or a club
+	// A new career: the user's profile, then the introduction (its backdrop in a group of its own, under the interview
+	// it starts), then the choice of a job or a club, whose offer shows in the overview of that club
 	static void UserCreation()
 	{
-		GameObject root = new GameObject("User Creation");
-		root.AddComponent<UserCreation>();
 		PanelManager panels = Canvas();
-		panels.Panel<GameIntro>("Main", "Game Intro", true);
-		InterviewPanel interview = panels.Panel<InterviewPanel>("Main", "Interview");
+		panels.Panel<UserCreation>("Main", "User Creation", true);
+		panels.Panel<GameIntro>("Game Intro", "Game Intro");
+		InterviewPanel interview = Interview(panels);
 		interview.careerOptionsPanel = panels.Panel<CareerOptionsPanel>("Main", "Career Options");
 		panels.Panel<JobsScreen_Panel>("Main", "Jobs").topNav = panels.Panel<BasePanel>("TopNav", "Top Nav");
 		panels.Panel<ClubCreation_Panel>("Main", "Club Creation")._pages = new[] { panels.Panel<BasePanel>("Club Creation", "Club Creation Page 1"), panels.Panel<BasePanel>("Club Creation", "Club Creation Page 2") };
 		panels.Panel<OrientationSelectPanel>("Main", "Orientation Select");
+		panels.Panel<ClubOverviewPanel>("Main", "Club Overview");
 		panels.Popup<UpgradeTierPopUp>("Upgrade Tier Pop Up");
 		panels.Popup<UpgradeCoachingBadgePopUp>("Upgrade Badge Pop Up");
 		Finish(panels, "Main");
-		Link(root, panels.gameObject);
+		Link(panels.gameObject);
+	}
+
+	// The board's interview, with its two answers (decline, accept) as the buttons' labels
+	static InterviewPanel Interview(PanelManager panels)
+	{
+		InterviewPanel interview = panels.Panel<InterviewPanel>("Main", "Interview");
+		interview.actionBtnsText = new[] { Child<Text>(interview, "Decline"), Child<Text>(interview, "Accept") };
+		interview.actionBtns = interview.actionBtnsText.Select(text => text.gameObject).ToArray();
+		return interview;
 	}
 
 	// The hub's full-screen panels, in the order of its "MainNav" group, whose 37th and 39th the code takes by index
@@ -133,12 +145,61 @@ public static class Scenes
 		friendlies.teams = Enumerable.Range(0, FriendlyRows).Select(i => Child<FriendlyTeam>(friendlies, "Team")).ToList();
 		// the trophy cabinet's country toggles, one for each country of its list
 		TrophyCabinetPanel cabinet = (TrophyCabinetPanel)main[19];
-		cabinet.countryToggles = Enumerable.Range(0, 14).Select(i => Child<UnityEngine.UI.Toggle>(cabinet, "Country")).ToArray();
-		panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance");
+		cabinet.countryToggles = Enumerable.Range(0, 14).Select(i => Child<Toggle>(cabinet, "Country")).ToArray();
+		StaffTransferMarket_Panel staffMarket = (StaffTransferMarket_Panel)main[7];
+		staffMarket._targetDisplayList = Child<ManagedScrollList>(staffMarket, "Staff List");
+		Set(staffMarket._targetDisplayList, "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(staffMarket, "Staff Entry"));
+		// the card of one of the user's staff, and what it opens
+		panels.Panel<MyStaffDataCard>("MainNav", "My Staff Data Card").gameObject.AddComponent<StaffDataCard>();
+		panels.Popup<StaffAgreeCompensationPopUp>("Staff Compensation Pop Up");
+		panels.Popup<StaffRenewContractPopUp>("Staff Contract Pop Up");
+		panels.Popup<StaffTerminateContractPopUp>("Staff Terminate Pop Up");
+		panels.Popup<StaffTrainingPopUp>("Staff Training Pop Up");
+		Investors(panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance"));
+		MatchdayRevenuePanel revenue = panels.Panel<MatchdayRevenuePanel>("MainNav", "Matchday Revenue");
+		revenue.increaseFanbaseBtn = Child<PurchasePopup_Button>(revenue, "Increase Fanbase").gameObject;
+		revenue.increaseFanbaseBtn.GetComponent<PurchasePopup_Button>()._purchaseType = PurchasePopup_Button.PopupTypes.FanbaseIncrease;
+		panels.Popup<SetTicketPricePopUp>("Set Ticket Price Pop Up");
+		panels.Popup<PurchasePopup>("Purchase Pop Up")._sprites = Sprites(13);
 		panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
 		panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
+		// the squad's rows, which open the player's card; the card's reports, and the pop-ups its buttons bring in
+		Prefab<PlayerStatsEntry>(main[1], "Player Entry");
+		// the manager's and the sports scientist's player cards, with their advice icons
+		Prefab<PlayerAdvice_Display>(main[8], "Player Advice")._icons = Sprites(5);
+		PlayerInfo_Panel playerInfo = (PlayerInfo_Panel)main[27];
+		panels.Panel<PlayerStatsDisplay>("Player Info Reports", "Stats Report");
+		panels.Panel<PotentialReport>("Player Info Reports", "Potential Report");
+		panels.Panel<ScoutReport>("Player Info Reports", "Scout Report");
+		panels.Popup<StaffRenewContractPopUp>("Renew Contract Pop Up");
+		panels.Popup<StaffTerminateContractPopUp>("Terminate Contract Pop Up");
+		panels.Popup<TransferListPlayerPopUp>("Transfer List Pop Up");
+		panels.Popup<PotentialReportPopUp>("Potential Report Pop Up");
+		playerInfo.trainingPopUp = panels.Popup<SpecialistTrainingPopUp>("Specialist Training Pop Up");
+		Set(playerInfo, "_retrainingPopup", panels.Popup<PlayerRetraining_Popup>("Retraining Pop Up"));
+		panels.Popup<PhysioPopUp>("Physio Pop Up");
+		panels.Popup<PurchasePopup>("Purchase Pop Up")._sprites = Sprites(13);
 		Finish(panels, "MainNav");
 		Link(panels.gameObject);
+	}
+
+	// The raise-finance pop-up: a button for each kind of investor, which its screen locks out of season or past the
+	// wage cap, and brings in the purchase pop-up for that investment
+	static void Investors(InvestmentPanel panel)
+	{
+		RaiseFinanceScreenUtil screen = panel.gameObject.AddComponent<RaiseFinanceScreenUtil>();
+		Button Investor(PurchasePopup_Button.PopupTypes type)
+		{
+			PurchasePopup_Button button = Child<PurchasePopup_Button>(panel, type.ToString());
+			button._purchaseType = type;
+			return button.GetComponent<Button>();
+		}
+		screen.localInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.LocalInvestment);
+		screen.supportersInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.SupportersInvestment);
+		screen.celebrityInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.CelebrityInvestment);
+		screen.globalInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.GlobalInvestment);
+		screen.millionaireInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.MultiMillionaireInvestment);
+		screen.billionaireInvestmentBtn = panel.BillionaireInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.BillionaireInvestment);
 	}
 
 	// Out of work: the unemployment hub, with the job offers
@@ -148,7 +209,7 @@ public static class Scenes
 		UnemploymentHub hub = panels.Panel<UnemploymentHub>("Main", "Unemployment Hub", true);
 		hub._advancementIcons = Sprites(3);
 		panels.Panel<MailBox_Panel>("Main", "Mail Box");
-		panels.Panel<InterviewPanel>("Main", "Interview");
+		Interview(panels);
 		hub._clubPreview = panels.Panel<BasePanel>("Club Preview", "Club Preview");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
@@ -186,20 +247,37 @@ public static class Scenes
 		Link(panels.gameObject);
 	}
 
-	// The club's ground and facilities
+	// The club's ground and facilities: its windows, whose progress bars hold a segment per seating tier (5) or
+	// level (6); the ground's models (a stadium and a seating per tier, a building site per construction type);
+	// the camera, with a view point per facility
 	static void Stadium()
 	{
 		PanelManager panels = Canvas();
 		panels.Panel<Stadium_Panel>("Main", "Stadium", true);
-		panels.Panel<SeatingWindow>("Stadium Windows", "Seating");
-		panels.Panel<FacilitiesWindow>("Stadium Windows", "Facilities");
-		panels.Panel<TrainingWindow>("Stadium Windows", "Training Ground");
-		panels.Panel<AcademyWindow>("Stadium Windows", "Academy");
-		panels.Panel<FitnessWindow>("Stadium Windows", "Fitness");
-		panels.Panel<MedicalWindow>("Stadium Windows", "Medical");
+		Segments(panels.Panel<SeatingWindow>("Stadium Windows", "Seating"), 5);
+		Segments(panels.Panel<FacilitiesWindow>("Stadium Windows", "Facilities"), 6);
+		Segments(panels.Panel<TrainingWindow>("Stadium Windows", "Training Ground"), 6);
+		Segments(panels.Panel<AcademyWindow>("Stadium Windows", "Academy"), 6);
+		Segments(panels.Panel<FitnessWindow>("Stadium Windows", "Fitness"), 6);
+		Segments(panels.Panel<MedicalWindow>("Stadium Windows", "Medical"), 6);
 		panels.Popup<FacilitiesUpgradePopUp>("Facilities Upgrade Pop Up");
+		panels.Popup<StadiumUpgrade_Popup>("Stadium Upgrade Pop Up");
 		Finish(panels, "Main");
-		Link(panels.gameObject);
+		StadiumController ground = new GameObject("Ground").AddComponent<StadiumController>();
+		Set(ground, "_stadiumModels", Children(ground, "Stadium", 6));
+		Set(ground, "_seatingModels", Children(ground, "Seating", 5));
+		Set(ground, "_constructionSites", Children(ground, "Construction", (int)ConstructionType.max));
+		CameraController camera = new GameObject("Main Camera").AddComponent<CameraController>();
+		camera._focusPoints = Children(camera, "Focus", (int)FocusTarget.Count).Select(point => point.transform).ToArray();
+		Link(panels.gameObject, ground.gameObject, camera.gameObject);
+	}
+
+	// A window's progress bar, with its segments
+	static void Segments(BasePanel window, int count)
+	{
+		SegmentedProgressBar bar = Child<SegmentedProgressBar>(window, "Progress Bar");
+		Set(bar, "_segments", Enumerable.Range(0, count).Select(i => Child<Image>(bar, "Segment")).ToArray());
+		Set(window, "_progressBar", bar);
 	}
 
 	// An object of the scene under `parent`
@@ -208,6 +286,12 @@ public static class Scenes
 		GameObject gameObject = new GameObject(name);
 		gameObject.transform.SetParent(parent.transform);
 		return gameObject.AddComponent<T>();
+	}
+
+	// Objects of the scene under `parent`, `count` of them
+	static GameObject[] Children(Component parent, string name, int count)
+	{
+		return Enumerable.Range(1, count).Select(i => Child<Transform>(parent, name + " " + i).gameObject).ToArray();
 	}
 
 	// A prefab the scene's code instantiates: kept inactive, as an asset is
@@ -300,8 +384,15 @@ public static class Scenes
 		awards.competitions = Enumerable.Range(0, AwardRows).Select(i => Child<SeasonAwardsEntry>(awards, "Award")).ToArray();
 		// the hints' rating texts, one for each kind of hint
 		HintsAndTipsPanel hints = panels.GetComponentInChildren<HintsAndTipsPanel>(true);
-		hints.ratingText = hints.ratingText.Select(text => Child<UnityEngine.UI.Text>(hints, "Rating")).ToArray();
+		hints.ratingText = hints.ratingText.Select(text => Child<Text>(hints, "Rating")).ToArray();
+		// the avatar editor's option pages, which its tabs bring in, in a group of their own; its skin and hair colours
+		CreateAvatar_Panel avatarEditor = panels.GetComponentInChildren<CreateAvatar_Panel>(true);
+		avatarEditor._optionsPanels = AvatarPages.Select(type => (AvatarOptions_Panel)panels.Panel(type, "Avatar Options", type.Name)).ToArray();
+		avatarEditor._skinColorToggles = Enumerable.Range(0, AvatarManager.SkinColorCount).Select(i => Child<Toggle>(avatarEditor, "Skin Colour")).ToArray();
+		avatarEditor._hairColorToggles = Enumerable.Range(0, AvatarManager.HairColorCount).Select(i => Child<Toggle>(avatarEditor, "Hair Colour")).ToArray();
 	}
+
+	static readonly Type[] AvatarPages = { typeof(GenderOptions_Panel), typeof(FaceOptions_Panel), typeof(HairOptions_Panel), typeof(FacialHairOptions_Panel), typeof(AccessoriesOptions_Panel), typeof(ClothesOptions_Panel) };
 
 	// A panel under the canvas, last of the group `groupID` (made when new). The scene holds it inactive, as
 	// BasePanel expects (its Awake may not have run when it is first brought in), but for the group's first screen.
