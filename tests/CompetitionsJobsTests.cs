@@ -244,7 +244,8 @@ public class CompetitionsJobsTests : IDisposable
 		Assert.Same(myClub, friendly._homeTeam);
 		Assert.Equal(offer.teams[2].teamName.text, friendly._awayTeam.ClubName);
 		Assert.Equal(DayOfWeek.Saturday, friendly._matchDate.DayOfWeek);
-		Assert.True(friendly._matchDate > DateManager.GetDate() && friendly._matchDate <= DateManager.GetDate().AddDays(7));
+		// in the pre-season, before the club's first league match
+		Assert.InRange(friendly._matchDate, DateManager.GetDate(), FixtureManager.GetAllFixturesForCompetition(myClub.GetCurrentLeague()._compID).Min(f => f._matchDate));
 		Assert.False(offer.IsActive());
 	}
 
@@ -382,7 +383,7 @@ public class CompetitionsJobsTests : IDisposable
 		stats.NeedsUpdate();
 		Engine.RunFrames(1);
 
-		PlayerStatsEntry[] scorers = stats._playerList.GetComponentsInChildren<PlayerStatsEntry>();
+		PlayerStatsEntry[] scorers = stats._playerList.GetComponentsInChildren<PlayerStatsEntry>(true);
 		List<Player> players = league.GetLeaguePlayers();
 		Assert.Equal(20, scorers.Length);
 		Assert.Equal(players.Max(p => p.GetSeasonStats()._goals).ToString(), scorers[0]._goals.text);
@@ -392,6 +393,8 @@ public class CompetitionsJobsTests : IDisposable
 
 		scorers[0].OnSelectPlayer();
 		Engine.RunFrames(30);
-		Assert.True(Panel<PlayerInfo_Panel>().IsActive());
+		PlayerInfo_Panel card = (PlayerInfo_Panel)PanelManager.Instance.GetPanelByName("Player Info");
+		Assert.True(card.IsActive());
+		Assert.Equal(scorers[0]._playerName.text, card._player.PlayerName);
 	}
 }
