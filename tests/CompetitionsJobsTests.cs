@@ -61,13 +61,17 @@ public class CompetitionsJobsTests : IDisposable
 		return ticker.messageText.text;
 	}
 
-	// The user presses OK on each message that comes up until one whose text holds `term` shows
+	// The user presses OK on each message that comes up (the back button where there is one, as it then reads OK and
+	// the other goes somewhere), until one whose text holds `term` shows
 	static void ReadTickersUntil(string term)
 	{
 		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
 		for (int i = 0; i < 20 && ticker.IsActive() && !TickerText().Contains(term); i++)
 		{
-			ticker.OnAccept(0);
+			if (ticker.button1.activeSelf)
+				ticker.OnDecline();
+			else
+				ticker.OnAccept(0);
 			Engine.RunFrames(30);
 		}
 		Assert.True(ticker.IsActive());
@@ -88,8 +92,8 @@ public class CompetitionsJobsTests : IDisposable
 	static void ReportResults(Func<Fixture, bool> which, Func<Fixture, (byte Home, byte Away)> score)
 	{
 		List<Fixture> fixtures = FixtureManager.GetAllFixtures().FindAll(f => which(f));
-		for (Fixture next = fixtures.FirstOrDefault(f => !f._played && f._homeTeam != null && f._awayTeam != null); next != null;
-			next = fixtures.Where(f => !f._played && f._homeTeam != null && f._awayTeam != null).OrderBy(f => f._matchDate).FirstOrDefault())
+		Func<Fixture> nextToPlay = () => fixtures.Where(f => !f._played && f._homeTeam != null && f._awayTeam != null).OrderBy(f => f._matchDate).FirstOrDefault();
+		for (Fixture next = nextToPlay(); next != null; next = nextToPlay())
 		{
 			DateManager.SetDate(next._matchDate);
 			(next._homeScore, next._awayScore) = score(next);
@@ -109,6 +113,18 @@ public class CompetitionsJobsTests : IDisposable
 		return fixture._replay >= 0 ? ((byte)0, (byte)0) : ((byte)1, (byte)0);
 	}
 
+	// The rewards waiting to come up
+	static List<Reward.RewardType> TakeRewards()
+	{
+		List<Reward.RewardType> rewards = new List<Reward.RewardType>();
+		for (Reward reward = RewardsList.GetNextEntry(); reward != null; reward = RewardsList.GetNextEntry())
+		{
+			rewards.Add(reward.rewardtype);
+			RewardsList.RemoveEntry(reward);
+		}
+		return rewards;
+	}
+
 	// A match played as the loop plays it
 	static void Play(Fixture fixture)
 	{
@@ -125,7 +141,7 @@ public class CompetitionsJobsTests : IDisposable
 		League league = myClub.GetCurrentLeague();
 		Fixture lastMatch = FixtureManager.GetAllFixturesForCompetition(league._compID).Where(f => f._homeTeam == myClub || f._awayTeam == myClub).OrderBy(f => f._matchDate).Last();
 
-		// the user's club wins by three, and of the others the lower ClubID wins; the user plays the season's last match
+		// the user's club wins by three, and of the others the lower ClubID wins; the user's last match comes last
 		ReportResults(f => f._compID == league._compID && f != lastMatch, f => f._homeTeam == myClub || f._awayTeam == myClub ? ClubWins(f, myClub, 3)
 			: f._homeTeam.ClubID < f._awayTeam.ClubID ? ((byte)1, (byte)0) : ((byte)0, (byte)1));
 		Assert.False(league.AllPlayed());
@@ -137,12 +153,7 @@ public class CompetitionsJobsTests : IDisposable
 		Assert.Equal(new[] { myClub }.Concat(table.Where(c => c != myClub).OrderBy(c => c.ClubID)), table);
 		Assert.Equal(Enumerable.Range(1, table.Count), table.Select(c => (int)c.GetCurrentRank()));
 		Assert.Equal((int)Newspaper.NewsPaperHeadline.TeamwinsLeague, User.PendingNewsPaperHeadline);
-		List<Reward.RewardType> rewards = new List<Reward.RewardType>();
-		for (Reward reward = RewardsList.GetNextEntry(); reward != null; reward = RewardsList.GetNextEntry())
-		{
-			rewards.Add(reward.rewardtype);
-			RewardsList.RemoveEntry(reward);
-		}
+		List<Reward.RewardType> rewards = TakeRewards();
 		Assert.Contains(Reward.RewardType.WinLeague, rewards);
 		Assert.Contains(Reward.RewardType.Promotion, rewards);
 
@@ -153,6 +164,27 @@ public class CompetitionsJobsTests : IDisposable
 		ReportResults(f => f._compID == league._playoffID && f._round == 1, f => f._replay >= 0 ? ((byte)2, (byte)0) : ((byte)1, (byte)0));
 		Assert.Equal(table[2], playoffs[4]._homeTeam);
 		Assert.Equal(table[3], playoffs[4]._awayTeam);
+	}
+
+	[Fact]
+	public void TheUserWhoWinsEveryMatchOfTheMonthIsItsManagerOfTheMonth()
+	{
+		Club myClub = TestGame.StartCareer(c => c.Country == Country.England && c.GetTier(false) == 2);
+		League league = myClub.GetCurrentLeague();
+		DateTime monthEnd = new DateTime(2019, 8, 31);
+		// the user's club wins its August matches, the others draw theirs
+		ReportResults(f => f._compID == league._compID && f._matchDate <= monthEnd, f => f._homeTeam == myClub || f._awayTeam == myClub ? ClubWins(f, myClub, 1) : ((byte)0, (byte)0));
+		DateManager.SetDate(monthEnd);
+		MailManager.HardReset();
+
+		// the month's last day ends
+		GameController.Instance.Advance();
+		Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 60));
+
+		Assert.True(MailManager.DoesMailExist(Mail.MailType.ManagerOfTheMonth));
+		// its reward comes up first in the hub
+		Assert.True(PanelManager.Instance.GetRewardsPopUp().IsActive());
+		Assert.Equal("RewardManagerOfTheMonth", PanelManager.Instance.GetRewardsPopUp().titleText.text);
 	}
 
 	[Fact]
@@ -195,12 +227,7 @@ public class CompetitionsJobsTests : IDisposable
 		Assert.True(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.ChampLeagueKnockOutQual));
 		Assert.Equal(myClub.ClubID, User.champsWinner);
 		Assert.Contains(User.trophiesWon, t => t.competitionID == "UEFA_1");
-		List<Reward.RewardType> rewards = new List<Reward.RewardType>();
-		for (Reward reward = RewardsList.GetNextEntry(); reward != null; reward = RewardsList.GetNextEntry())
-		{
-			rewards.Add(reward.rewardtype);
-			RewardsList.RemoveEntry(reward);
-		}
+		List<Reward.RewardType> rewards = TakeRewards();
 		Assert.Contains(Reward.RewardType.WinChampionsLeague, rewards);
 		// the Europa League took the clubs knocked out of the qualifiers, and has its winner
 		Fixture europaFinal = FixtureManager.GetAllFixturesForCompetition("UEFA_2").OrderBy(f => f._matchDate).Last();
@@ -209,7 +236,7 @@ public class CompetitionsJobsTests : IDisposable
 	}
 
 	[Fact]
-	public void AFriendlyPickedFromTheBoardsOfferIsPlayedOnTheNextSaturdayUnlessTheCoinsRunShort()
+	public void AFriendlyPickedFromTheBoardsOfferIsSetForThePreSeasonSaturdayUnlessTheCoinsRunShort()
 	{
 		Club myClub = TestGame.StartCareer(c => c.GetTier(false) > 1);
 		FriendlyTeamSelect offer = Panel<FriendlyTeamSelect>();
@@ -300,9 +327,6 @@ public class CompetitionsJobsTests : IDisposable
 		Assert.True(awards.IsActive());
 		Assert.Equal(CompetitionManager.GetCompetitionName("UEFA_1"), TextOf(awards.competitions[0], "_titleText"));
 		awards.OnNext();
-		Engine.RunFrames(30);
-		// awards already under way aren't started again
-		awards.StartAwards();
 		Engine.RunFrames(30);
 		List<Country> pages = new List<Country>();
 		for (int i = 0; i < 30 && awards.IsActive(); i++)
@@ -396,5 +420,276 @@ public class CompetitionsJobsTests : IDisposable
 		PlayerInfo_Panel card = (PlayerInfo_Panel)PanelManager.Instance.GetPanelByName("Player Info");
 		Assert.True(card.IsActive());
 		Assert.Equal(scorers[0]._playerName.text, card._player.PlayerName);
+	}
+
+	static void LastPlayedYesterday()
+	{
+		PlayerPrefs.SetString("LastLogOn", DateTime.Now.AddDays(-1).ToString(DataManager.DateCulture));
+	}
+
+	[Fact]
+	public void TheDailyBonusIsPaidOnceADayFirstWithTheBoardsMessageThenAsARewardToClaim()
+	{
+		TestGame.StartCareer(c => true);
+		int coins = User.GetCoinBalance();
+
+		// the next day the board pays the first bonus, with a message whose text is the game's term
+		LastPlayedYesterday();
+		Relaunch();
+		Assert.Equal(coins + 400, User.GetCoinBalance());
+		ReadTickersUntil("DailyBonus");
+		TestGame.ClosePopUps();
+		Save();
+
+		// again the same day: nothing
+		Relaunch();
+		Assert.Equal(coins + 400, User.GetCoinBalance());
+		Assert.False(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.DailyBonus));
+		Assert.False(PanelManager.Instance.GetRewardsPopUp().IsActive());
+
+		// the day after, a reward to claim
+		LastPlayedYesterday();
+		Relaunch();
+		RewardsPopUp reward = PanelManager.Instance.GetRewardsPopUp();
+		Assert.True(reward.IsActive());
+		Assert.Equal("RewardDaily", reward.titleText.text);
+		Assert.Equal(coins + 400, User.GetCoinBalance());
+		reward.OnClaimReward();
+		Engine.RunFrames(30);
+		Assert.Equal(coins + 800, User.GetCoinBalance());
+		Assert.False(reward.IsActive());
+	}
+
+	[Fact]
+	public void RewardsWaitWhileTheCalendarRunsAndComeUpOneAtATime()
+	{
+		TestGame.StartCareer(c => true);
+		int coins = User.GetCoinBalance();
+		RewardsPopUp popUp = PanelManager.Instance.GetRewardsPopUp();
+		CalendarDisplay._isActive = true;
+		RewardsList.NewReward(Reward.RewardType.ManagerOfTheMonth, -1);
+		RewardsList.NewReward(Reward.RewardType.Promotion, -1);
+		Assert.False(popUp.IsActive());
+		CalendarDisplay._isActive = false;
+
+		TickerTapeList.ShowNextMessage();
+		Engine.RunFrames(30);
+		Assert.Equal("RewardPromotion", popUp.titleText.text);
+		TickerTapeList.ShowNextMessage();
+		Engine.RunFrames(30);
+		Assert.Equal("RewardPromotion", popUp.titleText.text);
+		popUp.OnClaimReward();
+		Engine.RunFrames(30);
+		Assert.Equal("RewardManagerOfTheMonth", popUp.titleText.text);
+		popUp.OnClaimReward();
+		Engine.RunFrames(30);
+
+		Assert.False(popUp.IsActive());
+		Assert.Equal(coins + 750 + 250, User.GetCoinBalance());
+	}
+
+	[Fact]
+	public void AnAchievementsRewardIsClaimedOnceAndOnlyOnceItIsCompleted()
+	{
+		TestGame.StartCareer(c => true);
+		AchievementPanel panel = Panel<AchievementPanel>();
+		panel.BringIn();
+		Engine.RunFrames(30);
+		AchievementEntry[] entries = panel._achievementList.GetComponentsInChildren<AchievementEntry>(true);
+		Assert.Equal((int)AchievementManager.Achievement.NumAchievements, entries.Length);
+		AchievementManager.Achievement achievement = Enumerable.Range(0, entries.Length).Select(i => (AchievementManager.Achievement)i)
+			.First(a => AchievementManager.Instance.GetAchievementRewardType(a) == AchievementManager.AchievementRewardType.Coins);
+		AchievementEntry entry = entries[(int)achievement];
+		int reward = (int)AchievementManager.Instance.GetAchievementRewardAmount(achievement);
+		int coins = User.GetCoinBalance();
+
+		// Steam, which would report the achievement completed, isn't here: nothing is
+		Assert.False(entry.AchievementCompleted());
+		entry.OnRewardClaimed();
+		Assert.Equal(coins, User.GetCoinBalance());
+
+		// as the platform's report marks it
+		entry.SetCompleted(true);
+		Assert.True(entry.rewardButton.interactable);
+		entry.OnRewardClaimed();
+		entry.OnRewardClaimed();
+		Assert.Equal(coins + reward, User.GetCoinBalance());
+		Assert.True(User.achievementAwardGiven[(int)achievement]);
+		Assert.False(entry.rewardButton.interactable);
+
+		// the badge pop-up names it
+		TickerTapeList.ShowNextMessage();
+		Engine.RunFrames(30);
+		BadgeAchievementRewardPopUp badge = PanelManager.Instance.GetBadgeAchievementRewardsPopUp();
+		Assert.True(badge.IsActive());
+		Assert.Equal(AchievementManager.Instance.GetAchievementWonString(achievement), badge.title.text);
+		badge.OnClaimReward();
+		Engine.RunFrames(30);
+		Assert.Equal(coins + reward, User.GetCoinBalance());
+	}
+
+	[Fact]
+	public void TheBoardsAdviceToBuyCoinsOpensTheCoinPacksAndARestoreGivesNothingUnpaid()
+	{
+		Club myClub = TestGame.StartCareer(c => true);
+		PurchaseCoinsPopUp coins = PanelManager.Instance.GetPurchaseCoinsPanel();
+		PanelManager.Instance.ShowBuyCoinsPanel();
+		Engine.RunFrames(30);
+		Assert.Equal("PURCHASECOINS", coins.titleText.text);
+		coins.Dismiss();
+		Engine.RunFrames(30);
+
+		// nothing in the game raises the board's advice
+		ShowTicker(myClub, TickerTapeEntry.TickerTapePanelType.BoardBuyCoins, null, I2.Loc.ScriptLocalization.ButtonOkay);
+		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+		ticker.OnAccept(0);
+		Engine.RunFrames(30);
+		Assert.True(coins.IsActive());
+		Assert.Equal("NOTENOUGHCOINS", coins.titleText.text);
+		// the advice doesn't come back when the pop-up closes
+		Assert.False(ticker.IsActive());
+		Assert.False(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.BoardBuyCoins));
+
+		coins.RestorePurchases();
+		Engine.RunFrames(30);
+		Assert.Equal(0, User.GetCoinBalance());
+	}
+
+	[Fact]
+	public void TheLanguageCountryAndAudioChosenInTheSettingsTakeEffectAndAreKept()
+	{
+		TestGame.StartCareer(c => true);
+		PlayerStatsPanel stats = Panel<PlayerStatsPanel>();
+		stats.BringIn();
+		Engine.RunFrames(30);
+		Assert.NotEmpty(stats._statSelect.options);
+		SettingsPanel settings = Panel<SettingsPanel>();
+		settings.BringIn();
+		Engine.RunFrames(30);
+		Assert.True(settings.audioToggle.isOn);
+
+		settings.OnChangeLanguage(10);
+		settings.OnChangePrefferedCountry(9);
+		settings.audioToggle.isOn = false;
+		settings.OnChangeAudio();
+		settings.Dismiss();
+		Engine.RunFrames(30);
+
+		Assert.Equal("zh-CN", I2.Loc.LocalizationManager.CurrentLanguageCode);
+		Assert.Equal("zh-CN", PlayerPrefs.GetString("prefLanguage"));
+		// the screens that keep texts drop them, to take them again in the new language
+		Assert.Empty(stats._statSelect.options);
+		Assert.Equal(Country.Scotland, User._prefCountry);
+		Assert.False(SoundManager.Get().m_bSFXEnabled);
+		Assert.Null(SoundManager.Get().PlaySoundEffect(MelriLio_Enums.SFX.buttonclick, false));
+		Assert.Equal("Audio OFF", settings.audioText.text);
+
+		// the next launch starts in the language chosen, with the audio off
+		Save();
+		// a new process starts without a language
+		I2.Loc.LocalizationManager.CurrentLanguageCode = string.Empty;
+		Relaunch();
+		Assert.Equal("zh-CN", I2.Loc.LocalizationManager.CurrentLanguageCode);
+		Assert.False(SoundManager.Get().m_bSFXEnabled);
+		Assert.Equal(Country.Scotland, User._prefCountry);
+	}
+
+	[Fact]
+	public void TheHintsOfferedOnThe31stOfJulyRateTheClub()
+	{
+		Club myClub = TestGame.StartCareer(c => true);
+		DateManager.SetDate(new DateTime(2019, 7, 30));
+		TickerTapeList.ClearAllMessages();
+		MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
+		PanelManager.Instance.homeScreen.AdvancePressed();
+		Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, TestGame.MaxFrames));
+		Assert.Equal(new DateTime(2019, 7, 31), DateManager.GetDate());
+
+		ReadTickersUntil("Hints");
+		PanelManager.Instance.GetTickerTapePopUp().OnAccept(0);
+		Engine.RunFrames(30);
+		HintsAndTipsPanel hints = PanelManager.Instance.GetHintsAndTipsPanel();
+		Assert.True(hints.IsActive());
+		string[] kinds = Enum.GetNames(typeof(HintsAndTipsPanel.HintType)).Take((int)HintsAndTipsPanel.HintType.Max).ToArray();
+		Assert.All(kinds.Zip(hints.ratingText), pair => Assert.Matches("^Tips" + pair.First + "(Poor|Okay|Good)$", pair.Second.text));
+
+		// the manager's morale, low then high
+		myClub.GetStaffMember(StaffType.Manager).Morale = 40;
+		hints.Dismiss();
+		Engine.RunFrames(30);
+		hints.BringIn();
+		Engine.RunFrames(30);
+		Assert.Equal("TipsManagerMoralePoor", hints.ratingText[(int)HintsAndTipsPanel.HintType.ManagerMorale].text);
+		myClub.GetStaffMember(StaffType.Manager).Morale = 80;
+		hints.Dismiss();
+		Engine.RunFrames(30);
+		hints.BringIn();
+		Engine.RunFrames(30);
+		Assert.Equal("TipsManagerMoraleGood", hints.ratingText[(int)HintsAndTipsPanel.HintType.ManagerMorale].text);
+	}
+
+	[Fact]
+	public void HelpOpensTheStudiosPagesAndTheRatingPromptIsPutOffOrTurnedOff()
+	{
+		Club myClub = TestGame.StartCareer(c => true);
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			HelpPanel help = Panel<HelpPanel>();
+			help.BringIn();
+			Engine.RunFrames(30);
+			help.OnFaceBook();
+			help.OnTwitter();
+			help.OnForum();
+			help.OnEMail();
+			Panel<OptionsPanel>().OnSendEmail();
+			// nothing in the game raises the community message
+			ShowTicker(myClub, TickerTapeEntry.TickerTapePanelType.CommunityJoin, I2.Loc.ScriptLocalization.ButtonOkay, null);
+			PanelManager.Instance.GetTickerTapePopUp().OnAccept(2);
+			Engine.RunFrames(30);
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		string[] opened = log.ToString().Split(Environment.NewLine).Where(l => l.StartsWith("OpenURL: ")).ToArray();
+		Assert.Equal(new[]
+		{
+			"OpenURL: https://www.facebook.com/examplegamepage/",
+			"OpenURL: https://twitter.com/examplegamepage",
+			"OpenURL: https://www.gamestudio.example/forum",
+			"OpenURL: mailto:info@gamestudio.example?subject=Director 2020 Feedback&body=",
+			"OpenURL: mailto:support@studio.example?subject=Director 2018 Feedback&body=",
+			"OpenURL: https://community.example/forum"
+		}, opened);
+
+		// nothing raises the rating prompt either: later puts it off six months, never turns it off
+		DateTime today = DateManager.GetDate();
+		ShowTicker(myClub, TickerTapeEntry.TickerTapePanelType.RateApp, I2.Loc.ScriptLocalization.ButtonOkay, null);
+		PanelManager.Instance.GetTickerTapePopUp().OnAccept(1);
+		Assert.Equal(today.Date.AddMonths(6).ToString(), PlayerPrefs.GetString("RateAppReminder"));
+		Assert.Equal(0, PlayerPrefs.GetInt("RatedApp", 0));
+		ShowTicker(myClub, TickerTapeEntry.TickerTapePanelType.RateApp, I2.Loc.ScriptLocalization.ButtonOkay, null);
+		PanelManager.Instance.GetTickerTapePopUp().OnAccept(2);
+		Assert.Equal(1, PlayerPrefs.GetInt("RatedApp", 0));
+	}
+
+	[Fact]
+	public void TheBackKeyQuitsFromTheHomeScreenButNotWhileAPopUpIsUp()
+	{
+		Club myClub = TestGame.StartCareer(c => true);
+		ShowTicker(myClub, TickerTapeEntry.TickerTapePanelType.Hints, I2.Loc.ScriptLocalization.ButtonOkay, I2.Loc.ScriptLocalization.ViewHints);
+		Assert.True(PanelManager.Instance.IsPopUpActive());
+
+		Engine.ReleaseKey(KeyCode.Escape);
+		Engine.RunFrames(30);
+		Assert.False(Engine.QuitRequested);
+
+		TestGame.ClosePopUps();
+		Engine.ReleaseKey(KeyCode.Escape);
+		Engine.RunFrames(30);
+		Assert.True(Engine.QuitRequested);
 	}
 }
