@@ -457,7 +457,8 @@ namespace UnityEngine
 			}
 		}
 
-		// A copy is a new object with the same component types, filled as a new object is, and as active as the original.
+		// A copy is a new object with the same component types, filled as a new object is, with the original's serialized
+		// values and art (its references to objects stay the copy's own placeholders), and as active as the original.
 		internal static Object Instantiate(Object original)
 		{
 			if (original is Component component)
@@ -475,10 +476,33 @@ namespace UnityEngine
 			foreach (Component component in original._components.ToArray())
 			{
 				if (FindExact(clone, component.GetType()) == null)
-					AddComponent(clone, component.GetType());
+					CopyValues(component, AddComponent(clone, component.GetType()));
 			}
 			clone.SetActive(original._activeSelf);
 			return clone;
+		}
+
+		static void CopyValues(Component original, Component copy)
+		{
+			for (Type type = original.GetType(); type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component); type = type.BaseType)
+			{
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && (field.Attributes & FieldAttributes.NotSerialized) == 0 && !field.IsInitOnly && Copied(field.FieldType))
+					{
+						object value = field.GetValue(original);
+						field.SetValue(copy, value is Array array ? array.Clone() : value);
+					}
+				}
+			}
+		}
+
+		// A value or an asset (art), not an object of the scene
+		static bool Copied(Type type)
+		{
+			if (type.IsArray)
+				return Copied(type.GetElementType());
+			return type.IsValueType || type == typeof(string) || typeof(Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject);
 		}
 
 		internal static void Destroy(Object target, bool now)
