@@ -203,6 +203,14 @@ public class GameController : MonoBehaviour
 
         PlayMatches(DateManager.GetDate(), _myClub);
         _advancing = false;
+
+        // The match day opens on the team selection, once the scene's panels are in their groups
+        while (PanelManager.Instance == null || !SceneManager.GetActiveScene().name.StartsWith("Match Day"))
+        {
+            yield return null;
+        }
+        yield return null;
+        PanelManager.Instance.GetComponentInChildren<TeamSelection_Panel>(true).BringIn();
     }
 
     private IEnumerator AdvanceDays()
