@@ -5,6 +5,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes
 {
@@ -13,6 +14,9 @@ public static class Scenes
 
 	// The calendar shows today and four other days across its width (5.25 standard days wide, today 1.25)
 	const int CalendarDays = 6;
+
+	// The competitions a page of the season awards shows at most
+	const int AwardRows = 4;
 
 	public static void Register()
 	{
@@ -142,20 +146,43 @@ public static class Scenes
 		Link(panels.gameObject);
 	}
 
-	// The player's match: team selection, the day's fixtures, the press, the match and its end
+	// The player's match: team selection, the day's fixtures, the squads, the press, the match with its half time and
+	// changes (going back from them resumes it), and its end
 	static void MatchDay()
 	{
 		PanelManager panels = Canvas();
-		panels.Panel<TeamSelection_Panel>("Main", "Team Selection");
-		panels.Panel<TodaysFixturesPanel>("Main", "Todays Fixtures");
-		panels.Panel<SquadPreviewPanel>("Main", "Squad Preview");
+		TeamSelection_Panel selection = panels.Panel<TeamSelection_Panel>("Main", "Team Selection");
+		selection._activeElevenContainers = Children<PlayerDropZone>(selection, "Position", 11);
+		selection._subContainers = Children<PlayerDropZone>(selection, "Substitute", 7);
+		selection._oppActiveElevenContainers = Children<PlayerDropZone>(selection, "Opponent Position", 11);
+		Child<PlayerInfoView>(selection, "Player Info");
+		selection.teamSelectPopUp = panels.Popup<BasePanel>("Team Select Pop Up");
+		TodaysFixturesPanel fixtures = panels.Panel<TodaysFixturesPanel>("Main", "Todays Fixtures");
+		fixtures.todaysFixtures = Child<ManagedScrollList>(fixtures, "Fixtures");
+		Set(fixtures.todaysFixtures, "_itemPrefab", Prefab<FixtureEntry>(fixtures.todaysFixtures, "Fixture Entry"));
+		// the two team sheets show side by side
+		SquadPreviewPanel squads = panels.Panel<SquadPreviewPanel>("Main", "Squad Preview");
+		fixtures._homePreviewPanel = selection._homePreviewPanel = squads;
+		selection._awayPreviewPanel = Child<SquadPreviewPanel>(squads, "Away Squad");
 		panels.Panel<MatchDayPrePressConference>("Main", "Pre Match Press Conference");
-		panels.Panel<ActiveMatch_Panel>("Main", "Active Match");
+		ActiveMatch_Panel match = panels.Panel<ActiveMatch_Panel>("Main", "Active Match");
+		MatchDisplayPanel_Pitch pitch = Child<MatchDisplayPanel_Pitch>(match, "Pitch");
+		pitch._homeChevrons = Children<Image>(pitch, "Home Chevron", 3);
+		pitch._awayChevrons = Children<Image>(pitch, "Away Chevron", 3);
+		match._displayPanels = new MatchDisplayPanel[] { Child<MatchDisplayPanel_Stats>(match, "Stats"), Child<CommentaryManager>(match, "Commentary"), pitch, Child<MatchDisplayPanel_Player>(match, "Players") };
+		match._eventIcons = Sprites(6);
+		HalfTimePanel halfTime = panels.Panel<HalfTimePanel>("Main", "Half Time");
+		halfTime.matchStats = match._htStats = Child<MatchDisplayPanel_Stats>(halfTime, "Stats");
+		MatchChangesPanel changes = panels.Panel<MatchChangesPanel>("Main", "Match Changes");
+		changes._activeElevenContainers = Children<PlayerChangeDropZone>(changes, "Position", 11);
+		changes._subContainers = Children<PlayerChangeDropZone>(changes, "Substitute", 7);
+		changes._markerPrefab = Prefab<PlayerChangeMarker>(changes, "Player Marker");
+		changes._markerPrefab._movementIcons = Sprites(2);
 		panels.Panel<EndMatchPanel>("Main", "End Match");
 		panels.Panel<EndGameStats_Panel>("Main", "End Game Stats");
-		panels.Popup<HalfTimePanel>("Half Time Pop Up");
-		panels.Popup<MatchChangesPanel>("Match Changes Pop Up");
-		panels.Popup<PlayerInfoView>("Player Info Pop Up");
+		// their set-up is done once in: the team selection picks on it, the match starts on it
+		FadeIn(selection);
+		FadeIn(match);
 		Finish(panels, "Main");
 		Link(panels.gameObject);
 	}
@@ -196,6 +223,12 @@ public static class Scenes
 		GameObject gameObject = new GameObject(name);
 		gameObject.transform.SetParent(parent.transform);
 		return gameObject.AddComponent<T>();
+	}
+
+	// `count` objects of the scene under `parent`, numbered
+	static T[] Children<T>(Component parent, string name, int count) where T : Component
+	{
+		return Enumerable.Range(1, count).Select(i => Child<T>(parent, name + " " + i)).ToArray();
 	}
 
 	// A prefab the scene's code instantiates: kept inactive, as an asset is
@@ -282,8 +315,17 @@ public static class Scenes
 		// its bring-in transition: the advance it starts once in must wait until its BringIn has set it up
 		CalendarDisplay calendar = panels.GetComponentInChildren<CalendarDisplay>(true);
 		Set(calendar, "_entries", Enumerable.Range(0, CalendarDays).Select(i => Child<CalendarEntry>(calendar, "Day")).ToArray());
+		FadeIn(calendar);
+		// the awards' rows: a page shows up to four competitions (England's first four leagues, or its four cups)
+		SeasonAwardsPanel awards = panels.GetComponentInChildren<SeasonAwardsPanel>(true);
+		awards.competitions = Children<SeasonAwardsEntry>(awards, "Award", AwardRows);
+	}
+
+	// A panel's bring-in transition: what it does once in waits until BringIn has set it up
+	static void FadeIn(BasePanel panel)
+	{
 		Transition fadeIn = new Transition { m_type = Transition.TransitionType.Fade, m_endValue = 1, m_time = 0.25f };
-		calendar.GetComponent<TransitionManager>().m_transitions[(int)TransitionPlacement.BringIn] = new TransitionManager.TransitionCollection { transitions = { fadeIn } };
+		panel.GetComponent<TransitionManager>().m_transitions[(int)TransitionPlacement.BringIn] = new TransitionManager.TransitionCollection { transitions = { fadeIn } };
 	}
 
 	// A panel under the canvas, last of the group `groupID` (made when new). The scene holds it inactive, as

@@ -124,10 +124,6 @@ public class GameLoopTests : IDisposable
 	public void TheSeasonRollsOverOnSevenJuneWithPromotionsAndNewFixtures()
 	{
 		StartNewGame(Country.Scotland);
-		// the awards' rows, which the host's scenes don't give the awards pop-up yet
-		SeasonAwardsPanel awards = PanelManager.Instance.GetComponentInChildren<SeasonAwardsPanel>(true);
-		awards.competitions = Enumerable.Range(0, 8).Select(i => new GameObject("Award").AddComponent<SeasonAwardsEntry>()).ToArray();
-		Array.ForEach(awards.competitions, row => row.transform.SetParent(awards.transform));
 		List<int> stages = new List<int>();
 		Action<int> stageShown = stages.Add;
 		GameController.ProcessingStageChanged += stageShown;
