@@ -126,6 +126,9 @@ public static class Scenes
 		Set(home, "squadListPanel", main[1]);
 		panels.squadListPanelEditor = (SquadList_Panel)main[36];
 		panels.staffEditorPanel = (Staff_Panel)main[37];
+		// the board's targets: the league finish and the four sub-targets
+		TargetsExpectationsPanel targets = Child<TargetsExpectationsPanel>(main[12], "Targets");
+		targets.targets = Children<TargetExpectation>(targets, "Target", 5);
 		panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance");
 		panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
 		panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
@@ -155,6 +158,8 @@ public static class Scenes
 		selection._activeElevenContainers = Children<PlayerDropZone>(selection, "Position", 11);
 		selection._subContainers = Children<PlayerDropZone>(selection, "Substitute", 7);
 		selection._oppActiveElevenContainers = Children<PlayerDropZone>(selection, "Opponent Position", 11);
+		selection._formationDropdown = Child<Dropdown>(selection, "Formation");
+		selection._formationDropdown.AddOptions(Enumerable.Range(0, (int)FormationID.Count).Select(i => Utils.GetFormationString((FormationID)i)).ToList());
 		Child<PlayerInfoView>(selection, "Player Info");
 		selection.teamSelectPopUp = panels.Popup<BasePanel>("Team Select Pop Up");
 		TodaysFixturesPanel fixtures = panels.Panel<TodaysFixturesPanel>("Main", "Todays Fixtures");
@@ -192,7 +197,10 @@ public static class Scenes
 	{
 		PanelManager panels = Canvas();
 		PMResults_Panel results = panels.Panel<PMResults_Panel>("Main", "Results", true);
-		ManagedScrollList fixtures = Child<ManagedScrollList>(Child<FixtureList>(results, "Fixture List"), "Fixtures");
+		// the day's results
+		FixtureList list = Child<FixtureList>(results, "Fixture List");
+		list._todayOnly = true;
+		ManagedScrollList fixtures = Child<ManagedScrollList>(list, "Fixtures");
 		Set(fixtures, "_itemPrefab", Prefab<FixtureEntry>(fixtures, "Fixture Entry"));
 		Child<LeagueTable_Display>(Child<PMLeagueTable_Panel>(results, "League Table"), "Table");
 		Child<PMPressConference_Panel>(results, "Press Conference");
