@@ -97,20 +97,11 @@ public class PanelsTests : IDisposable
 		fixture._homeTeam._squadController.AutoSelectSquad();
 		fixture._awayTeam._squadController.AutoSelectSquad();
 
-		ActiveMatch_Panel matchPanel = null;
-		MatchChangesPanel changes = null;
-		LoadScene("Match Day", panels =>
-		{
-			matchPanel = Add<ActiveMatch_Panel>(panels, "Main");
-			changes = Add<MatchChangesPanel>(panels, "Main");
-			changes._activeElevenContainers = Enumerable.Range(0, 11).Select(i => Make<PlayerChangeDropZone>()).ToArray();
-			changes._subContainers = Enumerable.Range(0, 7).Select(i => Make<PlayerChangeDropZone>()).ToArray();
-			changes._matchPanel = matchPanel;
-			matchPanel._changesPanel = changes;
-		});
+		Engine.LoadScene("Match Day");
+		Engine.RunFrames(1);
+		ActiveMatch_Panel matchPanel = PanelManager.Instance.GetComponentInChildren<ActiveMatch_Panel>(true);
+		MatchChangesPanel changes = matchPanel._changesPanel;
 		match = matchPanel;
-		// the match panel fades in: the match starts once it is in
-		match.GetComponent<TransitionManager>().m_transitions[0].transitions.Add(new Transition { m_type = Transition.TransitionType.Fade, m_time = 0.1f, m_endValue = 1f });
 		match.BringIn();
 		Assert.True(Engine.RunUntil(() => matchPanel.GetEngine() != null && matchPanel.GetEngine().GetMatchTime() > 0, 600));
 
@@ -118,11 +109,6 @@ public class PanelsTests : IDisposable
 		Engine.RunFrames(1);
 		Assert.True(changes.IsActive());
 		Assert.True(match.GetEngine().IsPaused());
-		// the marker prefab's art (the stand-in's Instantiate leaves a clone's arrays empty)
-		foreach (PlayerChangeDropZone zone in changes._activeElevenContainers.Concat(changes._subContainers))
-		{
-			zone.GetMarker()._movementIcons = new[] { new Sprite(), new Sprite() };
-		}
 		return changes;
 	}
 
