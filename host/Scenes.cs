@@ -15,6 +15,9 @@ public static class Scenes
 	// The calendar shows today and four other days across its width (5.25 standard days wide, today 1.25)
 	const int CalendarDays = 6;
 
+	// The kit styles the kit editors offer (Club.KitStyle 1 to 8)
+	const int KitStyles = 8;
+
 	public static void Register()
 	{
 		Engine.RegisterScene("Startup", Startup);
@@ -58,8 +61,16 @@ public static class Scenes
 		panels.Panel<GameIntro>("Game Intro", "Game Intro");
 		InterviewPanel interview = Interview(panels);
 		interview.careerOptionsPanel = panels.Panel<CareerOptionsPanel>("Main", "Career Options");
-		panels.Panel<JobsScreen_Panel>("Main", "Jobs").topNav = panels.Panel<BasePanel>("TopNav", "Top Nav");
-		panels.Panel<ClubCreation_Panel>("Main", "Club Creation")._pages = new[] { panels.Panel<BasePanel>("Club Creation", "Club Creation Page 1"), panels.Panel<BasePanel>("Club Creation", "Club Creation Page 2") };
+		// the jobs screen fades in: the free choice of a club shows its league once BringIn has listed the leagues
+		JobsScreen_Panel jobs = panels.Panel<JobsScreen_Panel>("Main", "Jobs");
+		jobs.topNav = panels.Panel<BasePanel>("TopNav", "Top Nav");
+		// it lists clubs out of the user's reach too, which answer with the coaching badges he needs
+		jobs.fakeJobs = true;
+		FadeIn(jobs);
+		ClubCreation_Panel clubCreation = panels.Panel<ClubCreation_Panel>("Main", "Club Creation");
+		clubCreation._pages = new[] { panels.Panel<BasePanel>("Club Creation", "Club Creation Page 1"), panels.Panel<BasePanel>("Club Creation", "Club Creation Page 2") };
+		clubCreation._kitPreviews = Kits(clubCreation, "Kit Preview");
+		clubCreation._kitToggles = Kits(clubCreation, "Kit Toggle");
 		panels.Panel<OrientationSelectPanel>("Main", "Orientation Select");
 		panels.Panel<ClubOverviewPanel>("Main", "Club Overview");
 		panels.Popup<UpgradeTierPopUp>("Upgrade Tier Pop Up");
@@ -294,8 +305,11 @@ public static class Scenes
 		// its bring-in transition: the advance it starts once in must wait until its BringIn has set it up
 		CalendarDisplay calendar = panels.GetComponentInChildren<CalendarDisplay>(true);
 		Set(calendar, "_entries", Enumerable.Range(0, CalendarDays).Select(i => Child<CalendarEntry>(calendar, "Day")).ToArray());
-		Transition fadeIn = new Transition { m_type = Transition.TransitionType.Fade, m_endValue = 1, m_time = 0.25f };
-		calendar.GetComponent<TransitionManager>().m_transitions[(int)TransitionPlacement.BringIn] = new TransitionManager.TransitionCollection { transitions = { fadeIn } };
+		FadeIn(calendar);
+		// the kit editor's kit styles
+		KitEditor kitEditor = panels.GetComponentInChildren<KitEditor>(true);
+		kitEditor._kitPreviews = Kits(kitEditor, "Kit Preview");
+		kitEditor._kitToggles = Kits(kitEditor, "Kit Toggle");
 		// the avatar editor's option pages, which its tabs bring in, in a group of their own; its skin and hair colours
 		CreateAvatar_Panel avatarEditor = panels.GetComponentInChildren<CreateAvatar_Panel>(true);
 		avatarEditor._optionsPanels = AvatarPages.Select(type => (AvatarOptions_Panel)panels.Panel(type, "Avatar Options", type.Name)).ToArray();
@@ -304,6 +318,19 @@ public static class Scenes
 	}
 
 	static readonly Type[] AvatarPages = { typeof(GenderOptions_Panel), typeof(FaceOptions_Panel), typeof(HairOptions_Panel), typeof(FacialHairOptions_Panel), typeof(AccessoriesOptions_Panel), typeof(ClothesOptions_Panel) };
+
+	// A panel's bring-in transition
+	static void FadeIn(BasePanel panel)
+	{
+		Transition fadeIn = new Transition { m_type = Transition.TransitionType.Fade, m_endValue = 1, m_time = 0.25f };
+		panel.GetComponent<TransitionManager>().m_transitions[(int)TransitionPlacement.BringIn] = new TransitionManager.TransitionCollection { transitions = { fadeIn } };
+	}
+
+	// A kit editor's kits, one of each style
+	static KitColorer[] Kits(Component editor, string name)
+	{
+		return Enumerable.Range(1, KitStyles).Select(i => Child<KitColorer>(editor, name + " " + i)).ToArray();
+	}
 
 	// A panel under the canvas, last of the group `groupID` (made when new). The scene holds it inactive, as
 	// BasePanel expects (its Awake may not have run when it is first brought in), but for the group's first screen.
