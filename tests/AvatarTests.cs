@@ -1,43 +1,43 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class AvatarTests
+public class AvatarTests : IDisposable
 {
-	CreateAvatar_Panel _editor;
-	HairOptions_Panel _hairPage;
+	readonly TestGame _game = new TestGame("AvatarTests");
 
-	// The hub's share of the scene: the avatar editor as a pop-up, its hair page in a group of its own,
-	// the skin and hair colour toggles as the editor's prefab holds them.
-	void BuildScene()
+	public void Dispose()
 	{
-		Engine.Reset();
-		Engine.RegisterScene("Avatar Editor", () =>
-		{
-			new GameObject("AvatarManager").AddComponent<AvatarManager>();
-			new GameObject("UIManager").AddComponent<UIManager>();
-			PanelManager panelManager = new GameObject("PanelManager").AddComponent<PanelManager>();
-			_editor = new GameObject("Avatar Editor").AddComponent<CreateAvatar_Panel>();
-			_editor.transform.SetParent(panelManager.transform);
-			_hairPage = new GameObject("Hair").AddComponent<HairOptions_Panel>();
-			_hairPage.transform.SetParent(_editor.transform);
-			_editor._optionsPanels = new AvatarOptions_Panel[] { _hairPage };
-			_editor._skinColorToggles = Enumerable.Range(0, AvatarManager.SkinColorCount).Select(i => new GameObject("Skin").AddComponent<Toggle>()).ToArray();
-			_editor._hairColorToggles = Enumerable.Range(0, AvatarManager.HairColorCount).Select(i => new GameObject("Hair Colour").AddComponent<Toggle>()).ToArray();
-			panelManager.m_panelGroups = new PanelGroup[]
-			{
-				new PanelGroup { m_groupID = "POPUP", m_panels = new BasePanel[] { _editor } },
-				new PanelGroup { m_groupID = "AvatarOptions", m_panels = new BasePanel[] { _hairPage } }
-			};
-		});
-		Engine.LoadScene("Avatar Editor");
-		Engine.RunFrames(1);
+		_game.Dispose();
 	}
 
-	HairPreview[] HairStyles()
+	// In the hub, the avatar editor as the player opens it: the club overview's staff editor, then the staff member
+	// pressed (-1: the user himself)
+	static CreateAvatar_Panel OpenEditor(int staffMember)
 	{
-		return _hairPage.GetComponentsInChildren<HairPreview>(true).Where(p => p != _hairPage._hairPrefab).ToArray();
+		ClubOverviewPanel overview = PanelManager.Instance.GetComponentsInChildren<ClubOverviewPanel>(true).First(p => p.name == "Board - Club Overview");
+		overview.BringIn();
+		overview.OnEditStaff();
+		PanelManager.Instance.staffEditorPanel.OnClickStaffMember(staffMember);
+		CreateAvatar_Panel editor = PanelManager.Instance.avatarEditorPopUp;
+		Assert.True(editor.IsActive());
+		return editor;
+	}
+
+	// The editor's hair tab pressed
+	static HairOptions_Panel HairPage(CreateAvatar_Panel editor)
+	{
+		HairOptions_Panel hairPage = editor._optionsPanels.OfType<HairOptions_Panel>().Single();
+		hairPage._panelTab.isOn = true;
+		hairPage.TogglePressed();
+		return hairPage;
+	}
+
+	static HairPreview[] HairStyles(HairOptions_Panel hairPage)
+	{
+		return hairPage.GetComponentsInChildren<HairPreview>(true).Where(p => p != hairPage._hairPrefab).ToArray();
 	}
 
 	static void Pick(HairPreview preview)
@@ -47,41 +47,45 @@ public class AvatarTests
 	}
 
 	[Fact]
-	public void AnAvatarEditedForAPlayerIsKeptWithHimThroughASave()
+	public void AnAvatarEditedForAStaffMemberIsKeptWithHimThroughASave()
 	{
-		BuildScene();
-		Player player = new Player { PlayerName = "Sam Kerr", Nationality = "English", _avatarID = Avatar.GetRandomSeed(0, 0) };
-
-		PanelManager.Instance.ShowAvatarEditorPopUp(player);
-		HairPreview[] hairStyles = HairStyles();
+		Club club = TestGame.StartCareer(c => true);
+		int coachID = club.GetStaffMember(StaffType.Coach).StaffID;
+		CreateAvatar_Panel editor = OpenEditor((int)StaffType.Coach);
+		HairPreview[] hairStyles = HairStyles(HairPage(editor));
+		Assert.Equal(AvatarManager.Instance.GetHairCount(editor._avatarPreview._genderID), hairStyles.Length);
 		Pick(hairStyles[5]);
-		_editor.SetSkinColor(3);
-		_editor.OnEndEdit();
+		editor.SetSkinColor(3);
+		editor.OnEndEdit();
+		Assert.False(editor.IsActive());
 
-		Player loaded = new Player();
-		loaded.Deserialize(player.Serialize(), 0, DataManager.SAVE_VERSION);
-		Assert.Equal(AvatarManager.Instance.GetHairCount(0), hairStyles.Length);
-		Assert.Equal(5, (loaded._avatarID >> 10) & 0x3F);
-		Assert.Equal(3, (loaded._avatarID >> 6) & 0xF);
-		Assert.False(_editor.IsActive());
+		// saved, and the game launched again
+		DataManager.Instance.SaveGame();
+		Engine.Reset();
+		Engine.LoadScene("Startup");
+		Assert.True(Engine.RunUntil(() => TestGame.Showing<HomeScreen_Panel>("Game Hub", "MainNav"), TestGame.MaxFrames));
+		Staff coach = DataManager.Instance.Staff.Find(s => s.StaffID == coachID);
+		Assert.Equal(5, (coach._avatarID >> 10) & 0x3F);
+		Assert.Equal(3, (coach._avatarID >> 6) & 0xF);
 
-		PanelManager.Instance.ShowAvatarEditorPopUp(loaded);
-		Assert.Equal(5, _editor._avatarPreview._hairStyleID);
-		Assert.True(hairStyles[5].GetComponentInChildren<Toggle>(true).isOn);
+		editor = OpenEditor((int)StaffType.Coach);
+		Assert.Equal(5, editor._avatarPreview._hairStyleID);
+		Assert.True(HairStyles(HairPage(editor))[5].GetComponentInChildren<Toggle>(true).isOn);
 	}
 
 	[Fact]
 	public void AWomansPagesOfferHerHairStylesAndHerOlderFaces()
 	{
-		BuildScene();
-		Player player = new Player { PlayerName = "Sam Kerr", Nationality = "English", _avatarID = Avatar.GetRandomSeed(1, 0) };
+		TestGame.StartCareer(c => true);
+		CreateAvatar_Panel editor = OpenEditor(-1);
 
-		PanelManager.Instance.ShowAvatarEditorPopUp(player);
-		_editor.SetFace(AvatarManager.FemaleFaceCount + 2);
+		editor.SetGender(1);
+		HairOptions_Panel hairPage = HairPage(editor);
+		editor.SetFace(AvatarManager.FemaleFaceCount + 2);
 
-		Assert.Equal(AvatarManager.FemaleHairCount, HairStyles().Length);
-		Assert.Equal(1, _editor._avatarPreview._ageID);
-		Assert.Equal(2, _editor._avatarPreview._faceID);
+		Assert.Equal(AvatarManager.FemaleHairCount, HairStyles(hairPage).Length);
+		Assert.Equal(1, editor._avatarPreview._ageID);
+		Assert.Equal(2, editor._avatarPreview._faceID);
 	}
 
 	[Fact]

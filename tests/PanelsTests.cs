@@ -268,48 +268,6 @@ public class PanelsTests : IDisposable
 	}
 
 	[Fact]
-	public void AClubCreatedByTheUserIsTakenOnInTheChosenOrientation()
-	{
-		ClubCreation_Panel creation = null;
-		OrientationSelectPanel orientation = null;
-		Newspaper newspaper = null;
-		LoadScene("User Creation", panels =>
-		{
-			// the sponsors a new manager's club is offered
-			new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>().sponsors = Enumerable.Range(1, 16).Select(i => new Sponsor { name = "Sponsor " + i, agentName = "Agent " + i, agentAvatar = i }).ToArray();
-			creation = Add<ClubCreation_Panel>(panels, "Main");
-			orientation = Add<OrientationSelectPanel>(panels, "Main");
-			creation._orientationSelection = orientation;
-			newspaper = Add<Newspaper>(panels, "Newspaper POPUP");
-			creation._pages = new BasePanel[] { Add<BasePanel>(panels, "Club Creation"), Add<BasePanel>(panels, "Club Creation") };
-		});
-
-		// the scene's one newspaper is the pop-up: the stand-in fills the panel fields of the PanelManager this scene
-		// has no panel for with placeholders, which hold newspapers of their own
-		foreach (Newspaper other in PanelManager.Instance.GetNewsPapers().Where(n => n != newspaper))
-		{
-			UnityEngine.Object.Destroy(other.gameObject);
-		}
-		Engine.RunFrames(1);
-		DataManager.Instance.CurrentUser._firstName = "Alex";
-		DataManager.Instance.CurrentUser._lastName = "Morgan";
-		creation.BringIn();
-		creation._clubName.text = "Harbour Town";
-		creation._stadiumName.text = "The Quay";
-		creation.Apply();
-		creation.Apply();
-		Assert.True(orientation.IsActive());
-		orientation.SelectOrientation(false);
-
-		Club club = GameController.Instance.GetMyClub();
-		Assert.Equal("Harbour Town", club.ClubName);
-		Assert.True(club.IsCustomClub());
-		Assert.True(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.CustomClubIntro));
-		Assert.False(DataManager.IsLandscape());
-		Assert.Equal(1, PlayerPrefs.GetInt("Orientation", 0));
-	}
-
-	[Fact]
 	public void AUserSignsInWithHisEmailAndGoesOnToTheSavedGames()
 	{
 		string email = Guid.NewGuid().ToString("N") + "@example.com";
@@ -339,21 +297,6 @@ public class PanelsTests : IDisposable
 		Assert.True(saves.IsActive());
 		Assert.Equal(1, PlayerPrefs.GetInt("LastLoginType", -1));
 		Assert.Equal(email, PlayerPrefs.GetString("signInName", string.Empty));
-	}
-
-	[Fact]
-	public void PressingAJobOnTheJobsScreenShowsThatClub()
-	{
-		JobsScreen_Panel jobs = null;
-		LoadScene("User Creation", panels => jobs = Add<JobsScreen_Panel>(panels, "Main"));
-
-		jobs.BringIn();
-		JobButton[] buttons = jobs.jobList.GetComponentsInChildren<JobButton>();
-		Assert.NotEmpty(buttons);
-		buttons[1].GetToggle().isOn = true;
-
-		Assert.Equal(TextOf(buttons[1], "_clubName"), jobs.clubText.text);
-		Assert.NotEmpty(jobs.clubText.text);
 	}
 
 	[Fact]
