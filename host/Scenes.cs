@@ -177,7 +177,6 @@ public static class Scenes
 		playerInfo.trainingPopUp = panels.Popup<SpecialistTrainingPopUp>("Specialist Training Pop Up");
 		Set(playerInfo, "_retrainingPopup", panels.Popup<PlayerRetraining_Popup>("Retraining Pop Up"));
 		panels.Popup<PhysioPopUp>("Physio Pop Up");
-		panels.Popup<PurchasePopup>("Purchase Pop Up")._sprites = Sprites(13);
 		Finish(panels, "MainNav");
 		Link(panels.gameObject);
 	}
