@@ -18,6 +18,9 @@ public static class Scenes
 	// The competitions a page of the season awards shows at most
 	const int AwardRows = 4;
 
+	// The kit styles the kit editors offer (Club.KitStyle 1 to 8)
+	const int KitStyles = 8;
+
 	public static void Register()
 	{
 		Engine.RegisterScene("Startup", Startup);
@@ -43,6 +46,7 @@ public static class Scenes
 		SponsorshipManager sponsorship = new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>();
 		sponsorship.sponsors = Enumerable.Range(1, SponsorCount).Select(i => new Sponsor { name = "Sponsor " + i, agentName = "Agent " + i, agentAvatar = i }).ToArray();
 		PanelManager panels = Canvas();
+		panels.Panel<LoginPanel>("Main", "Login");
 		panels.Panel<LoadSaveGamePanel>("Main", "Load Save Game");
 		panels.Panel<CreateAccountPanel>("Main", "Create Account");
 		panels.Popup<StartNewGameWarning>("New Game Warning Pop Up");
@@ -51,22 +55,40 @@ public static class Scenes
 		Link(data.gameObject, panels.gameObject);
 	}
 
-	// A new career: the welcome screen, which starts the introduction, then the choice of a job or a club
+	// A new career: the user's profile, then the introduction (its backdrop in a group of its own, under the interview
+	// it starts), then the choice of a job or a club, whose offer shows in the overview of that club
 	static void UserCreation()
 	{
-		GameObject root = new GameObject("User Creation");
-		root.AddComponent<UserCreation>();
 		PanelManager panels = Canvas();
-		panels.Panel<GameIntro>("Main", "Game Intro", true);
-		InterviewPanel interview = panels.Panel<InterviewPanel>("Main", "Interview");
+		panels.Panel<UserCreation>("Main", "User Creation", true);
+		panels.Panel<GameIntro>("Game Intro", "Game Intro");
+		InterviewPanel interview = Interview(panels);
 		interview.careerOptionsPanel = panels.Panel<CareerOptionsPanel>("Main", "Career Options");
-		panels.Panel<JobsScreen_Panel>("Main", "Jobs").topNav = panels.Panel<BasePanel>("TopNav", "Top Nav");
-		panels.Panel<ClubCreation_Panel>("Main", "Club Creation")._pages = new[] { panels.Panel<BasePanel>("Club Creation", "Club Creation Page 1"), panels.Panel<BasePanel>("Club Creation", "Club Creation Page 2") };
+		// the jobs screen fades in: the free choice of a club shows its league once BringIn has listed the leagues
+		JobsScreen_Panel jobs = panels.Panel<JobsScreen_Panel>("Main", "Jobs");
+		jobs.topNav = panels.Panel<BasePanel>("TopNav", "Top Nav");
+		// it lists clubs out of the user's reach too, which answer with the coaching badges he needs
+		jobs.fakeJobs = true;
+		FadeIn(jobs);
+		ClubCreation_Panel clubCreation = panels.Panel<ClubCreation_Panel>("Main", "Club Creation");
+		clubCreation._pages = new[] { panels.Panel<BasePanel>("Club Creation", "Club Creation Page 1"), panels.Panel<BasePanel>("Club Creation", "Club Creation Page 2") };
+		clubCreation._kitPreviews = Kits(clubCreation, "Kit Preview");
+		clubCreation._kitToggles = Kits(clubCreation, "Kit Toggle");
 		panels.Panel<OrientationSelectPanel>("Main", "Orientation Select");
+		panels.Panel<ClubOverviewPanel>("Main", "Club Overview");
 		panels.Popup<UpgradeTierPopUp>("Upgrade Tier Pop Up");
 		panels.Popup<UpgradeCoachingBadgePopUp>("Upgrade Badge Pop Up");
 		Finish(panels, "Main");
-		Link(root, panels.gameObject);
+		Link(panels.gameObject);
+	}
+
+	// The board's interview, with its two answers (decline, accept) as the buttons' labels
+	static InterviewPanel Interview(PanelManager panels)
+	{
+		InterviewPanel interview = panels.Panel<InterviewPanel>("Main", "Interview");
+		interview.actionBtnsText = new[] { Child<Text>(interview, "Decline"), Child<Text>(interview, "Accept") };
+		interview.actionBtns = interview.actionBtnsText.Select(text => text.gameObject).ToArray();
+		return interview;
 	}
 
 	// The hub's full-screen panels, in the order of its "MainNav" group, whose 37th and 39th the code takes by index
@@ -129,11 +151,59 @@ public static class Scenes
 		// the board's targets: the league finish and the four sub-targets
 		TargetsExpectationsPanel targets = Child<TargetsExpectationsPanel>(main[12], "Targets");
 		targets.targets = Children<TargetExpectation>(targets, "Target", 5);
-		panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance");
+		StaffTransferMarket_Panel staffMarket = (StaffTransferMarket_Panel)main[7];
+		staffMarket._targetDisplayList = Child<ManagedScrollList>(staffMarket, "Staff List");
+		Set(staffMarket._targetDisplayList, "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(staffMarket, "Staff Entry"));
+		// the card of one of the user's staff, and what it opens
+		panels.Panel<MyStaffDataCard>("MainNav", "My Staff Data Card").gameObject.AddComponent<StaffDataCard>();
+		panels.Popup<StaffAgreeCompensationPopUp>("Staff Compensation Pop Up");
+		panels.Popup<StaffRenewContractPopUp>("Staff Contract Pop Up");
+		panels.Popup<StaffTerminateContractPopUp>("Staff Terminate Pop Up");
+		panels.Popup<StaffTrainingPopUp>("Staff Training Pop Up");
+		Investors(panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance"));
+		MatchdayRevenuePanel revenue = panels.Panel<MatchdayRevenuePanel>("MainNav", "Matchday Revenue");
+		revenue.increaseFanbaseBtn = Child<PurchasePopup_Button>(revenue, "Increase Fanbase").gameObject;
+		revenue.increaseFanbaseBtn.GetComponent<PurchasePopup_Button>()._purchaseType = PurchasePopup_Button.PopupTypes.FanbaseIncrease;
+		panels.Popup<SetTicketPricePopUp>("Set Ticket Price Pop Up");
+		panels.Popup<PurchasePopup>("Purchase Pop Up")._sprites = Sprites(13);
 		panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
 		panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
+		// the squad's rows, which open the player's card; the card's reports, and the pop-ups its buttons bring in
+		Prefab<PlayerStatsEntry>(main[1], "Player Entry");
+		// the manager's and the sports scientist's player cards, with their advice icons
+		Prefab<PlayerAdvice_Display>(main[8], "Player Advice")._icons = Sprites(5);
+		PlayerInfo_Panel playerInfo = (PlayerInfo_Panel)main[27];
+		panels.Panel<PlayerStatsDisplay>("Player Info Reports", "Stats Report");
+		panels.Panel<PotentialReport>("Player Info Reports", "Potential Report");
+		panels.Panel<ScoutReport>("Player Info Reports", "Scout Report");
+		panels.Popup<StaffRenewContractPopUp>("Renew Contract Pop Up");
+		panels.Popup<StaffTerminateContractPopUp>("Terminate Contract Pop Up");
+		panels.Popup<TransferListPlayerPopUp>("Transfer List Pop Up");
+		panels.Popup<PotentialReportPopUp>("Potential Report Pop Up");
+		playerInfo.trainingPopUp = panels.Popup<SpecialistTrainingPopUp>("Specialist Training Pop Up");
+		Set(playerInfo, "_retrainingPopup", panels.Popup<PlayerRetraining_Popup>("Retraining Pop Up"));
+		panels.Popup<PhysioPopUp>("Physio Pop Up");
 		Finish(panels, "MainNav");
 		Link(panels.gameObject);
+	}
+
+	// The raise-finance pop-up: a button for each kind of investor, which its screen locks out of season or past the
+	// wage cap, and brings in the purchase pop-up for that investment
+	static void Investors(InvestmentPanel panel)
+	{
+		RaiseFinanceScreenUtil screen = panel.gameObject.AddComponent<RaiseFinanceScreenUtil>();
+		Button Investor(PurchasePopup_Button.PopupTypes type)
+		{
+			PurchasePopup_Button button = Child<PurchasePopup_Button>(panel, type.ToString());
+			button._purchaseType = type;
+			return button.GetComponent<Button>();
+		}
+		screen.localInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.LocalInvestment);
+		screen.supportersInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.SupportersInvestment);
+		screen.celebrityInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.CelebrityInvestment);
+		screen.globalInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.GlobalInvestment);
+		screen.millionaireInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.MultiMillionaireInvestment);
+		screen.billionaireInvestmentBtn = panel.BillionaireInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.BillionaireInvestment);
 	}
 
 	// Out of work: the unemployment hub, with the job offers
@@ -143,7 +213,7 @@ public static class Scenes
 		UnemploymentHub hub = panels.Panel<UnemploymentHub>("Main", "Unemployment Hub", true);
 		hub._advancementIcons = Sprites(3);
 		panels.Panel<MailBox_Panel>("Main", "Mail Box");
-		panels.Panel<InterviewPanel>("Main", "Interview");
+		Interview(panels);
 		hub._clubPreview = panels.Panel<BasePanel>("Club Preview", "Club Preview");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
@@ -209,20 +279,37 @@ public static class Scenes
 		Link(panels.gameObject);
 	}
 
-	// The club's ground and facilities
+	// The club's ground and facilities: its windows, whose progress bars hold a segment per seating tier (5) or
+	// level (6); the ground's models (a stadium and a seating per tier, a building site per construction type);
+	// the camera, with a view point per facility
 	static void Stadium()
 	{
 		PanelManager panels = Canvas();
 		panels.Panel<Stadium_Panel>("Main", "Stadium", true);
-		panels.Panel<SeatingWindow>("Stadium Windows", "Seating");
-		panels.Panel<FacilitiesWindow>("Stadium Windows", "Facilities");
-		panels.Panel<TrainingWindow>("Stadium Windows", "Training Ground");
-		panels.Panel<AcademyWindow>("Stadium Windows", "Academy");
-		panels.Panel<FitnessWindow>("Stadium Windows", "Fitness");
-		panels.Panel<MedicalWindow>("Stadium Windows", "Medical");
+		Segments(panels.Panel<SeatingWindow>("Stadium Windows", "Seating"), 5);
+		Segments(panels.Panel<FacilitiesWindow>("Stadium Windows", "Facilities"), 6);
+		Segments(panels.Panel<TrainingWindow>("Stadium Windows", "Training Ground"), 6);
+		Segments(panels.Panel<AcademyWindow>("Stadium Windows", "Academy"), 6);
+		Segments(panels.Panel<FitnessWindow>("Stadium Windows", "Fitness"), 6);
+		Segments(panels.Panel<MedicalWindow>("Stadium Windows", "Medical"), 6);
 		panels.Popup<FacilitiesUpgradePopUp>("Facilities Upgrade Pop Up");
+		panels.Popup<StadiumUpgrade_Popup>("Stadium Upgrade Pop Up");
 		Finish(panels, "Main");
-		Link(panels.gameObject);
+		StadiumController ground = new GameObject("Ground").AddComponent<StadiumController>();
+		Set(ground, "_stadiumModels", Children(ground, "Stadium", 6));
+		Set(ground, "_seatingModels", Children(ground, "Seating", 5));
+		Set(ground, "_constructionSites", Children(ground, "Construction", (int)ConstructionType.max));
+		CameraController camera = new GameObject("Main Camera").AddComponent<CameraController>();
+		camera._focusPoints = Children(camera, "Focus", (int)FocusTarget.Count).Select(point => point.transform).ToArray();
+		Link(panels.gameObject, ground.gameObject, camera.gameObject);
+	}
+
+	// A window's progress bar, with its segments
+	static void Segments(BasePanel window, int count)
+	{
+		SegmentedProgressBar bar = Child<SegmentedProgressBar>(window, "Progress Bar");
+		Set(bar, "_segments", Enumerable.Range(0, count).Select(i => Child<Image>(bar, "Segment")).ToArray());
+		Set(window, "_progressBar", bar);
 	}
 
 	// An object of the scene under `parent`
@@ -237,6 +324,12 @@ public static class Scenes
 	static T[] Children<T>(Component parent, string name, int count) where T : Component
 	{
 		return Enumerable.Range(1, count).Select(i => Child<T>(parent, name + " " + i)).ToArray();
+	}
+
+	// Objects of the scene under `parent`, `count` of them
+	static GameObject[] Children(Component parent, string name, int count)
+	{
+		return Enumerable.Range(1, count).Select(i => Child<Transform>(parent, name + " " + i).gameObject).ToArray();
 	}
 
 	// A prefab the scene's code instantiates: kept inactive, as an asset is
@@ -327,13 +420,30 @@ public static class Scenes
 		// the awards' rows: a page shows up to four competitions (England's first four leagues, or its four cups)
 		SeasonAwardsPanel awards = panels.GetComponentInChildren<SeasonAwardsPanel>(true);
 		awards.competitions = Children<SeasonAwardsEntry>(awards, "Award", AwardRows);
+		// the kit editor's kit styles
+		KitEditor kitEditor = panels.GetComponentInChildren<KitEditor>(true);
+		kitEditor._kitPreviews = Kits(kitEditor, "Kit Preview");
+		kitEditor._kitToggles = Kits(kitEditor, "Kit Toggle");
+		// the avatar editor's option pages, which its tabs bring in, in a group of their own; its skin and hair colours
+		CreateAvatar_Panel avatarEditor = panels.GetComponentInChildren<CreateAvatar_Panel>(true);
+		avatarEditor._optionsPanels = AvatarPages.Select(type => (AvatarOptions_Panel)panels.Panel(type, "Avatar Options", type.Name)).ToArray();
+		avatarEditor._skinColorToggles = Enumerable.Range(0, AvatarManager.SkinColorCount).Select(i => Child<Toggle>(avatarEditor, "Skin Colour")).ToArray();
+		avatarEditor._hairColorToggles = Enumerable.Range(0, AvatarManager.HairColorCount).Select(i => Child<Toggle>(avatarEditor, "Hair Colour")).ToArray();
 	}
 
-	// A panel's bring-in transition: what it does once in waits until BringIn has set it up
+	static readonly Type[] AvatarPages = { typeof(GenderOptions_Panel), typeof(FaceOptions_Panel), typeof(HairOptions_Panel), typeof(FacialHairOptions_Panel), typeof(AccessoriesOptions_Panel), typeof(ClothesOptions_Panel) };
+
+	// A panel's bring-in transition
 	static void FadeIn(BasePanel panel)
 	{
 		Transition fadeIn = new Transition { m_type = Transition.TransitionType.Fade, m_endValue = 1, m_time = 0.25f };
 		panel.GetComponent<TransitionManager>().m_transitions[(int)TransitionPlacement.BringIn] = new TransitionManager.TransitionCollection { transitions = { fadeIn } };
+	}
+
+	// A kit editor's kits, one of each style
+	static KitColorer[] Kits(Component editor, string name)
+	{
+		return Enumerable.Range(1, KitStyles).Select(i => Child<KitColorer>(editor, name + " " + i)).ToArray();
 	}
 
 	// A panel under the canvas, last of the group `groupID` (made when new). The scene holds it inactive, as

@@ -89,6 +89,7 @@ namespace UnityEngine
 				if (gameObject.transform.parent == null && !gameObject._persistent)
 					DestroyNow(gameObject);
 			}
+			Forget();
 			ActiveScene = name;
 			_building = true;
 			try
@@ -204,6 +205,7 @@ namespace UnityEngine
 				_toDestroy.RemoveAt(0);
 				DestroyNow(target);
 			}
+			Forget();
 		}
 
 		static void SendAll(MonoBehaviour[] behaviours, string message)
@@ -285,7 +287,7 @@ namespace UnityEngine
 			Send(behaviour, live ? "OnEnable" : "OnDisable");
 		}
 
-		internal static Component AddComponent(GameObject gameObject, Type type)
+		internal static Component AddComponent(GameObject gameObject, Type type, Component original = null)
 		{
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
 				return null;
@@ -299,6 +301,8 @@ namespace UnityEngine
 			Component component = (Component)Activator.CreateInstance(type, true);
 			component.gameObject = gameObject;
 			gameObject._components.Add(component);
+			if (original != null)
+				CopyReferences(original, component);
 			if (_building && _fillChain.Count == 0)
 				_unfilled.Add(component);
 			else
@@ -353,6 +357,32 @@ namespace UnityEngine
 						if (value != null)
 							field.SetValue(component, value);
 					}
+				}
+			}
+		}
+
+		// Instantiate: the clone keeps what the original's serialized fields point at outside the original's own object
+		// (other scene objects, assets) and its arrays of them, as Unity copies them; the original's own children are not
+		// cloned, so the fields pointing at them are filled afresh
+		static void CopyReferences(Component original, Component clone)
+		{
+			for (Type type = original.GetType(); type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component); type = type.BaseType)
+			{
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!(field.IsPublic || field.IsDefined(typeof(SerializeField))) || (field.Attributes & FieldAttributes.NotSerialized) != 0 || field.IsInitOnly)
+						continue;
+					if (field.GetValue(original) is Array array && typeof(Object).IsAssignableFrom(field.FieldType.GetElementType()))
+					{
+						field.SetValue(clone, array.Clone());
+						continue;
+					}
+					Object value = field.GetValue(original) as Object;
+					Transform target = value is Component component ? component.transform : (value as GameObject)?.transform;
+					while (target != null && target != original.transform)
+						target = target.parent;
+					if (value != null && target == null)
+						field.SetValue(clone, value);
 				}
 			}
 		}
@@ -457,8 +487,7 @@ namespace UnityEngine
 			}
 		}
 
-		// A copy is a new object with the same component types, filled as a new object is, with the original's serialized
-		// values and art (its references to objects stay the copy's own placeholders), and as active as the original.
+		// A copy is a new object with the same component types, filled as a new object is, and as active as the original.
 		internal static Object Instantiate(Object original)
 		{
 			if (original is Component component)
@@ -476,33 +505,10 @@ namespace UnityEngine
 			foreach (Component component in original._components.ToArray())
 			{
 				if (FindExact(clone, component.GetType()) == null)
-					CopyValues(component, AddComponent(clone, component.GetType()));
+					AddComponent(clone, component.GetType(), component);
 			}
 			clone.SetActive(original._activeSelf);
 			return clone;
-		}
-
-		static void CopyValues(Component original, Component copy)
-		{
-			for (Type type = original.GetType(); type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component); type = type.BaseType)
-			{
-				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && (field.Attributes & FieldAttributes.NotSerialized) == 0 && !field.IsInitOnly && Copied(field.FieldType))
-					{
-						object value = field.GetValue(original);
-						field.SetValue(copy, value is Array array ? array.Clone() : value);
-					}
-				}
-			}
-		}
-
-		// A value or an asset (art), not an object of the scene
-		static bool Copied(Type type)
-		{
-			if (type.IsArray)
-				return Copied(type.GetElementType());
-			return type.IsValueType || type == typeof(string) || typeof(Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject);
 		}
 
 		internal static void Destroy(Object target, bool now)
@@ -510,9 +516,20 @@ namespace UnityEngine
 			if (target == null)
 				return;
 			if (now)
+			{
 				DestroyNow(target);
+				Forget();
+			}
 			else if (!_toDestroy.Contains(target))
 				_toDestroy.Add(target);
+		}
+
+		// The engine lets go of destroyed objects once a batch of them is destroyed, not one by one (a list of
+		// thousands of rows is destroyed at once)
+		static void Forget()
+		{
+			_objects.RemoveAll(gameObject => gameObject._destroyed);
+			_behaviours.RemoveAll(behaviour => behaviour._destroyed);
 		}
 
 		static void DestroyNow(Object target)
@@ -529,7 +546,6 @@ namespace UnityEngine
 				gameObject.transform._destroyed = true;
 				if (gameObject.transform.parent != null)
 					gameObject.transform.parent._children.Remove(gameObject.transform);
-				_objects.Remove(gameObject);
 				return;
 			}
 			if (target is MonoBehaviour behaviour)
@@ -542,7 +558,6 @@ namespace UnityEngine
 				StopCoroutines(behaviour);
 				if (behaviour._awoken)
 					Send(behaviour, "OnDestroy");
-				_behaviours.Remove(behaviour);
 				_invocations.RemoveAll(call => call.Owner == behaviour);
 			}
 			if (target is Component component)
