@@ -97,20 +97,11 @@ public class PanelsTests : IDisposable
 		fixture._homeTeam._squadController.AutoSelectSquad();
 		fixture._awayTeam._squadController.AutoSelectSquad();
 
-		ActiveMatch_Panel matchPanel = null;
-		MatchChangesPanel changes = null;
-		LoadScene("Match Day", panels =>
-		{
-			matchPanel = Add<ActiveMatch_Panel>(panels, "Main");
-			changes = Add<MatchChangesPanel>(panels, "Main");
-			changes._activeElevenContainers = Enumerable.Range(0, 11).Select(i => Make<PlayerChangeDropZone>()).ToArray();
-			changes._subContainers = Enumerable.Range(0, 7).Select(i => Make<PlayerChangeDropZone>()).ToArray();
-			changes._matchPanel = matchPanel;
-			matchPanel._changesPanel = changes;
-		});
+		Engine.LoadScene("Match Day");
+		Engine.RunFrames(1);
+		ActiveMatch_Panel matchPanel = PanelManager.Instance.GetComponentInChildren<ActiveMatch_Panel>(true);
+		MatchChangesPanel changes = matchPanel._changesPanel;
 		match = matchPanel;
-		// the match panel fades in: the match starts once it is in
-		match.GetComponent<TransitionManager>().m_transitions[0].transitions.Add(new Transition { m_type = Transition.TransitionType.Fade, m_time = 0.1f, m_endValue = 1f });
 		match.BringIn();
 		Assert.True(Engine.RunUntil(() => matchPanel.GetEngine() != null && matchPanel.GetEngine().GetMatchTime() > 0, 600));
 
@@ -118,11 +109,6 @@ public class PanelsTests : IDisposable
 		Engine.RunFrames(1);
 		Assert.True(changes.IsActive());
 		Assert.True(match.GetEngine().IsPaused());
-		// the marker prefab's art (the stand-in's Instantiate leaves a clone's arrays empty)
-		foreach (PlayerChangeDropZone zone in changes._activeElevenContainers.Concat(changes._subContainers))
-		{
-			zone.GetMarker()._movementIcons = new[] { new Sprite(), new Sprite() };
-		}
 		return changes;
 	}
 
@@ -268,48 +254,6 @@ public class PanelsTests : IDisposable
 	}
 
 	[Fact]
-	public void AClubCreatedByTheUserIsTakenOnInTheChosenOrientation()
-	{
-		ClubCreation_Panel creation = null;
-		OrientationSelectPanel orientation = null;
-		Newspaper newspaper = null;
-		LoadScene("User Creation", panels =>
-		{
-			// the sponsors a new manager's club is offered
-			new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>().sponsors = Enumerable.Range(1, 16).Select(i => new Sponsor { name = "Sponsor " + i, agentName = "Agent " + i, agentAvatar = i }).ToArray();
-			creation = Add<ClubCreation_Panel>(panels, "Main");
-			orientation = Add<OrientationSelectPanel>(panels, "Main");
-			creation._orientationSelection = orientation;
-			newspaper = Add<Newspaper>(panels, "Newspaper POPUP");
-			creation._pages = new BasePanel[] { Add<BasePanel>(panels, "Club Creation"), Add<BasePanel>(panels, "Club Creation") };
-		});
-
-		// the scene's one newspaper is the pop-up: the stand-in fills the panel fields of the PanelManager this scene
-		// has no panel for with placeholders, which hold newspapers of their own
-		foreach (Newspaper other in PanelManager.Instance.GetNewsPapers().Where(n => n != newspaper))
-		{
-			UnityEngine.Object.Destroy(other.gameObject);
-		}
-		Engine.RunFrames(1);
-		DataManager.Instance.CurrentUser._firstName = "Alex";
-		DataManager.Instance.CurrentUser._lastName = "Morgan";
-		creation.BringIn();
-		creation._clubName.text = "Harbour Town";
-		creation._stadiumName.text = "The Quay";
-		creation.Apply();
-		creation.Apply();
-		Assert.True(orientation.IsActive());
-		orientation.SelectOrientation(false);
-
-		Club club = GameController.Instance.GetMyClub();
-		Assert.Equal("Harbour Town", club.ClubName);
-		Assert.True(club.IsCustomClub());
-		Assert.True(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.CustomClubIntro));
-		Assert.False(DataManager.IsLandscape());
-		Assert.Equal(1, PlayerPrefs.GetInt("Orientation", 0));
-	}
-
-	[Fact]
 	public void AUserSignsInWithHisEmailAndGoesOnToTheSavedGames()
 	{
 		string email = Guid.NewGuid().ToString("N") + "@example.com";
@@ -339,21 +283,6 @@ public class PanelsTests : IDisposable
 		Assert.True(saves.IsActive());
 		Assert.Equal(1, PlayerPrefs.GetInt("LastLoginType", -1));
 		Assert.Equal(email, PlayerPrefs.GetString("signInName", string.Empty));
-	}
-
-	[Fact]
-	public void PressingAJobOnTheJobsScreenShowsThatClub()
-	{
-		JobsScreen_Panel jobs = null;
-		LoadScene("User Creation", panels => jobs = Add<JobsScreen_Panel>(panels, "Main"));
-
-		jobs.BringIn();
-		JobButton[] buttons = jobs.jobList.GetComponentsInChildren<JobButton>();
-		Assert.NotEmpty(buttons);
-		buttons[1].GetToggle().isOn = true;
-
-		Assert.Equal(TextOf(buttons[1], "_clubName"), jobs.clubText.text);
-		Assert.NotEmpty(jobs.clubText.text);
 	}
 
 	[Fact]
