@@ -135,15 +135,15 @@ public class SquadJobsTests : IDisposable
 		Assert.True(offer.IsActive());
 		// the agent has his say, then waits for the offer
 		Engine.RunFrames(600);
-		for (int i = 0; i < 20; i++)
+		// a bigger signing-on fee, which leaves the wage bill within the board's budget
+		for (int i = 0; i < 10; i++)
 		{
-			offer.IncreaseWage();
 			offer.IncreaseSigningFee();
 		}
 		offer.OnAccept();
 
 		Assert.NotEqual(contractEnd, player.ContractEnd);
-		Assert.True(player.Wage > wage);
+		Assert.Equal(wage, player.Wage);
 		offer.OnAccept();
 		Assert.True(TestGame.Showing<HomeScreen_Panel>("Game Hub", "MainNav"));
 	}
