@@ -62,13 +62,18 @@ public sealed class TestGame : IDisposable
 		return club;
 	}
 
-	// The user closes each pop-up that comes up
+	// The user closes each pop-up that comes up (a ticker message through its own close, which its buttons end with, so
+	// that it takes the next message)
 	public static void ClosePopUps()
 	{
 		for (int i = 0; i < 100 && PanelManager.Instance.IsPopUpActive(); i++)
 		{
 			PanelGroup open = PanelManager.Instance.m_panelGroups.First(g => g.m_groupID.Contains("POPUP") && g.m_activePanelIndex >= 0);
-			open.m_panels[open.m_activePanelIndex].Dismiss();
+			BasePanel panel = open.m_panels[open.m_activePanelIndex];
+			if (panel is TickerTapePopUp ticker)
+				ticker.DismissThisPanel();
+			else
+				panel.Dismiss();
 			Engine.RunFrames(30);
 		}
 	}
