@@ -5,6 +5,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes
 {
@@ -141,6 +142,15 @@ public static class Scenes
 		Set(playerInfo, "_retrainingPopup", panels.Popup<PlayerRetraining_Popup>("Retraining Pop Up"));
 		panels.Popup<PhysioPopUp>("Physio Pop Up");
 		panels.Popup<PurchasePopup>("Purchase Pop Up")._sprites = Sprites(13);
+		// the upgrades' buttons, each bringing in the purchase pop-up for what it sells
+		UpgradesPanel upgrades = (UpgradesPanel)main[26];
+		foreach (PurchasePopup_Button.PopupTypes type in Enum.GetValues(typeof(PurchasePopup_Button.PopupTypes)))
+		{
+			PurchasePopup_Button button = Child<PurchasePopup_Button>(upgrades, type.ToString());
+			button._purchaseType = type;
+			if (type == PurchasePopup_Button.PopupTypes.SquadRehab)
+				upgrades.squadRehabButton = button.GetComponent<Button>();
+		}
 		Finish(panels, "MainNav");
 		Link(panels.gameObject);
 	}
