@@ -28,7 +28,7 @@ public class SquadJobsTests : IDisposable
 	// A pop-up of the scene
 	static T Popup<T>() where T : BasePanel
 	{
-		return PanelManager.Instance.m_panelGroups.SelectMany(g => g.m_panels).OfType<T>().First();
+		return (T)PanelManager.Instance.m_panelGroups.SelectMany(g => g.m_panels).First(p => p.GetType() == typeof(T));
 	}
 
 	// A widget a component keeps in a private field: its object is named after the field
@@ -211,6 +211,34 @@ public class SquadJobsTests : IDisposable
 		Assert.False(Popup<TransferListPlayerPopUp>().IsActive());
 	}
 
+	// What the coins on the user's balance buy
+	static int Price(StoreManager.PurchaseID purchase)
+	{
+		return StoreManager.GetBasePrice(purchase);
+	}
+
+	static void SpendAllCoins()
+	{
+		User.SpendCoins(User.GetCoinBalance());
+	}
+
+	// A ticker message the game raises (the user has closed what was showing) comes up over the hub, for the user to answer
+	static TickerTapePopUp Ticker(Action raise)
+	{
+		TestGame.ClosePopUps();
+		TickerTapeList.ClearAllMessages();
+		raise();
+		TickerTapePopUp ticker = Popup<TickerTapePopUp>();
+		Assert.True(Engine.RunUntil(() => ticker.IsActive(), 120));
+		return ticker;
+	}
+
+	// The coin deals come up when the coins run short
+	static bool OfferingCoins()
+	{
+		return Engine.RunUntil(() => Popup<PurchaseCoinsPopUp>().IsActive(), 60);
+	}
+
 	// The user presses Advance: the next day is played
 	static void AdvanceADay()
 	{
@@ -256,5 +284,197 @@ public class SquadJobsTests : IDisposable
 		Assert.Equal(I2.Loc.ScriptLocalization.E_LoanRecalled, Warning());
 		Assert.False(player.IsOnLoan());
 		Assert.Same(club, player.GetClub());
+	}
+
+	[Fact]
+	public void APlayerRetrainedForCoinsPlaysHisNewPositionNinetyDaysOn()
+	{
+		Club club = TestGame.StartCareer(c => true);
+		Player player = club._squadController.GetPlayers().First(p => p.Morale >= 40 && !p.IsInjured() && !p.GetWontRenewContract() && p.GetRemainingContractDays() >= p.GetDaysToContractDeadline()
+			&& p.Position != PlayingPosition.GK);
+		User.AddCoins(Price(StoreManager.PurchaseID.RetrainPlayerFirstPos), false);
+		int coins = User.GetCoinBalance();
+
+		OpenCard(player).GetPotentialPositions_Pressed();
+		PlayerRetraining_Popup retraining = Popup<PlayerRetraining_Popup>();
+		Assert.True(retraining.IsActive());
+		string newPosition = retraining._posOption1.text;
+		Assert.NotEqual(player.Position.ToString(), newPosition);
+		retraining.Option1_Pressed();
+
+		Assert.Equal(coins - Price(StoreManager.PurchaseID.RetrainPlayerFirstPos), User.GetCoinBalance());
+		Assert.False(retraining.IsActive());
+		// the days go by (GameController.DailyUpdate)
+		for (int day = 1; day < 90; day++)
+		{
+			User.UpdateRetraining();
+		}
+		Assert.NotEqual(newPosition, player.Position.ToString());
+		User.UpdateRetraining();
+		Assert.Equal(newPosition, player.Position.ToString());
+		Assert.True(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.PlayerTrainedNewPos));
+	}
+
+	[Fact]
+	public void RetrainingIsRefusedByAnUnhappyPlayerAndWaitsForTheCoins()
+	{
+		Club club = TestGame.StartCareer(c => true);
+		Player unhappy = club._squadController.GetPlayers().First(p => !p.IsInjured() && p.GetRemainingContractDays() >= p.GetDaysToContractDeadline() && p.Position != PlayingPosition.GK);
+		Player player = club._squadController.GetPlayers().First(p => p != unhappy && p.Morale >= 40 && !p.IsInjured() && !p.GetWontRenewContract()
+			&& p.GetRemainingContractDays() >= p.GetDaysToContractDeadline() && p.Position != PlayingPosition.GK);
+		unhappy.Morale = 39;
+		SpendAllCoins();
+
+		OpenCard(unhappy).GetPotentialPositions_Pressed();
+		Assert.Equal(I2.Loc.ScriptLocalization.NotInterestedInSpecialistTraining, Warning());
+		Assert.False(Popup<PlayerRetraining_Popup>().IsActive());
+		TestGame.ClosePopUps();
+
+		OpenCard(player).GetPotentialPositions_Pressed();
+		Popup<PlayerRetraining_Popup>().Option1_Pressed();
+		Assert.True(OfferingCoins());
+		Assert.Null(User.GetPlayerRetrainingTimer(player._pID));
+	}
+
+	[Fact]
+	public void ASeniorPlayersTrainingButtonOffersSpecialistTrainingAndTheSportsScientistsFitnessProgramIsBought()
+	{
+		Club club = TestGame.StartCareer(c => c.GetStaffMember(StaffType.SportsScientist) != null);
+		Player player = club._squadController.GetPlayers().First(p => p.GetAge() >= 23 && !p.IsInjured());
+		player.Fitness = 70f;
+		User.AddCoins(Price(StoreManager.PurchaseID.PlayerFitnessProgram), false);
+		int coins = User.GetCoinBalance();
+
+		OpenCard(player).OnSpecialistTrainingOrPotentialReport();
+		Assert.True(Popup<SpecialistTrainingPopUp>().IsActive());
+		Assert.Same(player, Popup<SpecialistTrainingPopUp>()._player);
+		Assert.False(Popup<PotentialReportPopUp>().IsActive());
+		TestGame.ClosePopUps();
+
+		// the sports scientist's request, as the club's weekly review raises it
+		Ticker(() => PanelManager.Instance.ShowTickerTapeMessage(club.GetStaffMember(StaffType.SportsScientist), TickerTapeEntry.TickerTapePanelType.SportsScientistPlayerFitnessboostrequest,
+			I2.Loc.ScriptLocalization.BtnNo, I2.Loc.ScriptLocalization.ButtonOkay, 0, player._pID))
+			.OnAccept(0);
+
+		Assert.Equal(100f, player.Fitness);
+		Assert.Equal(coins - Price(StoreManager.PurchaseID.PlayerFitnessProgram), User.GetCoinBalance());
+	}
+
+	[Fact]
+	public void APotentialReportBoughtOnAYoungPlayerShowsHisPotentialAndWaitsForTheCoins()
+	{
+		Club club = TestGame.StartCareer(c => c._squadController.GetPlayers().Count(p => p.GetAge() < 23 && !p.CanSeePotential()) >= 2);
+		Player[] young = club._squadController.GetPlayers().Where(p => p.GetAge() < 23 && !p.CanSeePotential()).ToArray();
+		SpendAllCoins();
+
+		OpenCard(young[0]).OnSpecialistTrainingOrPotentialReport();
+		PotentialReportPopUp report = Popup<PotentialReportPopUp>();
+		Assert.True(report.IsActive());
+		report.OnAccept();
+		Assert.True(OfferingCoins());
+		Assert.False(young[0].CanSeePotential());
+		TestGame.ClosePopUps();
+
+		User.AddCoins(Price(StoreManager.PurchaseID.PotentialReport), false);
+		OpenCard(young[1]).OnSpecialistTrainingOrPotentialReport();
+		report.OnAccept();
+
+		Assert.True(young[1].CanSeePotential());
+		Assert.Equal(0, User.GetCoinBalance());
+		Assert.True(Popup<PotentialReport>().IsActive());
+		Assert.False(report.IsActive());
+	}
+
+	[Fact]
+	public void RehabBoughtAtTheManagersRequestHalvesAnInjuredPlayersTimeOut()
+	{
+		Club club = TestGame.StartCareer(c => c.GetStaffMember(StaffType.Physiotherapist) != null);
+		Player player = club._squadController.GetPlayers().First();
+		// a torn cruciate ligament: months out
+		player.InjurePlayer(1);
+		int daysOut = player.GetEstimatedDaysLeftUntilRecovery();
+		int price = StoreManager.GetPlayerRehabPrice(player);
+		User.AddCoins(price, false);
+		int coins = User.GetCoinBalance();
+
+		// the manager's request, as the club raises it for an injured first-team player
+		Ticker(() => PanelManager.Instance.ShowTickerTapeMessage(club.GetStaffMember(StaffType.Manager), TickerTapeEntry.TickerTapePanelType.ManagerRequestPlayerRehab,
+			I2.Loc.ScriptLocalization.BtnNo, I2.Loc.ScriptLocalization.BtnYes, 0, player._pID, price))
+			.OnAccept(0);
+
+		Assert.Equal(coins - price, User.GetCoinBalance());
+		Assert.InRange(player.GetEstimatedDaysLeftUntilRecovery(), daysOut / 2 - 1, daysOut / 2 + 1);
+		Assert.True(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.PlayerReturnsRehab));
+	}
+
+	[Fact]
+	public void AMoraleCampBoughtFromTheUpgradesLiftsTheSquadAndWaitsForTheCoins()
+	{
+		Club club = TestGame.StartCareer(c => c.GetStaffMember(StaffType.Manager) != null);
+		UpgradesPanel upgrades = Hub<UpgradesPanel>();
+		PurchasePopup purchase = Popup<PurchasePopup>();
+		Player player = club._squadController.GetPlayers().First();
+		player.Morale = 40f;
+		SpendAllCoins();
+
+		upgrades.BringIn();
+		Engine.RunFrames(2);
+		// no one is injured: squad rehab isn't on offer
+		Assert.False(upgrades.squadRehabButton.interactable);
+		Button moraleCamp = upgrades.GetComponentsInChildren<PurchasePopup_Button>().Single(b => b._purchaseType == PurchasePopup_Button.PopupTypes.MoraleCamp).GetComponent<Button>();
+		moraleCamp.onClick.Invoke();
+		Assert.True(purchase.IsActive());
+		Assert.Equal(Price(StoreManager.PurchaseID.MoraleCamp).ToString(), purchase._costText.text);
+		purchase.PurchasePressed();
+		Assert.True(OfferingCoins());
+		Assert.Equal(40f, player.Morale);
+		TestGame.ClosePopUps();
+
+		User.AddCoins(Price(StoreManager.PurchaseID.MoraleCamp), false);
+		moraleCamp.onClick.Invoke();
+		purchase.PurchasePressed();
+
+		Assert.True(player.Morale > 40f);
+		Assert.Equal(0, User.GetCoinBalance());
+		Assert.True(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.SquadMoraleCamp));
+	}
+
+	[Fact]
+	public void APlayerFinedAtTheManagersRequestLosesAWeeksWageAndMorale()
+	{
+		Club club = TestGame.StartCareer(c => c.GetStaffMember(StaffType.Manager) != null);
+		Player player = club._squadController.GetPlayers().First(p => p.Morale > 50f);
+		float morale = player.Morale;
+		float managerMorale = club.GetStaffMember(StaffType.Manager).Morale;
+		int fines = club._financeController._lwWageFines;
+
+		// the manager's report of a player's behaviour, as the monthly review raises it
+		Ticker(() => PanelManager.Instance.ShowTickerTapeMessage(club.GetStaffMember(StaffType.Manager), TickerTapeEntry.TickerTapePanelType.PlayerBehaviour1,
+			I2.Loc.ScriptLocalization.Decline, I2.Loc.ScriptLocalization.AGREE, 0, player._pID, -30))
+			.OnAccept(0);
+
+		Assert.Equal(morale - 30f, player.Morale);
+		Assert.Equal(fines + player.Wage, club._financeController._lwWageFines);
+		Assert.Equal(managerMorale, club.GetStaffMember(StaffType.Manager).Morale);
+	}
+
+	[Fact]
+	public void AnUnhappyPlayerIsListedAtHisValueWhenTheUserAgreesAndLosesMoraleWhenHeDeclines()
+	{
+		Club club = TestGame.StartCareer(c => true);
+		Player[] unhappy = club._squadController.GetPlayers().Where(p => !p.IsTransferListed() && p.Morale > 30f).Take(2).ToArray();
+		float morale = unhappy[1].Morale;
+
+		Ticker(() => PanelManager.Instance.ShowTickerTapeMessage(unhappy[0], TickerTapeEntry.TickerTapePanelType.PlayerUnhappy, I2.Loc.ScriptLocalization.Decline, I2.Loc.ScriptLocalization.Accept))
+			.OnAccept(0);
+		Assert.True(unhappy[0].IsTransferListed());
+		Assert.Equal(unhappy[0].GetGenericPlayerValuation(), unhappy[0].GetListedValue());
+		TestGame.ClosePopUps();
+
+		Ticker(() => PanelManager.Instance.ShowTickerTapeMessage(unhappy[1], TickerTapeEntry.TickerTapePanelType.PlayerUnhappy, I2.Loc.ScriptLocalization.Decline, I2.Loc.ScriptLocalization.Accept))
+			.OnDecline();
+
+		Assert.False(unhappy[1].IsTransferListed());
+		Assert.Equal(morale - 10f, unhappy[1].Morale);
 	}
 }
