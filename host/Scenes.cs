@@ -186,6 +186,12 @@ public static class Scenes
 			if (type == PurchasePopup_Button.PopupTypes.SquadRehab)
 				upgrades.squadRehabButton = button.GetComponent<Button>();
 		}
+		// the training settings on the staff card: a toggle for each focus and each intensity
+		GameObject staffCard = panels.GetComponentInChildren<MyStaffDataCard>(true).gameObject;
+		StaffDataCardTrainingFocus focus = staffCard.AddComponent<StaffDataCardTrainingFocus>();
+		focus.toggles = Toggles(focus, (int)StaffDataCardTrainingFocus.TrainingFocus.Max, focus.OnToggleChanged);
+		StaffDataCardTrainingIntensity intensity = staffCard.AddComponent<StaffDataCardTrainingIntensity>();
+		intensity.toggles = Toggles(intensity, (int)StaffDataCardTrainingIntensity.TrainingIntensity.Max, intensity.OnToggleChanged);
 		Finish(panels, "MainNav");
 		Link(panels.gameObject);
 	}
@@ -404,6 +410,17 @@ public static class Scenes
 	{
 		Transition fadeIn = new Transition { m_type = Transition.TransitionType.Fade, m_endValue = 1, m_time = 0.25f };
 		panel.GetComponent<TransitionManager>().m_transitions[(int)TransitionPlacement.BringIn] = new TransitionManager.TransitionCollection { transitions = { fadeIn } };
+	}
+
+	// Toggles that call `changed` with their index, as the inspector wires them
+	static Toggle[] Toggles(Component owner, int count, Action<int> changed)
+	{
+		return Enumerable.Range(0, count).Select(i =>
+		{
+			Toggle toggle = Child<Toggle>(owner, "Toggle " + i);
+			toggle.onValueChanged.AddListener(on => changed(i));
+			return toggle;
+		}).ToArray();
 	}
 
 	// A kit editor's kits, one of each style
