@@ -211,6 +211,14 @@ public class SquadJobsTests : IDisposable
 		Assert.False(Popup<TransferListPlayerPopUp>().IsActive());
 	}
 
+	// A match played as the match scene plays it
+	static void PlayMatch(Fixture fixture)
+	{
+		MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
+		engine.QuickSimFixture(fixture);
+		UnityEngine.Object.Destroy(engine.gameObject);
+	}
+
 	// What the coins on the user's balance buy
 	static int Price(StoreManager.PurchaseID purchase)
 	{
@@ -239,9 +247,13 @@ public class SquadJobsTests : IDisposable
 		return Engine.RunUntil(() => Popup<PurchaseCoinsPopUp>().IsActive(), 60);
 	}
 
-	// The user presses Advance: the next day is played
+	// The user presses Advance: the next day is played (on the day of his club's match, once the match is played)
 	static void AdvanceADay()
 	{
+		if (GameController.Instance.IsMatchDay())
+		{
+			PlayMatch(GameController.Instance.GetTodaysFixture());
+		}
 		GameController.Instance.Advance();
 		Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 600));
 	}
@@ -476,5 +488,124 @@ public class SquadJobsTests : IDisposable
 
 		Assert.False(unhappy[1].IsTransferListed());
 		Assert.Equal(morale - 10f, unhappy[1].Morale);
+	}
+
+	[Fact]
+	public void TheCoachsCardSetsTheTrainingFocusAndIntensity()
+	{
+		TestGame.StartCareer(c => c.GetStaffMember(StaffType.Coach) != null);
+		User.TrainingFocus = (int)StaffDataCardTrainingFocus.TrainingFocus.Defending;
+		User.trainingIntensity = (int)StaffDataCardTrainingIntensity.TrainingIntensity.Balanced;
+		Staff_Panel staff = Hub<Staff_Panel>();
+
+		staff.BringIn();
+		staff.OnClickStaffMember((int)StaffType.Coach);
+		MyStaffDataCard card = Hub<MyStaffDataCard>();
+		Assert.True(card.IsActive());
+		StaffDataCardTrainingFocus focus = card.GetComponent<StaffDataCardTrainingFocus>();
+		StaffDataCardTrainingIntensity intensity = card.GetComponent<StaffDataCardTrainingIntensity>();
+		// the card shows the settings as they are
+		Assert.True(focus.toggles[(int)StaffDataCardTrainingFocus.TrainingFocus.Defending].isOn);
+		Assert.True(intensity.toggles[(int)StaffDataCardTrainingIntensity.TrainingIntensity.Balanced].isOn);
+
+		focus.toggles[(int)StaffDataCardTrainingFocus.TrainingFocus.Finishing].isOn = true;
+		intensity.toggles[(int)StaffDataCardTrainingIntensity.TrainingIntensity.Relaxed].isOn = true;
+
+		Assert.Equal((int)StaffDataCardTrainingFocus.TrainingFocus.Finishing, User.TrainingFocus);
+		Assert.Equal((int)StaffDataCardTrainingIntensity.TrainingIntensity.Relaxed, User.trainingIntensity);
+	}
+
+	// Nothing in the game makes a youth of the user's academy (Player.SetAsUserYouth is never called): a young free agent is
+	// made one here, as the academy would hold him
+	[Fact]
+	public void AnAcademyProspectPromotedFromHisCardSignsAOneYearProContract()
+	{
+		Club club = TestGame.StartCareer(c => true);
+		Player youth = DataManager.Instance.Players.First(p => p.GetClub() == null && p.GetAge() < 19);
+		youth.SetAsUserYouth();
+		YouthManager.Load();
+		AcademyManager_Panel academy = Hub<AcademyManager_Panel>();
+
+		academy.BringIn();
+		Assert.Equal(1, academy._scrollList.Count());
+		academy._scrollList.GetItem(0).GetComponent<ProspectListEntry>().Pressed();
+		PlayerInfo_Panel card = Hub<PlayerInfo_Panel>();
+		Assert.Same(youth, card._player);
+		Assert.False(Field<Button>(card, "renewContractButton").interactable);
+		card.OnClickRenewContract();
+
+		Assert.Same(club, youth.GetClub());
+		Assert.Contains(youth, club._squadController.GetPlayers());
+		Assert.Equal(DateManager.GetDate().Year + 1, youth.GetContractExpiryYear());
+		Assert.DoesNotContain(youth, YouthManager._youthPlayers);
+		Assert.True(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.ThanksForOfferOneYearProContract) || Popup<TickerTapePopUp>().IsActive());
+		Assert.True(TestGame.Showing<HomeScreen_Panel>("Game Hub", "MainNav"));
+	}
+
+	[Fact]
+	public void TheU23SidePlaysOnFridayTheOpponentItsManagerNamedOnMonday()
+	{
+		Club club = TestGame.StartCareer(c => true);
+		// the user has taken on a U23 manager (no club starts with one)
+		Staff u23Manager = DataManager.Instance.Staff.First(s => s.Position == StaffType.U23Manager && s.GetClub() == null);
+		club._staffController.Hire(u23Manager, (int)u23Manager.GetMinimumWage(), 0, 2);
+		// the U23 games run from September; 1 September 2019 is a Sunday
+		DateManager.SetDate(new DateTime(2019, 9, 1));
+
+		AdvanceADay();
+		Mail weekAhead = MailManager.GetMail(false).Single(m => m._mailType == Mail.MailType.U23GameThisWeek);
+		Assert.NotSame(club, weekAhead.GetClub());
+		Assert.Equal(club.Country, weekAhead.GetClub().Country);
+		while (DateManager.GetDate().DayOfWeek != DayOfWeek.Friday)
+		{
+			TestGame.ClosePopUps();
+			AdvanceADay();
+		}
+
+		Mail result = MailManager.GetMail(false).Single(m => m._mailType == Mail.MailType.U23Game);
+		Assert.Same(weekAhead.GetClub(), result.GetClub());
+		Assert.Contains(weekAhead.GetClub().ClubName, result._fixedString1);
+	}
+
+	[Fact]
+	public void OnTheFirstOfJulyTheContractsThatEndedAreLetGoAndTheYoungGrow()
+	{
+		Club club = TestGame.StartCareer(c => true);
+		Player leaving = club._squadController.GetPlayers().First(p => p._squadStatus != SquadStatus.FirstString);
+		leaving.SetContract(new DateTime(2017, 7, 1), new DateTime(2019, 6, 30));
+		Player young = club._squadController.GetPlayers().Where(p => p.Potential > p.Overall + 1).OrderBy(p => p.GetAge()).First();
+		float overall = young.Overall;
+		DateManager.SetDate(new DateTime(2019, 6, 30));
+		MailManager.HardReset();
+
+		AdvanceADay();
+
+		Assert.Null(leaving.GetClub());
+		Assert.DoesNotContain(leaving, club._squadController.GetPlayers());
+		Assert.Contains(leaving.PlayerName, MailManager.GetMail(false).Single(m => m._mailType == Mail.MailType.ContractExpired)._fixedString1);
+		Assert.True(young.Overall > overall);
+	}
+
+	[Fact]
+	public void APlayerBannedForHisYellowCardsMissesTheClubsNextTwoMatches()
+	{
+		Club club = TestGame.StartCareer(c => true);
+		Player player = club._squadController.GetPlayers().Where(p => p._squadStatus == SquadStatus.FirstString && p.Position != PlayingPosition.GK).First();
+		MailManager.HardReset();
+
+		// his tenth yellow card of the season, as the club's post-match review counts it
+		player.SuspendPlayer(2, false, 10);
+		Assert.True(MailManager.DoesMailForPlayerExist(Mail.MailType.PlayerSuspendedManyYellows, player));
+		Fixture[] matches = FixtureManager.GetAllFixturesForClub(club).Where(f => f._fixtureType == FixtureType.League).OrderBy(f => f._matchDate).Take(3).ToArray();
+		for (int i = 0; i < 2; i++)
+		{
+			DateManager.SetDate(matches[i]._matchDate);
+			PlayMatch(matches[i]);
+			Assert.True(player._lastMatchStats._startTime < 0);
+		}
+		Assert.False(player.IsSuspended());
+		DateManager.SetDate(matches[2]._matchDate);
+		PlayMatch(matches[2]);
+		Assert.Equal(0, player._lastMatchStats._startTime);
 	}
 }
