@@ -186,12 +186,14 @@ public static class Scenes
 			if (type == PurchasePopup_Button.PopupTypes.SquadRehab)
 				upgrades.squadRehabButton = button.GetComponent<Button>();
 		}
-		// the training settings on the staff card: a toggle for each focus and each intensity
+		// the staff card's training settings: a toggle for each focus and each intensity
 		GameObject staffCard = panels.GetComponentInChildren<MyStaffDataCard>(true).gameObject;
 		StaffDataCardTrainingFocus focus = staffCard.AddComponent<StaffDataCardTrainingFocus>();
 		focus.toggles = Toggles(focus, (int)StaffDataCardTrainingFocus.TrainingFocus.Max, focus.OnToggleChanged);
 		StaffDataCardTrainingIntensity intensity = staffCard.AddComponent<StaffDataCardTrainingIntensity>();
 		intensity.toggles = Toggles(intensity, (int)StaffDataCardTrainingIntensity.TrainingIntensity.Max, intensity.OnToggleChanged);
+		// and the list of the injured, whose buttons bring in the physio pop-up
+		staffCard.AddComponent<StaffDataCardInjuredPlayers>();
 		Finish(panels, "MainNav");
 		Link(panels.gameObject);
 	}
