@@ -258,6 +258,21 @@ public class SquadJobsTests : IDisposable
 		Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 600));
 	}
 
+	// The user opens a club's loan enquiry for the player and agrees its manager's offer on the phone
+	static Mail AgreeLoanEnquiry(Player player)
+	{
+		Mail enquiry = MailManager.GetMail(true).First(m => m._mailType == Mail.MailType.LoanEnquiryPlayer && m.GetPlayer() == player);
+		MailDisplay_Panel display = Hub<MailDisplay_Panel>();
+		display.SetMail(enquiry);
+		display.BringIn();
+		display.OnAccept();
+		PhoneCallPopUp call = Popup<PhoneCallPopUp>();
+		Assert.True(Engine.RunUntil(() => call.IsActive(), 60));
+		call.OnAnswer();
+		call.OnAgree();
+		return enquiry;
+	}
+
 	[Fact]
 	public void APlayerOfferedOutOnLoanJoinsTheClubWhoseCallIsAgreedAndIsRecalledFromHisCard()
 	{
@@ -272,21 +287,14 @@ public class SquadJobsTests : IDisposable
 		Assert.Equal(I2.Loc.ScriptLocalization.E_LoanAccepted, Warning());
 		TestGame.ClosePopUps();
 		AdvanceADay();
-		Mail enquiry = MailManager.GetMail(true).First(m => m._mailType == Mail.MailType.LoanEnquiryPlayer && m.GetPlayer() == player);
-		MailDisplay_Panel display = Hub<MailDisplay_Panel>();
-		display.SetMail(enquiry);
-		display.BringIn();
-		display.OnAccept();
-		PhoneCallPopUp call = Popup<PhoneCallPopUp>();
-		Assert.True(Engine.RunUntil(() => call.IsActive(), 60));
-		call.OnAnswer();
-		call.OnAgree();
+		Mail enquiry = AgreeLoanEnquiry(player);
 
 		Assert.True(player.IsOnLoan());
 		Assert.Same(enquiry.GetClub(), player.GetClub());
 		TestGame.ClosePopUps();
 
 		// the board's mail says so, and opens his card
+		MailDisplay_Panel display = Hub<MailDisplay_Panel>();
 		display.SetMail(MailManager.GetMail(true).Single(m => m._mailType == Mail.MailType.LoanPlayerAgreed));
 		display.BringIn();
 		display.OnSelectPlayerCard();
@@ -296,6 +304,29 @@ public class SquadJobsTests : IDisposable
 		Assert.Equal(I2.Loc.ScriptLocalization.E_LoanRecalled, Warning());
 		Assert.False(player.IsOnLoan());
 		Assert.Same(club, player.GetClub());
+	}
+
+	[Fact]
+	public void ALoanIsNotOfferedTwiceAndTheBoardKeepsARegularWhoseLoanCallIsAgreed()
+	{
+		Club club = TestGame.StartCareer(c => true);
+		DateManager.SetDate(new DateTime(2019, 7, 1));
+		AdvanceADay();
+		TestGame.ClosePopUps();
+		Player regular = club._squadController.GetPlayers().Where(p => p._squadStatus == SquadStatus.FirstString && !p.IsInjured()).OrderBy(p => p.Overall).First();
+
+		OpenCard(regular).OnClickLoanOutPlayer();
+		Assert.Equal(I2.Loc.ScriptLocalization.E_LoanAccepted, Warning());
+		TestGame.ClosePopUps();
+		OpenCard(regular).OnClickLoanOutPlayer();
+		Assert.Equal(I2.Loc.ScriptLocalization.E_LoanAcceptedRepeat, Warning());
+		TestGame.ClosePopUps();
+		AdvanceADay();
+		AgreeLoanEnquiry(regular);
+
+		Assert.False(regular.IsOnLoan());
+		Assert.Same(club, regular.GetClub());
+		Assert.True(MailManager.DoesMailForPlayerExist(Mail.MailType.LoanEnquiryPlayerBlocked, regular));
 	}
 
 	[Fact]
@@ -417,6 +448,38 @@ public class SquadJobsTests : IDisposable
 		Assert.Equal(coins - price, User.GetCoinBalance());
 		Assert.InRange(player.GetEstimatedDaysLeftUntilRecovery(), daysOut / 2 - 1, daysOut / 2 + 1);
 		Assert.True(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.PlayerReturnsRehab));
+	}
+
+	[Fact]
+	public void ThePhysiosListOfTheInjuredOpensARehabThatWaitsForTheCoins()
+	{
+		Club club = TestGame.StartCareer(c => c.GetStaffMember(StaffType.Physiotherapist) != null);
+		Player player = club._squadController.GetPlayers().First();
+		player.InjurePlayer(1);
+		int daysOut = player.GetEstimatedDaysLeftUntilRecovery();
+		SpendAllCoins();
+		Staff_Panel staff = Hub<Staff_Panel>();
+		PhysioPopUp physio = Popup<PhysioPopUp>();
+
+		staff.BringIn();
+		staff.OnClickStaffMember((int)StaffType.Physiotherapist);
+		StaffDataCardInjuredPlayers injured = Hub<MyStaffDataCard>().GetComponent<StaffDataCardInjuredPlayers>();
+		Assert.Equal(1, injured.playerList.Count());
+		injured.playerList.GetItem(0).GetComponent<InjuredPlayerBtn>().Pressed();
+		Assert.True(physio.IsActive());
+		Assert.Equal(StoreManager.GetPlayerRehabPrice(player).ToString(), physio.costText.text);
+		physio.PurchasePressed();
+		Assert.True(OfferingCoins());
+		Assert.Equal(daysOut, player.GetEstimatedDaysLeftUntilRecovery());
+		TestGame.ClosePopUps();
+
+		User.AddCoins(StoreManager.GetPlayerRehabPrice(player), false);
+		injured.playerList.GetItem(0).GetComponent<InjuredPlayerBtn>().Pressed();
+		physio.PurchasePressed();
+
+		Assert.InRange(player.GetEstimatedDaysLeftUntilRecovery(), daysOut / 2 - 1, daysOut / 2 + 1);
+		Assert.Equal(0, User.GetCoinBalance());
+		Assert.False(physio.IsActive());
 	}
 
 	[Fact]
