@@ -15,6 +15,9 @@ public static class Scenes
 	// The calendar shows today and four other days across its width (5.25 standard days wide, today 1.25)
 	const int CalendarDays = 6;
 
+	// The competitions a page of the season awards shows at most
+	const int AwardRows = 4;
+
 	// The kit styles the kit editors offer (Club.KitStyle 1 to 8)
 	const int KitStyles = 8;
 
@@ -145,6 +148,9 @@ public static class Scenes
 		Set(home, "squadListPanel", main[1]);
 		panels.squadListPanelEditor = (SquadList_Panel)main[36];
 		panels.staffEditorPanel = (Staff_Panel)main[37];
+		// the board's targets: the league finish and the four sub-targets
+		TargetsExpectationsPanel targets = Child<TargetsExpectationsPanel>(main[12], "Targets");
+		targets.targets = Children<TargetExpectation>(targets, "Target", 5);
 		StaffTransferMarket_Panel staffMarket = (StaffTransferMarket_Panel)main[7];
 		staffMarket._targetDisplayList = Child<ManagedScrollList>(staffMarket, "Staff List");
 		Set(staffMarket._targetDisplayList, "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(staffMarket, "Staff Entry"));
@@ -230,20 +236,45 @@ public static class Scenes
 		Link(panels.gameObject);
 	}
 
-	// The player's match: team selection, the day's fixtures, the press, the match and its end
+	// The player's match: team selection, the day's fixtures, the squads, the press, the match with its half time and
+	// changes (going back from them resumes it), and its end
 	static void MatchDay()
 	{
 		PanelManager panels = Canvas();
-		panels.Panel<TeamSelection_Panel>("Main", "Team Selection");
-		panels.Panel<TodaysFixturesPanel>("Main", "Todays Fixtures");
-		panels.Panel<SquadPreviewPanel>("Main", "Squad Preview");
+		TeamSelection_Panel selection = panels.Panel<TeamSelection_Panel>("Main", "Team Selection");
+		selection._activeElevenContainers = Children<PlayerDropZone>(selection, "Position", 11);
+		selection._subContainers = Children<PlayerDropZone>(selection, "Substitute", 7);
+		selection._oppActiveElevenContainers = Children<PlayerDropZone>(selection, "Opponent Position", 11);
+		selection._formationDropdown = Child<Dropdown>(selection, "Formation");
+		selection._formationDropdown.AddOptions(Enumerable.Range(0, (int)FormationID.Count).Select(i => Utils.GetFormationString((FormationID)i)).ToList());
+		Child<PlayerInfoView>(selection, "Player Info");
+		selection.teamSelectPopUp = panels.Popup<BasePanel>("Team Select Pop Up");
+		TodaysFixturesPanel fixtures = panels.Panel<TodaysFixturesPanel>("Main", "Todays Fixtures");
+		fixtures.todaysFixtures = Child<ManagedScrollList>(fixtures, "Fixtures");
+		Set(fixtures.todaysFixtures, "_itemPrefab", Prefab<FixtureEntry>(fixtures.todaysFixtures, "Fixture Entry"));
+		// the two team sheets show side by side
+		SquadPreviewPanel squads = panels.Panel<SquadPreviewPanel>("Main", "Squad Preview");
+		fixtures._homePreviewPanel = selection._homePreviewPanel = squads;
+		selection._awayPreviewPanel = Child<SquadPreviewPanel>(squads, "Away Squad");
 		panels.Panel<MatchDayPrePressConference>("Main", "Pre Match Press Conference");
-		panels.Panel<ActiveMatch_Panel>("Main", "Active Match");
+		ActiveMatch_Panel match = panels.Panel<ActiveMatch_Panel>("Main", "Active Match");
+		MatchDisplayPanel_Pitch pitch = Child<MatchDisplayPanel_Pitch>(match, "Pitch");
+		pitch._homeChevrons = Children<Image>(pitch, "Home Chevron", 3);
+		pitch._awayChevrons = Children<Image>(pitch, "Away Chevron", 3);
+		match._displayPanels = new MatchDisplayPanel[] { Child<MatchDisplayPanel_Stats>(match, "Stats"), Child<CommentaryManager>(match, "Commentary"), pitch, Child<MatchDisplayPanel_Player>(match, "Players") };
+		match._eventIcons = Sprites(6);
+		HalfTimePanel halfTime = panels.Panel<HalfTimePanel>("Main", "Half Time");
+		halfTime.matchStats = match._htStats = Child<MatchDisplayPanel_Stats>(halfTime, "Stats");
+		MatchChangesPanel changes = panels.Panel<MatchChangesPanel>("Main", "Match Changes");
+		changes._activeElevenContainers = Children<PlayerChangeDropZone>(changes, "Position", 11);
+		changes._subContainers = Children<PlayerChangeDropZone>(changes, "Substitute", 7);
+		changes._markerPrefab = Prefab<PlayerChangeMarker>(changes, "Player Marker");
+		changes._markerPrefab._movementIcons = Sprites(2);
 		panels.Panel<EndMatchPanel>("Main", "End Match");
 		panels.Panel<EndGameStats_Panel>("Main", "End Game Stats");
-		panels.Popup<HalfTimePanel>("Half Time Pop Up");
-		panels.Popup<MatchChangesPanel>("Match Changes Pop Up");
-		panels.Popup<PlayerInfoView>("Player Info Pop Up");
+		// their set-up is done once in: the team selection picks on it, the match starts on it
+		FadeIn(selection);
+		FadeIn(match);
 		Finish(panels, "Main");
 		Link(panels.gameObject);
 	}
@@ -253,7 +284,10 @@ public static class Scenes
 	{
 		PanelManager panels = Canvas();
 		PMResults_Panel results = panels.Panel<PMResults_Panel>("Main", "Results", true);
-		ManagedScrollList fixtures = Child<ManagedScrollList>(Child<FixtureList>(results, "Fixture List"), "Fixtures");
+		// the day's results
+		FixtureList list = Child<FixtureList>(results, "Fixture List");
+		list._todayOnly = true;
+		ManagedScrollList fixtures = Child<ManagedScrollList>(list, "Fixtures");
 		Set(fixtures, "_itemPrefab", Prefab<FixtureEntry>(fixtures, "Fixture Entry"));
 		Child<LeagueTable_Display>(Child<PMLeagueTable_Panel>(results, "League Table"), "Table");
 		Child<PMPressConference_Panel>(results, "Press Conference");
@@ -301,6 +335,12 @@ public static class Scenes
 		GameObject gameObject = new GameObject(name);
 		gameObject.transform.SetParent(parent.transform);
 		return gameObject.AddComponent<T>();
+	}
+
+	// `count` objects of the scene under `parent`, numbered
+	static T[] Children<T>(Component parent, string name, int count) where T : Component
+	{
+		return Enumerable.Range(1, count).Select(i => Child<T>(parent, name + " " + i)).ToArray();
 	}
 
 	// Objects of the scene under `parent`, `count` of them
@@ -394,6 +434,9 @@ public static class Scenes
 		CalendarDisplay calendar = panels.GetComponentInChildren<CalendarDisplay>(true);
 		Set(calendar, "_entries", Enumerable.Range(0, CalendarDays).Select(i => Child<CalendarEntry>(calendar, "Day")).ToArray());
 		FadeIn(calendar);
+		// the awards' rows: a page shows up to four competitions (England's first four leagues, or its four cups)
+		SeasonAwardsPanel awards = panels.GetComponentInChildren<SeasonAwardsPanel>(true);
+		awards.competitions = Children<SeasonAwardsEntry>(awards, "Award", AwardRows);
 		// the kit editor's kit styles
 		KitEditor kitEditor = panels.GetComponentInChildren<KitEditor>(true);
 		kitEditor._kitPreviews = Kits(kitEditor, "Kit Preview");
