@@ -177,7 +177,8 @@ public static class Scenes
 		panels.Popup<PurchasePopup>("Purchase Pop Up")._sprites = Sprites(13);
 		panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
 		panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
-		// the squad's rows, which open the player's card; the card's reports, and the pop-ups its buttons bring in
+		// the squad's rows, which open the player's card; the card's reports, and the pop-ups its buttons bring in (the
+		// contract pop-ups are the staff card's)
 		Prefab<PlayerStatsEntry>(main[1], "Player Entry");
 		// the manager's and the sports scientist's player cards, with their advice icons
 		Prefab<PlayerAdvice_Display>(main[8], "Player Advice")._icons = Sprites(5);
@@ -185,13 +186,29 @@ public static class Scenes
 		panels.Panel<PlayerStatsDisplay>("Player Info Reports", "Stats Report");
 		panels.Panel<PotentialReport>("Player Info Reports", "Potential Report");
 		panels.Panel<ScoutReport>("Player Info Reports", "Scout Report");
-		panels.Popup<StaffRenewContractPopUp>("Renew Contract Pop Up");
-		panels.Popup<StaffTerminateContractPopUp>("Terminate Contract Pop Up");
 		panels.Popup<TransferListPlayerPopUp>("Transfer List Pop Up");
 		panels.Popup<PotentialReportPopUp>("Potential Report Pop Up");
 		playerInfo.trainingPopUp = panels.Popup<SpecialistTrainingPopUp>("Specialist Training Pop Up");
 		Set(playerInfo, "_retrainingPopup", panels.Popup<PlayerRetraining_Popup>("Retraining Pop Up"));
 		panels.Popup<PhysioPopUp>("Physio Pop Up");
+		// the upgrades' buttons for the squad, each bringing in the purchase pop-up for what it sells
+		UpgradesPanel upgrades = (UpgradesPanel)main[26];
+		foreach (PurchasePopup_Button.PopupTypes type in new[] { PurchasePopup_Button.PopupTypes.FitnessCamp, PurchasePopup_Button.PopupTypes.MoraleCamp,
+			PurchasePopup_Button.PopupTypes.LuxuryRetreat, PurchasePopup_Button.PopupTypes.SquadRehab, PurchasePopup_Button.PopupTypes.ManagerAwayTrip })
+		{
+			PurchasePopup_Button button = Child<PurchasePopup_Button>(upgrades, type.ToString());
+			button._purchaseType = type;
+			if (type == PurchasePopup_Button.PopupTypes.SquadRehab)
+				upgrades.squadRehabButton = button.GetComponent<Button>();
+		}
+		// the staff card's training settings: a toggle for each focus and each intensity
+		GameObject staffCard = panels.GetComponentInChildren<MyStaffDataCard>(true).gameObject;
+		StaffDataCardTrainingFocus focus = staffCard.AddComponent<StaffDataCardTrainingFocus>();
+		focus.toggles = Toggles(focus, (int)StaffDataCardTrainingFocus.TrainingFocus.Max, focus.OnToggleChanged);
+		StaffDataCardTrainingIntensity intensity = staffCard.AddComponent<StaffDataCardTrainingIntensity>();
+		intensity.toggles = Toggles(intensity, (int)StaffDataCardTrainingIntensity.TrainingIntensity.Max, intensity.OnToggleChanged);
+		// and the list of the injured, whose buttons bring in the physio pop-up
+		staffCard.AddComponent<StaffDataCardInjuredPlayers>();
 		Finish(panels, "MainNav");
 		Link(panels.gameObject);
 	}
@@ -450,6 +467,17 @@ public static class Scenes
 	{
 		Transition fadeIn = new Transition { m_type = Transition.TransitionType.Fade, m_endValue = 1, m_time = 0.25f };
 		panel.GetComponent<TransitionManager>().m_transitions[(int)TransitionPlacement.BringIn] = new TransitionManager.TransitionCollection { transitions = { fadeIn } };
+	}
+
+	// Toggles that call `changed` with their index, as the inspector wires them
+	static Toggle[] Toggles(Component owner, int count, Action<int> changed)
+	{
+		return Enumerable.Range(0, count).Select(i =>
+		{
+			Toggle toggle = Child<Toggle>(owner, "Toggle " + i);
+			toggle.onValueChanged.AddListener(on => changed(i));
+			return toggle;
+		}).ToArray();
 	}
 
 	// A kit editor's kits, one of each style
