@@ -18,6 +18,15 @@ public static class Scenes
 	// The calendar shows today and four other days across its width (5.25 standard days wide, today 1.25)
 	const int CalendarDays = 6;
 
+	// The competitions a page of the season awards shows at most
+	const int AwardRows = 4;
+
+	// The kit styles the kit editors offer (Club.KitStyle 1 to 8)
+	const int KitStyles = 8;
+
+	// The friendlies on offer: a club of each fee band (the biggest clubs, the big ones, the rest)
+	const int FriendlyRows = 3;
+
 	public static void Register()
 	{
 		Engine.RegisterScene("Startup", Startup);
@@ -43,6 +52,7 @@ public static class Scenes
 		SponsorshipManager sponsorship = new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>();
 		sponsorship.sponsors = Enumerable.Range(1, SponsorCount).Select(i => new Sponsor { name = "Sponsor " + i, agentName = "Agent " + i, agentAvatar = i }).ToArray();
 		PanelManager panels = Canvas();
+		panels.Panel<LoginPanel>("Main", "Login");
 		panels.Panel<LoadSaveGamePanel>("Main", "Load Save Game");
 		panels.Panel<CreateAccountPanel>("Main", "Create Account");
 		panels.Popup<StartNewGameWarning>("New Game Warning Pop Up");
@@ -51,22 +61,40 @@ public static class Scenes
 		Link(data.gameObject, panels.gameObject);
 	}
 
-	// A new career: the welcome screen, which starts the introduction, then the choice of a job or a club
+	// A new career: the user's profile, then the introduction (its backdrop in a group of its own, under the interview
+	// it starts), then the choice of a job or a club, whose offer shows in the overview of that club
 	static void UserCreation()
 	{
-		GameObject root = new GameObject("User Creation");
-		root.AddComponent<UserCreation>();
 		PanelManager panels = Canvas();
-		panels.Panel<GameIntro>("Main", "Game Intro", true);
-		InterviewPanel interview = panels.Panel<InterviewPanel>("Main", "Interview");
+		panels.Panel<UserCreation>("Main", "User Creation", true);
+		panels.Panel<GameIntro>("Game Intro", "Game Intro");
+		InterviewPanel interview = Interview(panels);
 		interview.careerOptionsPanel = panels.Panel<CareerOptionsPanel>("Main", "Career Options");
-		panels.Panel<JobsScreen_Panel>("Main", "Jobs").topNav = panels.Panel<BasePanel>("TopNav", "Top Nav");
-		panels.Panel<ClubCreation_Panel>("Main", "Club Creation")._pages = new[] { panels.Panel<BasePanel>("Club Creation", "Club Creation Page 1"), panels.Panel<BasePanel>("Club Creation", "Club Creation Page 2") };
+		// the jobs screen fades in: the free choice of a club shows its league once BringIn has listed the leagues
+		JobsScreen_Panel jobs = panels.Panel<JobsScreen_Panel>("Main", "Jobs");
+		jobs.topNav = panels.Panel<BasePanel>("TopNav", "Top Nav");
+		// it lists clubs out of the user's reach too, which answer with the coaching badges he needs
+		jobs.fakeJobs = true;
+		FadeIn(jobs);
+		ClubCreation_Panel clubCreation = panels.Panel<ClubCreation_Panel>("Main", "Club Creation");
+		clubCreation._pages = new[] { panels.Panel<BasePanel>("Club Creation", "Club Creation Page 1"), panels.Panel<BasePanel>("Club Creation", "Club Creation Page 2") };
+		clubCreation._kitPreviews = Kits(clubCreation, "Kit Preview");
+		clubCreation._kitToggles = Kits(clubCreation, "Kit Toggle");
 		panels.Panel<OrientationSelectPanel>("Main", "Orientation Select");
+		panels.Panel<ClubOverviewPanel>("Main", "Club Overview");
 		panels.Popup<UpgradeTierPopUp>("Upgrade Tier Pop Up");
 		panels.Popup<UpgradeCoachingBadgePopUp>("Upgrade Badge Pop Up");
 		Finish(panels, "Main");
-		Link(root, panels.gameObject);
+		Link(panels.gameObject);
+	}
+
+	// The board's interview, with its two answers (decline, accept) as the buttons' labels
+	static InterviewPanel Interview(PanelManager panels)
+	{
+		InterviewPanel interview = panels.Panel<InterviewPanel>("Main", "Interview");
+		interview.actionBtnsText = new[] { Child<Text>(interview, "Decline"), Child<Text>(interview, "Accept") };
+		interview.actionBtns = interview.actionBtnsText.Select(text => text.gameObject).ToArray();
+		return interview;
 	}
 
 	// The hub's full-screen panels, in the order of its "MainNav" group, whose 37th and 39th the code takes by index
@@ -110,7 +138,8 @@ public static class Scenes
 		(typeof(JobsScreen_Panel), "Jobs"),
 		(typeof(SquadList_Panel), "Team EDITOR"),
 		(typeof(Staff_Panel), "Staff EDITOR"),
-		(typeof(StaffSearchDataCard), "Staff Search Data Card")
+		(typeof(StaffSearchDataCard), "Staff Search Data Card"),
+		(typeof(FriendlyTeamSelect), "Friendly Team Select")
 	};
 
 	// The club's hub, from the home screen
@@ -134,19 +163,90 @@ public static class Scenes
 		Child<ShortlistFilterPanel>(main[4], "Filter");
 		((TransferMarket_Panel)main[6])._targetDisplayList = List<TransferMarket_ListItem>(main[6], "Targets");
 		ScoutPanel scouting = (ScoutPanel)main[29];
-		scouting._searchDisplays = Enumerable.Range(0, MaxScoutSearches).Select(i => Child<SearchDisplay>(scouting, "Search")).ToArray();
+		scouting._searchDisplays = Children<SearchDisplay>(scouting, "Search", MaxScoutSearches);
 		scouting._shortlistPanel = main[4];
 		scouting._searchPanel = main[30];
-		// the player card: the tab it opens on, and its pop-ups for the deals it starts
-		((PlayerInfo_Panel)main[27])._statsDisplay = panels.Panel<PlayerStatsDisplay>("Player Info", "Player Info Stats");
+		// the pop-ups the player card brings in for the deals it starts
 		panels.Popup<TransfersMakeOfferPopUp>("Transfer Offer Pop Up");
-		panels.Popup<StaffRenewContractPopUp>("Contract Offer Pop Up");
 		panels.Popup<LoanAgreement_Popup>("Loan Agreement Pop Up");
-		panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance");
+		FriendlyTeamSelect friendlies = (FriendlyTeamSelect)main[39];
+		friendlies.teams = Children<FriendlyTeam>(friendlies, "Team", FriendlyRows).ToList();
+		// the trophy cabinet's country toggles, one for each country of its list
+		TrophyCabinetPanel cabinet = (TrophyCabinetPanel)main[19];
+		cabinet.countryToggles = Children<Toggle>(cabinet, "Country", 14);
+		// the board's targets: the league finish and the four sub-targets
+		TargetsExpectationsPanel targets = Child<TargetsExpectationsPanel>(main[12], "Targets");
+		targets.targets = Children<TargetExpectation>(targets, "Target", 5);
+		StaffTransferMarket_Panel staffMarket = (StaffTransferMarket_Panel)main[7];
+		staffMarket._targetDisplayList = Child<ManagedScrollList>(staffMarket, "Staff List");
+		Set(staffMarket._targetDisplayList, "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(staffMarket, "Staff Entry"));
+		// the card of one of the user's staff, and what it opens
+		panels.Panel<MyStaffDataCard>("MainNav", "My Staff Data Card").gameObject.AddComponent<StaffDataCard>();
+		panels.Popup<StaffAgreeCompensationPopUp>("Staff Compensation Pop Up");
+		panels.Popup<StaffRenewContractPopUp>("Staff Contract Pop Up");
+		panels.Popup<StaffTerminateContractPopUp>("Staff Terminate Pop Up");
+		panels.Popup<StaffTrainingPopUp>("Staff Training Pop Up");
+		Investors(panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance"));
+		MatchdayRevenuePanel revenue = panels.Panel<MatchdayRevenuePanel>("MainNav", "Matchday Revenue");
+		revenue.increaseFanbaseBtn = Child<PurchasePopup_Button>(revenue, "Increase Fanbase").gameObject;
+		revenue.increaseFanbaseBtn.GetComponent<PurchasePopup_Button>()._purchaseType = PurchasePopup_Button.PopupTypes.FanbaseIncrease;
+		panels.Popup<SetTicketPricePopUp>("Set Ticket Price Pop Up");
+		panels.Popup<PurchasePopup>("Purchase Pop Up")._sprites = Sprites(13);
 		panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
 		panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
+		// the squad's rows, which open the player's card; the card's reports, and the pop-ups its buttons bring in (the
+		// contract pop-ups are the staff card's)
+		Prefab<PlayerStatsEntry>(main[1], "Player Entry");
+		// the manager's and the sports scientist's player cards, with their advice icons
+		Prefab<PlayerAdvice_Display>(main[8], "Player Advice")._icons = Sprites(5);
+		PlayerInfo_Panel playerInfo = (PlayerInfo_Panel)main[27];
+		panels.Panel<PlayerStatsDisplay>("Player Info Reports", "Stats Report");
+		panels.Panel<PotentialReport>("Player Info Reports", "Potential Report");
+		panels.Panel<ScoutReport>("Player Info Reports", "Scout Report");
+		panels.Popup<TransferListPlayerPopUp>("Transfer List Pop Up");
+		panels.Popup<PotentialReportPopUp>("Potential Report Pop Up");
+		playerInfo.trainingPopUp = panels.Popup<SpecialistTrainingPopUp>("Specialist Training Pop Up");
+		Set(playerInfo, "_retrainingPopup", panels.Popup<PlayerRetraining_Popup>("Retraining Pop Up"));
+		panels.Popup<PhysioPopUp>("Physio Pop Up");
+		// the upgrades' buttons for the squad, each bringing in the purchase pop-up for what it sells
+		UpgradesPanel upgrades = (UpgradesPanel)main[26];
+		foreach (PurchasePopup_Button.PopupTypes type in new[] { PurchasePopup_Button.PopupTypes.FitnessCamp, PurchasePopup_Button.PopupTypes.MoraleCamp,
+			PurchasePopup_Button.PopupTypes.LuxuryRetreat, PurchasePopup_Button.PopupTypes.SquadRehab, PurchasePopup_Button.PopupTypes.ManagerAwayTrip })
+		{
+			PurchasePopup_Button button = Child<PurchasePopup_Button>(upgrades, type.ToString());
+			button._purchaseType = type;
+			if (type == PurchasePopup_Button.PopupTypes.SquadRehab)
+				upgrades.squadRehabButton = button.GetComponent<Button>();
+		}
+		// the staff card's training settings: a toggle for each focus and each intensity
+		GameObject staffCard = panels.GetComponentInChildren<MyStaffDataCard>(true).gameObject;
+		StaffDataCardTrainingFocus focus = staffCard.AddComponent<StaffDataCardTrainingFocus>();
+		focus.toggles = Toggles(focus, (int)StaffDataCardTrainingFocus.TrainingFocus.Max, focus.OnToggleChanged);
+		StaffDataCardTrainingIntensity intensity = staffCard.AddComponent<StaffDataCardTrainingIntensity>();
+		intensity.toggles = Toggles(intensity, (int)StaffDataCardTrainingIntensity.TrainingIntensity.Max, intensity.OnToggleChanged);
+		// and the list of the injured, whose buttons bring in the physio pop-up
+		staffCard.AddComponent<StaffDataCardInjuredPlayers>();
 		Finish(panels, "MainNav");
 		Link(panels.gameObject);
+	}
+
+	// The raise-finance pop-up: a button for each kind of investor, which its screen locks out of season or past the
+	// wage cap, and brings in the purchase pop-up for that investment
+	static void Investors(InvestmentPanel panel)
+	{
+		RaiseFinanceScreenUtil screen = panel.gameObject.AddComponent<RaiseFinanceScreenUtil>();
+		Button Investor(PurchasePopup_Button.PopupTypes type)
+		{
+			PurchasePopup_Button button = Child<PurchasePopup_Button>(panel, type.ToString());
+			button._purchaseType = type;
+			return button.GetComponent<Button>();
+		}
+		screen.localInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.LocalInvestment);
+		screen.supportersInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.SupportersInvestment);
+		screen.celebrityInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.CelebrityInvestment);
+		screen.globalInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.GlobalInvestment);
+		screen.millionaireInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.MultiMillionaireInvestment);
+		screen.billionaireInvestmentBtn = panel.BillionaireInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.BillionaireInvestment);
 	}
 
 	// Out of work: the unemployment hub, with the job offers
@@ -156,26 +256,51 @@ public static class Scenes
 		UnemploymentHub hub = panels.Panel<UnemploymentHub>("Main", "Unemployment Hub", true);
 		hub._advancementIcons = Sprites(3);
 		panels.Panel<MailBox_Panel>("Main", "Mail Box");
-		panels.Panel<InterviewPanel>("Main", "Interview");
+		Interview(panels);
 		hub._clubPreview = panels.Panel<BasePanel>("Club Preview", "Club Preview");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
 	}
 
-	// The player's match: team selection, the day's fixtures, the press, the match and its end
+	// The player's match: team selection, the day's fixtures, the squads, the press, the match with its half time and
+	// changes (going back from them resumes it), and its end
 	static void MatchDay()
 	{
 		PanelManager panels = Canvas();
-		panels.Panel<TeamSelection_Panel>("Main", "Team Selection");
-		panels.Panel<TodaysFixturesPanel>("Main", "Todays Fixtures");
-		panels.Panel<SquadPreviewPanel>("Main", "Squad Preview");
+		TeamSelection_Panel selection = panels.Panel<TeamSelection_Panel>("Main", "Team Selection");
+		selection._activeElevenContainers = Children<PlayerDropZone>(selection, "Position", 11);
+		selection._subContainers = Children<PlayerDropZone>(selection, "Substitute", 7);
+		selection._oppActiveElevenContainers = Children<PlayerDropZone>(selection, "Opponent Position", 11);
+		selection._formationDropdown = Child<Dropdown>(selection, "Formation");
+		selection._formationDropdown.AddOptions(Enumerable.Range(0, (int)FormationID.Count).Select(i => Utils.GetFormationString((FormationID)i)).ToList());
+		Child<PlayerInfoView>(selection, "Player Info");
+		selection.teamSelectPopUp = panels.Popup<BasePanel>("Team Select Pop Up");
+		TodaysFixturesPanel fixtures = panels.Panel<TodaysFixturesPanel>("Main", "Todays Fixtures");
+		fixtures.todaysFixtures = Child<ManagedScrollList>(fixtures, "Fixtures");
+		Set(fixtures.todaysFixtures, "_itemPrefab", Prefab<FixtureEntry>(fixtures.todaysFixtures, "Fixture Entry"));
+		// the two team sheets show side by side
+		SquadPreviewPanel squads = panels.Panel<SquadPreviewPanel>("Main", "Squad Preview");
+		fixtures._homePreviewPanel = selection._homePreviewPanel = squads;
+		selection._awayPreviewPanel = Child<SquadPreviewPanel>(squads, "Away Squad");
 		panels.Panel<MatchDayPrePressConference>("Main", "Pre Match Press Conference");
-		panels.Panel<ActiveMatch_Panel>("Main", "Active Match");
+		ActiveMatch_Panel match = panels.Panel<ActiveMatch_Panel>("Main", "Active Match");
+		MatchDisplayPanel_Pitch pitch = Child<MatchDisplayPanel_Pitch>(match, "Pitch");
+		pitch._homeChevrons = Children<Image>(pitch, "Home Chevron", 3);
+		pitch._awayChevrons = Children<Image>(pitch, "Away Chevron", 3);
+		match._displayPanels = new MatchDisplayPanel[] { Child<MatchDisplayPanel_Stats>(match, "Stats"), Child<CommentaryManager>(match, "Commentary"), pitch, Child<MatchDisplayPanel_Player>(match, "Players") };
+		match._eventIcons = Sprites(6);
+		HalfTimePanel halfTime = panels.Panel<HalfTimePanel>("Main", "Half Time");
+		halfTime.matchStats = match._htStats = Child<MatchDisplayPanel_Stats>(halfTime, "Stats");
+		MatchChangesPanel changes = panels.Panel<MatchChangesPanel>("Main", "Match Changes");
+		changes._activeElevenContainers = Children<PlayerChangeDropZone>(changes, "Position", 11);
+		changes._subContainers = Children<PlayerChangeDropZone>(changes, "Substitute", 7);
+		changes._markerPrefab = Prefab<PlayerChangeMarker>(changes, "Player Marker");
+		changes._markerPrefab._movementIcons = Sprites(2);
 		panels.Panel<EndMatchPanel>("Main", "End Match");
 		panels.Panel<EndGameStats_Panel>("Main", "End Game Stats");
-		panels.Popup<HalfTimePanel>("Half Time Pop Up");
-		panels.Popup<MatchChangesPanel>("Match Changes Pop Up");
-		panels.Popup<PlayerInfoView>("Player Info Pop Up");
+		// their set-up is done once in: the team selection picks on it, the match starts on it
+		FadeIn(selection);
+		FadeIn(match);
 		Finish(panels, "Main");
 		Link(panels.gameObject);
 	}
@@ -185,7 +310,10 @@ public static class Scenes
 	{
 		PanelManager panels = Canvas();
 		PMResults_Panel results = panels.Panel<PMResults_Panel>("Main", "Results", true);
-		ManagedScrollList fixtures = Child<ManagedScrollList>(Child<FixtureList>(results, "Fixture List"), "Fixtures");
+		// the day's results
+		FixtureList list = Child<FixtureList>(results, "Fixture List");
+		list._todayOnly = true;
+		ManagedScrollList fixtures = Child<ManagedScrollList>(list, "Fixtures");
 		Set(fixtures, "_itemPrefab", Prefab<FixtureEntry>(fixtures, "Fixture Entry"));
 		Child<LeagueTable_Display>(Child<PMLeagueTable_Panel>(results, "League Table"), "Table");
 		Child<PMPressConference_Panel>(results, "Press Conference");
@@ -194,20 +322,37 @@ public static class Scenes
 		Link(panels.gameObject);
 	}
 
-	// The club's ground and facilities
+	// The club's ground and facilities: its windows, whose progress bars hold a segment per seating tier (5) or
+	// level (6); the ground's models (a stadium and a seating per tier, a building site per construction type);
+	// the camera, with a view point per facility
 	static void Stadium()
 	{
 		PanelManager panels = Canvas();
 		panels.Panel<Stadium_Panel>("Main", "Stadium", true);
-		panels.Panel<SeatingWindow>("Stadium Windows", "Seating");
-		panels.Panel<FacilitiesWindow>("Stadium Windows", "Facilities");
-		panels.Panel<TrainingWindow>("Stadium Windows", "Training Ground");
-		panels.Panel<AcademyWindow>("Stadium Windows", "Academy");
-		panels.Panel<FitnessWindow>("Stadium Windows", "Fitness");
-		panels.Panel<MedicalWindow>("Stadium Windows", "Medical");
+		Segments(panels.Panel<SeatingWindow>("Stadium Windows", "Seating"), 5);
+		Segments(panels.Panel<FacilitiesWindow>("Stadium Windows", "Facilities"), 6);
+		Segments(panels.Panel<TrainingWindow>("Stadium Windows", "Training Ground"), 6);
+		Segments(panels.Panel<AcademyWindow>("Stadium Windows", "Academy"), 6);
+		Segments(panels.Panel<FitnessWindow>("Stadium Windows", "Fitness"), 6);
+		Segments(panels.Panel<MedicalWindow>("Stadium Windows", "Medical"), 6);
 		panels.Popup<FacilitiesUpgradePopUp>("Facilities Upgrade Pop Up");
+		panels.Popup<StadiumUpgrade_Popup>("Stadium Upgrade Pop Up");
 		Finish(panels, "Main");
-		Link(panels.gameObject);
+		StadiumController ground = new GameObject("Ground").AddComponent<StadiumController>();
+		Set(ground, "_stadiumModels", Children(ground, "Stadium", 6));
+		Set(ground, "_seatingModels", Children(ground, "Seating", 5));
+		Set(ground, "_constructionSites", Children(ground, "Construction", (int)ConstructionType.max));
+		CameraController camera = new GameObject("Main Camera").AddComponent<CameraController>();
+		camera._focusPoints = Children(camera, "Focus", (int)FocusTarget.Count).Select(point => point.transform).ToArray();
+		Link(panels.gameObject, ground.gameObject, camera.gameObject);
+	}
+
+	// A window's progress bar, with its segments
+	static void Segments(BasePanel window, int count)
+	{
+		SegmentedProgressBar bar = Child<SegmentedProgressBar>(window, "Progress Bar");
+		Set(bar, "_segments", Enumerable.Range(0, count).Select(i => Child<Image>(bar, "Segment")).ToArray());
+		Set(window, "_progressBar", bar);
 	}
 
 	// An object of the scene under `parent`
@@ -216,6 +361,18 @@ public static class Scenes
 		GameObject gameObject = new GameObject(name);
 		gameObject.transform.SetParent(parent.transform);
 		return gameObject.AddComponent<T>();
+	}
+
+	// `count` objects of the scene under `parent`, numbered
+	static T[] Children<T>(Component parent, string name, int count) where T : Component
+	{
+		return Enumerable.Range(1, count).Select(i => Child<T>(parent, name + " " + i)).ToArray();
+	}
+
+	// Objects of the scene under `parent`, `count` of them
+	static GameObject[] Children(Component parent, string name, int count)
+	{
+		return Enumerable.Range(1, count).Select(i => Child<Transform>(parent, name + " " + i).gameObject).ToArray();
 	}
 
 	// A prefab the scene's code instantiates: kept inactive, as an asset is
@@ -310,8 +467,48 @@ public static class Scenes
 		// its bring-in transition: the advance it starts once in must wait until its BringIn has set it up
 		CalendarDisplay calendar = panels.GetComponentInChildren<CalendarDisplay>(true);
 		Set(calendar, "_entries", Enumerable.Range(0, CalendarDays).Select(i => Child<CalendarEntry>(calendar, "Day")).ToArray());
+		FadeIn(calendar);
+		// the awards' rows: a page shows up to four competitions (England's first four leagues, or its four cups)
+		SeasonAwardsPanel awards = panels.GetComponentInChildren<SeasonAwardsPanel>(true);
+		awards.competitions = Children<SeasonAwardsEntry>(awards, "Award", AwardRows);
+		// the kit editor's kit styles
+		KitEditor kitEditor = panels.GetComponentInChildren<KitEditor>(true);
+		kitEditor._kitPreviews = Kits(kitEditor, "Kit Preview");
+		kitEditor._kitToggles = Kits(kitEditor, "Kit Toggle");
+		// the hints' rating texts, one for each kind of hint
+		HintsAndTipsPanel hints = panels.GetComponentInChildren<HintsAndTipsPanel>(true);
+		hints.ratingText = Children<Text>(hints, "Rating", hints.ratingText.Length);
+		// the avatar editor's option pages, which its tabs bring in, in a group of their own; its skin and hair colours
+		CreateAvatar_Panel avatarEditor = panels.GetComponentInChildren<CreateAvatar_Panel>(true);
+		avatarEditor._optionsPanels = AvatarPages.Select(type => (AvatarOptions_Panel)panels.Panel(type, "Avatar Options", type.Name)).ToArray();
+		avatarEditor._skinColorToggles = Enumerable.Range(0, AvatarManager.SkinColorCount).Select(i => Child<Toggle>(avatarEditor, "Skin Colour")).ToArray();
+		avatarEditor._hairColorToggles = Enumerable.Range(0, AvatarManager.HairColorCount).Select(i => Child<Toggle>(avatarEditor, "Hair Colour")).ToArray();
+	}
+
+	static readonly Type[] AvatarPages = { typeof(GenderOptions_Panel), typeof(FaceOptions_Panel), typeof(HairOptions_Panel), typeof(FacialHairOptions_Panel), typeof(AccessoriesOptions_Panel), typeof(ClothesOptions_Panel) };
+
+	// A panel's bring-in transition
+	static void FadeIn(BasePanel panel)
+	{
 		Transition fadeIn = new Transition { m_type = Transition.TransitionType.Fade, m_endValue = 1, m_time = 0.25f };
-		calendar.GetComponent<TransitionManager>().m_transitions[(int)TransitionPlacement.BringIn] = new TransitionManager.TransitionCollection { transitions = { fadeIn } };
+		panel.GetComponent<TransitionManager>().m_transitions[(int)TransitionPlacement.BringIn] = new TransitionManager.TransitionCollection { transitions = { fadeIn } };
+	}
+
+	// Toggles that call `changed` with their index, as the inspector wires them
+	static Toggle[] Toggles(Component owner, int count, Action<int> changed)
+	{
+		return Enumerable.Range(0, count).Select(i =>
+		{
+			Toggle toggle = Child<Toggle>(owner, "Toggle " + i);
+			toggle.onValueChanged.AddListener(on => changed(i));
+			return toggle;
+		}).ToArray();
+	}
+
+	// A kit editor's kits, one of each style
+	static KitColorer[] Kits(Component editor, string name)
+	{
+		return Enumerable.Range(1, KitStyles).Select(i => Child<KitColorer>(editor, name + " " + i)).ToArray();
 	}
 
 	// A panel under the canvas, last of the group `groupID` (made when new). The scene holds it inactive, as
