@@ -278,4 +278,63 @@ public class TransfersJobsTests : IDisposable
 		Assert.NotNull(MailFor(Mail.MailType.LoanOfferClubAccept, target));
 		Assert.Equal(-1, TransferMarket.GetTransferHistory().Single(t => t.player == target).fee);
 	}
+
+	static readonly Mail.MailType[] ManagerRequests = { Mail.MailType.ManagerSigningReq1stString, Mail.MailType.ManagerSigningReq1stStringUpgrade, Mail.MailType.ManagerSigningReqReserve, Mail.MailType.ManagerSigningReqReserveUpgrade };
+
+	[Fact]
+	public void TheManagersSigningRequestShortlistsThePlayerAndDecliningItTakesHimOff()
+	{
+		StartCareer();
+		AdvanceTo(GameController.GetSummerTransferWindowStartDate());
+		Mail request = null;
+		while (request == null && DateManager.GetDate() < GameController.GetSummerTransferWindowEndDate())
+		{
+			AdvanceTo(DateManager.GetDate().AddDays(1));
+			request = MailManager.GetMail(false).FirstOrDefault(m => ManagerRequests.Contains(m._mailType));
+		}
+		Player player = request.GetPlayer();
+		Assert.Equal(StaffType.Manager, TransferMarket.GetShortlistedBy(player));
+
+		ReadMail(request).OnAccept();
+		Engine.RunFrames(30);
+		Assert.True(ShowingCard(player));
+
+		Panel<PlayerInfo_Panel>().GoToLastPanel();
+		Engine.RunFrames(30);
+		ReadMail(request).OnBack();
+		Engine.RunFrames(30);
+
+		Assert.DoesNotContain(request, MailManager.GetMail(false));
+		Assert.False(TransferMarket.IsShortlisted(player));
+	}
+
+	[Fact]
+	public void BribingTheAgentOfAPlayerWhoWouldNotComeOpensTheTalksOnHisTerms()
+	{
+		Club myClub = StartCareer();
+		CSDUser user = DataManager.Instance.CurrentUser;
+		Player freeAgent = DataManager.Instance.Players.First(p => p.ClubID == 159 && !p.IsPlayerAttractedToClub(myClub) && p.CanPlayerBePersuadedToJoinClub(myClub));
+		int price = StoreManager.GetBasePrice(StoreManager.PurchaseID.AgentBribe);
+		user.AddCoins(price);
+		int coins = user.GetCoinBalance();
+		WarningsPopUp warning = PanelManager.Instance.GetWarningPopUp();
+		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+
+		OpenCard(freeAgent).OnClickMakeApproach();
+		Engine.RunFrames(1);
+		Assert.True(warning.IsActive());
+		Assert.True(warning.bribeButton.activeSelf);
+		Assert.False(Panel<StaffRenewContractPopUp>().IsActive());
+		warning.OnWarningBypass();
+		Engine.RunFrames(30);
+		Assert.True(ticker.IsActive());
+		ticker.OnAccept(0);
+		Engine.RunFrames(30);
+
+		Assert.Equal(coins - price, user.GetCoinBalance());
+		Assert.Equal(freeAgent._pID, user.GetPaidToApproachPlayerStaff());
+		Assert.True(Panel<StaffRenewContractPopUp>().IsActive());
+		AgreeTerms(Panel<StaffRenewContractPopUp>());
+		Assert.Same(myClub, freeAgent.GetClub());
+	}
 }
