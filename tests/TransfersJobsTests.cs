@@ -17,10 +17,17 @@ public class TransfersJobsTests : IDisposable
 		_game.Dispose();
 	}
 
-	// A new career at an English second-tier club: a squad with room for signings and a budget for them
-	static Club StartCareer()
+	// A new career at an English second-tier club (a squad with room for signings, a budget for them), in the hub with
+	// the messages waiting there read
+	static Club StartCareer(Func<Club, bool> which = null)
 	{
-		return TestGame.StartCareer(c => c.Country == Country.England && c.GetTier(false) == 2);
+		Club club = TestGame.StartCareer(which ?? (c => c.Country == Country.England && c.GetTier(false) == 2));
+		for (int i = 0; i < 20 && TickerTapeList.GetAvailableEntries() > 0; i++)
+		{
+			TickerTapeList.ShowNextMessage();
+			TestGame.ClosePopUps();
+		}
+		return club;
 	}
 
 	// The hub's panel of that type, as its panel groups hold it
@@ -97,6 +104,24 @@ public class TransfersJobsTests : IDisposable
 		}
 		contract.OnAccept();
 		Engine.RunFrames(30);
+	}
+
+	// The message of the ticker tape showing, once the user has clicked it through to its end
+	static string TickerMessage()
+	{
+		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+		if (!ticker.IsActive())
+		{
+			return null;
+		}
+		ticker.OnClickThrough();
+		Engine.RunFrames(1);
+		return ticker.messageText.text;
+	}
+
+	static T Field<T>(Component owner, string name) where T : Component
+	{
+		return owner.GetComponentsInChildren<T>(true).Single(c => c.name == name);
 	}
 
 	[Fact]
@@ -336,5 +361,56 @@ public class TransfersJobsTests : IDisposable
 		Assert.True(Panel<StaffRenewContractPopUp>().IsActive());
 		AgreeTerms(Panel<StaffRenewContractPopUp>());
 		Assert.Same(myClub, freeAgent.GetClub());
+	}
+
+	[Fact]
+	public void TheScoutSentToFindACentralMidfielderShortlistsTheOnesHeFinds()
+	{
+		// a club of the lower leagues, whose scout looks for players within its reach
+		Club myClub = StartCareer(c => c.Country == Country.England && c.GetClubRating() < 65);
+		ScoutPanel scouting = Panel<ScoutPanel>();
+		ScoutSearch_Panel search = Panel<ScoutSearch_Panel>();
+		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+		Assert.True(TransferMarket.GetMaxScoutSearches() > 0);
+
+		scouting.BringIn();
+		Engine.RunFrames(30);
+		Assert.Equal(1, scouting._searchDisplays[0].GetState());
+		scouting.SearchPressed(0);
+		Engine.RunFrames(30);
+		Assert.True(TestGame.Showing<ScoutSearch_Panel>("Game Hub", "MainNav"));
+		Field<Dropdown>(search, "_posDD").value = (int)PlayingPosition.CM;
+		search.SearchClicked();
+		Engine.RunFrames(30);
+
+		Assert.True(TransferMarket.DoesScoutSearchAlreadyExist(PlayingPosition.CM));
+		Assert.Equal(0, scouting._searchDisplays[0].GetState());
+		Assert.Equal(I2.Loc.ScriptLocalization.NormalSearch, ticker.button1Text.text);
+		ticker.OnDecline();
+		Engine.RunFrames(30);
+		string results = Utils.StringFormat(I2.Loc.ScriptLocalization.ScoutSearchResults, Player.GetExactRoleString(PlayingPosition.CM));
+		// the days go by, the user reading the messages as they come, until the scout's
+		while (TickerMessage()?.Contains(results) != true && DateManager.GetDate() < new DateTime(2019, 7, 1))
+		{
+			TestGame.ClosePopUps();
+			if (TickerTapeList.GetAvailableEntries() > 0)
+			{
+				TickerTapeList.ShowNextMessage();
+			}
+			else
+			{
+				AdvanceTo(DateManager.GetDate().AddDays(1));
+			}
+		}
+
+		List<Player> found = TransferMarket.GetShortlistedPlayerIDs().Select(id => DataManager.Instance.Players.Find(p => p._pID == id)).ToList();
+		Assert.NotEmpty(found);
+		Assert.All(found, p => Assert.Equal(PlayingPosition.CM, p.Position));
+		Assert.All(found, p => Assert.Equal(StaffType.Scout, TransferMarket.GetShortlistedBy(p)));
+		Assert.False(TransferMarket.DoesScoutSearchAlreadyExist(PlayingPosition.CM));
+		ticker.OnAccept(0);
+		Engine.RunFrames(30);
+		Assert.True(TestGame.Showing<TransferMarketShortlist_Panel>("Game Hub", "MainNav"));
+		Assert.Equal(found.Count, Rows(Panel<TransferMarketShortlist_Panel>()).Count);
 	}
 }
