@@ -30,6 +30,13 @@ public class TransfersJobsTests : IDisposable
 		return club;
 	}
 
+	// A club of the lower leagues, whose scouts look for players within its reach (their searches aim above the club's
+	// rating, and far above it from a rating of 80)
+	static bool LowerLeagueClub(Club club)
+	{
+		return club.Country == Country.England && club.GetClubRating() < 65;
+	}
+
 	// The hub's panel of that type, as its panel groups hold it
 	static T Panel<T>() where T : BasePanel
 	{
@@ -366,8 +373,7 @@ public class TransfersJobsTests : IDisposable
 	[Fact]
 	public void TheScoutSentToFindACentralMidfielderShortlistsTheOnesHeFinds()
 	{
-		// a club of the lower leagues, whose scout looks for players within its reach
-		Club myClub = StartCareer(c => c.Country == Country.England && c.GetClubRating() < 65);
+		Club myClub = StartCareer(LowerLeagueClub);
 		ScoutPanel scouting = Panel<ScoutPanel>();
 		ScoutSearch_Panel search = Panel<ScoutSearch_Panel>();
 		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
@@ -412,5 +418,26 @@ public class TransfersJobsTests : IDisposable
 		Engine.RunFrames(30);
 		Assert.True(TestGame.Showing<TransferMarketShortlist_Panel>("Game Hub", "MainNav"));
 		Assert.Equal(found.Count, Rows(Panel<TransferMarketShortlist_Panel>()).Count);
+	}
+
+	[Fact]
+	public void AnOverseasScoutRecommendsAPlayerFromAbroadWhoseCardTheUserOpens()
+	{
+		Club myClub = StartCareer(LowerLeagueClub);
+		Staff overseasScout = DataManager.Instance.Staff.Where(s => s.Position == StaffType.OverseasScout && s.GetClub() == null).OrderByDescending(s => s.Rating).First();
+		myClub._staffController.Hire(overseasScout, overseasScout.Wage, 0);
+		Mail recommendation = null;
+		while (recommendation == null && DateManager.GetDate() < GameController.GetSummerTransferWindowEndDate())
+		{
+			AdvanceTo(DateManager.GetDate().AddDays(1));
+			recommendation = MailManager.GetMail(false).FirstOrDefault(m => m._mailType == Mail.MailType.ScoutPlayerRecommend);
+		}
+		Player player = recommendation.GetPlayer();
+
+		Assert.NotEqual(myClub.Country, player.GetClub().Country);
+		Assert.Equal(StaffType.OverseasScout, TransferMarket.GetShortlistedBy(player));
+		ReadMail(recommendation).OnAccept();
+		Engine.RunFrames(30);
+		Assert.True(ShowingCard(player));
 	}
 }
