@@ -440,4 +440,32 @@ public class TransfersJobsTests : IDisposable
 		Engine.RunFrames(30);
 		Assert.True(ShowingCard(player));
 	}
+
+	[Fact]
+	public void TheSummerWindowOpensTheClubsDealsToTheNewsAndClosesAfterTheLastDayOfAugust()
+	{
+		StartCareer();
+
+		AdvanceTo(GameController.GetSummerTransferWindowStartDate());
+		Assert.True(GameController.IsTransferWindowOpen());
+		Assert.Contains(MailManager.GetMail(false), m => m._mailType == Mail.MailType.TransferWindowOpenSummer);
+		AdvanceTo(new DateTime(2019, 7, 8));
+		List<TransferHistory> deals = TransferMarket.GetGlobalTransferHistory().FindAll(t => t.from != null && t.to != null && t.from != t.to && t.fee > 0);
+		Assert.NotEmpty(deals);
+		Assert.All(deals.GroupBy(t => t.player).Select(g => g.Last()), t => Assert.Same(t.to, t.player.GetClub()));
+		HomeScreen_Panel home = Panel<HomeScreen_Panel>();
+		home.RefreshPanel();
+		Engine.RunFrames(60);
+		Assert.Contains(home.newsBar.GetComponentsInChildren<Text>(true), line => line.text.Length > 0);
+
+		DateManager.SetDate(new DateTime(2019, 8, 23));
+		AdvanceTo(new DateTime(2019, 8, 24));
+		Assert.Contains(MailManager.GetMail(false), m => m._mailType == Mail.MailType.TransferWindowClosing);
+		AdvanceTo(new DateTime(2019, 9, 1));
+
+		Assert.False(GameController.IsTransferWindowOpen());
+		Assert.Contains(MailManager.GetMail(false), m => m._mailType == Mail.MailType.TransferWindowClosed);
+		Assert.All(TransferMarket.s_searchRequests.Values, requests => Assert.Empty(requests));
+		Assert.DoesNotContain(DataManager.Instance.Players, p => TransferMarket.HasOfferBeenMadeForPlayer(p));
+	}
 }
