@@ -68,7 +68,12 @@ public sealed class TestGame : IDisposable
 		for (int i = 0; i < 100 && PanelManager.Instance.IsPopUpActive(); i++)
 		{
 			PanelGroup open = PanelManager.Instance.m_panelGroups.First(g => g.m_groupID.Contains("POPUP") && g.m_activePanelIndex >= 0);
-			open.m_panels[open.m_activePanelIndex].Dismiss();
+			BasePanel panel = open.m_panels[open.m_activePanelIndex];
+			// the ticker tape pop-up's own close, which lets it show the next message
+			if (panel is TickerTapePopUp ticker)
+				ticker.DismissThisPanel();
+			else
+				panel.Dismiss();
 			Engine.RunFrames(30);
 		}
 	}
