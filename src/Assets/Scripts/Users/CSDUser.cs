@@ -42,7 +42,7 @@ public class CSDUser
     public List<ClubRecord> _playerClubRecords;    //A list of all clubs this user tenured.
 
     [JsonProperty]
-    public int currentAgent;
+    public int currentAgent = -1;
 
 	[JsonProperty]
 	public Country _prefCountry = Country.England;
