@@ -106,7 +106,8 @@ public static class Scenes
 		(typeof(JobsScreen_Panel), "Jobs"),
 		(typeof(SquadList_Panel), "Team EDITOR"),
 		(typeof(Staff_Panel), "Staff EDITOR"),
-		(typeof(StaffSearchDataCard), "Staff Search Data Card")
+		(typeof(StaffSearchDataCard), "Staff Search Data Card"),
+		(typeof(InterviewPanel), "Interview")
 	};
 
 	// The club's hub, from the home screen
@@ -122,9 +123,19 @@ public static class Scenes
 		Set(home, "squadListPanel", main[1]);
 		panels.squadListPanelEditor = (SquadList_Panel)main[36];
 		panels.staffEditorPanel = (Staff_Panel)main[37];
+		Interview(panels, "MainNav", (InterviewPanel)main[39]);
+		// the board's page: the league target and the four season targets
+		TargetsExpectationsPanel targets = Child<TargetsExpectationsPanel>(main[12], "Targets");
+		targets.targets = Enumerable.Range(0, 5).Select(i => Child<TargetExpectation>(targets, "Target")).ToArray();
 		panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance");
-		panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
-		panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
+		UpgradeCoachingBadgePopUp badges = panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
+		// a button for each of the six badges, and its discounted form
+		badges.coahcingButtons = Enumerable.Range(0, 6).Select(i => Child<UnityEngine.UI.Button>(badges, "Badge")).ToArray();
+		badges.discountButtons = Enumerable.Range(0, 6).Select(i => Child<UnityEngine.UI.Button>(badges, "Discount Badge")).ToArray();
+		HireAgentPopUp agents = panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
+		agents.agentBtns = Enumerable.Range(0, 4).Select(i => Child<UnityEngine.UI.Button>(agents, "Agent")).ToArray();
+		panels.Popup<ResignPopup>("Resign Pop Up");
+		Child<MainHubManager>(panels, "Main Hub Manager");
 		Finish(panels, "MainNav");
 		Link(panels.gameObject);
 	}
@@ -136,7 +147,7 @@ public static class Scenes
 		UnemploymentHub hub = panels.Panel<UnemploymentHub>("Main", "Unemployment Hub", true);
 		hub._advancementIcons = Sprites(3);
 		panels.Panel<MailBox_Panel>("Main", "Mail Box");
-		panels.Panel<InterviewPanel>("Main", "Interview");
+		Interview(panels, "Main", panels.Panel<InterviewPanel>("Main", "Interview"));
 		hub._clubPreview = panels.Panel<BasePanel>("Club Preview", "Club Preview");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
@@ -188,6 +199,15 @@ public static class Scenes
 		panels.Popup<FacilitiesUpgradePopUp>("Facilities Upgrade Pop Up");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
+	}
+
+	// The job interview: its two answer buttons, which its code labels, and the overview of the club it is for that
+	// it leads to (the board's own overview shows the user's club)
+	static void Interview(PanelManager panels, string groupID, InterviewPanel interview)
+	{
+		interview.jobTargetPanel = panels.Panel<ClubOverviewPanel>(groupID, "Club Overview");
+		interview.actionBtnsText = new[] { Child<UnityEngine.UI.Text>(interview, "Button 1"), Child<UnityEngine.UI.Text>(interview, "Button 2") };
+		interview.actionBtns = interview.actionBtnsText.Select(text => text.gameObject).ToArray();
 	}
 
 	// An object of the scene under `parent`
