@@ -1,6 +1,6 @@
 using UnityEngine.UI;
 
-// The user's own profile: name, nationality, coaching badge and rating.
+// The user's own profile: name, nationality, coaching badge and rating, and the clubs managed so far.
 public class MyProfilePanel : BasePanel
 {
     public Avatar _avatar;
@@ -8,6 +8,7 @@ public class MyProfilePanel : BasePanel
     public Text _nationalityText;
     public Text _coachingLevelText;
     public Text _ratingText;
+    public CareerStatsPanel careerStats;
 
     public override void BringIn(bool calledByManager)
     {
@@ -16,6 +17,7 @@ public class MyProfilePanel : BasePanel
         if (calledByManager)
         {
             UpdateText();
+            careerStats.PopulateHistory();
         }
     }
 
