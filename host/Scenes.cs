@@ -36,6 +36,7 @@ public static class Scenes
 		DataManager data = new GameObject("DataManager").AddComponent<DataManager>();
 		new GameObject("AvatarManager").AddComponent<AvatarManager>();
 		new GameObject("AchievementManager").AddComponent<AchievementManager>();
+		new GameObject("CSDNotificationManager").AddComponent<CSDNotificationManager>();
 		SponsorshipManager sponsorship = new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>();
 		sponsorship.sponsors = Enumerable.Range(1, SponsorCount).Select(i => new Sponsor { name = "Sponsor " + i, agentName = "Agent " + i, agentAvatar = i }).ToArray();
 		PanelManager panels = Canvas();
@@ -128,10 +129,11 @@ public static class Scenes
 		TargetsExpectationsPanel targets = Child<TargetsExpectationsPanel>(main[12], "Targets");
 		targets.targets = Enumerable.Range(0, 5).Select(i => Child<TargetExpectation>(targets, "Target")).ToArray();
 		panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance");
-		UpgradeCoachingBadgePopUp badges = panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
-		// a button for each of the six badges, and its discounted form
-		badges.coahcingButtons = Enumerable.Range(0, 6).Select(i => Child<UnityEngine.UI.Button>(badges, "Badge")).ToArray();
-		badges.discountButtons = Enumerable.Range(0, 6).Select(i => Child<UnityEngine.UI.Button>(badges, "Discount Badge")).ToArray();
+		Badges(panels, "You IAP Pop Up - Upgrade Badge");
+		// the profile's career history: a row for each club the user has managed
+		CareerStatsPanel career = Child<CareerStatsPanel>(main[20], "Career Stats");
+		career.careerHistory = Child<ManagedScrollList>(career, "History");
+		Set(career.careerHistory, "_itemPrefab", Prefab<CareerHistoryListItem>(career.careerHistory, "History Entry"));
 		HireAgentPopUp agents = panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
 		agents.agentBtns = Enumerable.Range(0, 4).Select(i => Child<UnityEngine.UI.Button>(agents, "Agent")).ToArray();
 		panels.Popup<ResignPopup>("Resign Pop Up");
@@ -149,6 +151,7 @@ public static class Scenes
 		panels.Panel<MailBox_Panel>("Main", "Mail Box");
 		Interview(panels, "Main", panels.Panel<InterviewPanel>("Main", "Interview"));
 		hub._clubPreview = panels.Panel<BasePanel>("Club Preview", "Club Preview");
+		Badges(panels, "Upgrade Badge Pop Up");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
 	}
@@ -208,6 +211,14 @@ public static class Scenes
 		interview.jobTargetPanel = panels.Panel<ClubOverviewPanel>(groupID, "Club Overview");
 		interview.actionBtnsText = new[] { Child<UnityEngine.UI.Text>(interview, "Button 1"), Child<UnityEngine.UI.Text>(interview, "Button 2") };
 		interview.actionBtns = interview.actionBtnsText.Select(text => text.gameObject).ToArray();
+	}
+
+	// The coaching badges on sale: a button for each of the six, and its discounted form
+	static void Badges(PanelManager panels, string name)
+	{
+		UpgradeCoachingBadgePopUp badges = panels.Popup<UpgradeCoachingBadgePopUp>(name);
+		badges.coahcingButtons = Enumerable.Range(0, 6).Select(i => Child<UnityEngine.UI.Button>(badges, "Badge")).ToArray();
+		badges.discountButtons = Enumerable.Range(0, 6).Select(i => Child<UnityEngine.UI.Button>(badges, "Discount Badge")).ToArray();
 	}
 
 	// An object of the scene under `parent`
@@ -304,6 +315,9 @@ public static class Scenes
 		Set(calendar, "_entries", Enumerable.Range(0, CalendarDays).Select(i => Child<CalendarEntry>(calendar, "Day")).ToArray());
 		Transition fadeIn = new Transition { m_type = Transition.TransitionType.Fade, m_endValue = 1, m_time = 0.25f };
 		calendar.GetComponent<TransitionManager>().m_transitions[(int)TransitionPlacement.BringIn] = new TransitionManager.TransitionCollection { transitions = { fadeIn } };
+		// the season awards' rows: the European cups, the player of the year, and a page of a country's leagues and cups
+		SeasonAwardsPanel awards = panels.GetComponentInChildren<SeasonAwardsPanel>(true);
+		awards.competitions = Enumerable.Range(0, 8).Select(i => Child<SeasonAwardsEntry>(awards, "Award")).ToArray();
 	}
 
 	// A panel under the canvas, last of the group `groupID` (made when new). The scene holds it inactive, as
