@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -514,7 +513,6 @@ public class CareerJobsTests : IDisposable
 		MailManager.AddMail(Mail.MailType.AgentJobFind, Utils.GetAgentName(1), 14, 1, -1, null, null, null, 1, null, 1);
 		PanelManager.Instance.homeScreen.AdvancePressed();
 		Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, TestGame.MaxFrames));
-		Read("-");
 
 		PanelManager.Instance.homeScreen.AdvancePressed();
 		Engine.RunFrames(30);
@@ -643,7 +641,7 @@ public class CareerJobsTests : IDisposable
 
 		Assert.Equal(3, User.GetCoachingLevel());
 		AdvanceUntil("UpgradeCoachingBadge1");
-		TickerPopUp.OnAccept(1);
+		TickerPopUp.OnAccept(0);
 		Assert.Equal(years + 1, User.GetRemainingContractYears());
 	}
 
@@ -692,6 +690,7 @@ public class CareerJobsTests : IDisposable
 		Engine.RunFrames(30);
 		Newspaper paper = PanelManager.Instance.GetNewsPapers().Single(n => n.IsActive());
 		Assert.True(Newspaper.showingHeadline);
+		Assert.Equal("NewsHeadlineFansWantYouSacked", paper.headline.text);
 		paper.OnTweet();
 		paper.OnDismiss();
 		Engine.RunFrames(30);
