@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// What a test that runs the game starts and ends with: a save folder of its own, the engine fresh with the
+// What a test that runs the game starts and ends with: a save folder of its own (and of its test run's), the engine fresh with the
 // game's scenes registered as the host registers them, and at the end the game's static managers wiped by the
 // game's own restart, so the next test starts from nothing as a new process would. And the steps most tests
 // take: a new career from the start to the hub, closing pop-ups, asking what a scene shows.
@@ -16,7 +16,7 @@ public sealed class TestGame : IDisposable
 
 	public TestGame(string name)
 	{
-		Folder = Path.Combine(Path.GetTempPath(), "CSD-" + name);
+		Folder = Path.Combine(Path.GetTempPath(), "CSD-" + name + "-" + Environment.ProcessId);
 		if (Directory.Exists(Folder))
 			Directory.Delete(Folder, true);
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Folder);
