@@ -49,6 +49,7 @@ public static class Scenes
 		DataManager data = new GameObject("DataManager").AddComponent<DataManager>();
 		new GameObject("AvatarManager").AddComponent<AvatarManager>();
 		new GameObject("AchievementManager").AddComponent<AchievementManager>();
+		new GameObject("CSDNotificationManager").AddComponent<CSDNotificationManager>();
 		SponsorshipManager sponsorship = new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>();
 		sponsorship.sponsors = Enumerable.Range(1, SponsorCount).Select(i => new Sponsor { name = "Sponsor " + i, agentName = "Agent " + i, agentAvatar = i }).ToArray();
 		PanelManager panels = Canvas();
@@ -83,15 +84,15 @@ public static class Scenes
 		panels.Panel<OrientationSelectPanel>("Main", "Orientation Select");
 		panels.Panel<ClubOverviewPanel>("Main", "Club Overview");
 		panels.Popup<UpgradeTierPopUp>("Upgrade Tier Pop Up");
-		panels.Popup<UpgradeCoachingBadgePopUp>("Upgrade Badge Pop Up");
+		Badges(panels, "Upgrade Badge Pop Up");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
 	}
 
 	// The board's interview, with its two answers (decline, accept) as the buttons' labels
-	static InterviewPanel Interview(PanelManager panels)
+	static InterviewPanel Interview(PanelManager panels, string groupID = "Main")
 	{
-		InterviewPanel interview = panels.Panel<InterviewPanel>("Main", "Interview");
+		InterviewPanel interview = panels.Panel<InterviewPanel>(groupID, "Interview");
 		interview.actionBtnsText = new[] { Child<Text>(interview, "Decline"), Child<Text>(interview, "Accept") };
 		interview.actionBtns = interview.actionBtnsText.Select(text => text.gameObject).ToArray();
 		return interview;
@@ -171,6 +172,13 @@ public static class Scenes
 		panels.Popup<LoanAgreement_Popup>("Loan Agreement Pop Up");
 		FriendlyTeamSelect friendlies = (FriendlyTeamSelect)main[39];
 		friendlies.teams = Children<FriendlyTeam>(friendlies, "Team", FriendlyRows).ToList();
+		// the interview for a job the agent found, and the overview of that club it leads to (the board's own overview
+		// shows the user's club)
+		Interview(panels, "MainNav").jobTargetPanel = panels.Panel<ClubOverviewPanel>("MainNav", "Club Overview");
+		// the profile's career history: a row for each club the user has managed
+		CareerStatsPanel career = Child<CareerStatsPanel>(main[20], "Career Stats");
+		career.careerHistory = Child<ManagedScrollList>(career, "History");
+		Set(career.careerHistory, "_itemPrefab", Prefab<CareerHistoryListItem>(career.careerHistory, "History Entry"));
 		// the trophy cabinet's country toggles, one for each country of its list
 		TrophyCabinetPanel cabinet = (TrophyCabinetPanel)main[19];
 		cabinet.countryToggles = Children<Toggle>(cabinet, "Country", 14);
@@ -192,8 +200,13 @@ public static class Scenes
 		revenue.increaseFanbaseBtn.GetComponent<PurchasePopup_Button>()._purchaseType = PurchasePopup_Button.PopupTypes.FanbaseIncrease;
 		panels.Popup<SetTicketPricePopUp>("Set Ticket Price Pop Up");
 		panels.Popup<PurchasePopup>("Purchase Pop Up")._sprites = Sprites(13);
-		panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
-		panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
+		Badges(panels, "You IAP Pop Up - Upgrade Badge");
+		// a button for each agent
+		HireAgentPopUp agents = panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
+		agents.agentBtns = Children<Button>(agents, "Agent", 4);
+		// the options' resign
+		panels.Popup<ResignPopup>("Resign Pop Up");
+		Child<MainHubManager>(panels, "Main Hub Manager");
 		// the squad's rows, which open the player's card; the card's reports, and the pop-ups its buttons bring in (the
 		// contract pop-ups are the staff card's)
 		Prefab<PlayerStatsEntry>(main[1], "Player Entry");
@@ -230,6 +243,14 @@ public static class Scenes
 		Link(panels.gameObject);
 	}
 
+	// The coaching badges on sale: a button for each of the six, and its discounted form
+	static void Badges(PanelManager panels, string name)
+	{
+		UpgradeCoachingBadgePopUp badges = panels.Popup<UpgradeCoachingBadgePopUp>(name);
+		badges.coahcingButtons = Children<Button>(badges, "Badge", 6);
+		badges.discountButtons = Children<Button>(badges, "Discount Badge", 6);
+	}
+
 	// The raise-finance pop-up: a button for each kind of investor, which its screen locks out of season or past the
 	// wage cap, and brings in the purchase pop-up for that investment
 	static void Investors(InvestmentPanel panel)
@@ -256,8 +277,11 @@ public static class Scenes
 		UnemploymentHub hub = panels.Panel<UnemploymentHub>("Main", "Unemployment Hub", true);
 		hub._advancementIcons = Sprites(3);
 		panels.Panel<MailBox_Panel>("Main", "Mail Box");
+		// the interview for a vacancy, and the overview of that club it leads to
 		Interview(panels);
+		panels.Panel<ClubOverviewPanel>("Main", "Club Overview");
 		hub._clubPreview = panels.Panel<BasePanel>("Club Preview", "Club Preview");
+		Badges(panels, "Upgrade Badge Pop Up");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
 	}
