@@ -131,6 +131,27 @@ public class TransfersJobsTests : IDisposable
 		return owner.GetComponentsInChildren<T>(true).Single(c => c.name == name);
 	}
 
+	// What the warning that comes up says (null for none), once the user has closed it
+	static string Warning()
+	{
+		WarningsPopUp warning = PanelManager.Instance.GetWarningPopUp();
+		if (!warning.IsActive())
+		{
+			return null;
+		}
+		string said = warning.bodyText.text;
+		warning.OnDismiss();
+		Engine.RunFrames(30);
+		return said;
+	}
+
+	static string Approach(Player player)
+	{
+		OpenCard(player).OnClickMakeApproach();
+		Engine.RunFrames(1);
+		return Warning();
+	}
+
 	[Fact]
 	public void SearchingThePlayerMarketByNameListsTheMatchesBestFirstAndOpensTheOnePressed()
 	{
@@ -467,5 +488,43 @@ public class TransfersJobsTests : IDisposable
 		Assert.Contains(MailManager.GetMail(false), m => m._mailType == Mail.MailType.TransferWindowClosed);
 		Assert.All(TransferMarket.s_searchRequests.Values, requests => Assert.Empty(requests));
 		Assert.DoesNotContain(DataManager.Instance.Players, p => TransferMarket.HasOfferBeenMadeForPlayer(p));
+	}
+
+	[Fact]
+	public void TheBoardAndTheAgentsTurnAnApproachAwayWhenItBreaksTheirRules()
+	{
+		Club myClub = StartCareer();
+		AdvanceTo(GameController.GetSummerTransferWindowStartDate());
+		int funds = myClub._financeController.GetRemainingTransferBudget(true);
+		List<Player> others = DataManager.Instance.Players.FindAll(p => p.GetClub() != null && p.GetClub() != myClub && !p.IsOnLoan() && !p.IsStarPlayer());
+		Player affordable = others.First(p => p.IsPlayerAttractedToClub(myClub) && p.GetGenericPlayerValuation() > 0 && p.GetGenericPlayerValuation() * 2 < funds);
+		Player tooDear = others.First(p => p.IsPlayerAttractedToClub(myClub) && p.GetGenericPlayerValuation() > funds * 3);
+		Player uninterested = others.First(p => !p.IsPlayerAttractedToClub(myClub) && !p.CanPlayerBePersuadedToJoinClub(myClub) && p.GetGenericPlayerValuation() < funds);
+		Player sold = myClub._squadController.GetPlayers().First(p => p._squadStatus == SquadStatus.Surplus || p._squadStatus == SquadStatus.Reserves);
+
+		Assert.Equal(I2.Loc.ScriptLocalization.ClubDoesNotHaveFunds, Approach(tooDear));
+		Assert.Equal(I2.Loc.ScriptLocalization.NoInterestInJoiningClubOfYourSize, Approach(uninterested));
+		tooDear.GetClub()._squadController.Hire(sold, sold.Wage, sold.GetGenericPlayerValuation());
+		Assert.Equal(I2.Loc.ScriptLocalization.ThanksWontBeRejoiningClub, Approach(sold));
+		for (int offers = 0; offers < 4; offers++)
+		{
+			TransferMarket.PlayerOrStaffOfferMade();
+		}
+		Assert.Equal(I2.Loc.ScriptLocalization.NoMoreOffersToday, Approach(affordable));
+		Assert.False(Panel<TransfersMakeOfferPopUp>().IsActive());
+
+		// the next day the user may make offers again, until the club spends past its transfer budget
+		AdvanceTo(DateManager.GetDate().AddDays(1));
+		Assert.Null(Approach(affordable));
+		Assert.True(Panel<TransfersMakeOfferPopUp>().IsActive());
+		Panel<TransfersMakeOfferPopUp>().OnBack();
+		Engine.RunFrames(30);
+		myClub._financeController.PayTransferFee(null, funds * 2);
+		myClub.CheckBudgets();
+		Assert.Equal(I2.Loc.ScriptLocalization.BoardBlocksOffers, Approach(affordable));
+		OpenCard(affordable).OnClickLoanPlayer();
+		Engine.RunFrames(1);
+		Assert.Equal(I2.Loc.ScriptLocalization.BoardBlocksOffers, Warning());
+		Assert.False(Panel<LoanAgreement_Popup>().IsActive());
 	}
 }
