@@ -527,4 +527,39 @@ public class TransfersJobsTests : IDisposable
 		Assert.Equal(I2.Loc.ScriptLocalization.BoardBlocksOffers, Warning());
 		Assert.False(Panel<LoanAgreement_Popup>().IsActive());
 	}
+
+	[Fact]
+	public void AnOfferGoesNoLowerThanAFifthOfTheValueAndTooLowAnOneEndsInAnUltimatumWhichTheUserMayRefuse()
+	{
+		Club myClub = StartCareer();
+		AdvanceTo(GameController.GetSummerTransferWindowStartDate());
+		int funds = myClub._financeController.GetRemainingTransferBudget(true);
+		Player target = DataManager.Instance.Players.First(p => p.GetClub() != null && p.GetClub() != myClub && !p.IsOnLoan() && !p.IsStarPlayer()
+			&& p.IsPlayerAttractedToClub(myClub) && p.GetGenericPlayerValuation() > 0 && p.GetGenericPlayerValuation() * 2 < funds
+			&& p.GetClub().GetStaffMember(StaffType.CommercialManager) != null);
+		int value = TransfersMakeOfferPopUp.RoundTransferFee(target.GetGenericPlayerValuation());
+		int ultimatum = TransfersMakeOfferPopUp.RoundTransferFee((int)(target.GetMinFeeThatTheClubWillAccept() * 1.25f));
+		TransfersMakeOfferPopUp offer = Panel<TransfersMakeOfferPopUp>();
+
+		Assert.Null(Approach(target));
+		for (int presses = 0; presses < 50; presses++)
+		{
+			offer.DecreaseOffer();
+		}
+		Assert.Equal(Utils.GetFormattedCurrency(TransfersMakeOfferPopUp.RoundTransferFee((int)Utils.RoundToSignificantFigure(value * 0.2f))), offer.offerText.text);
+		offer.OnAccept();
+		Engine.RunFrames(1);
+
+		Assert.True(offer.IsActive());
+		Assert.Equal(Utils.GetFormattedCurrency(ultimatum), offer.offerText.text);
+		Assert.Equal(I2.Loc.ScriptLocalization.Accept, offer.acceptBtnText.text);
+		Assert.False(offer.increaseOfferBtn.activeSelf);
+		offer.OnBack();
+		Engine.RunFrames(30);
+
+		Assert.False(offer.IsActive());
+		Assert.False(TransferMarket.HasHadBidAccepted(target));
+		Assert.Equal(I2.Loc.ScriptLocalization.NotAcceptingOffersForPlayerNow, Approach(target));
+		Assert.False(offer.IsActive());
+	}
 }
