@@ -562,4 +562,32 @@ public class TransfersJobsTests : IDisposable
 		Assert.Equal(I2.Loc.ScriptLocalization.NotAcceptingOffersForPlayerNow, Approach(target));
 		Assert.False(offer.IsActive());
 	}
+
+	[Fact]
+	public void AClubTakesNoMoreThanThreePlayersOnLoanNorOneAlreadyOnLoan()
+	{
+		Club myClub = StartCareer();
+		AdvanceTo(GameController.GetSummerTransferWindowStartDate());
+		List<Player> loanable = DataManager.Instance.Players.FindAll(p => p.GetClub() != null && p.GetClub() != myClub && !p.IsInjured() && p.IsPlayerLoanableByClub(myClub, true));
+		LoanAgreement_Popup loan = Panel<LoanAgreement_Popup>();
+
+		foreach (Player player in loanable.Take(3))
+		{
+			OpenCard(player).OnClickLoanPlayer();
+			Engine.RunFrames(1);
+			loan.OnAgreeClick();
+			Engine.RunFrames(30);
+			Assert.Same(myClub, player.GetClub());
+		}
+		OpenCard(loanable[3]).OnClickLoanPlayer();
+		Engine.RunFrames(1);
+
+		Assert.Equal(I2.Loc.ScriptLocalization.MaxThreeLoanPlayers, Warning());
+		Assert.False(loan.IsActive());
+		Assert.NotSame(myClub, loanable[3].GetClub());
+		OpenCard(loanable[0]).OnClickLoanPlayer();
+		Engine.RunFrames(1);
+		Assert.Equal(I2.Loc.ScriptLocalization.NotAcceptingOffersForPlayerNow, Warning());
+		Assert.False(loan.IsActive());
+	}
 }
