@@ -590,4 +590,26 @@ public class TransfersJobsTests : IDisposable
 		Assert.Equal(I2.Loc.ScriptLocalization.NotAcceptingOffersForPlayerNow, Warning());
 		Assert.False(loan.IsActive());
 	}
+
+	[Fact]
+	public void TheBoardStopsASaleThatWouldLeaveTheSquadShort()
+	{
+		Club myClub = StartCareer();
+		AdvanceTo(GameController.GetSummerTransferWindowStartDate().AddDays(1));
+		Mail offer = MailManager.GetMail(false).First(m => m._mailType == Mail.MailType.TransferOfferReceived1 && m._requiresAction == 0 && m._value2 >= m.GetPlayer().Wage);
+		Player player = offer.GetPlayer();
+		// the squad is down to 18 after the other sales
+		foreach (Player other in myClub._squadController.GetPlayers().Where(p => p != player).Skip(17).ToList())
+		{
+			offer.GetClub()._squadController.Hire(other, other.Wage, other.GetGenericPlayerValuation());
+		}
+		Assert.Equal(18, myClub._squadController.GetPlayerCount());
+
+		ReadMail(offer).OnAccept();
+		Engine.RunFrames(30);
+
+		Assert.Same(myClub, player.GetClub());
+		Assert.NotNull(MailFor(Mail.MailType.TransferBlocked, player));
+		Assert.DoesNotContain(offer, MailManager.GetMail(false));
+	}
 }
