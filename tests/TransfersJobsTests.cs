@@ -12,6 +12,12 @@ public class TransfersJobsTests : IDisposable
 {
 	readonly TestGame _game = new TestGame("TransfersJobsTests");
 
+	public TransfersJobsTests()
+	{
+		// the same draws each run, so that a failure can be followed
+		UnityEngine.Random.InitState(11);
+	}
+
 	public void Dispose()
 	{
 		_game.Dispose();
@@ -611,5 +617,93 @@ public class TransfersJobsTests : IDisposable
 		Assert.Same(myClub, player.GetClub());
 		Assert.NotNull(MailFor(Mail.MailType.TransferBlocked, player));
 		Assert.DoesNotContain(offer, MailManager.GetMail(false));
+	}
+
+	[Fact]
+	public void AnOfferTurnedDownInTheWindowComesBackBetterTheNextDay()
+	{
+		Club myClub = StartCareer();
+		AdvanceTo(GameController.GetSummerTransferWindowStartDate().AddDays(1));
+		Mail first = MailManager.GetMail(false).First(m => m._mailType == Mail.MailType.TransferOfferReceived1 && m._requiresAction == 0 && m._value3 > 0);
+		Player player = first.GetPlayer();
+		int firstFee = TransferMarket.GetTransferNegotiationPayement(first._mailType, first._value1, first._value3);
+
+		ReadMail(first).OnBack();
+		Engine.RunFrames(30);
+		Assert.DoesNotContain(first, MailManager.GetMail(false));
+		Assert.Null(MailFor(Mail.MailType.TransferOfferReceived2, player));
+		AdvanceTo(DateManager.GetDate().AddDays(1));
+
+		Mail second = MailManager.GetMail(false).Single(m => m._mailType == Mail.MailType.TransferOfferReceived2 && m._playerID == player._pID && m._clubID == first._clubID);
+		Assert.True(TransferMarket.GetTransferNegotiationPayement(second._mailType, second._value1, second._value3) > firstFee);
+		Assert.Same(myClub, player.GetClub());
+	}
+
+	// The user sends the scout on a permanent search for players of the position
+	static void SendScout(PlayingPosition position)
+	{
+		ScoutSearch_Panel search = Panel<ScoutSearch_Panel>();
+		search.BringIn();
+		Engine.RunFrames(30);
+		Field<Dropdown>(search, "_posDD").value = (int)position;
+		search.SearchClicked();
+		Engine.RunFrames(30);
+	}
+
+	[Fact]
+	public void TheScoutSearchesForAPositionOnceAndAsManyAtATimeAsHisRatingAllows()
+	{
+		StartCareer(LowerLeagueClub);
+		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+		int slots = TransferMarket.GetMaxScoutSearches();
+		PlayingPosition[] positions = { PlayingPosition.GK, PlayingPosition.CB, PlayingPosition.FB, PlayingPosition.CM };
+
+		SendScout(positions[0]);
+		Assert.Equal(I2.Loc.ScriptLocalization.NormalSearch, ticker.button1Text.text);
+		ticker.OnDecline();
+		Engine.RunFrames(30);
+		SendScout(positions[0]);
+		Assert.Equal(I2.Loc.ScriptLocalization.AlreadySearchingForPlayersChangeCriteria, Warning());
+		Assert.Equal(1, TransferMarket.GetActiveScoutSearchCount());
+		for (int i = 1; i < slots; i++)
+		{
+			SendScout(positions[i]);
+			ticker.OnDecline();
+			Engine.RunFrames(30);
+		}
+
+		SendScout(positions[slots]);
+		Assert.Equal(I2.Loc.ScriptLocalization.CancelSearch, ticker.button1Text.text);
+		ticker.OnDecline();
+		Engine.RunFrames(30);
+
+		Assert.Equal(slots, TransferMarket.GetActiveScoutSearchCount());
+		Assert.False(TransferMarket.DoesScoutSearchAlreadyExist(positions[slots]));
+	}
+
+	[Fact]
+	public void AQuickSearchIsPaidInCoinsAndWithoutThemTheUserIsOfferedTheCoinPacks()
+	{
+		StartCareer(LowerLeagueClub);
+		CSDUser user = DataManager.Instance.CurrentUser;
+		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+		PurchaseCoinsPopUp coinPacks = PanelManager.Instance.GetPurchaseCoinsPanel();
+		int price = StoreManager.GetBasePrice(StoreManager.PurchaseID.SpeedUpScout);
+		user.SpendCoins(user.GetCoinBalance());
+
+		SendScout(PlayingPosition.CM);
+		ticker.OnAccept(0);
+		Engine.RunFrames(30);
+		Assert.True(coinPacks.IsActive());
+		Assert.Equal(0, TransferMarket.s_scoutSearches[PlayingPosition.CM]._searchDuration);
+		TestGame.ClosePopUps();
+
+		user.AddCoins(price);
+		SendScout(PlayingPosition.CB);
+		ticker.OnAccept(0);
+		Engine.RunFrames(30);
+		Assert.False(coinPacks.IsActive());
+		Assert.Equal(0, user.GetCoinBalance());
+		Assert.Equal(TransferMarket.GetSearchDuration() - 1, TransferMarket.s_scoutSearches[PlayingPosition.CB]._searchDuration);
 	}
 }
