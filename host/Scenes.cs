@@ -134,15 +134,16 @@ public static class Scenes
 		Set(home, "squadListPanel", main[1]);
 		panels.squadListPanelEditor = (SquadList_Panel)main[36];
 		panels.staffEditorPanel = (Staff_Panel)main[37];
-		StaffTransferMarket_Panel staffMarket = (StaffTransferMarket_Panel)main[7];
-		staffMarket._targetDisplayList = Child<ManagedScrollList>(staffMarket, "Staff List");
-		Set(staffMarket._targetDisplayList, "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(staffMarket, "Staff Entry"));
-		// the card of one of the user's staff, and what it opens
+		// the staff market's list, and the mail listing a vacancy's applicants: a row per staff member
+		Set(Child<ManagedScrollList>(main[7], "Staff List"), "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(main[7], "Staff Entry"));
+		StaffListEmail applicants = Child<StaffListEmail>(main[16], "Staff List Email");
+		Set(Child<ManagedScrollList>(applicants, "Applicants"), "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(applicants, "Applicant"));
+		// the card of one of the user's staff, and what it opens (with the contract pop-ups the players' card shares)
 		panels.Panel<MyStaffDataCard>("MainNav", "My Staff Data Card").gameObject.AddComponent<StaffDataCard>();
 		panels.Popup<StaffAgreeCompensationPopUp>("Staff Compensation Pop Up");
-		panels.Popup<StaffRenewContractPopUp>("Staff Contract Pop Up");
-		panels.Popup<StaffTerminateContractPopUp>("Staff Terminate Pop Up");
 		panels.Popup<StaffTrainingPopUp>("Staff Training Pop Up");
+		// the offer pop-up the player's card and an offer's mail bring in
+		panels.Popup<TransfersMakeOfferPopUp>("Make Offer Pop Up");
 		Investors(panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance"));
 		MatchdayRevenuePanel revenue = panels.Panel<MatchdayRevenuePanel>("MainNav", "Matchday Revenue");
 		revenue.increaseFanbaseBtn = Child<PurchasePopup_Button>(revenue, "Increase Fanbase").gameObject;
