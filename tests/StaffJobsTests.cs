@@ -1,0 +1,221 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The staff jobs (jobs.md, section G), from a new career in the host's scenes, through the panels the player presses
+public class StaffJobsTests : IDisposable
+{
+	readonly TestGame _game = new TestGame("StaffJobsTests");
+
+	public void Dispose()
+	{
+		_game.Dispose();
+	}
+
+	// A new career at Scotland's first top-flight club
+	static Club StartCareer()
+	{
+		return TestGame.StartCareer(c => c.Country == Country.Scotland && c.GetTier(false) == 1);
+	}
+
+	// The scene's panel of that type
+	static T Hub<T>() where T : BasePanel
+	{
+		return PanelManager.Instance.m_panelGroups.SelectMany(g => g.m_panels).OfType<T>().First();
+	}
+
+	// A dropdown or text a component keeps private: its object is named after the field
+	static T Field<T>(Component owner, string field) where T : Component
+	{
+		return owner.GetComponentsInChildren<T>(true).First(c => c.name == field && c.transform.parent == owner.transform);
+	}
+
+	static void AssertNothingThrown()
+	{
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void TheStaffMarketListsTheCoachesInTheRatingBandBestFirstAndOpensTheOnePressed()
+	{
+		Club myClub = StartCareer();
+		Engine.Exceptions.Clear();
+		StaffTransferMarket_Panel market = Hub<StaffTransferMarket_Panel>();
+		market.BringIn();
+		Engine.RunFrames(1);
+
+		StaffTransferFilter_Panel filter = market.filterPanel;
+		Field<Dropdown>(filter, "_staffPosition").value = 2;
+		Field<Dropdown>(filter, "_contractStatus").value = 1;
+		Field<Dropdown>(filter, "_staffRating").value = 3;
+		Field<Dropdown>(filter, "_interestedInClub").value = 1;
+		filter.UpdateSearch_Pressed();
+		Engine.RunFrames(1);
+
+		StaffTransferMarket_ListItem[] rows = market._targetDisplayList.GetComponentsInChildren<StaffTransferMarket_ListItem>();
+		Staff[] expected = DataManager.Instance.Staff.Where(s => s.Position == StaffType.Coach && s.GetClub() != null && s.GetClub() != myClub && s.Rating >= 66 && s.Rating <= 75).ToArray();
+		Assert.NotEmpty(expected);
+		Assert.Equal(expected.Length, rows.Length);
+		int[] ratings = rows.Select(r => int.Parse(Field<Text>(r, "_targetRating").text)).ToArray();
+		Assert.Equal(ratings.OrderByDescending(r => r), ratings);
+		Assert.Equal(expected.Max(s => s.Rating), ratings[0]);
+
+		rows[0].Pressed();
+		Engine.RunFrames(30);
+		StaffSearchDataCard card = Hub<StaffSearchDataCard>();
+		Assert.True(card.IsActive());
+		Assert.Equal(Field<Text>(rows[0], "_targetName").text, Field<Text>(card, "_nameText").text);
+		AssertNothingThrown();
+	}
+
+	[Fact]
+	public void ACoachAtAnotherClubIsHiredThroughTheApproachTheCompensationAndTheContract()
+	{
+		Club myClub = StartCareer();
+		Engine.Exceptions.Clear();
+		Staff oldCoach = myClub.GetStaffMember(StaffType.Coach);
+		myClub._staffController.Fire(oldCoach, true, false);
+		Staff manager = myClub.GetStaffMember(StaffType.Manager);
+		Staff coach = DataManager.Instance.Staff.First(s => s.Position == StaffType.Coach && s.GetClub() != null && s.GetClub() != myClub && s.IsStaffMemberAtractedToClub(myClub)
+			&& s.Rating + 10 >= manager.Rating && s.Rating <= manager.Rating + 10 && s.GetCompensationValue(myClub) < myClub._financeController.GetRemainingTransferBudget(true));
+		Club oldClub = coach.GetClub();
+		StaffSearchDataCard card = Hub<StaffSearchDataCard>();
+		card.SetStaff(coach);
+		card.BringIn();
+		Engine.RunFrames(1);
+
+		card.OnMakeApproach();
+		Engine.RunFrames(1);
+		StaffAgreeCompensationPopUp compensation = Hub<StaffAgreeCompensationPopUp>();
+		Assert.True(compensation.IsActive());
+		compensation.OnAccept();
+		Engine.RunFrames(1);
+		Assert.True(StaffTransferMarket.HasHadBidAccepted(coach));
+		Assert.True(MailManager.DoesMailExist(Mail.MailType.StaffOfferAccepted));
+		TestGame.ClosePopUps();
+
+		card.OnMakeApproach();
+		Engine.RunFrames(1);
+		OfferAContract(coach, myClub);
+
+		Assert.Same(myClub, coach.GetClub());
+		Assert.Same(coach, myClub.GetStaffMember(StaffType.Coach));
+		Assert.DoesNotContain(coach, oldClub._staffController.GetAllStaff());
+		Assert.True(MailManager.DoesMailExist(Mail.MailType.StaffTransferComplete));
+		Assert.False(StaffTransferMarket.HasHadBidAccepted(coach));
+		AssertNothingThrown();
+	}
+
+	// The user opens one of his staff's cards from the staff screen
+	static StaffDataCard OpenMyStaffCard(StaffType role)
+	{
+		Staff_Panel staffScreen = Hub<Staff_Panel>();
+		staffScreen.BringIn();
+		Engine.RunFrames(1);
+		staffScreen.OnClickStaffMember((int)role);
+		Engine.RunFrames(1);
+		StaffDataCard card = Hub<MyStaffDataCard>().GetComponent<StaffDataCard>();
+		Assert.True(Hub<MyStaffDataCard>().IsActive());
+		Assert.Equal(role, card.GetStaffType());
+		return card;
+	}
+
+	// From the staff member's card, the user terminates his contract
+	static StaffTerminateContractPopUp FireFromTheCard(StaffType role)
+	{
+		OpenMyStaffCard(role).OnClickTerminateContract();
+		Engine.RunFrames(1);
+		StaffTerminateContractPopUp terminate = Hub<StaffTerminateContractPopUp>();
+		Assert.True(terminate.IsActive());
+		terminate.OnAccept();
+		Engine.RunFrames(1);
+		return terminate;
+	}
+
+	// The user goes on to the next day
+	static void AdvanceADay()
+	{
+		TestGame.ClosePopUps();
+		GameController.Instance.Advance();
+		Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), TestGame.MaxFrames));
+	}
+
+	// In the contract pop-up the user raises the wage offered until the agent agrees
+	static void OfferAContract(Staff staff, Club club)
+	{
+		StaffRenewContractPopUp contract = Hub<StaffRenewContractPopUp>();
+		Assert.True(contract.IsActive());
+		// the agent introduces himself first
+		Engine.RunFrames(600);
+		for (int offers = 0; staff.GetClub() != club && offers < 5; offers++)
+		{
+			contract.IncreaseWage();
+			contract.OnAccept();
+			Engine.RunFrames(1);
+		}
+	}
+
+	[Fact]
+	public void TheCoachIsFiredFromHisCardWithHisSeveranceAndACaretakerTakesHisPlace()
+	{
+		Club myClub = StartCareer();
+		Engine.Exceptions.Clear();
+		Staff coach = myClub.GetStaffMember(StaffType.Coach);
+		int severance = coach.GetDefaultSeverence();
+		int funds = myClub._financeController.GetRemainingTransferBudget(true);
+
+		StaffTerminateContractPopUp terminate = FireFromTheCard(StaffType.Coach);
+
+		Assert.Equal(Utils.GetFormattedCurrency(severance), terminate.compensationText.text);
+		Assert.False(terminate.increaseBtn.activeSelf);
+
+		Assert.Null(coach.GetClub());
+		Assert.Equal(-1, myClub.GetStaffMember(StaffType.Coach).StaffID);
+		Assert.Equal(funds - severance, myClub._financeController.GetRemainingTransferBudget(true));
+		Assert.True(MailManager.DoesMailExist(Mail.MailType.TerminateContractAgreed));
+		Assert.True(Hub<NotificationPopUp>().IsActive());
+		AssertNothingThrown();
+	}
+
+	[Fact]
+	public void AnApplicantForTheVacancyIsPickedFromTheMailAndHired()
+	{
+		Club myClub = StartCareer();
+		Engine.Exceptions.Clear();
+		// another club lets go of a coach who would come: a free agent
+		Staff manager = myClub.GetStaffMember(StaffType.Manager);
+		Staff released = DataManager.Instance.Staff.First(s => s.Position == StaffType.Coach && s.GetClub() != null && s.GetClub() != myClub && s.GetAge() < 65
+			&& s.PreferredPlaystyle == manager.PreferredPlaystyle && s.Rating >= manager.Rating * 0.9f && s.Rating <= manager.Rating * 1.05f && s.IsStaffMemberAtractedToClub(myClub));
+		released.GetClub()._staffController.Fire(released, true, false);
+
+		FireFromTheCard(StaffType.Coach);
+		AdvanceADay();
+
+		Mail applications = MailManager.GetMail(false).First(m => m._mailType == Mail.MailType.MultipleStaffJobApply && m.GetStaff().Position == StaffType.Coach);
+
+		MailDisplay_Panel mailDisplay = PanelManager.Instance.GetMailDisplayPanel();
+		mailDisplay.SetMail(applications);
+		mailDisplay.BringIn();
+		Engine.RunFrames(1);
+
+		StaffTransferMarket_ListItem[] rows = mailDisplay._staffListEmail.GetComponentsInChildren<StaffTransferMarket_ListItem>();
+		Assert.NotEmpty(rows);
+		rows[0].Pressed();
+		Engine.RunFrames(1);
+		StaffSearchDataCard card = Hub<StaffSearchDataCard>();
+		Assert.True(card.IsActive());
+		Staff applicant = DataManager.Instance.Staff.First(s => s.Name == Field<Text>(card, "_nameText").text && s.Position == StaffType.Coach);
+		Assert.Null(applicant.GetClub());
+		card.OnMakeApproach();
+		Engine.RunFrames(1);
+		OfferAContract(applicant, myClub);
+
+		Assert.Same(applicant, myClub.GetStaffMember(StaffType.Coach));
+		Assert.True(MailManager.DoesMailExist(Mail.MailType.NewContractOfferConfirmed));
+		// the applications are answered
+		Assert.DoesNotContain(applications, MailManager.GetMail(false));
+		AssertNothingThrown();
+	}
+}
