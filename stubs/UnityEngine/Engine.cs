@@ -199,13 +199,15 @@ namespace UnityEngine
 				}
 			}
 			StepCoroutines(true);
+			bool destroying = _toDestroy.Count > 0;
 			while (_toDestroy.Count > 0)
 			{
 				Object target = _toDestroy[0];
 				_toDestroy.RemoveAt(0);
 				DestroyNow(target);
 			}
-			Forget();
+			if (destroying)
+				Forget();
 		}
 
 		static void SendAll(MonoBehaviour[] behaviours, string message)
