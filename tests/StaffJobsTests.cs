@@ -14,10 +14,15 @@ public class StaffJobsTests : IDisposable
 		_game.Dispose();
 	}
 
-	// A new career at Scotland's first top-flight club
+	// A new career at Scotland's first top-flight club, its welcome messages read (what the user does there is what
+	// the tests see thrown)
 	static Club StartCareer()
 	{
-		return TestGame.StartCareer(c => c.Country == Country.Scotland && c.GetTier(false) == 1);
+		Club club = TestGame.StartCareer(c => c.Country == Country.Scotland && c.GetTier(false) == 1);
+		TickerTapeList.ClearAllMessages();
+		TestGame.ClosePopUps();
+		Engine.Exceptions.Clear();
+		return club;
 	}
 
 	// The scene's panel of that type
@@ -41,7 +46,6 @@ public class StaffJobsTests : IDisposable
 	public void TheStaffMarketListsTheCoachesInTheRatingBandBestFirstAndOpensTheOnePressed()
 	{
 		Club myClub = StartCareer();
-		Engine.Exceptions.Clear();
 		StaffTransferMarket_Panel market = Hub<StaffTransferMarket_Panel>();
 		market.BringIn();
 		Engine.RunFrames(1);
@@ -74,7 +78,6 @@ public class StaffJobsTests : IDisposable
 	public void ACoachAtAnotherClubIsHiredThroughTheApproachTheCompensationAndTheContract()
 	{
 		Club myClub = StartCareer();
-		Engine.Exceptions.Clear();
 		Staff oldCoach = myClub.GetStaffMember(StaffType.Coach);
 		myClub._staffController.Fire(oldCoach, true, false);
 		Staff manager = myClub.GetStaffMember(StaffType.Manager);
@@ -161,7 +164,6 @@ public class StaffJobsTests : IDisposable
 	public void TheCoachIsFiredFromHisCardWithHisSeveranceAndACaretakerTakesHisPlace()
 	{
 		Club myClub = StartCareer();
-		Engine.Exceptions.Clear();
 		Staff coach = myClub.GetStaffMember(StaffType.Coach);
 		int severance = coach.GetDefaultSeverence();
 		int funds = myClub._financeController.GetRemainingTransferBudget(true);
@@ -183,7 +185,6 @@ public class StaffJobsTests : IDisposable
 	public void AnApplicantForTheVacancyIsPickedFromTheMailAndHired()
 	{
 		Club myClub = StartCareer();
-		Engine.Exceptions.Clear();
 		// another club lets go of a coach who would come: a free agent
 		Staff manager = myClub.GetStaffMember(StaffType.Manager);
 		Staff released = DataManager.Instance.Staff.First(s => s.Position == StaffType.Coach && s.GetClub() != null && s.GetClub() != myClub && s.GetAge() < 65
@@ -216,6 +217,76 @@ public class StaffJobsTests : IDisposable
 		Assert.True(MailManager.DoesMailExist(Mail.MailType.NewContractOfferConfirmed));
 		// the applications are answered
 		Assert.DoesNotContain(applications, MailManager.GetMail(false));
+		AssertNothingThrown();
+	}
+
+	[Fact]
+	public void AStaffMembersContractIsRenewedFromHisCard()
+	{
+		Club myClub = StartCareer();
+		Staff staff = myClub._staffController.GetAllStaff().First(s => s != null && s.StaffID != -1 && s.GetRemainingContractMonths() <= 18
+			&& s.GetRemainingContractDays() >= s.GetDaysToContractDeadline() && s.IsStaffMemberAtractedToNewContract());
+		int expiry = staff.GetContractExpiryYear();
+
+		OpenMyStaffCard(staff.Position).OnClickRenewContract();
+		Engine.RunFrames(1);
+		StaffRenewContractPopUp contract = Hub<StaffRenewContractPopUp>();
+		Assert.True(contract.IsActive());
+		Engine.RunFrames(600);
+		for (int offers = 0; staff.GetContractExpiryYear() == expiry && offers < 5; offers++)
+		{
+			contract.IncreaseWage();
+			contract.OnAccept();
+			Engine.RunFrames(1);
+		}
+
+		Assert.True(staff.GetContractExpiryYear() > expiry);
+		Assert.True(MailManager.DoesMailExist(Mail.MailType.ContractRenewalAccepted));
+		AssertNothingThrown();
+	}
+
+	// The ticker the user reads, once it has typed its message out
+	static string TickerText()
+	{
+		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+		Assert.True(ticker.IsActive());
+		ticker.OnClickThrough();
+		Engine.RunFrames(1);
+		return ticker.messageText.text;
+	}
+
+	[Fact]
+	public void TheCoachIsSentOnACourseForCoinsAndWithoutThemTheCoinStoreOpens()
+	{
+		Club myClub = StartCareer();
+		CSDUser user = DataManager.Instance.CurrentUser;
+		user.SpendCoins(user.GetCoinBalance());
+		Staff coach = myClub.GetStaffMember(StaffType.Coach);
+		int price = StoreManager.GetStaffTrainingPrice(coach);
+		float morale = coach.Morale;
+
+		OpenMyStaffCard(StaffType.Coach).OnClickTraining();
+		Engine.RunFrames(1);
+		StaffTrainingPopUp training = Hub<StaffTrainingPopUp>();
+		Assert.True(training.IsActive());
+		Assert.Equal(price.ToString(), training.cost.text);
+		training.PurchasePressed();
+		Engine.RunFrames(30);
+		Assert.True(PanelManager.Instance.GetPurchaseCoinsPanel().IsActive());
+		Assert.False(TickerTapeList.IsStaffTrainingInProgress(coach));
+		TestGame.ClosePopUps();
+
+		user.AddCoins(price, false);
+		OpenMyStaffCard(StaffType.Coach).OnClickTraining();
+		Engine.RunFrames(1);
+		training.PurchasePressed();
+		Engine.RunFrames(30);
+
+		Assert.Equal(0, user.GetCoinBalance());
+		Assert.Equal(Mathf.Min(100f, morale + 25f), coach.Morale);
+		Assert.Contains("StaffTrainingConfirm", TickerText());
+		// the course ends in 60 days
+		Assert.True(TickerTapeList.IsStaffTrainingInProgress(coach));
 		AssertNothingThrown();
 	}
 }
