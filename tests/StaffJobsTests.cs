@@ -137,10 +137,11 @@ public class StaffJobsTests : IDisposable
 		return terminate;
 	}
 
-	// The user goes on to the next day
+	// From the home screen, the user goes on to the next day
 	static void AdvanceADay()
 	{
 		TestGame.ClosePopUps();
+		PanelManager.Instance.GoToHomeScreenPanel();
 		GameController.Instance.Advance();
 		Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), TestGame.MaxFrames));
 	}
@@ -287,6 +288,103 @@ public class StaffJobsTests : IDisposable
 		Assert.Contains("StaffTrainingConfirm", TickerText());
 		// the course ends in 60 days
 		Assert.True(TickerTapeList.IsStaffTrainingInProgress(coach));
+		AssertNothingThrown();
+	}
+
+	// The user opens the newest mail of the type from the mail box
+	static MailDisplay_Panel OpenMail(Mail.MailType type)
+	{
+		MailBox_Panel mailBox = Hub<MailBox_Panel>();
+		mailBox.BringIn();
+		Engine.RunFrames(1);
+		mailBox._mailList.GetComponentsInChildren<EmailEntry>(true).Last(e => e.GetMail()._mailType == type).Pressed();
+		Engine.RunFrames(1);
+		MailDisplay_Panel mail = PanelManager.Instance.GetMailDisplayPanel();
+		Assert.True(mail.IsActive());
+		return mail;
+	}
+
+	// A bigger club offers for one of the user's staff, as the other clubs' searches do
+	static Club ApproachFor(Staff staff, int wage)
+	{
+		Club bigClub = DataManager.Instance.Clubs.OrderByDescending(c => c.GetClubRating()).First();
+		StaffTransferMarket.MakeOffer(staff, new StaffTransferOffer { _linkedRequestID = -1, _club = bigClub, _clubID = bigClub.ClubID, _wageAmount = wage, _feeAmount = 100000 });
+		return bigClub;
+	}
+
+	[Fact]
+	public void TheUserLetsHisCoachGoToTheClubThatApproachedHim()
+	{
+		Club myClub = StartCareer();
+		Staff coach = myClub.GetStaffMember(StaffType.Coach);
+		Club bigClub = ApproachFor(coach, coach.Wage * 2);
+
+		OpenMail(Mail.MailType.StaffApproachRequest).OnAccept();
+		Engine.RunFrames(1);
+
+		Assert.Same(bigClub, coach.GetClub());
+		Assert.Same(coach, bigClub.GetStaffMember(StaffType.Coach));
+		Assert.Equal(-1, myClub.GetStaffMember(StaffType.Coach).StaffID);
+		Assert.True(MailManager.DoesMailExist(Mail.MailType.StaffApproachSuccess));
+		Assert.False(MailManager.DoesMailExist(Mail.MailType.StaffApproachRequest));
+		AssertNothingThrown();
+	}
+
+	[Fact]
+	public void ACoachKeptFromABiggerClubAsksForABetterDealWhichGivesHimTheWageAYearAndMorale()
+	{
+		Club myClub = StartCareer();
+		Staff coach = myClub.GetStaffMember(StaffType.Coach);
+		coach.Morale = 60f;
+		ApproachFor(coach, coach.Wage * 2);
+		int expiry = coach.GetContractExpiryYear();
+
+		OpenMail(Mail.MailType.StaffApproachRequest).OnBack();
+		AdvanceADay();
+		OpenMail(Mail.MailType.StaffApproachStaffRequest).OnBack();
+		AdvanceADay();
+		Mail betterDeal = MailManager.GetMail(false).Single(m => m._mailType == Mail.MailType.StaffWantsBetterDeal);
+		float morale = coach.Morale;
+		OpenMail(Mail.MailType.StaffWantsBetterDeal).OnAccept();
+
+		Assert.Same(myClub, coach.GetClub());
+		Assert.Equal(betterDeal._value3, coach.Wage);
+		Assert.Equal(expiry + 1, coach.GetContractExpiryYear());
+		Assert.Equal(morale + 30f, coach.Morale);
+		AssertNothingThrown();
+	}
+
+	[Fact]
+	public void TheManagerAndTheCoachAreMadeToPlayTheUsersStyle()
+	{
+		Club myClub = StartCareer();
+		CSDUser user = DataManager.Instance.CurrentUser;
+		Staff manager = myClub.GetStaffMember(StaffType.Manager);
+		Staff coach = myClub.GetStaffMember(StaffType.Coach);
+		manager.Personality = 1;
+		coach.Personality = 1;
+		user.PreferredPlaystyle = (sbyte)(manager.PreferredPlaystyle % 4 + 1);
+		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+
+		OpenMyStaffCard(StaffType.Manager).OnMeetManager();
+		Engine.RunFrames(1);
+		Assert.Contains("TM_Intro", TickerText());
+		ticker.OnAccept(1);
+		Engine.RunFrames(1);
+		Assert.Contains("ManagerAdoptPlaystyle", TickerText());
+		ticker.OnAccept(0);
+		Engine.RunFrames(1);
+		Assert.Contains("ManagerAdoptPlaystyleYes", TickerText());
+		Assert.Equal(user.PreferredPlaystyle, manager.PreferredPlaystyle);
+		TestGame.ClosePopUps();
+
+		OpenMyStaffCard(StaffType.Coach).OnSetPlayingStyle();
+		Engine.RunFrames(1);
+		Assert.Contains("CoachAdoptPlaystyle", TickerText());
+		ticker.OnAccept(0);
+		Engine.RunFrames(1);
+		Assert.Contains("CoachAdoptPlaystyleYes", TickerText());
+		Assert.Equal(user.PreferredPlaystyle, coach.PreferredPlaystyle);
 		AssertNothingThrown();
 	}
 }
