@@ -14,11 +14,11 @@ public class StaffJobsTests : IDisposable
 		_game.Dispose();
 	}
 
-	// A new career at Scotland's first top-flight club, its welcome messages read (what the user does there is what
+	// A new career at Scotland's first top-flight club (that `which` picks), its welcome messages read (what the user does there is what
 	// the tests see thrown)
-	static Club StartCareer()
+	static Club StartCareer(Func<Club, bool> which = null)
 	{
-		Club club = TestGame.StartCareer(c => c.Country == Country.Scotland && c.GetTier(false) == 1);
+		Club club = TestGame.StartCareer(c => c.Country == Country.Scotland && c.GetTier(false) == 1 && (which == null || which(c)));
 		TickerTapeList.ClearAllMessages();
 		TestGame.ClosePopUps();
 		Engine.Exceptions.Clear();
@@ -137,13 +137,16 @@ public class StaffJobsTests : IDisposable
 		return terminate;
 	}
 
-	// From the home screen, the user goes on to the next day
-	static void AdvanceADay()
+	// Having read his mail, the user presses advance on the home screen and the calendar moves on to the next thing
+	// that needs him
+	static void Advance()
 	{
 		TestGame.ClosePopUps();
+		MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
 		PanelManager.Instance.GoToHomeScreenPanel();
-		GameController.Instance.Advance();
-		Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), TestGame.MaxFrames));
+		Engine.RunFrames(1);
+		PanelManager.Instance.homeScreen.AdvancePressed();
+		Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, TestGame.MaxFrames));
 	}
 
 	// In the contract pop-up the user raises the wage offered until the agent agrees
@@ -193,7 +196,7 @@ public class StaffJobsTests : IDisposable
 		released.GetClub()._staffController.Fire(released, true, false);
 
 		FireFromTheCard(StaffType.Coach);
-		AdvanceADay();
+		Advance();
 
 		Mail applications = MailManager.GetMail(false).First(m => m._mailType == Mail.MailType.MultipleStaffJobApply && m.GetStaff().Position == StaffType.Coach);
 
@@ -340,9 +343,9 @@ public class StaffJobsTests : IDisposable
 		int expiry = coach.GetContractExpiryYear();
 
 		OpenMail(Mail.MailType.StaffApproachRequest).OnBack();
-		AdvanceADay();
+		Advance();
 		OpenMail(Mail.MailType.StaffApproachStaffRequest).OnBack();
-		AdvanceADay();
+		Advance();
 		Mail betterDeal = MailManager.GetMail(false).Single(m => m._mailType == Mail.MailType.StaffWantsBetterDeal);
 		float morale = coach.Morale;
 		OpenMail(Mail.MailType.StaffWantsBetterDeal).OnAccept();
@@ -385,6 +388,53 @@ public class StaffJobsTests : IDisposable
 		Engine.RunFrames(1);
 		Assert.Contains("CoachAdoptPlaystyleYes", TickerText());
 		Assert.Equal(user.PreferredPlaystyle, coach.PreferredPlaystyle);
+		AssertNothingThrown();
+	}
+
+	// The user reads what comes up, turning each message down or closing it, until the ticker with the term shows
+	static void ReadUntil(string term)
+	{
+		for (int i = 0; i < 20; i++)
+		{
+			TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+			if (ticker.IsActive() && TickerText().Contains(term))
+				return;
+			PanelGroup open = PanelManager.Instance.m_panelGroups.First(g => g.m_groupID.Contains("POPUP") && g.m_activePanelIndex >= 0);
+			BasePanel panel = open.m_panels[open.m_activePanelIndex];
+			if (panel == ticker)
+				ticker.OnDecline();
+			else
+				panel.Dismiss();
+			Engine.RunFrames(30);
+		}
+		Assert.Fail(term + " never came up");
+	}
+
+	[Fact]
+	public void AfterTheManagerIsFiredHisResigningAssistantIsOfferedTheJobAndTakesIt()
+	{
+		Club myClub = StartCareer(c => c.GetStaffMember(StaffType.AssistantManager).Rating >= c.GetClubRating() - 2);
+		Staff assistant = myClub.GetStaffMember(StaffType.AssistantManager);
+		// unhappy enough to go with the manager
+		assistant.Morale = 0f;
+		int wage = assistant.Wage;
+		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+
+		FireFromTheCard(StaffType.Manager);
+		Advance();
+		ReadUntil("AssistantResigns");
+		// the manager's job, with an improved contract
+		ticker.OnAccept(1);
+		Engine.RunFrames(1);
+		Assert.Contains("AssistantManPromoteOfferYes", TickerText());
+		ticker.OnAccept(0);
+		Engine.RunFrames(1);
+
+		Assert.Same(assistant, myClub.GetStaffMember(StaffType.Manager));
+		Assert.Equal(StaffType.Manager, assistant.Position);
+		Assert.True(assistant.Wage > wage);
+		Assert.False(DataManager.Instance.CurrentUser.PromotedAssistantManagerToManager);
+		Assert.Equal(-1, myClub.GetStaffMember(StaffType.AssistantManager).StaffID);
 		AssertNothingThrown();
 	}
 }
