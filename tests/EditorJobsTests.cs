@@ -1,0 +1,229 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The data editor's jobs (jobs.md, section O), from a new career's hub in the host's scenes: the editor the options
+// open, renaming competitions, editing clubs and their staff, exporting a data pack. The game's start switches Firebase
+// off (DataManager.Start), which hides the options' editor button and bypasses the sign-in: the tests sign in and press
+// what the button would.
+public class EditorJobsTests : IDisposable
+{
+	readonly TestGame _game = new TestGame("EditorJobsTests");
+
+	public void Dispose()
+	{
+		_game.Dispose();
+	}
+
+	// A new career at Scotland's first top-flight club, the user signed in to the cloud
+	static Club StartCareer()
+	{
+		Club club = TestGame.StartCareer(c => c.Country == Country.Scotland && c.GetTier(false) == 1);
+		TickerTapeList.ClearAllMessages();
+		TestGame.ClosePopUps();
+		FirebaseManager.Instance.GetFirebaseAuth().CreateUserWithEmailAndPasswordAsync(Guid.NewGuid().ToString("N") + "@example.com", "secret");
+		Engine.Exceptions.Clear();
+		return club;
+	}
+
+	static T Hub<T>() where T : BasePanel
+	{
+		return PanelManager.Instance.m_panelGroups.SelectMany(g => g.m_panels).OfType<T>().First();
+	}
+
+	// From the options, the editor: its list of competitions
+	static CompetitionEntry[] OpenEditor()
+	{
+		OptionsPanel options = Hub<OptionsPanel>();
+		options.BringIn();
+		Engine.RunFrames(1);
+		Assert.False(options.editorButton.gameObject.activeSelf);
+		options.OnEditor();
+		Engine.RunFrames(1);
+		EditorMain editor = Hub<EditorMain>();
+		Assert.True(editor.IsActive());
+		return Entries(editor);
+	}
+
+	static CompetitionEntry[] Entries(EditorMain editor)
+	{
+		ScrollList list = editor.competitionDisplay.competitionList;
+		return Enumerable.Range(0, list.Count()).Select(i => list.GetItem(i).GetComponent<CompetitionEntry>()).ToArray();
+	}
+
+	static TextEntryPopUp TextEntry()
+	{
+		TextEntryPopUp textEntry = Hub<TextEntryPopUp>();
+		Assert.True(textEntry.IsActive());
+		return textEntry;
+	}
+
+	[Fact]
+	public void TheEditorListsEveryCountrysLeaguesAndCupsTheUsersFirstAndTheEuropeanCups()
+	{
+		StartCareer();
+
+		CompetitionEntry[] entries = OpenEditor();
+
+		Country[] countries = ((Country[])Enum.GetValues(typeof(Country))).Where(c => c != Country.Max && CompetitionManager.GetLeagueCountForCountry(c) > 0).ToArray();
+		Assert.Equal(countries.Sum(c => CompetitionManager.GetLeagueCountForCountry(c) + CompetitionManager.GetCupCountForCountry(c)) + 2, entries.Length);
+		Assert.Equal(CompetitionManager.GetCompetitionName(CompetitionManager.GetLeagueID(Country.Scotland, 1)), entries[0].competitionName.text);
+		Assert.Equal(CompetitionManager.GetCompetitionName("UEFA_2"), entries.Last().competitionName.text);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ACompetitionRenamedInTheEditorIsShownAndKeptUnderItsNewName()
+	{
+		StartCareer();
+		string leagueID = CompetitionManager.GetLeagueID(Country.Scotland, 1);
+
+		OpenEditor()[0].OnEditName();
+		Engine.RunFrames(1);
+		TextEntryPopUp textEntry = TextEntry();
+		Assert.Equal(CompetitionManager.GetCompetitionName(leagueID), textEntry.inputField.text);
+		textEntry.inputField.text = "Highland League";
+		textEntry.OnEndEdit();
+		Engine.RunFrames(1);
+
+		Assert.Equal("Highland League", CompetitionManager.GetCompetitionName(leagueID));
+		Assert.Equal("Highland League", Entries(Hub<EditorMain>())[0].competitionName.text);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// From the editor's list, the league's table, and the overview of a club in it for editing (the table's rows open
+	// no club: nothing calls PanelManager.ShowClubOverviewPanel, so the test calls it as such a row would)
+	static ClubOverviewPanel EditClub(Club club)
+	{
+		CompetitionEntry[] entries = OpenEditor();
+		entries.First(e => e.competitionName.text == CompetitionManager.GetCompetitionName(club.GetCurrentLeague()._compID)).OnGoToLeague();
+		Engine.RunFrames(1);
+		Assert.True(Hub<CompetitionDisplay_Panel>().IsActive());
+		PanelManager.Instance.ShowClubOverviewPanel(club);
+		Engine.RunFrames(1);
+		ClubOverviewPanel overview = (ClubOverviewPanel)PanelManager.Instance.GetPanelByName("Board - Club Overview");
+		Assert.True(overview.IsActive());
+		return overview;
+	}
+
+	[Fact]
+	public void AClubsNameAndGroundAreEditedFromItsOverviewOnlyInTheEditor()
+	{
+		Club myClub = StartCareer();
+		Club club = CompetitionManager.GetLeague(Country.Scotland, 2).GetLeagueTable()[0];
+		ClubOverviewPanel overview = EditClub(club);
+
+		overview.OnEditName();
+		Engine.RunFrames(1);
+		TextEntryPopUp textEntry = TextEntry();
+		Assert.Equal(club.ClubName, textEntry.inputField.text);
+		textEntry.inputField.text = "Harbour Rovers";
+		textEntry.OnEndEdit();
+		Engine.RunFrames(1);
+		overview.OnEditGround();
+		Engine.RunFrames(1);
+		textEntry.inputField.text = "The Quay";
+		textEntry.OnEndEdit();
+		Engine.RunFrames(1);
+
+		Assert.Equal("Harbour Rovers", club.ClubName);
+		Assert.Equal("Harbour Rovers", overview.clubName.text);
+		Assert.Equal("The Quay", club.Ground);
+		Assert.Equal("The Quay", overview.stadium.text);
+
+		// out of the editor the overview is the user's club's, and its names are not for editing
+		overview.OnLeaveEditor();
+		PanelManager.Instance.GoToHomeScreenPanel();
+		Engine.RunFrames(1);
+		overview.BringIn();
+		Engine.RunFrames(1);
+		overview.OnEditName();
+		Engine.RunFrames(1);
+		Assert.False(Hub<TextEntryPopUp>().IsActive());
+		Assert.Equal(myClub.ClubName, overview.clubName.text);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void AStaffMembersNameIsEditedOnlyWithBothItsPartsAndHisAvatarIsOpenedForEditing()
+	{
+		StartCareer();
+		Club club = CompetitionManager.GetLeague(Country.Scotland, 2).GetLeagueTable()[0];
+		Staff coach = club.GetStaffMember(StaffType.Coach);
+		string name = coach.Name;
+		EditClub(club).OnEditStaff();
+		Engine.RunFrames(1);
+		Staff_Panel staffEditor = (Staff_Panel)PanelManager.Instance.GetPanelByName("Staff EDITOR");
+		Assert.True(staffEditor.IsActive());
+		Assert.Same(club, staffEditor.GetSetupForClub());
+
+		staffEditor.OnEditStaffName((int)StaffType.Coach);
+		Engine.RunFrames(1);
+		TextEntryPopUp textEntry = TextEntry();
+		Assert.Equal(name, textEntry.inputFieldInitial.text + "." + textEntry.inputFieldSurname.text);
+		textEntry.inputFieldInitial.text = "J";
+		textEntry.inputFieldSurname.text = "";
+		textEntry.OnEndEdit();
+		Engine.RunFrames(1);
+		Assert.True(textEntry.IsActive());
+		Assert.Equal(name, coach.Name);
+		textEntry.inputFieldSurname.text = "Brodie";
+		textEntry.OnEndEdit();
+		Engine.RunFrames(1);
+		Assert.False(textEntry.IsActive());
+		Assert.Equal("J.Brodie", coach.Name);
+
+		staffEditor.OnClickStaffMember((int)StaffType.Coach);
+		Engine.RunFrames(1);
+		CreateAvatar_Panel avatarEditor = Hub<CreateAvatar_Panel>();
+		Assert.True(avatarEditor.IsActive());
+		avatarEditor.SetSkinColor(3);
+		avatarEditor.OnEndEdit();
+		Assert.Equal(3, (coach._avatarID >> 6) & 0xF);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ADataPackIsExportedUnderTheDescriptionTypedWhichExportNeeds()
+	{
+		StartCareer();
+		EditorExport export = Hub<EditorExport>();
+		export.BringIn();
+		Engine.RunFrames(1);
+		Assert.False(export.exportButton.interactable);
+		string description = "Pack " + Guid.NewGuid().ToString("N");
+		export.inputField.text = description;
+		export.OnTextEntryChanged();
+		Assert.True(export.exportButton.interactable);
+
+		export.OnExport();
+		Engine.RunFrames(1);
+
+		Firebase.Storage.StorageReference packs = FirebaseManager.Instance.GetFirebaseRootStorageRef().Child("datapacks");
+		string folder = null;
+		try
+		{
+			for (int pack = 1; ; pack++)
+			{
+				Firebase.Storage.StorageReference descriptionFile = packs.Child(pack + "/Description.txt");
+				System.Threading.Tasks.Task<Firebase.Storage.StorageMetadata> metadata = descriptionFile.GetMetadataAsync();
+				if (metadata.IsFaulted)
+					break;
+				folder = Path.GetDirectoryName(descriptionFile.GetDownloadUrlAsync().Result.LocalPath);
+				if (metadata.Result.GetCustomMetadata(FirebaseManager.descriptionMetaName) == description)
+					break;
+			}
+			Assert.Equal(description, File.Exists(Path.Combine(folder, "Description.txt")) ? packs.Child(Path.GetFileName(folder) + "/Description.txt").GetMetadataAsync().Result.GetCustomMetadata(FirebaseManager.descriptionMetaName) : null);
+			Assert.True(File.Exists(Path.Combine(folder, "ClubNamesBinary.txt")));
+			Assert.False(export.IsActive());
+		}
+		finally
+		{
+			if (folder != null)
+				Directory.Delete(Path.GetDirectoryName(folder), true);
+		}
+		Assert.Empty(Engine.Exceptions);
+	}
+}
