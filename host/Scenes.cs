@@ -15,6 +15,15 @@ public static class Scenes
 	// The calendar shows today and four other days across its width (5.25 standard days wide, today 1.25)
 	const int CalendarDays = 6;
 
+	// The competitions a page of the season awards shows at most
+	const int AwardRows = 4;
+
+	// The kit styles the kit editors offer (Club.KitStyle 1 to 8)
+	const int KitStyles = 8;
+
+	// The friendlies on offer: a club of each fee band (the biggest clubs, the big ones, the rest)
+	const int FriendlyRows = 3;
+
 	public static void Register()
 	{
 		Engine.RegisterScene("Startup", Startup);
@@ -58,8 +67,16 @@ public static class Scenes
 		panels.Panel<GameIntro>("Game Intro", "Game Intro");
 		InterviewPanel interview = Interview(panels);
 		interview.careerOptionsPanel = panels.Panel<CareerOptionsPanel>("Main", "Career Options");
-		panels.Panel<JobsScreen_Panel>("Main", "Jobs").topNav = panels.Panel<BasePanel>("TopNav", "Top Nav");
-		panels.Panel<ClubCreation_Panel>("Main", "Club Creation")._pages = new[] { panels.Panel<BasePanel>("Club Creation", "Club Creation Page 1"), panels.Panel<BasePanel>("Club Creation", "Club Creation Page 2") };
+		// the jobs screen fades in: the free choice of a club shows its league once BringIn has listed the leagues
+		JobsScreen_Panel jobs = panels.Panel<JobsScreen_Panel>("Main", "Jobs");
+		jobs.topNav = panels.Panel<BasePanel>("TopNav", "Top Nav");
+		// it lists clubs out of the user's reach too, which answer with the coaching badges he needs
+		jobs.fakeJobs = true;
+		FadeIn(jobs);
+		ClubCreation_Panel clubCreation = panels.Panel<ClubCreation_Panel>("Main", "Club Creation");
+		clubCreation._pages = new[] { panels.Panel<BasePanel>("Club Creation", "Club Creation Page 1"), panels.Panel<BasePanel>("Club Creation", "Club Creation Page 2") };
+		clubCreation._kitPreviews = Kits(clubCreation, "Kit Preview");
+		clubCreation._kitToggles = Kits(clubCreation, "Kit Toggle");
 		panels.Panel<OrientationSelectPanel>("Main", "Orientation Select");
 		panels.Panel<ClubOverviewPanel>("Main", "Club Overview");
 		panels.Popup<UpgradeTierPopUp>("Upgrade Tier Pop Up");
@@ -118,7 +135,8 @@ public static class Scenes
 		(typeof(JobsScreen_Panel), "Jobs"),
 		(typeof(SquadList_Panel), "Team EDITOR"),
 		(typeof(Staff_Panel), "Staff EDITOR"),
-		(typeof(StaffSearchDataCard), "Staff Search Data Card")
+		(typeof(StaffSearchDataCard), "Staff Search Data Card"),
+		(typeof(FriendlyTeamSelect), "Friendly Team Select")
 	};
 
 	// The club's hub, from the home screen
@@ -134,6 +152,14 @@ public static class Scenes
 		Set(home, "squadListPanel", main[1]);
 		panels.squadListPanelEditor = (SquadList_Panel)main[36];
 		panels.staffEditorPanel = (Staff_Panel)main[37];
+		FriendlyTeamSelect friendlies = (FriendlyTeamSelect)main[39];
+		friendlies.teams = Children<FriendlyTeam>(friendlies, "Team", FriendlyRows).ToList();
+		// the trophy cabinet's country toggles, one for each country of its list
+		TrophyCabinetPanel cabinet = (TrophyCabinetPanel)main[19];
+		cabinet.countryToggles = Children<Toggle>(cabinet, "Country", 14);
+		// the board's targets: the league finish and the four sub-targets
+		TargetsExpectationsPanel targets = Child<TargetsExpectationsPanel>(main[12], "Targets");
+		targets.targets = Children<TargetExpectation>(targets, "Target", 5);
 		// the staff market's list, and the mail listing a vacancy's applicants: a row per staff member
 		Set(Child<ManagedScrollList>(main[7], "Staff List"), "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(main[7], "Staff Entry"));
 		StaffListEmail applicants = Child<StaffListEmail>(main[16], "Staff List Email");
@@ -171,7 +197,6 @@ public static class Scenes
 		playerInfo.trainingPopUp = panels.Popup<SpecialistTrainingPopUp>("Specialist Training Pop Up");
 		Set(playerInfo, "_retrainingPopup", panels.Popup<PlayerRetraining_Popup>("Retraining Pop Up"));
 		panels.Popup<PhysioPopUp>("Physio Pop Up");
-		panels.Popup<PurchasePopup>("Purchase Pop Up")._sprites = Sprites(13);
 		Finish(panels, "MainNav");
 		Link(panels.gameObject);
 	}
@@ -208,20 +233,45 @@ public static class Scenes
 		Link(panels.gameObject);
 	}
 
-	// The player's match: team selection, the day's fixtures, the press, the match and its end
+	// The player's match: team selection, the day's fixtures, the squads, the press, the match with its half time and
+	// changes (going back from them resumes it), and its end
 	static void MatchDay()
 	{
 		PanelManager panels = Canvas();
-		panels.Panel<TeamSelection_Panel>("Main", "Team Selection");
-		panels.Panel<TodaysFixturesPanel>("Main", "Todays Fixtures");
-		panels.Panel<SquadPreviewPanel>("Main", "Squad Preview");
+		TeamSelection_Panel selection = panels.Panel<TeamSelection_Panel>("Main", "Team Selection");
+		selection._activeElevenContainers = Children<PlayerDropZone>(selection, "Position", 11);
+		selection._subContainers = Children<PlayerDropZone>(selection, "Substitute", 7);
+		selection._oppActiveElevenContainers = Children<PlayerDropZone>(selection, "Opponent Position", 11);
+		selection._formationDropdown = Child<Dropdown>(selection, "Formation");
+		selection._formationDropdown.AddOptions(Enumerable.Range(0, (int)FormationID.Count).Select(i => Utils.GetFormationString((FormationID)i)).ToList());
+		Child<PlayerInfoView>(selection, "Player Info");
+		selection.teamSelectPopUp = panels.Popup<BasePanel>("Team Select Pop Up");
+		TodaysFixturesPanel fixtures = panels.Panel<TodaysFixturesPanel>("Main", "Todays Fixtures");
+		fixtures.todaysFixtures = Child<ManagedScrollList>(fixtures, "Fixtures");
+		Set(fixtures.todaysFixtures, "_itemPrefab", Prefab<FixtureEntry>(fixtures.todaysFixtures, "Fixture Entry"));
+		// the two team sheets show side by side
+		SquadPreviewPanel squads = panels.Panel<SquadPreviewPanel>("Main", "Squad Preview");
+		fixtures._homePreviewPanel = selection._homePreviewPanel = squads;
+		selection._awayPreviewPanel = Child<SquadPreviewPanel>(squads, "Away Squad");
 		panels.Panel<MatchDayPrePressConference>("Main", "Pre Match Press Conference");
-		panels.Panel<ActiveMatch_Panel>("Main", "Active Match");
+		ActiveMatch_Panel match = panels.Panel<ActiveMatch_Panel>("Main", "Active Match");
+		MatchDisplayPanel_Pitch pitch = Child<MatchDisplayPanel_Pitch>(match, "Pitch");
+		pitch._homeChevrons = Children<Image>(pitch, "Home Chevron", 3);
+		pitch._awayChevrons = Children<Image>(pitch, "Away Chevron", 3);
+		match._displayPanels = new MatchDisplayPanel[] { Child<MatchDisplayPanel_Stats>(match, "Stats"), Child<CommentaryManager>(match, "Commentary"), pitch, Child<MatchDisplayPanel_Player>(match, "Players") };
+		match._eventIcons = Sprites(6);
+		HalfTimePanel halfTime = panels.Panel<HalfTimePanel>("Main", "Half Time");
+		halfTime.matchStats = match._htStats = Child<MatchDisplayPanel_Stats>(halfTime, "Stats");
+		MatchChangesPanel changes = panels.Panel<MatchChangesPanel>("Main", "Match Changes");
+		changes._activeElevenContainers = Children<PlayerChangeDropZone>(changes, "Position", 11);
+		changes._subContainers = Children<PlayerChangeDropZone>(changes, "Substitute", 7);
+		changes._markerPrefab = Prefab<PlayerChangeMarker>(changes, "Player Marker");
+		changes._markerPrefab._movementIcons = Sprites(2);
 		panels.Panel<EndMatchPanel>("Main", "End Match");
 		panels.Panel<EndGameStats_Panel>("Main", "End Game Stats");
-		panels.Popup<HalfTimePanel>("Half Time Pop Up");
-		panels.Popup<MatchChangesPanel>("Match Changes Pop Up");
-		panels.Popup<PlayerInfoView>("Player Info Pop Up");
+		// their set-up is done once in: the team selection picks on it, the match starts on it
+		FadeIn(selection);
+		FadeIn(match);
 		Finish(panels, "Main");
 		Link(panels.gameObject);
 	}
@@ -231,7 +281,10 @@ public static class Scenes
 	{
 		PanelManager panels = Canvas();
 		PMResults_Panel results = panels.Panel<PMResults_Panel>("Main", "Results", true);
-		ManagedScrollList fixtures = Child<ManagedScrollList>(Child<FixtureList>(results, "Fixture List"), "Fixtures");
+		// the day's results
+		FixtureList list = Child<FixtureList>(results, "Fixture List");
+		list._todayOnly = true;
+		ManagedScrollList fixtures = Child<ManagedScrollList>(list, "Fixtures");
 		Set(fixtures, "_itemPrefab", Prefab<FixtureEntry>(fixtures, "Fixture Entry"));
 		Child<LeagueTable_Display>(Child<PMLeagueTable_Panel>(results, "League Table"), "Table");
 		Child<PMPressConference_Panel>(results, "Press Conference");
@@ -279,6 +332,12 @@ public static class Scenes
 		GameObject gameObject = new GameObject(name);
 		gameObject.transform.SetParent(parent.transform);
 		return gameObject.AddComponent<T>();
+	}
+
+	// `count` objects of the scene under `parent`, numbered
+	static T[] Children<T>(Component parent, string name, int count) where T : Component
+	{
+		return Enumerable.Range(1, count).Select(i => Child<T>(parent, name + " " + i)).ToArray();
 	}
 
 	// Objects of the scene under `parent`, `count` of them
@@ -371,8 +430,17 @@ public static class Scenes
 		// its bring-in transition: the advance it starts once in must wait until its BringIn has set it up
 		CalendarDisplay calendar = panels.GetComponentInChildren<CalendarDisplay>(true);
 		Set(calendar, "_entries", Enumerable.Range(0, CalendarDays).Select(i => Child<CalendarEntry>(calendar, "Day")).ToArray());
-		Transition fadeIn = new Transition { m_type = Transition.TransitionType.Fade, m_endValue = 1, m_time = 0.25f };
-		calendar.GetComponent<TransitionManager>().m_transitions[(int)TransitionPlacement.BringIn] = new TransitionManager.TransitionCollection { transitions = { fadeIn } };
+		FadeIn(calendar);
+		// the awards' rows: a page shows up to four competitions (England's first four leagues, or its four cups)
+		SeasonAwardsPanel awards = panels.GetComponentInChildren<SeasonAwardsPanel>(true);
+		awards.competitions = Children<SeasonAwardsEntry>(awards, "Award", AwardRows);
+		// the kit editor's kit styles
+		KitEditor kitEditor = panels.GetComponentInChildren<KitEditor>(true);
+		kitEditor._kitPreviews = Kits(kitEditor, "Kit Preview");
+		kitEditor._kitToggles = Kits(kitEditor, "Kit Toggle");
+		// the hints' rating texts, one for each kind of hint
+		HintsAndTipsPanel hints = panels.GetComponentInChildren<HintsAndTipsPanel>(true);
+		hints.ratingText = Children<Text>(hints, "Rating", hints.ratingText.Length);
 		// the avatar editor's option pages, which its tabs bring in, in a group of their own; its skin and hair colours
 		CreateAvatar_Panel avatarEditor = panels.GetComponentInChildren<CreateAvatar_Panel>(true);
 		avatarEditor._optionsPanels = AvatarPages.Select(type => (AvatarOptions_Panel)panels.Panel(type, "Avatar Options", type.Name)).ToArray();
@@ -381,6 +449,19 @@ public static class Scenes
 	}
 
 	static readonly Type[] AvatarPages = { typeof(GenderOptions_Panel), typeof(FaceOptions_Panel), typeof(HairOptions_Panel), typeof(FacialHairOptions_Panel), typeof(AccessoriesOptions_Panel), typeof(ClothesOptions_Panel) };
+
+	// A panel's bring-in transition
+	static void FadeIn(BasePanel panel)
+	{
+		Transition fadeIn = new Transition { m_type = Transition.TransitionType.Fade, m_endValue = 1, m_time = 0.25f };
+		panel.GetComponent<TransitionManager>().m_transitions[(int)TransitionPlacement.BringIn] = new TransitionManager.TransitionCollection { transitions = { fadeIn } };
+	}
+
+	// A kit editor's kits, one of each style
+	static KitColorer[] Kits(Component editor, string name)
+	{
+		return Enumerable.Range(1, KitStyles).Select(i => Child<KitColorer>(editor, name + " " + i)).ToArray();
+	}
 
 	// A panel under the canvas, last of the group `groupID` (made when new). The scene holds it inactive, as
 	// BasePanel expects (its Awake may not have run when it is first brought in), but for the group's first screen.
