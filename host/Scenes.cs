@@ -170,6 +170,10 @@ public static class Scenes
 		panels.Popup<StaffTrainingPopUp>("Staff Training Pop Up");
 		// the offer pop-up the player's card and an offer's mail bring in
 		panels.Popup<TransfersMakeOfferPopUp>("Make Offer Pop Up");
+		// the interview for a job the user applies for from the hub (the jobs screen, a club's overview, an offer's mail),
+		// and the resignation taking it asks for
+		Interview(panels);
+		panels.Popup<ResignPopup>("Resign Pop Up");
 		// the data editor the options open, and its export and import of data packs
 		panels.Panel<EditorMain>("MainNav", "Editor");
 		panels.Panel<EditorExport>("MainNav", "Editor Export");
