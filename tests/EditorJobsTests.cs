@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Firebase.Storage;
 using UnityEngine;
 using Xunit;
 
@@ -201,28 +202,23 @@ public class EditorJobsTests : IDisposable
 		export.OnExport();
 		Engine.RunFrames(1);
 
-		Firebase.Storage.StorageReference packs = FirebaseManager.Instance.GetFirebaseRootStorageRef().Child("datapacks");
-		string folder = null;
+		// the newest pack in the storage is the one exported
+		StorageReference packs = FirebaseManager.Instance.GetFirebaseRootStorageRef().Child("datapacks");
+		int count = 0;
+		while (!packs.Child((count + 1) + "/Description.txt").GetMetadataAsync().IsFaulted)
+			count++;
+		StorageReference exported = packs.Child(count + "/Description.txt");
+		string folder = Path.GetDirectoryName(exported.GetDownloadUrlAsync().Result.LocalPath);
 		try
 		{
-			for (int pack = 1; ; pack++)
-			{
-				Firebase.Storage.StorageReference descriptionFile = packs.Child(pack + "/Description.txt");
-				System.Threading.Tasks.Task<Firebase.Storage.StorageMetadata> metadata = descriptionFile.GetMetadataAsync();
-				if (metadata.IsFaulted)
-					break;
-				folder = Path.GetDirectoryName(descriptionFile.GetDownloadUrlAsync().Result.LocalPath);
-				if (metadata.Result.GetCustomMetadata(FirebaseManager.descriptionMetaName) == description)
-					break;
-			}
-			Assert.Equal(description, File.Exists(Path.Combine(folder, "Description.txt")) ? packs.Child(Path.GetFileName(folder) + "/Description.txt").GetMetadataAsync().Result.GetCustomMetadata(FirebaseManager.descriptionMetaName) : null);
+			Assert.Equal(description, exported.GetMetadataAsync().Result.GetCustomMetadata(FirebaseManager.descriptionMetaName));
 			Assert.True(File.Exists(Path.Combine(folder, "ClubNamesBinary.txt")));
 			Assert.False(export.IsActive());
 		}
 		finally
 		{
-			if (folder != null)
-				Directory.Delete(Path.GetDirectoryName(folder), true);
+			// the packs live in the storage stand-in's folder
+			Directory.Delete(Path.GetDirectoryName(folder), true);
 		}
 		Assert.Empty(Engine.Exceptions);
 	}
