@@ -437,4 +437,100 @@ public class StaffJobsTests : IDisposable
 		Assert.Equal(-1, myClub.GetStaffMember(StaffType.AssistantManager).StaffID);
 		AssertNothingThrown();
 	}
+
+	// The warning the user is shown, which he then closes
+	static string Warning()
+	{
+		WarningsPopUp warning = PanelManager.Instance.GetWarningPopUp();
+		Assert.True(warning.IsActive());
+		string text = warning.bodyText.text;
+		warning.OnDismiss();
+		Engine.RunFrames(1);
+		return text;
+	}
+
+	// From the staff market's card of a staff member at another club, the user makes an approach
+	static void Approach(Staff staff)
+	{
+		StaffSearchDataCard card = Hub<StaffSearchDataCard>();
+		card.SetStaff(staff);
+		card.BringIn();
+		Engine.RunFrames(1);
+		card.OnMakeApproach();
+		Engine.RunFrames(1);
+	}
+
+	[Fact]
+	public void AnApproachIsRefusedWhileTheRoleIsFilledAndForOneTheManagerRatesFarBelowHim()
+	{
+		Club myClub = StartCareer();
+		Staff manager = myClub.GetStaffMember(StaffType.Manager);
+		Staff[] coaches = DataManager.Instance.Staff.Where(s => s.Position == StaffType.Coach && s.GetClub() != null && s.GetClub() != myClub).ToArray();
+
+		Approach(coaches.First(s => Math.Abs(s.Rating - manager.Rating) <= 10));
+		Assert.Contains("NeedToFire", Warning());
+
+		myClub._staffController.Fire(myClub.GetStaffMember(StaffType.Coach), true, false);
+		Approach(coaches.First(s => s.Rating + 10 < manager.Rating && s.Rating <= 75));
+		Assert.Contains("ManagerNoHire", Warning());
+
+		AssertNothingThrown();
+	}
+
+	[Fact]
+	public void TheBoardRefusesToLetGoAStaffMemberRatedAboveTheManager()
+	{
+		Club myClub = StartCareer(c => c._staffController.GetAllStaff().Any(s => s != null && s.StaffID != -1 && s.Position != StaffType.Manager && s.Rating >= c.GetStaffMember(StaffType.Manager).Rating + 2));
+		Staff manager = myClub.GetStaffMember(StaffType.Manager);
+		Staff valued = myClub._staffController.GetAllStaff().First(s => s != null && s.StaffID != -1 && s.Position != StaffType.Manager && s.Rating >= manager.Rating + 2);
+		Assert.True(valued.GetDefaultSeverence() <= myClub._financeController.GetRemainingTransferBudget(true));
+		int funds = myClub._financeController.GetRemainingTransferBudget(true);
+
+		FireFromTheCard(valued.Position);
+
+		Assert.Same(valued, myClub.GetStaffMember(valued.Position));
+		Assert.True(MailManager.DoesMailExist(Mail.MailType.TerminateContractBoardRefusal1));
+		Assert.False(MailManager.DoesMailExist(Mail.MailType.TerminateContractAgreed));
+		Assert.Equal(funds, myClub._financeController.GetRemainingTransferBudget(true));
+		AssertNothingThrown();
+	}
+
+	[Fact]
+	public void AContractIsNotRenewedWithMoreThanEighteenMonthsLeftNorForAnUnhappyStaffMember()
+	{
+		Club myClub = StartCareer();
+		Staff[] staff = myClub._staffController.GetAllStaff().Where(s => s != null && s.StaffID != -1 && s.IsStaffMemberAtractedToNewContract() && s.GetRemainingContractDays() >= s.GetDaysToContractDeadline()).ToArray();
+		Staff longContract = staff.First(s => s.GetRemainingContractMonths() > 18);
+		Staff unhappy = staff.First(s => s.GetRemainingContractMonths() <= 18);
+		unhappy.Morale = 10f;
+
+		OpenMyStaffCard(longContract.Position).OnClickRenewContract();
+		Engine.RunFrames(1);
+		Assert.Contains("YearsLeft", Warning());
+		OpenMyStaffCard(unhappy.Position).OnClickRenewContract();
+		Engine.RunFrames(1);
+		Assert.Contains("NotInterestedNewChallenge", Warning());
+
+		Assert.False(Hub<StaffRenewContractPopUp>().IsActive());
+		AssertNothingThrown();
+	}
+
+	[Fact]
+	public void TheStaffScreenShowsTheStaffsRatingAndWagesAndAVacantRoleOpensNoCard()
+	{
+		Club myClub = StartCareer();
+		myClub._staffController.Fire(myClub.GetStaffMember(StaffType.Coach), true, false);
+		Staff_Panel staffScreen = Hub<Staff_Panel>();
+
+		staffScreen.BringIn();
+		Engine.RunFrames(1);
+		Assert.Equal(myClub.GetStaffRating().ToString(), staffScreen.staffRatingText.text);
+		Assert.Equal(Utils.GetFormattedCurrency(myClub._staffController.GetTotalStaffWage()), staffScreen.totalStaffWages.text);
+		staffScreen.OnClickStaffMember((int)StaffType.Coach);
+		Engine.RunFrames(1);
+
+		Assert.False(Hub<MyStaffDataCard>().IsActive());
+		Assert.True(staffScreen.IsActive());
+		AssertNothingThrown();
+	}
 }
