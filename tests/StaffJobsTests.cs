@@ -14,8 +14,8 @@ public class StaffJobsTests : IDisposable
 		_game.Dispose();
 	}
 
-	// A new career at Scotland's first top-flight club (that `which` picks), its welcome messages read (what the user does there is what
-	// the tests see thrown)
+	// A new career at Scotland's first top-flight club (the first `which` picks), its welcome messages read: what the
+	// tests see thrown is what the user's own steps throw
 	static Club StartCareer(Func<Club, bool> which = null)
 	{
 		Club club = TestGame.StartCareer(c => c.Country == Country.Scotland && c.GetTier(false) == 1 && (which == null || which(c)));
@@ -40,6 +40,131 @@ public class StaffJobsTests : IDisposable
 	static void AssertNothingThrown()
 	{
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The warning the user is shown, which he then closes
+	static string Warning()
+	{
+		WarningsPopUp warning = PanelManager.Instance.GetWarningPopUp();
+		Assert.True(warning.IsActive());
+		string text = warning.bodyText.text;
+		warning.OnDismiss();
+		Engine.RunFrames(1);
+		return text;
+	}
+
+	// The ticker the user reads, once it has typed its message out
+	static string TickerText()
+	{
+		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+		Assert.True(ticker.IsActive());
+		ticker.OnClickThrough();
+		Engine.RunFrames(1);
+		return ticker.messageText.text;
+	}
+
+	// The user reads what comes up, turning each message down or closing it, until the ticker with the term shows
+	static void ReadUntil(string term)
+	{
+		for (int i = 0; i < 20; i++)
+		{
+			TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+			if (ticker.IsActive() && TickerText().Contains(term))
+				return;
+			PanelGroup open = PanelManager.Instance.m_panelGroups.First(g => g.m_groupID.Contains("POPUP") && g.m_activePanelIndex >= 0);
+			BasePanel panel = open.m_panels[open.m_activePanelIndex];
+			if (panel == ticker)
+				ticker.OnDecline();
+			else
+				panel.Dismiss();
+			Engine.RunFrames(30);
+		}
+		Assert.Fail(term + " never came up");
+	}
+
+	// The user opens one of his staff's cards from the staff screen
+	static StaffDataCard OpenMyStaffCard(StaffType role)
+	{
+		Staff_Panel staffScreen = Hub<Staff_Panel>();
+		staffScreen.BringIn();
+		Engine.RunFrames(1);
+		staffScreen.OnClickStaffMember((int)role);
+		Engine.RunFrames(1);
+		StaffDataCard card = Hub<MyStaffDataCard>().GetComponent<StaffDataCard>();
+		Assert.True(Hub<MyStaffDataCard>().IsActive());
+		Assert.Equal(role, card.GetStaffType());
+		return card;
+	}
+
+	// From the staff member's card, the user terminates his contract
+	static StaffTerminateContractPopUp FireFromTheCard(StaffType role)
+	{
+		OpenMyStaffCard(role).OnClickTerminateContract();
+		Engine.RunFrames(1);
+		StaffTerminateContractPopUp terminate = Hub<StaffTerminateContractPopUp>();
+		Assert.True(terminate.IsActive());
+		terminate.OnAccept();
+		Engine.RunFrames(1);
+		return terminate;
+	}
+
+	// From the staff market's card of a staff member, the user makes an approach
+	static void Approach(Staff staff)
+	{
+		StaffSearchDataCard card = Hub<StaffSearchDataCard>();
+		card.SetStaff(staff);
+		card.BringIn();
+		Engine.RunFrames(1);
+		card.OnMakeApproach();
+		Engine.RunFrames(1);
+	}
+
+	// In the contract pop-up the user raises the wage offered until the agent agrees
+	static void OfferAContract(Func<bool> agreed)
+	{
+		StaffRenewContractPopUp contract = Hub<StaffRenewContractPopUp>();
+		Assert.True(contract.IsActive());
+		// the agent introduces himself first
+		Engine.RunFrames(600);
+		for (int offers = 0; !agreed() && offers < 5; offers++)
+		{
+			contract.IncreaseWage();
+			contract.OnAccept();
+			Engine.RunFrames(1);
+		}
+	}
+
+	// The user opens the newest mail of the type from the mail box
+	static MailDisplay_Panel OpenMail(Mail.MailType type)
+	{
+		MailBox_Panel mailBox = Hub<MailBox_Panel>();
+		mailBox.BringIn();
+		Engine.RunFrames(1);
+		mailBox._mailList.GetComponentsInChildren<EmailEntry>(true).Last(e => e.GetMail()._mailType == type).Pressed();
+		Engine.RunFrames(1);
+		MailDisplay_Panel mail = PanelManager.Instance.GetMailDisplayPanel();
+		Assert.True(mail.IsActive());
+		return mail;
+	}
+
+	// A bigger club offers for one of the user's staff, as the other clubs' searches do
+	static Club ApproachFor(Staff staff, int wage)
+	{
+		Club bigClub = DataManager.Instance.Clubs.OrderByDescending(c => c.GetClubRating()).First();
+		StaffTransferMarket.MakeOffer(staff, new StaffTransferOffer { _linkedRequestID = -1, _club = bigClub, _clubID = bigClub.ClubID, _wageAmount = wage, _feeAmount = 100000 });
+		return bigClub;
+	}
+
+	// Having read his mail, the user presses advance on the home screen and the calendar moves on to the next thing
+	// that needs him
+	static void Advance()
+	{
+		TestGame.ClosePopUps();
+		MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
+		PanelManager.Instance.GoToHomeScreenPanel();
+		Engine.RunFrames(1);
+		PanelManager.Instance.homeScreen.AdvancePressed();
+		Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, TestGame.MaxFrames));
 	}
 
 	[Fact]
@@ -84,13 +209,8 @@ public class StaffJobsTests : IDisposable
 		Staff coach = DataManager.Instance.Staff.First(s => s.Position == StaffType.Coach && s.GetClub() != null && s.GetClub() != myClub && s.IsStaffMemberAtractedToClub(myClub)
 			&& s.Rating + 10 >= manager.Rating && s.Rating <= manager.Rating + 10 && s.GetCompensationValue(myClub) < myClub._financeController.GetRemainingTransferBudget(true));
 		Club oldClub = coach.GetClub();
-		StaffSearchDataCard card = Hub<StaffSearchDataCard>();
-		card.SetStaff(coach);
-		card.BringIn();
-		Engine.RunFrames(1);
 
-		card.OnMakeApproach();
-		Engine.RunFrames(1);
+		Approach(coach);
 		StaffAgreeCompensationPopUp compensation = Hub<StaffAgreeCompensationPopUp>();
 		Assert.True(compensation.IsActive());
 		compensation.OnAccept();
@@ -98,10 +218,9 @@ public class StaffJobsTests : IDisposable
 		Assert.True(StaffTransferMarket.HasHadBidAccepted(coach));
 		Assert.True(MailManager.DoesMailExist(Mail.MailType.StaffOfferAccepted));
 		TestGame.ClosePopUps();
-
-		card.OnMakeApproach();
-		Engine.RunFrames(1);
-		OfferAContract(coach, myClub);
+		// the fee agreed, the approach goes on to the contract
+		Approach(coach);
+		OfferAContract(() => coach.GetClub() == myClub);
 
 		Assert.Same(myClub, coach.GetClub());
 		Assert.Same(coach, myClub.GetStaffMember(StaffType.Coach));
@@ -111,57 +230,60 @@ public class StaffJobsTests : IDisposable
 		AssertNothingThrown();
 	}
 
-	// The user opens one of his staff's cards from the staff screen
-	static StaffDataCard OpenMyStaffCard(StaffType role)
+	[Fact]
+	public void AnApproachIsRefusedWhileTheRoleIsFilledAndForOneTheManagerRatesFarBelowHim()
 	{
-		Staff_Panel staffScreen = Hub<Staff_Panel>();
-		staffScreen.BringIn();
-		Engine.RunFrames(1);
-		staffScreen.OnClickStaffMember((int)role);
-		Engine.RunFrames(1);
-		StaffDataCard card = Hub<MyStaffDataCard>().GetComponent<StaffDataCard>();
-		Assert.True(Hub<MyStaffDataCard>().IsActive());
-		Assert.Equal(role, card.GetStaffType());
-		return card;
+		Club myClub = StartCareer();
+		Staff manager = myClub.GetStaffMember(StaffType.Manager);
+		Staff[] coaches = DataManager.Instance.Staff.Where(s => s.Position == StaffType.Coach && s.GetClub() != null && s.GetClub() != myClub).ToArray();
+
+		Approach(coaches.First(s => Math.Abs(s.Rating - manager.Rating) <= 10));
+		Assert.Contains("NeedToFire", Warning());
+
+		myClub._staffController.Fire(myClub.GetStaffMember(StaffType.Coach), true, false);
+		Approach(coaches.First(s => s.Rating + 10 < manager.Rating && s.Rating <= 75));
+		Assert.Contains("ManagerNoHire", Warning());
+
+		AssertNothingThrown();
 	}
 
-	// From the staff member's card, the user terminates his contract
-	static StaffTerminateContractPopUp FireFromTheCard(StaffType role)
+	[Fact]
+	public void AnApplicantForTheVacancyIsPickedFromTheMailAndHired()
 	{
-		OpenMyStaffCard(role).OnClickTerminateContract();
-		Engine.RunFrames(1);
-		StaffTerminateContractPopUp terminate = Hub<StaffTerminateContractPopUp>();
-		Assert.True(terminate.IsActive());
-		terminate.OnAccept();
-		Engine.RunFrames(1);
-		return terminate;
-	}
+		Club myClub = StartCareer();
+		// another club lets go of a coach who would come: a free agent
+		Staff manager = myClub.GetStaffMember(StaffType.Manager);
+		Staff released = DataManager.Instance.Staff.First(s => s.Position == StaffType.Coach && s.GetClub() != null && s.GetClub() != myClub && s.GetAge() < 65
+			&& s.PreferredPlaystyle == manager.PreferredPlaystyle && s.Rating >= manager.Rating * 0.9f && s.Rating <= manager.Rating * 1.05f && s.IsStaffMemberAtractedToClub(myClub));
+		released.GetClub()._staffController.Fire(released, true, false);
 
-	// Having read his mail, the user presses advance on the home screen and the calendar moves on to the next thing
-	// that needs him
-	static void Advance()
-	{
-		TestGame.ClosePopUps();
-		MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
-		PanelManager.Instance.GoToHomeScreenPanel();
-		Engine.RunFrames(1);
-		PanelManager.Instance.homeScreen.AdvancePressed();
-		Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, TestGame.MaxFrames));
-	}
+		FireFromTheCard(StaffType.Coach);
+		Advance();
 
-	// In the contract pop-up the user raises the wage offered until the agent agrees
-	static void OfferAContract(Staff staff, Club club)
-	{
-		StaffRenewContractPopUp contract = Hub<StaffRenewContractPopUp>();
-		Assert.True(contract.IsActive());
-		// the agent introduces himself first
-		Engine.RunFrames(600);
-		for (int offers = 0; staff.GetClub() != club && offers < 5; offers++)
-		{
-			contract.IncreaseWage();
-			contract.OnAccept();
-			Engine.RunFrames(1);
-		}
+		// the user opens the applications for the coach's job, as their row in the mail box does
+		Mail applications = MailManager.GetMail(false).First(m => m._mailType == Mail.MailType.MultipleStaffJobApply && m.GetStaff().Position == StaffType.Coach);
+		MailDisplay_Panel mailDisplay = PanelManager.Instance.GetMailDisplayPanel();
+		mailDisplay.SetMail(applications);
+		mailDisplay.BringIn();
+		Engine.RunFrames(1);
+
+		StaffTransferMarket_ListItem[] rows = mailDisplay._staffListEmail.GetComponentsInChildren<StaffTransferMarket_ListItem>();
+		Assert.NotEmpty(rows);
+		rows[0].Pressed();
+		Engine.RunFrames(1);
+		StaffSearchDataCard card = Hub<StaffSearchDataCard>();
+		Assert.True(card.IsActive());
+		Staff applicant = DataManager.Instance.Staff.First(s => s.Name == Field<Text>(card, "_nameText").text && s.Position == StaffType.Coach);
+		Assert.Null(applicant.GetClub());
+		card.OnMakeApproach();
+		Engine.RunFrames(1);
+		OfferAContract(() => applicant.GetClub() == myClub);
+
+		Assert.Same(applicant, myClub.GetStaffMember(StaffType.Coach));
+		Assert.True(MailManager.DoesMailExist(Mail.MailType.NewContractOfferConfirmed));
+		// the applications are answered
+		Assert.DoesNotContain(applications, MailManager.GetMail(false));
+		AssertNothingThrown();
 	}
 
 	[Fact]
@@ -186,41 +308,20 @@ public class StaffJobsTests : IDisposable
 	}
 
 	[Fact]
-	public void AnApplicantForTheVacancyIsPickedFromTheMailAndHired()
+	public void TheBoardRefusesToLetGoAStaffMemberRatedAboveTheManager()
 	{
-		Club myClub = StartCareer();
-		// another club lets go of a coach who would come: a free agent
+		Club myClub = StartCareer(c => c._staffController.GetAllStaff().Any(s => s != null && s.StaffID != -1 && s.Position != StaffType.Manager && s.Rating >= c.GetStaffMember(StaffType.Manager).Rating + 2));
 		Staff manager = myClub.GetStaffMember(StaffType.Manager);
-		Staff released = DataManager.Instance.Staff.First(s => s.Position == StaffType.Coach && s.GetClub() != null && s.GetClub() != myClub && s.GetAge() < 65
-			&& s.PreferredPlaystyle == manager.PreferredPlaystyle && s.Rating >= manager.Rating * 0.9f && s.Rating <= manager.Rating * 1.05f && s.IsStaffMemberAtractedToClub(myClub));
-		released.GetClub()._staffController.Fire(released, true, false);
+		Staff valued = myClub._staffController.GetAllStaff().First(s => s != null && s.StaffID != -1 && s.Position != StaffType.Manager && s.Rating >= manager.Rating + 2);
+		Assert.True(valued.GetDefaultSeverence() <= myClub._financeController.GetRemainingTransferBudget(true));
+		int funds = myClub._financeController.GetRemainingTransferBudget(true);
 
-		FireFromTheCard(StaffType.Coach);
-		Advance();
+		FireFromTheCard(valued.Position);
 
-		Mail applications = MailManager.GetMail(false).First(m => m._mailType == Mail.MailType.MultipleStaffJobApply && m.GetStaff().Position == StaffType.Coach);
-
-		MailDisplay_Panel mailDisplay = PanelManager.Instance.GetMailDisplayPanel();
-		mailDisplay.SetMail(applications);
-		mailDisplay.BringIn();
-		Engine.RunFrames(1);
-
-		StaffTransferMarket_ListItem[] rows = mailDisplay._staffListEmail.GetComponentsInChildren<StaffTransferMarket_ListItem>();
-		Assert.NotEmpty(rows);
-		rows[0].Pressed();
-		Engine.RunFrames(1);
-		StaffSearchDataCard card = Hub<StaffSearchDataCard>();
-		Assert.True(card.IsActive());
-		Staff applicant = DataManager.Instance.Staff.First(s => s.Name == Field<Text>(card, "_nameText").text && s.Position == StaffType.Coach);
-		Assert.Null(applicant.GetClub());
-		card.OnMakeApproach();
-		Engine.RunFrames(1);
-		OfferAContract(applicant, myClub);
-
-		Assert.Same(applicant, myClub.GetStaffMember(StaffType.Coach));
-		Assert.True(MailManager.DoesMailExist(Mail.MailType.NewContractOfferConfirmed));
-		// the applications are answered
-		Assert.DoesNotContain(applications, MailManager.GetMail(false));
+		Assert.Same(valued, myClub.GetStaffMember(valued.Position));
+		Assert.True(MailManager.DoesMailExist(Mail.MailType.TerminateContractBoardRefusal1));
+		Assert.False(MailManager.DoesMailExist(Mail.MailType.TerminateContractAgreed));
+		Assert.Equal(funds, myClub._financeController.GetRemainingTransferBudget(true));
 		AssertNothingThrown();
 	}
 
@@ -234,29 +335,31 @@ public class StaffJobsTests : IDisposable
 
 		OpenMyStaffCard(staff.Position).OnClickRenewContract();
 		Engine.RunFrames(1);
-		StaffRenewContractPopUp contract = Hub<StaffRenewContractPopUp>();
-		Assert.True(contract.IsActive());
-		Engine.RunFrames(600);
-		for (int offers = 0; staff.GetContractExpiryYear() == expiry && offers < 5; offers++)
-		{
-			contract.IncreaseWage();
-			contract.OnAccept();
-			Engine.RunFrames(1);
-		}
+		OfferAContract(() => staff.GetContractExpiryYear() > expiry);
 
 		Assert.True(staff.GetContractExpiryYear() > expiry);
 		Assert.True(MailManager.DoesMailExist(Mail.MailType.ContractRenewalAccepted));
 		AssertNothingThrown();
 	}
 
-	// The ticker the user reads, once it has typed its message out
-	static string TickerText()
+	[Fact]
+	public void AContractIsNotRenewedWithMoreThanEighteenMonthsLeftNorForAnUnhappyStaffMember()
 	{
-		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
-		Assert.True(ticker.IsActive());
-		ticker.OnClickThrough();
+		Club myClub = StartCareer();
+		Staff[] staff = myClub._staffController.GetAllStaff().Where(s => s != null && s.StaffID != -1 && s.IsStaffMemberAtractedToNewContract() && s.GetRemainingContractDays() >= s.GetDaysToContractDeadline()).ToArray();
+		Staff longContract = staff.First(s => s.GetRemainingContractMonths() > 18);
+		Staff unhappy = staff.First(s => s.GetRemainingContractMonths() <= 18);
+		unhappy.Morale = 10f;
+
+		OpenMyStaffCard(longContract.Position).OnClickRenewContract();
 		Engine.RunFrames(1);
-		return ticker.messageText.text;
+		Assert.Contains("YearsLeft", Warning());
+		OpenMyStaffCard(unhappy.Position).OnClickRenewContract();
+		Engine.RunFrames(1);
+		Assert.Contains("NotInterestedNewChallenge", Warning());
+
+		Assert.False(Hub<StaffRenewContractPopUp>().IsActive());
+		AssertNothingThrown();
 	}
 
 	[Fact]
@@ -292,27 +395,6 @@ public class StaffJobsTests : IDisposable
 		// the course ends in 60 days
 		Assert.True(TickerTapeList.IsStaffTrainingInProgress(coach));
 		AssertNothingThrown();
-	}
-
-	// The user opens the newest mail of the type from the mail box
-	static MailDisplay_Panel OpenMail(Mail.MailType type)
-	{
-		MailBox_Panel mailBox = Hub<MailBox_Panel>();
-		mailBox.BringIn();
-		Engine.RunFrames(1);
-		mailBox._mailList.GetComponentsInChildren<EmailEntry>(true).Last(e => e.GetMail()._mailType == type).Pressed();
-		Engine.RunFrames(1);
-		MailDisplay_Panel mail = PanelManager.Instance.GetMailDisplayPanel();
-		Assert.True(mail.IsActive());
-		return mail;
-	}
-
-	// A bigger club offers for one of the user's staff, as the other clubs' searches do
-	static Club ApproachFor(Staff staff, int wage)
-	{
-		Club bigClub = DataManager.Instance.Clubs.OrderByDescending(c => c.GetClubRating()).First();
-		StaffTransferMarket.MakeOffer(staff, new StaffTransferOffer { _linkedRequestID = -1, _club = bigClub, _clubID = bigClub.ClubID, _wageAmount = wage, _feeAmount = 100000 });
-		return bigClub;
 	}
 
 	[Fact]
@@ -391,25 +473,6 @@ public class StaffJobsTests : IDisposable
 		AssertNothingThrown();
 	}
 
-	// The user reads what comes up, turning each message down or closing it, until the ticker with the term shows
-	static void ReadUntil(string term)
-	{
-		for (int i = 0; i < 20; i++)
-		{
-			TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
-			if (ticker.IsActive() && TickerText().Contains(term))
-				return;
-			PanelGroup open = PanelManager.Instance.m_panelGroups.First(g => g.m_groupID.Contains("POPUP") && g.m_activePanelIndex >= 0);
-			BasePanel panel = open.m_panels[open.m_activePanelIndex];
-			if (panel == ticker)
-				ticker.OnDecline();
-			else
-				panel.Dismiss();
-			Engine.RunFrames(30);
-		}
-		Assert.Fail(term + " never came up");
-	}
-
 	[Fact]
 	public void AfterTheManagerIsFiredHisResigningAssistantIsOfferedTheJobAndTakesIt()
 	{
@@ -435,83 +498,6 @@ public class StaffJobsTests : IDisposable
 		Assert.True(assistant.Wage > wage);
 		Assert.False(DataManager.Instance.CurrentUser.PromotedAssistantManagerToManager);
 		Assert.Equal(-1, myClub.GetStaffMember(StaffType.AssistantManager).StaffID);
-		AssertNothingThrown();
-	}
-
-	// The warning the user is shown, which he then closes
-	static string Warning()
-	{
-		WarningsPopUp warning = PanelManager.Instance.GetWarningPopUp();
-		Assert.True(warning.IsActive());
-		string text = warning.bodyText.text;
-		warning.OnDismiss();
-		Engine.RunFrames(1);
-		return text;
-	}
-
-	// From the staff market's card of a staff member at another club, the user makes an approach
-	static void Approach(Staff staff)
-	{
-		StaffSearchDataCard card = Hub<StaffSearchDataCard>();
-		card.SetStaff(staff);
-		card.BringIn();
-		Engine.RunFrames(1);
-		card.OnMakeApproach();
-		Engine.RunFrames(1);
-	}
-
-	[Fact]
-	public void AnApproachIsRefusedWhileTheRoleIsFilledAndForOneTheManagerRatesFarBelowHim()
-	{
-		Club myClub = StartCareer();
-		Staff manager = myClub.GetStaffMember(StaffType.Manager);
-		Staff[] coaches = DataManager.Instance.Staff.Where(s => s.Position == StaffType.Coach && s.GetClub() != null && s.GetClub() != myClub).ToArray();
-
-		Approach(coaches.First(s => Math.Abs(s.Rating - manager.Rating) <= 10));
-		Assert.Contains("NeedToFire", Warning());
-
-		myClub._staffController.Fire(myClub.GetStaffMember(StaffType.Coach), true, false);
-		Approach(coaches.First(s => s.Rating + 10 < manager.Rating && s.Rating <= 75));
-		Assert.Contains("ManagerNoHire", Warning());
-
-		AssertNothingThrown();
-	}
-
-	[Fact]
-	public void TheBoardRefusesToLetGoAStaffMemberRatedAboveTheManager()
-	{
-		Club myClub = StartCareer(c => c._staffController.GetAllStaff().Any(s => s != null && s.StaffID != -1 && s.Position != StaffType.Manager && s.Rating >= c.GetStaffMember(StaffType.Manager).Rating + 2));
-		Staff manager = myClub.GetStaffMember(StaffType.Manager);
-		Staff valued = myClub._staffController.GetAllStaff().First(s => s != null && s.StaffID != -1 && s.Position != StaffType.Manager && s.Rating >= manager.Rating + 2);
-		Assert.True(valued.GetDefaultSeverence() <= myClub._financeController.GetRemainingTransferBudget(true));
-		int funds = myClub._financeController.GetRemainingTransferBudget(true);
-
-		FireFromTheCard(valued.Position);
-
-		Assert.Same(valued, myClub.GetStaffMember(valued.Position));
-		Assert.True(MailManager.DoesMailExist(Mail.MailType.TerminateContractBoardRefusal1));
-		Assert.False(MailManager.DoesMailExist(Mail.MailType.TerminateContractAgreed));
-		Assert.Equal(funds, myClub._financeController.GetRemainingTransferBudget(true));
-		AssertNothingThrown();
-	}
-
-	[Fact]
-	public void AContractIsNotRenewedWithMoreThanEighteenMonthsLeftNorForAnUnhappyStaffMember()
-	{
-		Club myClub = StartCareer();
-		Staff[] staff = myClub._staffController.GetAllStaff().Where(s => s != null && s.StaffID != -1 && s.IsStaffMemberAtractedToNewContract() && s.GetRemainingContractDays() >= s.GetDaysToContractDeadline()).ToArray();
-		Staff longContract = staff.First(s => s.GetRemainingContractMonths() > 18);
-		Staff unhappy = staff.First(s => s.GetRemainingContractMonths() <= 18);
-		unhappy.Morale = 10f;
-
-		OpenMyStaffCard(longContract.Position).OnClickRenewContract();
-		Engine.RunFrames(1);
-		Assert.Contains("YearsLeft", Warning());
-		OpenMyStaffCard(unhappy.Position).OnClickRenewContract();
-		Engine.RunFrames(1);
-		Assert.Contains("NotInterestedNewChallenge", Warning());
-
-		Assert.False(Hub<StaffRenewContractPopUp>().IsActive());
 		AssertNothingThrown();
 	}
 
