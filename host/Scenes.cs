@@ -46,6 +46,7 @@ public static class Scenes
 		DataManager data = new GameObject("DataManager").AddComponent<DataManager>();
 		new GameObject("AvatarManager").AddComponent<AvatarManager>();
 		new GameObject("AchievementManager").AddComponent<AchievementManager>();
+		new GameObject("CSDNotificationManager").AddComponent<CSDNotificationManager>();
 		SponsorshipManager sponsorship = new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>();
 		sponsorship.sponsors = Enumerable.Range(1, SponsorCount).Select(i => new Sponsor { name = "Sponsor " + i, agentName = "Agent " + i, agentAvatar = i }).ToArray();
 		PanelManager panels = Canvas();
@@ -80,15 +81,15 @@ public static class Scenes
 		panels.Panel<OrientationSelectPanel>("Main", "Orientation Select");
 		panels.Panel<ClubOverviewPanel>("Main", "Club Overview");
 		panels.Popup<UpgradeTierPopUp>("Upgrade Tier Pop Up");
-		panels.Popup<UpgradeCoachingBadgePopUp>("Upgrade Badge Pop Up");
+		Badges(panels, "Upgrade Badge Pop Up");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
 	}
 
 	// The board's interview, with its two answers (decline, accept) as the buttons' labels
-	static InterviewPanel Interview(PanelManager panels)
+	static InterviewPanel Interview(PanelManager panels, string groupID = "Main")
 	{
-		InterviewPanel interview = panels.Panel<InterviewPanel>("Main", "Interview");
+		InterviewPanel interview = panels.Panel<InterviewPanel>(groupID, "Interview");
 		interview.actionBtnsText = new[] { Child<Text>(interview, "Decline"), Child<Text>(interview, "Accept") };
 		interview.actionBtns = interview.actionBtnsText.Select(text => text.gameObject).ToArray();
 		return interview;
@@ -154,6 +155,13 @@ public static class Scenes
 		panels.staffEditorPanel = (Staff_Panel)main[37];
 		FriendlyTeamSelect friendlies = (FriendlyTeamSelect)main[39];
 		friendlies.teams = Children<FriendlyTeam>(friendlies, "Team", FriendlyRows).ToList();
+		// the interview for a job the agent found, and the overview of that club it leads to (the board's own overview
+		// shows the user's club)
+		Interview(panels, "MainNav").jobTargetPanel = panels.Panel<ClubOverviewPanel>("MainNav", "Club Overview");
+		// the profile's career history: a row for each club the user has managed
+		CareerStatsPanel career = Child<CareerStatsPanel>(main[20], "Career Stats");
+		career.careerHistory = Child<ManagedScrollList>(career, "History");
+		Set(career.careerHistory, "_itemPrefab", Prefab<CareerHistoryListItem>(career.careerHistory, "History Entry"));
 		// the trophy cabinet's country toggles, one for each country of its list
 		TrophyCabinetPanel cabinet = (TrophyCabinetPanel)main[19];
 		cabinet.countryToggles = Children<Toggle>(cabinet, "Country", 14);
@@ -184,9 +192,15 @@ public static class Scenes
 		revenue.increaseFanbaseBtn.GetComponent<PurchasePopup_Button>()._purchaseType = PurchasePopup_Button.PopupTypes.FanbaseIncrease;
 		panels.Popup<SetTicketPricePopUp>("Set Ticket Price Pop Up");
 		panels.Popup<PurchasePopup>("Purchase Pop Up")._sprites = Sprites(13);
-		panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
-		panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
-		// the squad's rows, which open the player's card; the card's reports, and the pop-ups its buttons bring in
+		Badges(panels, "You IAP Pop Up - Upgrade Badge");
+		// a button for each agent
+		HireAgentPopUp agents = panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
+		agents.agentBtns = Children<Button>(agents, "Agent", 4);
+		// the options' resign
+		panels.Popup<ResignPopup>("Resign Pop Up");
+		Child<MainHubManager>(panels, "Main Hub Manager");
+		// the squad's rows, which open the player's card; the card's reports, and the pop-ups its buttons bring in (the
+		// contract pop-ups are the staff card's)
 		Prefab<PlayerStatsEntry>(main[1], "Player Entry");
 		// the manager's and the sports scientist's player cards, with their advice icons
 		Prefab<PlayerAdvice_Display>(main[8], "Player Advice")._icons = Sprites(5);
@@ -194,15 +208,39 @@ public static class Scenes
 		panels.Panel<PlayerStatsDisplay>("Player Info Reports", "Stats Report");
 		panels.Panel<PotentialReport>("Player Info Reports", "Potential Report");
 		panels.Panel<ScoutReport>("Player Info Reports", "Scout Report");
-		panels.Popup<StaffRenewContractPopUp>("Renew Contract Pop Up");
-		panels.Popup<StaffTerminateContractPopUp>("Terminate Contract Pop Up");
 		panels.Popup<TransferListPlayerPopUp>("Transfer List Pop Up");
 		panels.Popup<PotentialReportPopUp>("Potential Report Pop Up");
 		playerInfo.trainingPopUp = panels.Popup<SpecialistTrainingPopUp>("Specialist Training Pop Up");
 		Set(playerInfo, "_retrainingPopup", panels.Popup<PlayerRetraining_Popup>("Retraining Pop Up"));
 		panels.Popup<PhysioPopUp>("Physio Pop Up");
+		// the upgrades' buttons for the squad, each bringing in the purchase pop-up for what it sells
+		UpgradesPanel upgrades = (UpgradesPanel)main[26];
+		foreach (PurchasePopup_Button.PopupTypes type in new[] { PurchasePopup_Button.PopupTypes.FitnessCamp, PurchasePopup_Button.PopupTypes.MoraleCamp,
+			PurchasePopup_Button.PopupTypes.LuxuryRetreat, PurchasePopup_Button.PopupTypes.SquadRehab, PurchasePopup_Button.PopupTypes.ManagerAwayTrip })
+		{
+			PurchasePopup_Button button = Child<PurchasePopup_Button>(upgrades, type.ToString());
+			button._purchaseType = type;
+			if (type == PurchasePopup_Button.PopupTypes.SquadRehab)
+				upgrades.squadRehabButton = button.GetComponent<Button>();
+		}
+		// the staff card's training settings: a toggle for each focus and each intensity
+		GameObject staffCard = panels.GetComponentInChildren<MyStaffDataCard>(true).gameObject;
+		StaffDataCardTrainingFocus focus = staffCard.AddComponent<StaffDataCardTrainingFocus>();
+		focus.toggles = Toggles(focus, (int)StaffDataCardTrainingFocus.TrainingFocus.Max, focus.OnToggleChanged);
+		StaffDataCardTrainingIntensity intensity = staffCard.AddComponent<StaffDataCardTrainingIntensity>();
+		intensity.toggles = Toggles(intensity, (int)StaffDataCardTrainingIntensity.TrainingIntensity.Max, intensity.OnToggleChanged);
+		// and the list of the injured, whose buttons bring in the physio pop-up
+		staffCard.AddComponent<StaffDataCardInjuredPlayers>();
 		Finish(panels, "MainNav");
 		Link(panels.gameObject);
+	}
+
+	// The coaching badges on sale: a button for each of the six, and its discounted form
+	static void Badges(PanelManager panels, string name)
+	{
+		UpgradeCoachingBadgePopUp badges = panels.Popup<UpgradeCoachingBadgePopUp>(name);
+		badges.coahcingButtons = Children<Button>(badges, "Badge", 6);
+		badges.discountButtons = Children<Button>(badges, "Discount Badge", 6);
 	}
 
 	// The raise-finance pop-up: a button for each kind of investor, which its screen locks out of season or past the
@@ -231,8 +269,11 @@ public static class Scenes
 		UnemploymentHub hub = panels.Panel<UnemploymentHub>("Main", "Unemployment Hub", true);
 		hub._advancementIcons = Sprites(3);
 		panels.Panel<MailBox_Panel>("Main", "Mail Box");
+		// the interview for a vacancy, and the overview of that club it leads to
 		Interview(panels);
+		panels.Panel<ClubOverviewPanel>("Main", "Club Overview");
 		hub._clubPreview = panels.Panel<BasePanel>("Club Preview", "Club Preview");
+		Badges(panels, "Upgrade Badge Pop Up");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
 	}
@@ -459,6 +500,17 @@ public static class Scenes
 	{
 		Transition fadeIn = new Transition { m_type = Transition.TransitionType.Fade, m_endValue = 1, m_time = 0.25f };
 		panel.GetComponent<TransitionManager>().m_transitions[(int)TransitionPlacement.BringIn] = new TransitionManager.TransitionCollection { transitions = { fadeIn } };
+	}
+
+	// Toggles that call `changed` with their index, as the inspector wires them
+	static Toggle[] Toggles(Component owner, int count, Action<int> changed)
+	{
+		return Enumerable.Range(0, count).Select(i =>
+		{
+			Toggle toggle = Child<Toggle>(owner, "Toggle " + i);
+			toggle.onValueChanged.AddListener(on => changed(i));
+			return toggle;
+		}).ToArray();
 	}
 
 	// A kit editor's kits, one of each style
