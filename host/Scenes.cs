@@ -172,16 +172,14 @@ public static class Scenes
 		Set(Child<ManagedScrollList>(main[7], "Staff List"), "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(main[7], "Staff Entry"));
 		StaffListEmail applicants = Child<StaffListEmail>(main[16], "Staff List Email");
 		Set(Child<ManagedScrollList>(applicants, "Applicants"), "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(applicants, "Applicant"));
-		// the card of one of the user's staff, and what it opens (with the contract pop-ups the players' card shares)
+		// the card of one of the user's staff, and what it opens (the contract pop-ups the players' card shares)
 		panels.Panel<MyStaffDataCard>("MainNav", "My Staff Data Card").gameObject.AddComponent<StaffDataCard>();
 		panels.Popup<StaffAgreeCompensationPopUp>("Staff Compensation Pop Up");
+		panels.Popup<StaffRenewContractPopUp>("Staff Contract Pop Up");
+		panels.Popup<StaffTerminateContractPopUp>("Staff Terminate Pop Up");
 		panels.Popup<StaffTrainingPopUp>("Staff Training Pop Up");
 		// the offer pop-up the player's card and an offer's mail bring in
 		panels.Popup<TransfersMakeOfferPopUp>("Make Offer Pop Up");
-		// the interview for a job the user applies for from the hub (the jobs screen, a club's overview, an offer's mail),
-		// and the resignation taking it asks for
-		Interview(panels);
-		panels.Popup<ResignPopup>("Resign Pop Up");
 		// the data editor the options open, and its export and import of data packs
 		panels.Panel<EditorMain>("MainNav", "Editor");
 		panels.Panel<EditorExport>("MainNav", "Editor Export");

@@ -251,10 +251,8 @@ public class StaffJobsTests : IDisposable
 	public void AnApplicantForTheVacancyIsPickedFromTheMailAndHired()
 	{
 		Club myClub = StartCareer();
-		// another club lets go of a coach who would come: a free agent
-		Staff manager = myClub.GetStaffMember(StaffType.Manager);
-		Staff released = DataManager.Instance.Staff.First(s => s.Position == StaffType.Coach && s.GetClub() != null && s.GetClub() != myClub && s.GetAge() < 65
-			&& s.PreferredPlaystyle == manager.PreferredPlaystyle && s.Rating >= manager.Rating * 0.9f && s.Rating <= manager.Rating * 1.05f && s.IsStaffMemberAtractedToClub(myClub));
+		// another club lets go of a coach who would suit the user's club: a free agent
+		Staff released = StaffTransferMarket.GetPotentialStaffForRole(myClub, StaffType.Coach, true, false, false).First(s => s.GetClub() != null && s.GetAge() < 65);
 		released.GetClub()._staffController.Fire(released, true, false);
 
 		FireFromTheCard(StaffType.Coach);
@@ -420,7 +418,8 @@ public class StaffJobsTests : IDisposable
 	{
 		Club myClub = StartCareer();
 		Staff coach = myClub.GetStaffMember(StaffType.Coach);
-		coach.Morale = 60f;
+		// content enough not to walk out, not so taken with the club as to turn a bigger one down
+		coach.Morale = 40f;
 		ApproachFor(coach, coach.Wage * 2);
 		int expiry = coach.GetContractExpiryYear();
 
