@@ -235,4 +235,106 @@ public class FinanceJobsTests : IDisposable
 		Assert.Equal(funds, club._financeController.TransferBudget);
 		Assert.True(PanelManager.Instance.GetPurchaseCoinsPanel().IsActive());
 	}
+
+	[Fact]
+	public void TicketsSetAtTheTopPriceUpsetTheFansAndMakeTheNews()
+	{
+		TestGame.StartCareer(c => true);
+		CSDUser user = DataManager.Instance.CurrentUser;
+		float fansConfidence = user.FansConfidenceInYou;
+		MatchdayRevenuePanel revenue = Panel<MatchdayRevenuePanel>("Matchday Revenue");
+		revenue.BringIn();
+		SetTicketPricePopUp prices = Panel<SetTicketPricePopUp>("Set Ticket Price Pop Up");
+		prices.BringIn();
+
+		prices.OnIncrease();
+		prices.OnSetTicketPrice();
+
+		Assert.Equal(110, user.GatePrice);
+		Assert.Equal(fansConfidence, user.FansConfidenceInYou);
+		Assert.Equal(Utils.GetFormattedCurrency((int)FinanceController.GetActualTicketPrice((CSDUser.GatePriceEnum)110)), revenue.averageTicketPrice.text);
+
+		prices.BringIn();
+		prices.OnIncrease();
+		prices.OnIncrease();
+		Assert.Equal(Utils.GetFormattedCurrency((int)FinanceController.GetActualTicketPrice((CSDUser.GatePriceEnum)120)), prices.ticketPriceText.text);
+		prices.OnSetTicketPrice();
+
+		Assert.Equal(120, user.GatePrice);
+		Assert.Equal(fansConfidence * 0.8f, user.FansConfidenceInYou, 3);
+		Assert.Equal((int)Newspaper.NewsPaperHeadline.TicketPricesChange, user.PendingNewsPaperHeadline);
+	}
+
+	[Fact]
+	public void TicketPricesStayBetweenTheirBoundsAndAnUnchangedTopPriceUpsetsNoOneAgain()
+	{
+		TestGame.StartCareer(c => true);
+		CSDUser user = DataManager.Instance.CurrentUser;
+		SetTicketPricePopUp prices = Panel<SetTicketPricePopUp>("Set Ticket Price Pop Up");
+		prices.BringIn();
+		for (int i = 0; i < 5; i++)
+			prices.OnDecrease();
+		prices.OnSetTicketPrice();
+		Assert.Equal(80, user.GatePrice);
+
+		user.GatePrice = 120;
+		float fansConfidence = user.FansConfidenceInYou;
+		prices.BringIn();
+		prices.OnIncrease();
+		prices.OnSetTicketPrice();
+		Assert.Equal(120, user.GatePrice);
+		Assert.Equal(fansConfidence, user.FansConfidenceInYou);
+		Assert.NotEqual((int)Newspaper.NewsPaperHeadline.TicketPricesChange, user.PendingNewsPaperHeadline);
+	}
+
+	[Fact]
+	public void AFanBoostBoughtFromTheMatchdayScreenGrowsTheFanbaseUntilItIsTooBigToOffer()
+	{
+		Club club = TestGame.StartCareer(c => true);
+		DataManager.Instance.CurrentUser.AddCoins(StoreManager.GetBasePrice(StoreManager.PurchaseID.FanbaseIncrease), false);
+		int fanbase = club.Fanbase;
+		MatchdayRevenuePanel revenue = Panel<MatchdayRevenuePanel>("Matchday Revenue");
+		revenue.BringIn();
+		Engine.RunFrames(1);
+
+		Assert.True(revenue.increaseFanbaseBtn.activeSelf);
+		revenue.increaseFanbaseBtn.GetComponent<Button>().onClick.Invoke();
+		Panel<PurchasePopup>("Purchase Pop Up").PurchasePressed();
+		Assert.Equal((int)(fanbase * 1.05f), club.Fanbase);
+		Assert.Equal(0, DataManager.Instance.CurrentUser.GetCoinBalance());
+
+		club.AdjustFanbase(4500000);
+		revenue.Dismiss();
+		revenue.BringIn();
+		Assert.False(revenue.increaseFanbaseBtn.activeSelf);
+	}
+
+	[Fact]
+	public void OverTheWageBudgetTheBoardCountsTheDaysAndTakesFundsForWagesBeforeTheWindowCloses()
+	{
+		Club club = TestGame.StartCareer(c => true);
+		FinanceController finances = club._financeController;
+		CSDUser user = DataManager.Instance.CurrentUser;
+		finances.AdjustWageBudget(0.85f);
+		AdvanceTo(new DateTime(2019, 6, 9));
+		Assert.Equal(2, user.DaysOverBudget);
+
+		// the user funds the wages from the finances screen
+		BudgetsPanel budgets = Panel<BudgetsPanel>("Finances");
+		budgets.BringIn();
+		for (int i = 0; i < 5; i++)
+			budgets.OnMoveToWageBudget();
+		Assert.Equal(0, user.DaysOverBudget);
+
+		// or the board does, two weeks before the summer window closes (the weeks between skipped)
+		finances.AdjustWageBudget(0.7f);
+		DateManager.SetDate(new DateTime(2019, 8, 15));
+		AdvanceTo(new DateTime(2019, 8, 16));
+		int funds = finances.TransferBudget;
+		int shortfall = -finances.GetRemainingWageBudget(true) * DateManager.GetWeeksUntilEndOfSeason();
+		Assert.True(shortfall > 0);
+		AdvanceTo(new DateTime(2019, 8, 17));
+		Assert.Equal(funds - shortfall, finances.TransferBudget);
+		Assert.True(finances.GetRemainingWageBudget() >= 0);
+	}
 }
