@@ -30,9 +30,10 @@ public class FinanceJobsTests : IDisposable
 		return ticker.messageText.text;
 	}
 
-	// The user opens the newest mail of the type from the mail box
+	// The user opens the newest mail of the type from the mail box, from the home screen
 	static MailDisplay_Panel OpenMail(Mail.MailType type)
 	{
+		PanelManager.Instance.GoToHomeScreenPanel();
 		Panel<MailBox_Panel>("Mail Box").BringIn();
 		Engine.RunFrames(1);
 		EmailEntry entry = Panel<MailBox_Panel>("Mail Box")._mailList.GetComponentsInChildren<EmailEntry>(true).First(e => e.GetMail()._mailType == type);
@@ -53,7 +54,7 @@ public class FinanceJobsTests : IDisposable
 				UnityEngine.Object.Destroy(engine.gameObject);
 			}
 			GameController.Instance.Advance();
-			Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 60));
+			Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 60), string.Join("\n", Engine.Exceptions.Where(e => e.StackTrace.Contains("GameController"))));
 		}
 		TickerTapeList.ClearAllMessages();
 		TestGame.ClosePopUps();
@@ -336,5 +337,157 @@ public class FinanceJobsTests : IDisposable
 		AdvanceTo(new DateTime(2019, 8, 17));
 		Assert.Equal(funds - shortfall, finances.TransferBudget);
 		Assert.True(finances.GetRemainingWageBudget() >= 0);
+	}
+
+	// The mail of the type that has arrived today, if any
+	static Mail Arrived(Mail.MailType type)
+	{
+		return MailManager.GetMail(false).LastOrDefault(m => m._mailType == type);
+	}
+
+	static void Play(Fixture fixture)
+	{
+		MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
+		engine.QuickSimFixture(fixture);
+		UnityEngine.Object.Destroy(engine.gameObject);
+	}
+
+	[Fact]
+	public void AHomeMatchFillsTheGroundAndEarnsGateAndMerchandiseButAnUnder23GameNothing()
+	{
+		Club club = TestGame.StartCareer(c => true);
+		FinanceController finances = club._financeController;
+		Fixture home = FixtureManager.GetAllFixtures().Where(f => f._homeTeam == club || f._awayTeam == club).OrderBy(f => f._matchDate).First();
+		Assert.Equal(club, home._homeTeam);
+		Club opponent = home._awayTeam;
+
+		// an under-23 game, as the under-23 manager's week plays it, booked on Tuesday
+		Fixture under23 = new Fixture { _compID = "U23", _fixtureType = FixtureType.Friendly, _replay = -1, _homeTeamID = club.ClubID, _homeTeam = club, _awayTeamID = opponent.ClubID, _awayTeam = opponent };
+		Play(under23);
+		AdvanceTo(new DateTime(2019, 6, 11));
+		Assert.Equal(0, finances.GetGateReceiptsPerGame());
+		Assert.Equal(0, opponent._financeController.GetGateReceiptsPerGame());
+
+		// the club's first home match, booked on the Tuesday after
+		AdvanceTo(home._matchDate);
+		int attendance = home.GetAttendance(false);
+		int gate = (int)(FinanceController.GetHomeVenueTicketPrice(club) * attendance * 0.45f);
+		int merchandise = (int)(attendance * 1.1f * club.FacilitiesLevel * club._staffController.GetCommercialLevel());
+		Play(home);
+		DateTime tuesday = home._matchDate.AddDays(1);
+		while (tuesday.DayOfWeek != DayOfWeek.Tuesday)
+			tuesday = tuesday.AddDays(1);
+		AdvanceTo(tuesday);
+
+		Assert.True(attendance <= club.GetCapacity(true));
+		Assert.Equal(gate, finances.GetGateReceiptsPerGame());
+		Assert.Equal(merchandise, finances.GetMerchRevenuePerGame());
+		MatchdayRevenuePanel revenue = Panel<MatchdayRevenuePanel>("Matchday Revenue");
+		revenue.BringIn();
+		Assert.Equal(Utils.GetFormattedCurrency(gate), revenue.averageGateRecipts.text);
+	}
+
+	[Fact]
+	public void EachTuesdayTheWeeksWagesAndIncomeAreBookedAndTheSeasonsEndTaxesItsProfit()
+	{
+		Club club = TestGame.StartCareer(c => true);
+		FinanceController finances = club._financeController;
+		int balance = finances.Balance;
+		Assert.NotNull(Arrived(Mail.MailType.TVMoney));
+
+		AdvanceTo(new DateTime(2019, 6, 10));
+		Assert.Equal(balance, finances.Balance);
+		AdvanceTo(new DateTime(2019, 6, 11));
+		Assert.Equal(balance + finances.GetLastWeekNet(), finances.Balance);
+		Assert.True(finances.GetLastWeekOutgoings() > finances.GetTotalWageBill(true));
+		Assert.True(finances.GetLastWeekIncome() >= (int)(finances._tvMoney / 52f) + finances.GetWeeklyCommercialIncome());
+
+		// the season's last weekly update, as the game loop makes it once the last match is played
+		club.FinalWeeklyUpdate();
+		int tax = (int)Utils.RoundToIncrement(finances.GetAnnualNet() * 0.2f, 25f);
+		Mail taxMail = Arrived(tax > 0 ? Mail.MailType.AnnualTaxPaid : Mail.MailType.AnnualTaxRebate);
+		Assert.NotNull(taxMail);
+		Assert.Equal(Math.Abs(tax), taxMail._value1);
+	}
+
+	// A club with a commercial manager, who deals with the sponsors, and not yet below its target, which sponsors
+	// renew with
+	static bool HasCommercialManager(Club club)
+	{
+		return club.GetStaffMember(StaffType.CommercialManager) != null && club.GetCurrentRank() <= club.ExpectedRank;
+	}
+
+	[Fact]
+	public void AKitDealAboutToEndIsRenewedFromItsMail()
+	{
+		Club club = TestGame.StartCareer(HasCommercialManager);
+		FinanceController finances = club._financeController;
+		int sponsor = finances.GetSponsor(SponsorshipType.Kit);
+		finances.UpdateSponsorship(SponsorshipType.Kit, sponsor, 2019, finances.GetSponsorshipRevenue(SponsorshipType.Kit, false));
+
+		AdvanceTo(new DateTime(2019, 6, 23));
+		Mail renewal = Arrived(Mail.MailType.SponsorRenewal);
+		Assert.NotNull(renewal);
+		OpenMail(Mail.MailType.SponsorRenewal).OnAccept();
+
+		Assert.Equal(sponsor, finances.GetSponsor(SponsorshipType.Kit));
+		Assert.Equal(2019 + renewal._value3, finances.GetSponsorExpiry(SponsorshipType.Kit).Year);
+		Assert.Equal(renewal._value2, finances.GetSponsorshipRevenue(SponsorshipType.Kit, false));
+		Assert.True(MailManager.DoesMailExist(Mail.MailType.SponsorshipRenewalAgreed));
+		Panel<CommercialSponsorshipPanel>("Commercial Overview").BringIn();
+		Assert.Equal(Utils.GetFormattedCurrency(renewal._value2 * 52), Panel<CommercialSponsorshipPanel>("Commercial Overview").kitSponsorRevenue.text);
+	}
+
+	[Fact]
+	public void AnEndedKitDealBringsANewSponsorWhoseOfferIsAgreedOnThePhoneAndThenStands()
+	{
+		Club club = TestGame.StartCareer(HasCommercialManager);
+		FinanceController finances = club._financeController;
+		finances.UpdateSponsorship(SponsorshipType.Kit, finances.GetSponsor(SponsorshipType.Kit), 2019, finances.GetSponsorshipRevenue(SponsorshipType.Kit, false));
+		AdvanceTo(new DateTime(2019, 6, 23));
+		OpenMail(Mail.MailType.SponsorRenewal).OnBack();
+
+		AdvanceTo(new DateTime(2019, 6, 30));
+		Assert.Equal(-1, finances.GetSponsor(SponsorshipType.Kit));
+		Mail offer = Arrived(Mail.MailType.SponsorOfferGood) ?? Arrived(Mail.MailType.SponsorOfferNotGood);
+		Assert.NotNull(offer);
+		OpenMail(offer._mailType).OnBack();
+		PhoneCallPopUp phone = PanelManager.Instance.GetComponentInChildren<PhoneCallPopUp>(true);
+		Assert.True(phone.IsActive());
+		phone.OnAnswer();
+		phone.OnAgree();
+		int revenue = finances.GetSponsorshipRevenue(SponsorshipType.Kit, false);
+		phone.OnDisagree();
+
+		Assert.Equal(offer._value2, finances.GetSponsor(SponsorshipType.Kit));
+		Assert.True(revenue >= offer._value3);
+		Assert.Equal(revenue, finances.GetSponsorshipRevenue(SponsorshipType.Kit, false));
+		Assert.True(MailManager.DoesMailExist(Mail.MailType.SponsorOfferAgreed));
+		Assert.False(MailManager.DoesMailExist(Mail.MailType.SponsorOfferYesOrNo) || MailManager.DoesMailExist(Mail.MailType.SponsorOfferFinal));
+	}
+
+	[Fact]
+	public void AStadiumAdvertiserCounteredOnceComesBackWithMoreAndFillsABoard()
+	{
+		UnityEngine.Random.InitState(1);
+		Club club = TestGame.StartCareer(HasCommercialManager);
+		FinanceController finances = club._financeController;
+		int slots = finances.GetStadiumAdvertisingSlotsAvailable();
+		while (Arrived(Mail.MailType.AdvertisingOffer) == null && DateManager.GetDate() < new DateTime(2019, 7, 7))
+			AdvanceTo(DateManager.GetDate().AddDays(1));
+		Mail offer = Arrived(Mail.MailType.AdvertisingOffer);
+		Assert.True(offer._value2 < finances.GetBaseSponsorshipAmount(SponsorshipType.max, false) * 0.05f);
+
+		OpenMail(Mail.MailType.AdvertisingOffer).OnBack();
+		AdvanceTo(DateManager.GetDate().AddDays(1));
+		Mail increased = Arrived(Mail.MailType.AdvertisingOfferIncrease);
+		Assert.Equal((int)(offer._value2 * 1.05f), increased._value2);
+		int sponsorship = finances.GetSponsorshipRevenue(SponsorshipType.max, true);
+		OpenMail(Mail.MailType.AdvertisingOfferIncrease).OnAccept();
+
+		Assert.Equal(slots - 1, finances.GetStadiumAdvertisingSlotsAvailable());
+		Assert.Equal(offer._value1, finances.GetStadiumAdvertiser(0));
+		Assert.Equal(increased._value2 * DateManager.GetWeeksUntilEndOfSeason(), finances.GetStadiumAdvertiserRevenue(0));
+		Assert.Equal(sponsorship + finances.GetStadiumAdvertiserRevenue(0), finances.GetSponsorshipRevenue(SponsorshipType.max, true));
 	}
 }
