@@ -62,6 +62,25 @@ public sealed class TestGame : IDisposable
 		return club;
 	}
 
+	// Day by day through the game loop to `date`, the user's matches played on their days as the match scene plays
+	// them; then the user closes what came up
+	public static void AdvanceTo(DateTime date)
+	{
+		while (DateManager.GetDate() < date)
+		{
+			if (GameController.Instance.IsMatchDay())
+			{
+				MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
+				engine.QuickSimFixture(GameController.Instance.GetTodaysFixture());
+				UnityEngine.Object.Destroy(engine.gameObject);
+			}
+			GameController.Instance.Advance();
+			Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 60), string.Join("\n", Engine.Exceptions.Where(e => e.StackTrace.Contains("GameController"))));
+		}
+		TickerTapeList.ClearAllMessages();
+		ClosePopUps();
+	}
+
 	// The user closes each pop-up that comes up
 	public static void ClosePopUps()
 	{
