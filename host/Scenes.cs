@@ -199,14 +199,14 @@ public static class Scenes
 		Link(panels.gameObject);
 	}
 
-	// The club's ground and facilities: its windows, whose progress bars hold a segment per seating tier (5) or
-	// level (6); the ground's models (a stadium and a seating per tier, a building site per construction type);
-	// the camera, with a view point per facility
+	// The club's ground and facilities: its windows, the stadium's seating first (the panel's first target), whose
+	// progress bars hold a segment per seating tier (5) or level (6); the ground's models (a stadium and a seating
+	// per tier, a building site per construction type); the camera, with a view point per facility
 	static void Stadium()
 	{
 		PanelManager panels = Canvas();
 		panels.Panel<Stadium_Panel>("Main", "Stadium", true);
-		Segments(panels.Panel<SeatingWindow>("Stadium Windows", "Seating"), 5);
+		Segments(panels.Panel<SeatingWindow>("Stadium Windows", "Seating", true), 5);
 		Segments(panels.Panel<FacilitiesWindow>("Stadium Windows", "Facilities"), 6);
 		Segments(panels.Panel<TrainingWindow>("Stadium Windows", "Training Ground"), 6);
 		Segments(panels.Panel<AcademyWindow>("Stadium Windows", "Academy"), 6);
