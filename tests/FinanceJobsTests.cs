@@ -42,30 +42,12 @@ public class FinanceJobsTests : IDisposable
 		return PanelManager.Instance.GetMailDisplayPanel();
 	}
 
-	// Day by day through the game loop, the user's matches played as the match scene plays them
-	static void AdvanceTo(DateTime date)
-	{
-		while (DateManager.GetDate() < date)
-		{
-			if (GameController.Instance.IsMatchDay())
-			{
-				MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
-				engine.QuickSimFixture(GameController.Instance.GetTodaysFixture());
-				UnityEngine.Object.Destroy(engine.gameObject);
-			}
-			GameController.Instance.Advance();
-			Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 60), string.Join("\n", Engine.Exceptions.Where(e => e.StackTrace.Contains("GameController"))));
-		}
-		TickerTapeList.ClearAllMessages();
-		TestGame.ClosePopUps();
-	}
-
 	[Fact]
 	public void TheFinancesScreenShowsTheBudgetsAndTheBreakdownTheSeasonsMoney()
 	{
 		Club club = TestGame.StartCareer(c => true);
 		FinanceController finances = club._financeController;
-		AdvanceTo(DateManager.GetDate().AddDays(7));
+		TestGame.AdvanceTo(DateManager.GetDate().AddDays(7));
 
 		BudgetsPanel budgets = Panel<BudgetsPanel>("Finances");
 		budgets.BringIn();
@@ -117,7 +99,7 @@ public class FinanceJobsTests : IDisposable
 	{
 		Club club = TestGame.StartCareer(BoardCanRaiseBudgets);
 		FinanceController finances = club._financeController;
-		AdvanceTo(new DateTime(2019, 6, 10));
+		TestGame.AdvanceTo(new DateTime(2019, 6, 10));
 		int wageBudget = finances.GetTotalWageBudget();
 		int funds = finances.TransferBudget;
 		int expectedRank = club.ExpectedRank;
@@ -149,7 +131,7 @@ public class FinanceJobsTests : IDisposable
 		Assert.True(MailManager.DoesMailExist(Mail.MailType.BudgetIncreaseRequestRefused));
 		Assert.False(MailManager.DoesMailExist(Mail.MailType.AllBudgetsIncreaseRequest));
 
-		AdvanceTo(new DateTime(2019, 6, 10));
+		TestGame.AdvanceTo(new DateTime(2019, 6, 10));
 		MailManager.GetMail(false).ForEach(MailManager.DestroyMail);
 		Panel<BudgetsPanel>("Finances").BringIn();
 		Panel<BudgetsPanel>("Finances").OnMeetTheBoard();
@@ -191,7 +173,7 @@ public class FinanceJobsTests : IDisposable
 	{
 		Club club = TestGame.StartCareer(c => true);
 		FinanceController finances = club._financeController;
-		AdvanceTo(new DateTime(2019, 6, 10));
+		TestGame.AdvanceTo(new DateTime(2019, 6, 10));
 		int funds = finances.TransferBudget;
 		int balance = finances.Balance;
 		int fanbase = club.Fanbase;
@@ -221,7 +203,7 @@ public class FinanceJobsTests : IDisposable
 		Assert.All(investors.GetComponentsInChildren<PurchasePopup_Button>(true).Where(b => b._purchaseType != PurchasePopup_Button.PopupTypes.BillionaireInvestment), b => Assert.False(b.GetComponent<Button>().interactable));
 		investors.Dismiss();
 
-		AdvanceTo(new DateTime(2019, 6, 10));
+		TestGame.AdvanceTo(new DateTime(2019, 6, 10));
 		DataManager.Instance.CurrentUser.BillionaireInvestmentsThisSeason = 7;
 		club._financeController.UpdateBalance(500000001 - club._financeController.Balance);
 		investors = OpenRaiseFinance();
@@ -317,7 +299,7 @@ public class FinanceJobsTests : IDisposable
 		FinanceController finances = club._financeController;
 		CSDUser user = DataManager.Instance.CurrentUser;
 		finances.AdjustWageBudget(0.85f);
-		AdvanceTo(new DateTime(2019, 6, 9));
+		TestGame.AdvanceTo(new DateTime(2019, 6, 9));
 		Assert.Equal(2, user.DaysOverBudget);
 
 		// the user funds the wages from the finances screen
@@ -330,11 +312,11 @@ public class FinanceJobsTests : IDisposable
 		// or the board does, two weeks before the summer window closes (the weeks between skipped)
 		finances.AdjustWageBudget(0.7f);
 		DateManager.SetDate(new DateTime(2019, 8, 15));
-		AdvanceTo(new DateTime(2019, 8, 16));
+		TestGame.AdvanceTo(new DateTime(2019, 8, 16));
 		int funds = finances.TransferBudget;
 		int shortfall = -finances.GetRemainingWageBudget(true) * DateManager.GetWeeksUntilEndOfSeason();
 		Assert.True(shortfall > 0);
-		AdvanceTo(new DateTime(2019, 8, 17));
+		TestGame.AdvanceTo(new DateTime(2019, 8, 17));
 		Assert.Equal(funds - shortfall, finances.TransferBudget);
 		Assert.True(finances.GetRemainingWageBudget() >= 0);
 	}
@@ -357,19 +339,18 @@ public class FinanceJobsTests : IDisposable
 	{
 		Club club = TestGame.StartCareer(c => true);
 		FinanceController finances = club._financeController;
-		Fixture home = FixtureManager.GetAllFixtures().Where(f => f._homeTeam == club || f._awayTeam == club).OrderBy(f => f._matchDate).First();
-		Assert.Equal(club, home._homeTeam);
+		Fixture home = FixtureManager.GetAllFixtures().Where(f => f._homeTeam == club).OrderBy(f => f._matchDate).First();
 		Club opponent = home._awayTeam;
 
 		// an under-23 game, as the under-23 manager's week plays it, booked on Tuesday
 		Fixture under23 = new Fixture { _compID = "U23", _fixtureType = FixtureType.Friendly, _replay = -1, _homeTeamID = club.ClubID, _homeTeam = club, _awayTeamID = opponent.ClubID, _awayTeam = opponent };
 		Play(under23);
-		AdvanceTo(new DateTime(2019, 6, 11));
+		TestGame.AdvanceTo(new DateTime(2019, 6, 11));
 		Assert.Equal(0, finances.GetGateReceiptsPerGame());
 		Assert.Equal(0, opponent._financeController.GetGateReceiptsPerGame());
 
 		// the club's first home match, booked on the Tuesday after
-		AdvanceTo(home._matchDate);
+		TestGame.AdvanceTo(home._matchDate);
 		int attendance = home.GetAttendance(false);
 		int gate = (int)(FinanceController.GetHomeVenueTicketPrice(club) * attendance * 0.45f);
 		int merchandise = (int)(attendance * 1.1f * club.FacilitiesLevel * club._staffController.GetCommercialLevel());
@@ -377,7 +358,7 @@ public class FinanceJobsTests : IDisposable
 		DateTime tuesday = home._matchDate.AddDays(1);
 		while (tuesday.DayOfWeek != DayOfWeek.Tuesday)
 			tuesday = tuesday.AddDays(1);
-		AdvanceTo(tuesday);
+		TestGame.AdvanceTo(tuesday);
 
 		Assert.True(attendance <= club.GetCapacity(true));
 		Assert.Equal(gate, finances.GetGateReceiptsPerGame());
@@ -395,9 +376,9 @@ public class FinanceJobsTests : IDisposable
 		int balance = finances.Balance;
 		Assert.NotNull(Arrived(Mail.MailType.TVMoney));
 
-		AdvanceTo(new DateTime(2019, 6, 10));
+		TestGame.AdvanceTo(new DateTime(2019, 6, 10));
 		Assert.Equal(balance, finances.Balance);
-		AdvanceTo(new DateTime(2019, 6, 11));
+		TestGame.AdvanceTo(new DateTime(2019, 6, 11));
 		Assert.Equal(balance + finances.GetLastWeekNet(), finances.Balance);
 		Assert.True(finances.GetLastWeekOutgoings() > finances.GetTotalWageBill(true));
 		Assert.True(finances.GetLastWeekIncome() >= (int)(finances._tvMoney / 52f) + finances.GetWeeklyCommercialIncome());
@@ -425,7 +406,7 @@ public class FinanceJobsTests : IDisposable
 		int sponsor = finances.GetSponsor(SponsorshipType.Kit);
 		finances.UpdateSponsorship(SponsorshipType.Kit, sponsor, 2019, finances.GetSponsorshipRevenue(SponsorshipType.Kit, false));
 
-		AdvanceTo(new DateTime(2019, 6, 23));
+		TestGame.AdvanceTo(new DateTime(2019, 6, 23));
 		Mail renewal = Arrived(Mail.MailType.SponsorRenewal);
 		Assert.NotNull(renewal);
 		OpenMail(Mail.MailType.SponsorRenewal).OnAccept();
@@ -444,10 +425,10 @@ public class FinanceJobsTests : IDisposable
 		Club club = TestGame.StartCareer(HasCommercialManager);
 		FinanceController finances = club._financeController;
 		finances.UpdateSponsorship(SponsorshipType.Kit, finances.GetSponsor(SponsorshipType.Kit), 2019, finances.GetSponsorshipRevenue(SponsorshipType.Kit, false));
-		AdvanceTo(new DateTime(2019, 6, 23));
+		TestGame.AdvanceTo(new DateTime(2019, 6, 23));
 		OpenMail(Mail.MailType.SponsorRenewal).OnBack();
 
-		AdvanceTo(new DateTime(2019, 6, 30));
+		TestGame.AdvanceTo(new DateTime(2019, 6, 30));
 		Assert.Equal(-1, finances.GetSponsor(SponsorshipType.Kit));
 		Mail offer = Arrived(Mail.MailType.SponsorOfferGood) ?? Arrived(Mail.MailType.SponsorOfferNotGood);
 		Assert.NotNull(offer);
@@ -466,28 +447,52 @@ public class FinanceJobsTests : IDisposable
 		Assert.False(MailManager.DoesMailExist(Mail.MailType.SponsorOfferYesOrNo) || MailManager.DoesMailExist(Mail.MailType.SponsorOfferFinal));
 	}
 
-	[Fact]
-	public void AStadiumAdvertiserCounteredOnceComesBackWithMoreAndFillsABoard()
+	// Day by day until the commercial manager's mail of the type arrives
+	static Mail AwaitMail(Mail.MailType type, DateTime until)
 	{
-		UnityEngine.Random.InitState(1);
+		while (Arrived(type) == null && DateManager.GetDate() < until)
+			TestGame.AdvanceTo(DateManager.GetDate().AddDays(1));
+		Assert.NotNull(Arrived(type));
+		return Arrived(type);
+	}
+
+	[Fact]
+	public void AStadiumAdvertiserAcceptedFillsABoardForTheRestOfTheSeason()
+	{
 		Club club = TestGame.StartCareer(HasCommercialManager);
 		FinanceController finances = club._financeController;
-		int slots = finances.GetStadiumAdvertisingSlotsAvailable();
-		while (Arrived(Mail.MailType.AdvertisingOffer) == null && DateManager.GetDate() < new DateTime(2019, 7, 7))
-			AdvanceTo(DateManager.GetDate().AddDays(1));
-		Mail offer = Arrived(Mail.MailType.AdvertisingOffer);
-		Assert.True(offer._value2 < finances.GetBaseSponsorshipAmount(SponsorshipType.max, false) * 0.05f);
-
-		OpenMail(Mail.MailType.AdvertisingOffer).OnBack();
-		AdvanceTo(DateManager.GetDate().AddDays(1));
-		Mail increased = Arrived(Mail.MailType.AdvertisingOfferIncrease);
-		Assert.Equal((int)(offer._value2 * 1.05f), increased._value2);
+		int boards = finances.GetStadiumAdvertisingSlotsAvailable();
 		int sponsorship = finances.GetSponsorshipRevenue(SponsorshipType.max, true);
-		OpenMail(Mail.MailType.AdvertisingOfferIncrease).OnAccept();
+		Mail offer = AwaitMail(Mail.MailType.AdvertisingOffer, new DateTime(2019, 7, 7));
 
-		Assert.Equal(slots - 1, finances.GetStadiumAdvertisingSlotsAvailable());
+		OpenMail(Mail.MailType.AdvertisingOffer).OnAccept();
+
+		Assert.Equal(boards - 1, finances.GetStadiumAdvertisingSlotsAvailable());
 		Assert.Equal(offer._value1, finances.GetStadiumAdvertiser(0));
-		Assert.Equal(increased._value2 * DateManager.GetWeeksUntilEndOfSeason(), finances.GetStadiumAdvertiserRevenue(0));
+		Assert.Equal(offer._value2 * DateManager.GetWeeksUntilEndOfSeason(), finances.GetStadiumAdvertiserRevenue(0));
 		Assert.Equal(sponsorship + finances.GetStadiumAdvertiserRevenue(0), finances.GetSponsorshipRevenue(SponsorshipType.max, true));
+	}
+
+	[Fact]
+	public void AStadiumAdvertiserCounteredComesBackWithFivePercentMoreUntilPastTheLimitAndThenLosesInterest()
+	{
+		Club club = TestGame.StartCareer(HasCommercialManager);
+		FinanceController finances = club._financeController;
+		float limit = finances.GetBaseSponsorshipAmount(SponsorshipType.max, false) * 0.05f;
+		Mail offer = AwaitMail(Mail.MailType.AdvertisingOffer, new DateTime(2019, 7, 7));
+
+		while (offer._value2 < limit)
+		{
+			OpenMail(offer._mailType).OnBack();
+			Mail increased = AwaitMail(Mail.MailType.AdvertisingOfferIncrease, DateManager.GetDate().AddDays(1));
+			Assert.Equal((int)(offer._value2 * 1.05f), increased._value2);
+			offer = increased;
+		}
+		OpenMail(offer._mailType).OnBack();
+		TestGame.AdvanceTo(DateManager.GetDate().AddDays(1));
+
+		Assert.NotNull(Arrived(Mail.MailType.AdvertisingOfferNotInterested));
+		Assert.False(MailManager.DoesMailExist(Mail.MailType.AdvertisingOfferIncrease));
+		Assert.Equal(finances.GetNumStadiumAdvertisingSlots(), finances.GetStadiumAdvertisingSlotsAvailable());
 	}
 }
