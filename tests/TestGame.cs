@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// What a test that runs the game starts and ends with: a save folder of its own (and of its test run's), the engine fresh with the
+// What a test that runs the game starts and ends with: a save folder and a cloud of its own (and of its test run's), the engine fresh with the
 // game's scenes registered as the host registers them, and at the end the game's static managers wiped by the
 // game's own restart, so the next test starts from nothing as a new process would. And the steps most tests
 // take: a new career from the start to the hub, closing pop-ups, asking what a scene shows.
@@ -20,6 +20,7 @@ public sealed class TestGame : IDisposable
 		if (Directory.Exists(Folder))
 			Directory.Delete(Folder, true);
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Folder);
+		Environment.SetEnvironmentVariable("FIREBASE_STORAGE_PATH", Path.Combine(Folder, "Cloud"));
 		Engine.Reset();
 		Scenes.Register();
 		// flags a new process starts with: a pop-up an earlier test left showing leaves them set
@@ -34,6 +35,7 @@ public sealed class TestGame : IDisposable
 			DataManager.Restart(false);
 		Engine.Reset();
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+		Environment.SetEnvironmentVariable("FIREBASE_STORAGE_PATH", null);
 		if (Directory.Exists(Folder))
 			Directory.Delete(Folder, true);
 	}

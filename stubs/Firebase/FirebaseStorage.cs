@@ -15,16 +15,18 @@ namespace Firebase.Storage
     {
         public static FirebaseStorage DefaultInstance { get; } = new FirebaseStorage();
 
-        public StorageReference RootReference { get; }
-
-        private FirebaseStorage()
+        // the setting is read at each use, as the tests give each run a folder of its own
+        public StorageReference RootReference
         {
-            string folder = Environment.GetEnvironmentVariable("FIREBASE_STORAGE_PATH");
-            if (string.IsNullOrEmpty(folder))
+            get
             {
-                folder = Path.Combine(Path.GetTempPath(), "firebase-storage");
+                string folder = Environment.GetEnvironmentVariable("FIREBASE_STORAGE_PATH");
+                if (string.IsNullOrEmpty(folder))
+                {
+                    folder = Path.Combine(Path.GetTempPath(), "firebase-storage");
+                }
+                return new StorageReference(folder);
             }
-            RootReference = new StorageReference(folder);
         }
     }
 
