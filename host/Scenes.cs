@@ -154,6 +154,8 @@ public static class Scenes
 		panels.staffEditorPanel = (Staff_Panel)main[37];
 		FriendlyTeamSelect friendlies = (FriendlyTeamSelect)main[39];
 		friendlies.teams = Children<FriendlyTeam>(friendlies, "Team", FriendlyRows).ToList();
+		// the data editor's list of the data packs to import
+		panels.Panel<EditorImport>("MainNav", "Editor Import");
 		// the trophy cabinet's country toggles, one for each country of its list
 		TrophyCabinetPanel cabinet = (TrophyCabinetPanel)main[19];
 		cabinet.countryToggles = Children<Toggle>(cabinet, "Country", 14);
