@@ -1,61 +1,35 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The managers at work in the shipped world, started as a new game through DataManager
+// The managers at work in the shipped world, started as the game starts, in the host's scenes
 public class ManagersTests : IDisposable
 {
-	readonly string _folder = Path.Combine(Path.GetTempPath(), "CSD-ManagersTests");
-
-	DataManager _dataManager;
+	readonly TestGame _game = new TestGame("ManagersTests");
 
 	public ManagersTests()
 	{
-		if (Directory.Exists(_folder))
-		{
-			Directory.Delete(_folder, true);
-		}
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _folder);
-		Engine.Reset();
 		UnityEngine.Random.InitState(7);
-
-		// The Startup scene's lasting managers, as a new manager's club and its results call on them
-		new GameObject("AchievementManager").AddComponent<AchievementManager>();
-		new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>().sponsors = Enumerable.Range(1, 32).Select(i => new Sponsor { name = "Sponsor " + i }).ToArray();
-		new GameObject("PanelManager").AddComponent<PanelManager>();
-		_dataManager = new GameObject("DataManager").AddComponent<DataManager>();
-		// what an earlier test left in the game's static managers goes, as when the player restarts
-		DataManager.Restart(false);
-		Assert.True(Engine.RunUntil(() => _dataManager.DataLoaded, 600));
-		// the days go by with the calendar up: the tickers and headlines raised wait for it to close
-		CalendarDisplay._isActive = true;
 	}
 
 	public void Dispose()
 	{
-		// the world stays in the game's static managers: wipe it for the next test
-		DataManager.Restart(false);
-		Engine.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-		Directory.Delete(_folder, true);
+		_game.Dispose();
 	}
 
-	Club TakeJob(Func<Club, bool> which)
+	// The first launch, up to the world loaded
+	static void LoadWorld()
 	{
-		Club club = _dataManager.Clubs.First(c => c.GetCurrentLeague() != null && which(c));
-		GameController.Create();
-		GameController.Instance.SetClub(club, true);
-		// the Loading scene saves on the way to the hub
-		_dataManager.SaveGame();
-		return club;
+		Engine.LoadScene("Startup");
+		Assert.True(Engine.RunUntil(() => DataManager.Instance.DataLoaded, TestGame.MaxFrames));
 	}
 
 	[Fact]
 	public void ACupRoundReportedThroughCompetitionManagerDrawsItsWinnersIntoTheNextRound()
 	{
+		LoadWorld();
 		CupData cup = CompetitionManager.Cups.First(c => c._country == Country.England && c._tier == 1);
 		List<Fixture> firstRound = FixtureManager.GetAllFixturesForCompetition(cup._compID).FindAll(f => f._round == 1);
 		Assert.Equal(cup.GetRound(1)._matchCount, firstRound.Count);
@@ -79,16 +53,16 @@ public class ManagersTests : IDisposable
 	[Fact]
 	public void AnOfferForOneOfMyPlayersArrivesAsMailAndIsReadBackAfterASaveAndLoad()
 	{
-		Club myClub = TakeJob(c => true);
+		Club myClub = TestGame.StartCareer(c => true);
 		Player player = myClub._squadController.GetPlayers().First(p => p._squadStatus == SquadStatus.Surplus || p._squadStatus == SquadStatus.Prospects);
-		Club buyer = _dataManager.Clubs.First(c => c != myClub && c.GetCurrentLeague() != null);
+		Club buyer = DataManager.Instance.Clubs.First(c => c != myClub && c.GetCurrentLeague() != null);
 		// a club doesn't bid for a player who joined in the last three months
 		DateManager.SetDate(DateManager.GetDate().AddDays(100));
 
 		TransferMarket.MakeOffer(player, new PlayerTransferOffer { _club = buyer, _clubID = buyer.ClubID, _wageAmount = 1250 });
 		Mail offer = MailManager.GetMail(true).Single(m => m._mailType == Mail.MailType.TransferOfferReceived1);
 		offer.SetRead();
-		_dataManager.SaveGame();
+		DataManager.Instance.SaveGame();
 		// what DataManager's load does with the mail
 		MailManager.HardReset();
 		Assert.Empty(MailManager.GetMail(false));
@@ -112,7 +86,7 @@ public class ManagersTests : IDisposable
 	[Fact]
 	public void MailCountsFromTheDayItArrivesAndGoesOnceItExpires()
 	{
-		TakeJob(c => true);
+		TestGame.StartCareer(c => true);
 		MailManager.HardReset();
 		MailManager.AddMail(Mail.MailType.TVMoney, "The Board", 2);
 		MailManager.AddMail(Mail.MailType.Fixtures, "The Board", 2, 3, -1);
@@ -132,8 +106,8 @@ public class ManagersTests : IDisposable
 	[Fact]
 	public void ResultsMoveTheBoardFansAndManagerTheWayTheyWent()
 	{
-		Club myClub = TakeJob(c => c.Country == Country.England);
-		CSDUser user = _dataManager.CurrentUser;
+		Club myClub = TestGame.StartCareer(c => c.Country == Country.England);
+		CSDUser user = DataManager.Instance.CurrentUser;
 		Staff manager = myClub.GetStaffMember(StaffType.Manager);
 		MatchEngine engine = new GameObject("MatchEngine").AddComponent<MatchEngine>();
 		HashSet<int> results = new HashSet<int>();
@@ -145,12 +119,14 @@ public class ManagersTests : IDisposable
 			float fans = user.FansConfidenceInManager;
 			float morale = manager.Morale;
 			DateManager.SetDate(fixture._matchDate);
+			int squadSize = myClub._squadController.GetPlayers().Count;
 			engine.QuickSimFixture(fixture);
 
 			int result = fixture.GetWinner() == null ? 0 : (fixture.GetWinner() == myClub ? 1 : -1);
 			Assert.Equal(result, Math.Sign(user.BoardConfidenceInYou - board));
 			Assert.Equal(result, Math.Sign(user.FansConfidenceInManager - fans));
-			if (morale > 2f && morale < 98f)
+			// unless a youth promoted to fill a side short of fit players moved it too
+			if (morale > 2f && morale < 98f && squadSize == myClub._squadController.GetPlayers().Count)
 			{
 				Assert.Equal(result, Math.Sign(manager.Morale - morale));
 			}
@@ -167,13 +143,14 @@ public class ManagersTests : IDisposable
 	[Fact]
 	public void AnUnemployedManagerIsOfferedVacanciesHeMayApplyForWithNewOnesReplacingTheOldest()
 	{
-		_dataManager.CurrentUser._club = -1;
+		LoadWorld();
+		DataManager.Instance.CurrentUser._club = -1;
 		GameController.Create();
 		int updates = 0;
 		Action counter = () => updates++;
 		JobManager.JobsUpdated += counter;
 
-		_dataManager.CurrentUser.SetAgent(-1);
+		DataManager.Instance.CurrentUser.SetAgent(-1);
 		Job[] jobs = JobManager.GetJobs();
 		List<Club> offered = jobs.Select(j => j._club).ToList();
 
@@ -181,7 +158,7 @@ public class ManagersTests : IDisposable
 		Assert.NotEmpty(jobs);
 		Assert.DoesNotContain(null, jobs);
 		Assert.Equal(offered.Count, offered.Distinct().Count());
-		Assert.All(jobs, j => Assert.True(_dataManager.CurrentUser.CanApplyForJob(j._club) && j._clubID == j._club.ClubID));
+		Assert.All(jobs, j => Assert.True(DataManager.Instance.CurrentUser.CanApplyForJob(j._club) && j._clubID == j._club.ClubID));
 
 		int newest = JobManager.GetLastJobIndex();
 		JobManager.UpdateJobs();
@@ -197,7 +174,7 @@ public class ManagersTests : IDisposable
 	[Fact]
 	public void APlayerInjuredInAMatchHealsOverTheDaysAndThePhysioSaysSo()
 	{
-		Club myClub = TakeJob(c => c.Country == Country.England);
+		Club myClub = TestGame.StartCareer(c => c.Country == Country.England);
 		MatchEngine engine = new GameObject("MatchEngine").AddComponent<MatchEngine>();
 		Player injured = null;
 		foreach (Fixture fixture in FixtureManager.GetAllFixturesForCompetition(myClub.GetCurrentLeague()._compID)

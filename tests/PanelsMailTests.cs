@@ -1,137 +1,86 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class PanelsMailTests : IDisposable
 {
-	readonly string _folder = Path.Combine(Path.GetTempPath(), "CSD-PanelsMailTests");
-
-	DataManager _dataManager;
-	SquadList_Panel _squadList;
-	SimpleQuestionPopUp _question;
-	TransferListPlayerPopUp _transferList;
-
-	public PanelsMailTests()
-	{
-		Directory.CreateDirectory(Path.Combine(_folder, "Streaming"));
-		Directory.CreateDirectory(Path.Combine(_folder, "Saves", "1"));
-		Environment.SetEnvironmentVariable("UNITY_STREAMING_ASSETS_PATH", Path.Combine(_folder, "Streaming"));
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(_folder, "Saves"));
-
-		Engine.Reset();
-		Engine.RegisterScene("Game Hub", () =>
-		{
-			new GameObject("AvatarManager").AddComponent<AvatarManager>();
-			new GameObject("UIManager").AddComponent<UIManager>();
-			_dataManager = new GameObject("DataManager").AddComponent<DataManager>();
-			_dataManager.CurrentUser = new CSDUser();
-			_dataManager.Players = new List<Player>();
-			PanelManager panelManager = new GameObject("PanelManager").AddComponent<PanelManager>();
-			_squadList = new GameObject("Team Main").AddComponent<SquadList_Panel>();
-			_squadList.transform.SetParent(panelManager.transform);
-			_question = new GameObject("Simple Question").AddComponent<SimpleQuestionPopUp>();
-			_question.transform.SetParent(panelManager.transform);
-			_transferList = new GameObject("Transfer List Player").AddComponent<TransferListPlayerPopUp>();
-			_transferList.transform.SetParent(panelManager.transform);
-			panelManager.m_panelGroups = new PanelGroup[]
-			{
-				new PanelGroup { m_groupID = "MainNav", m_panels = new BasePanel[] { _squadList } },
-				new PanelGroup { m_groupID = "POPUP", m_panels = new BasePanel[] { _question, _transferList } }
-			};
-		});
-		Engine.LoadScene("Game Hub");
-		Engine.RunFrames(1);
-	}
+	readonly TestGame _game = new TestGame("PanelsMailTests");
 
 	public void Dispose()
 	{
-		Engine.Reset();
-		Environment.SetEnvironmentVariable("UNITY_STREAMING_ASSETS_PATH", null);
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-		Directory.Delete(_folder, true);
+		_game.Dispose();
 	}
 
-	Club AddClub(int clubID, string name, params float[] potentials)
+	// The scene's panel of that type
+	static T Panel<T>() where T : BasePanel
 	{
-		Club club = new Club { ClubID = clubID, ClubName = name, Color1 = "FF0000", Color2 = "FFFFFF" };
-		foreach (float potential in potentials)
-		{
-			Player player = new Player { PlayerName = name };
-			player.GenerateAsNewPlayer(potential, PlayerRole.Midfielder, false, 25);
-			player.PlayerName = name + " " + potential;
-			player.SetClub(club);
-			_dataManager.Players.Add(player);
-		}
-		club._squadController.Initialise(club);
-		return club;
+		return PanelManager.Instance.m_panelGroups.SelectMany(g => g.m_panels).OfType<T>().First();
 	}
 
 	[Fact]
 	public void TheSquadListShowsTheChosenClubsPlayersBestFirst()
 	{
-		Club rovers = AddClub(7, "Rovers", 61, 74, 68);
-		AddClub(8, "United", 80);
+		Club myClub = TestGame.StartCareer(c => true);
+		// a club without an U23 manager, whose first team is its whole squad
+		Club rovers = DataManager.Instance.Clubs.First(c => c != myClub && c.GetStaffMember(StaffType.U23Manager) == null);
+		SquadList_Panel squadList = PanelManager.Instance.GetSquadListPanel();
 
-		PanelManager.Instance.GetSquadListPanel().SetClub(rovers);
-		PanelManager.Instance.GetSquadListPanel().BringIn();
+		squadList.SetClub(rovers);
+		squadList.BringIn();
 
-		Assert.True(_squadList.IsActive());
-		Assert.Equal("Rovers", _squadList._clubName.text);
-		Assert.Equal(3, _squadList._scrollList.Count());
+		Assert.True(squadList.IsActive());
+		Assert.Equal(rovers.ClubName, squadList._clubName.text);
+		Assert.Equal(rovers._squadController.GetPlayers().Count, squadList._scrollList.Count());
 		List<string> shown = new List<string>();
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < squadList._scrollList.Count(); i++)
 		{
-			shown.Add(_squadList._scrollList.GetItem(i).GetComponent<PlayerStatsEntry>()._playerName.text);
+			shown.Add(squadList._scrollList.GetItem(i).GetComponent<PlayerStatsEntry>()._playerName.text);
 		}
-		List<Player> squad = _dataManager.Players.FindAll(p => p.ClubID == 7);
-		squad.Sort((p1, p2) => p2.Overall.CompareTo(p1.Overall));
-		Assert.Equal(squad.ConvertAll(p => p.PlayerName), shown);
+		Assert.Equal(rovers._squadController.GetPlayers().OrderByDescending(p => p.Overall).Select(p => p.PlayerName), shown);
 	}
 
 	[Fact]
 	public void RestartingIsAskedAndOnlyAYesWipesTheSave()
 	{
-		foreach (string file in new[] { "ClubsBinary.csd", "PlayerBinary.csd", "StaffBinary.csd" })
-		{
-			File.WriteAllBytes(Path.Combine(_folder, "Streaming", file), new byte[0]);
-		}
-		string savedUser = Path.Combine(_folder, "Saves", "1", "UserBinary.csd");
-		File.WriteAllBytes(savedUser, new byte[] { 1 });
-		PlayerPrefs.SetInt("LastSave", 1);
-
-		PanelManager.Instance.ShowSimpleQuestionPopUp(SimpleQuestionPopUp.SimpleQuestions.RestartGame);
-		Assert.True(_question.IsActive());
-		Assert.Equal("RestartGameQuestion", _question.GetComponentInChildren<Text>(true).text);
-		_question.OnNo();
-		Assert.False(_question.IsActive());
+		TestGame.StartCareer(c => true);
+		int slot = PlayerPrefs.GetInt("LastSave", 0);
+		string savedUser = Path.Combine(_game.Folder, slot.ToString(), "UserBinary.csd");
+		SimpleQuestionPopUp question = Panel<SimpleQuestionPopUp>();
 		Assert.True(File.Exists(savedUser));
-		Assert.Equal(1, PlayerPrefs.GetInt("LastSave", 0));
 
 		PanelManager.Instance.ShowSimpleQuestionPopUp(SimpleQuestionPopUp.SimpleQuestions.RestartGame);
-		_question.OnYes();
-		Assert.False(_question.IsActive());
+		Assert.True(question.IsActive());
+		Assert.Equal("RestartGameQuestion", question.GetComponentInChildren<Text>(true).text);
+		question.OnNo();
+		Assert.False(question.IsActive());
+		Assert.True(File.Exists(savedUser));
+		Assert.Equal(slot, PlayerPrefs.GetInt("LastSave", 0));
+
+		PanelManager.Instance.ShowSimpleQuestionPopUp(SimpleQuestionPopUp.SimpleQuestions.RestartGame);
+		question.OnYes();
+		Assert.False(question.IsActive());
 		Assert.False(File.Exists(savedUser));
 		Assert.Equal(0, PlayerPrefs.GetInt("LastSave", 0));
-		Assert.True(File.Exists(Path.Combine(_folder, "Saves", "ClubsBinary.csd")));
+		Assert.True(File.Exists(Path.Combine(_game.Folder, "ClubsBinary.csd")));
 	}
 
 	[Fact]
 	public void APlayerGoesOnTheTransferListAtTheAskingPriceTheUserSets()
 	{
-		AddClub(7, "Rovers", 70);
-		Player player = _dataManager.Players[0];
-		MailManager.HardReset();
-		TransferMarket.HardReset();
+		Club club = TestGame.StartCareer(c => true);
+		Player player = club._squadController.GetPlayers().First(p => !p.IsTransferLocked() && !p.IsTransferListed());
+		TransferListPlayerPopUp transferList = Panel<TransferListPlayerPopUp>();
 
-		_transferList.SetPlayer(player, -1);
-		_transferList.BringIn();
-		Assert.Equal(Utils.GetFormattedCurrency(player.GetGenericPlayerValuation()), _transferList.askingPriceText.text);
-		_transferList.IncreasePrice();
+		transferList.SetPlayer(player, -1);
+		transferList.BringIn();
+		Assert.Equal(Utils.GetFormattedCurrency(player.GetGenericPlayerValuation()), transferList.askingPriceText.text);
+		transferList.IncreasePrice();
 		int askingPrice = player.GetGenericPlayerValuation() + (int)Utils.GetSignificantFigureInterval(player.GetGenericPlayerValuation(), true);
-		_transferList.OnConfirm();
+		transferList.OnConfirm();
 
 		Assert.True(player.IsTransferListed());
 		Assert.Equal(askingPrice, player.GetListedValue());

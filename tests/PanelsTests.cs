@@ -1,81 +1,33 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The panels, pop-ups and list widgets written for the game, each reached as the game reaches it, on the shipped
-// world loaded through DataManager's start
+// The panels, pop-ups and list widgets written for the game, each reached as the game reaches it, in the host's
+// scenes of a new career
 public class PanelsTests : IDisposable
 {
 	readonly TestGame _game = new TestGame("PanelsTests");
 
-	public PanelsTests()
-	{
-		new GameObject("AvatarManager").AddComponent<AvatarManager>();
-		new GameObject("AchievementManager").AddComponent<AchievementManager>();
-		DataManager dataManager = new GameObject("DataManager").AddComponent<DataManager>();
-		Assert.True(Engine.RunUntil(() => dataManager.DataLoaded, 600));
-	}
-
 	public void Dispose()
 	{
 		_game.Dispose();
-		// the scenes this test built in place of the game's
-		Scenes.Register();
 	}
 
 	// The user manages the leader of the first league, on the day of its first league match
 	static Club StartAtFirstMatch()
 	{
-		Club club = CompetitionManager.Leagues[0].GetLeagueTable()[0];
+		Club club = TestGame.StartCareer(c => c == CompetitionManager.Leagues[0].GetLeagueTable()[0]);
 		Fixture fixture = FixtureManager.GetAllFixturesForClub(club).Where(f => f._fixtureType == FixtureType.League).OrderBy(f => f._matchDate).First();
 		DateManager.SetDate(fixture._matchDate);
-		DataManager.Instance.CurrentUser.Initialise();
-		DataManager.Instance.CurrentUser._club = club.ClubID;
-		GameController.Create();
-		// as the Loading scene does on the way to every scene
-		DataManager.Instance.SaveGame();
 		return club;
 	}
 
-	// Loads a scene whose PanelManager holds the ticker pop-up and the panels `build` adds
-	static PanelManager LoadScene(string name, Action<PanelManager> build)
+	// The scene's panel of that type
+	static T Panel<T>() where T : BasePanel
 	{
-		PanelManager panels = null;
-		Engine.RegisterScene(name, () =>
-		{
-			new GameObject("UIManager").AddComponent<UIManager>();
-			panels = new GameObject("PanelManager").AddComponent<PanelManager>();
-			panels.m_panelGroups = new PanelGroup[0];
-			Add<TickerTapePopUp>(panels, "Ticker Tape POPUP");
-			build(panels);
-		});
-		Engine.LoadScene(name);
-		Engine.RunFrames(1);
-		return panels;
-	}
-
-	// A panel on an object of its own under the PanelManager, last in the group
-	static T Add<T>(PanelManager panels, string groupID) where T : BasePanel
-	{
-		PanelGroup group = panels.GetPanelGroup(groupID);
-		if (group == null)
-		{
-			group = new PanelGroup { m_groupID = groupID, m_panels = new BasePanel[0] };
-			panels.m_panelGroups = panels.m_panelGroups.Append(group).ToArray();
-		}
-		T panel = new GameObject(typeof(T).Name).AddComponent<T>();
-		panel.transform.SetParent(panels.transform);
-		group.m_panels = group.m_panels.Append(panel).ToArray();
-		return panel;
-	}
-
-	static T Make<T>() where T : Component
-	{
-		return new GameObject(typeof(T).Name).AddComponent<T>();
+		return PanelManager.Instance.m_panelGroups.SelectMany(g => g.m_panels).OfType<T>().First();
 	}
 
 	// The text of a Text field a component keeps private: its object is named after the field
@@ -89,20 +41,27 @@ public class PanelsTests : IDisposable
 		Assert.Empty(Engine.Exceptions.Where(e => classes.Any(c => e.StackTrace.Contains(" " + c + "."))));
 	}
 
-	// The Match Day scene with the match under way and the changes panel brought in from it
-	static MatchChangesPanel OpenChangesDuringTheMatch(out ActiveMatch_Panel match)
+	// On that day, what needs reading read, the user presses Advance and the Match Day scene opens on the team selection
+	static void PressAdvanceOnMatchDay()
 	{
 		StartAtFirstMatch();
-		Fixture fixture = GameController.Instance.GetTodaysFixture();
-		fixture._homeTeam._squadController.AutoSelectSquad();
-		fixture._awayTeam._squadController.AutoSelectSquad();
+		MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
+		TickerTapeList.ClearAllMessages();
+		PanelManager.Instance.homeScreen.AdvancePressed();
+		Assert.True(Engine.RunUntil(() => TestGame.Showing<TeamSelection_Panel>("Match Day", "Main") && !Panel<TeamSelection_Panel>().IsTransitioning(), TestGame.MaxFrames));
+	}
 
-		Engine.LoadScene("Match Day");
-		Engine.RunFrames(1);
-		ActiveMatch_Panel matchPanel = PanelManager.Instance.GetComponentInChildren<ActiveMatch_Panel>(true);
+	// The team as picked, the day's fixtures and the team sheets, to the match under way and the changes panel
+	// brought in from it
+	static MatchChangesPanel OpenChangesDuringTheMatch(out ActiveMatch_Panel match)
+	{
+		PressAdvanceOnMatchDay();
+		Panel<TeamSelection_Panel>().Confirm();
+		Panel<TodaysFixturesPanel>().Continue();
+		Panel<SquadPreviewPanel>().OnBeginMatch();
+		ActiveMatch_Panel matchPanel = Panel<ActiveMatch_Panel>();
 		MatchChangesPanel changes = matchPanel._changesPanel;
 		match = matchPanel;
-		match.BringIn();
 		Assert.True(Engine.RunUntil(() => matchPanel.GetEngine() != null && matchPanel.GetEngine().GetMatchTime() > 0, 600));
 
 		match.MakeChanges_Pressed();
@@ -172,13 +131,11 @@ public class PanelsTests : IDisposable
 	[Fact]
 	public void TheDaysFixturesOfTheCompetitionAreListedBeforeTheMatch()
 	{
-		StartAtFirstMatch();
+		PressAdvanceOnMatchDay();
 		Fixture today = GameController.Instance.GetTodaysFixture();
-		TodaysFixturesPanel fixtures = null;
-		LoadScene("Match Day", panels => fixtures = Add<TodaysFixturesPanel>(panels, "Main"));
-		typeof(ManagedScrollList).GetField("_itemPrefab", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(fixtures.todaysFixtures, Make<FixtureEntry>());
+		TodaysFixturesPanel fixtures = Panel<TodaysFixturesPanel>();
 
-		fixtures.BringIn();
+		Panel<TeamSelection_Panel>().Confirm();
 
 		FixtureEntry[] rows = fixtures.todaysFixtures.GetComponentsInChildren<FixtureEntry>();
 		Assert.Equal(FixtureManager.GetFixturesForCompetitionForDate(today._compID, today._matchDate).Select(f => f._homeTeam.ClubName), rows.Select(r => r._homeTeam.text));
@@ -189,8 +146,7 @@ public class PanelsTests : IDisposable
 	public void TheTableOfAClubsLeagueShowsItsClubsInOrder()
 	{
 		Club club = StartAtFirstMatch();
-		CompetitionDisplay_Panel tables = null;
-		LoadScene("Game Hub", panels => tables = Add<CompetitionDisplay_Panel>(panels, "MainNav"));
+		CompetitionDisplay_Panel tables = Panel<CompetitionDisplay_Panel>();
 
 		tables.SetStartLeague(club, 0);
 		tables.BringIn();
@@ -208,10 +164,9 @@ public class PanelsTests : IDisposable
 	public void TheFixturesScreenShowsTheUsersLeagueOnItsNextMatchDay()
 	{
 		Club club = StartAtFirstMatch();
-		FixturesResultsDisplay_Panel fixtures = null;
-		PanelManager hub = LoadScene("Game Hub", panels => fixtures = Add<FixturesResultsDisplay_Panel>(panels, "MainNav"));
+		FixturesResultsDisplay_Panel fixtures = Panel<FixturesResultsDisplay_Panel>();
 
-		hub.ShowFixtures();
+		PanelManager.Instance.ShowFixtures();
 
 		Assert.True(fixtures.IsActive());
 		FixtureResultEntry[] rows = fixtures.GetComponentsInChildren<FixtureResultEntry>();
@@ -222,7 +177,7 @@ public class PanelsTests : IDisposable
 	public void TheManagerPlaysTheFormationSuggestedToHimUnlessHeIsOneWhoRefuses()
 	{
 		Club club = StartAtFirstMatch();
-		PanelManager hub = LoadScene("Game Hub", panels => Add<ForceTacticsPopUp>(panels, "POPUP"));
+		PanelManager hub = PanelManager.Instance;
 		Staff manager = club.GetStaffMember(StaffType.Manager);
 		manager.Personality = 1;
 		FormationID suggested = (FormationID)(((int)manager.PreferredFormation + 1) % (int)FormationID.Count);
@@ -258,14 +213,10 @@ public class PanelsTests : IDisposable
 	{
 		string email = Guid.NewGuid().ToString("N") + "@example.com";
 		FirebaseManager.Instance.GetFirebaseAuth().CreateUserWithEmailAndPasswordAsync(email, "secret");
-		LoginPanel login = null;
-		LoadSaveGamePanel saves = null;
-		LoadScene("Startup", panels =>
-		{
-			login = Add<LoginPanel>(panels, "Main");
-			saves = Add<LoadSaveGamePanel>(panels, "Main");
-			login.loadSaveGamePanel = saves;
-		});
+		Engine.LoadScene("Startup");
+		Engine.RunFrames(1);
+		LoginPanel login = Panel<LoginPanel>();
+		LoadSaveGamePanel saves = Panel<LoadSaveGamePanel>();
 		// without Firebase the start goes straight to the saves
 		Assert.True(LoginPanel.ShouldBypass());
 
@@ -289,15 +240,8 @@ public class PanelsTests : IDisposable
 	public void TheStaffScreenOpensTheCardOfTheStaffMemberPressed()
 	{
 		Club club = StartAtFirstMatch();
-		Staff_Panel staff = null;
-		MyStaffDataCard card = null;
-		LoadScene("Game Hub", panels =>
-		{
-			staff = Add<Staff_Panel>(panels, "MainNav");
-			card = Add<MyStaffDataCard>(panels, "MainNav");
-			card.gameObject.AddComponent<StaffDataCard>();
-			staff.myStaffDataCards = card;
-		});
+		Staff_Panel staff = Panel<Staff_Panel>();
+		MyStaffDataCard card = Panel<MyStaffDataCard>();
 
 		staff.BringIn();
 		staff.OnClickStaffMember((int)StaffType.Coach);
@@ -310,6 +254,7 @@ public class PanelsTests : IDisposable
 	[Fact]
 	public void ADataPackExportedFromTheEditorIsImportedBackFromItsList()
 	{
+		TestGame.StartCareer(c => true);
 		FirebaseManager.Instance.GetFirebaseAuth().CreateUserWithEmailAndPasswordAsync(Guid.NewGuid().ToString("N") + "@example.com", "secret");
 		Club club = DataManager.Instance.Clubs[0];
 		string name = club.ClubName;
@@ -319,26 +264,13 @@ public class PanelsTests : IDisposable
 		DataManager.Instance.ExportNames(description, () => exported = true, error => { });
 		Assert.True(Engine.RunUntil(() => exported, 60));
 		club.ClubName = name;
-		EditorImport import = null;
-		LoadScene("Game Hub", panels =>
-		{
-			import = Add<EditorImport>(panels, "MainNav");
-			Add<NotificationPopUp>(panels, "Notification POPUP");
-		});
-		try
-		{
-			import.BringIn();
-			Assert.True(Engine.RunUntil(() => import.GetComponentsInChildren<ImportEntry>().Any(e => e.descriptionText.text == description), 600));
-			import.GetComponentsInChildren<ImportEntry>().First(e => e.descriptionText.text == description).Pressed();
+		EditorImport import = Panel<EditorImport>();
 
-			Assert.True(Engine.RunUntil(() => club.ClubName == "Renamed Rovers", 60));
-			Assert.True(EditorMain.competitionNamesChanged);
-		}
-		finally
-		{
-			// the packs live in the storage stand-in's folder
-			string pack = FirebaseManager.Instance.GetFirebaseRootStorageRef().Child("datapacks/1/Description.txt").GetDownloadUrlAsync().Result.LocalPath;
-			Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(pack)), true);
-		}
+		import.BringIn();
+		Assert.True(Engine.RunUntil(() => import.GetComponentsInChildren<ImportEntry>().Any(e => e.descriptionText.text == description), 600));
+		import.GetComponentsInChildren<ImportEntry>().First(e => e.descriptionText.text == description).Pressed();
+
+		Assert.True(Engine.RunUntil(() => club.ClubName == "Renamed Rovers", 60));
+		Assert.True(EditorMain.competitionNamesChanged);
 	}
 }
