@@ -179,8 +179,6 @@ public static class Scenes
 		CareerStatsPanel career = Child<CareerStatsPanel>(main[20], "Career Stats");
 		career.careerHistory = Child<ManagedScrollList>(career, "History");
 		Set(career.careerHistory, "_itemPrefab", Prefab<CareerHistoryListItem>(career.careerHistory, "History Entry"));
-		// the data editor's list of the data packs to import
-		panels.Panel<EditorImport>("MainNav", "Editor Import");
 		// the trophy cabinet's country toggles, one for each country of its list
 		TrophyCabinetPanel cabinet = (TrophyCabinetPanel)main[19];
 		cabinet.countryToggles = Children<Toggle>(cabinet, "Country", 14);
@@ -322,6 +320,9 @@ public static class Scenes
 		pitch._awayChevrons = Children<Image>(pitch, "Away Chevron", 3);
 		match._displayPanels = new MatchDisplayPanel[] { Child<MatchDisplayPanel_Stats>(match, "Stats"), Child<CommentaryManager>(match, "Commentary"), pitch, Child<MatchDisplayPanel_Player>(match, "Players") };
 		match._eventIcons = Sprites(6);
+		// the score board reads nil-nil until a goal is scored
+		foreach (string score in new[] { "_homeScoreText", "_awayScoreText" })
+			((Text)typeof(ActiveMatch_Panel).GetField(score, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(match)).text = "0";
 		HalfTimePanel halfTime = panels.Panel<HalfTimePanel>("Main", "Half Time");
 		halfTime.matchStats = match._htStats = Child<MatchDisplayPanel_Stats>(halfTime, "Stats");
 		MatchChangesPanel changes = panels.Panel<MatchChangesPanel>("Main", "Match Changes");
