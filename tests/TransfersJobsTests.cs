@@ -79,6 +79,14 @@ public class TransfersJobsTests : IDisposable
 		}
 	}
 
+	// Other clubs' players who would come, and whom the club could pay twice their value for
+	static IEnumerable<Player> Affordable(Club myClub)
+	{
+		int funds = myClub._financeController.GetRemainingTransferBudget(true);
+		return DataManager.Instance.Players.Where(p => p.GetClub() != null && p.GetClub() != myClub && !p.IsOnLoan() && !p.IsStarPlayer()
+			&& p.IsPlayerAttractedToClub(myClub) && p.GetGenericPlayerValuation() > 0 && p.GetGenericPlayerValuation() * 2 < funds);
+	}
+
 	// Opens the card of a player the user is shown, as pressing him does
 	static PlayerInfo_Panel OpenCard(Player player)
 	{
@@ -236,10 +244,7 @@ public class TransfersJobsTests : IDisposable
 	{
 		Club myClub = StartCareer();
 		AdvanceTo(GameController.GetSummerTransferWindowStartDate());
-		int funds = myClub._financeController.GetRemainingTransferBudget(true);
-		Player target = DataManager.Instance.Players.First(p => p.GetClub() != null && p.GetClub() != myClub && !p.IsOnLoan() && !p.IsStarPlayer()
-			&& p.IsPlayerAttractedToClub(myClub) && p.GetGenericPlayerValuation() > 0 && p.GetGenericPlayerValuation() * 2 < funds
-			&& p.GetMinFeeThatTheClubWillAccept() <= TransfersMakeOfferPopUp.RoundTransferFee(p.GetGenericPlayerValuation()));
+		Player target = Affordable(myClub).First(p => p.GetMinFeeThatTheClubWillAccept() <= TransfersMakeOfferPopUp.RoundTransferFee(p.GetGenericPlayerValuation()));
 		Club seller = target.GetClub();
 		int fee = TransfersMakeOfferPopUp.RoundTransferFee(target.GetGenericPlayerValuation());
 		TransfersMakeOfferPopUp offer = Panel<TransfersMakeOfferPopUp>();
@@ -502,7 +507,7 @@ public class TransfersJobsTests : IDisposable
 		AdvanceTo(GameController.GetSummerTransferWindowStartDate());
 		int funds = myClub._financeController.GetRemainingTransferBudget(true);
 		List<Player> others = DataManager.Instance.Players.FindAll(p => p.GetClub() != null && p.GetClub() != myClub && !p.IsOnLoan() && !p.IsStarPlayer());
-		Player affordable = others.First(p => p.IsPlayerAttractedToClub(myClub) && p.GetGenericPlayerValuation() > 0 && p.GetGenericPlayerValuation() * 2 < funds);
+		Player affordable = Affordable(myClub).First();
 		Player tooDear = others.First(p => p.IsPlayerAttractedToClub(myClub) && p.GetGenericPlayerValuation() > funds * 3);
 		Player uninterested = others.First(p => !p.IsPlayerAttractedToClub(myClub) && !p.CanPlayerBePersuadedToJoinClub(myClub) && p.GetGenericPlayerValuation() < funds);
 		Player sold = myClub._squadController.GetPlayers().First(p => p._squadStatus == SquadStatus.Surplus || p._squadStatus == SquadStatus.Reserves);
@@ -538,10 +543,7 @@ public class TransfersJobsTests : IDisposable
 	{
 		Club myClub = StartCareer();
 		AdvanceTo(GameController.GetSummerTransferWindowStartDate());
-		int funds = myClub._financeController.GetRemainingTransferBudget(true);
-		Player target = DataManager.Instance.Players.First(p => p.GetClub() != null && p.GetClub() != myClub && !p.IsOnLoan() && !p.IsStarPlayer()
-			&& p.IsPlayerAttractedToClub(myClub) && p.GetGenericPlayerValuation() > 0 && p.GetGenericPlayerValuation() * 2 < funds
-			&& p.GetClub().GetStaffMember(StaffType.CommercialManager) != null);
+		Player target = Affordable(myClub).First(p => p.GetClub().GetStaffMember(StaffType.CommercialManager) != null);
 		int value = TransfersMakeOfferPopUp.RoundTransferFee(target.GetGenericPlayerValuation());
 		int ultimatum = TransfersMakeOfferPopUp.RoundTransferFee((int)(target.GetMinFeeThatTheClubWillAccept() * 1.25f));
 		TransfersMakeOfferPopUp offer = Panel<TransfersMakeOfferPopUp>();
