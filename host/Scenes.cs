@@ -179,21 +179,30 @@ public static class Scenes
 		CareerStatsPanel career = Child<CareerStatsPanel>(main[20], "Career Stats");
 		career.careerHistory = Child<ManagedScrollList>(career, "History");
 		Set(career.careerHistory, "_itemPrefab", Prefab<CareerHistoryListItem>(career.careerHistory, "History Entry"));
+		// the data editor's list of the data packs to import
+		panels.Panel<EditorImport>("MainNav", "Editor Import");
 		// the trophy cabinet's country toggles, one for each country of its list
 		TrophyCabinetPanel cabinet = (TrophyCabinetPanel)main[19];
 		cabinet.countryToggles = Children<Toggle>(cabinet, "Country", 14);
 		// the board's targets: the league finish and the four sub-targets
 		TargetsExpectationsPanel targets = Child<TargetsExpectationsPanel>(main[12], "Targets");
 		targets.targets = Children<TargetExpectation>(targets, "Target", 5);
-		StaffTransferMarket_Panel staffMarket = (StaffTransferMarket_Panel)main[7];
-		staffMarket._targetDisplayList = Child<ManagedScrollList>(staffMarket, "Staff List");
-		Set(staffMarket._targetDisplayList, "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(staffMarket, "Staff Entry"));
-		// the card of one of the user's staff, and what it opens
+		// the staff market's list, and the mail listing a vacancy's applicants: a row per staff member
+		Set(Child<ManagedScrollList>(main[7], "Staff List"), "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(main[7], "Staff Entry"));
+		StaffListEmail applicants = Child<StaffListEmail>(main[16], "Staff List Email");
+		Set(Child<ManagedScrollList>(applicants, "Applicants"), "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(applicants, "Applicant"));
+		// the card of one of the user's staff, and what it opens (the contract pop-ups the players' card shares)
 		panels.Panel<MyStaffDataCard>("MainNav", "My Staff Data Card").gameObject.AddComponent<StaffDataCard>();
 		panels.Popup<StaffAgreeCompensationPopUp>("Staff Compensation Pop Up");
 		panels.Popup<StaffRenewContractPopUp>("Staff Contract Pop Up");
 		panels.Popup<StaffTerminateContractPopUp>("Staff Terminate Pop Up");
 		panels.Popup<StaffTrainingPopUp>("Staff Training Pop Up");
+		// the offer pop-up the player's card and an offer's mail bring in
+		panels.Popup<TransfersMakeOfferPopUp>("Make Offer Pop Up");
+		// the data editor the options open, and its export and import of data packs
+		panels.Panel<EditorMain>("MainNav", "Editor");
+		panels.Panel<EditorExport>("MainNav", "Editor Export");
+		panels.Panel<EditorImport>("MainNav", "Editor Import");
 		Investors(panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance"));
 		MatchdayRevenuePanel revenue = panels.Panel<MatchdayRevenuePanel>("MainNav", "Matchday Revenue");
 		revenue.increaseFanbaseBtn = Child<PurchasePopup_Button>(revenue, "Increase Fanbase").gameObject;
@@ -346,14 +355,14 @@ public static class Scenes
 		Link(panels.gameObject);
 	}
 
-	// The club's ground and facilities: its windows, whose progress bars hold a segment per seating tier (5) or
-	// level (6); the ground's models (a stadium and a seating per tier, a building site per construction type);
-	// the camera, with a view point per facility
+	// The club's ground and facilities: its windows, the stadium's seating first (the panel's first target), whose
+	// progress bars hold a segment per seating tier (5) or level (6); the ground's models (a stadium and a seating
+	// per tier, a building site per construction type); the camera, with a view point per facility
 	static void Stadium()
 	{
 		PanelManager panels = Canvas();
 		panels.Panel<Stadium_Panel>("Main", "Stadium", true);
-		Segments(panels.Panel<SeatingWindow>("Stadium Windows", "Seating"), 5);
+		Segments(panels.Panel<SeatingWindow>("Stadium Windows", "Seating", true), 5);
 		Segments(panels.Panel<FacilitiesWindow>("Stadium Windows", "Facilities"), 6);
 		Segments(panels.Panel<TrainingWindow>("Stadium Windows", "Training Ground"), 6);
 		Segments(panels.Panel<AcademyWindow>("Stadium Windows", "Academy"), 6);
