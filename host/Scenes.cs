@@ -197,12 +197,9 @@ public static class Scenes
 		panels.Popup<StaffRenewContractPopUp>("Staff Contract Pop Up");
 		panels.Popup<StaffTerminateContractPopUp>("Staff Terminate Pop Up");
 		panels.Popup<StaffTrainingPopUp>("Staff Training Pop Up");
-		// the offer pop-up the player's card and an offer's mail bring in
-		panels.Popup<TransfersMakeOfferPopUp>("Make Offer Pop Up");
-		// the data editor the options open, and its export and import of data packs
+		// the data editor the options open, and its export of data packs
 		panels.Panel<EditorMain>("MainNav", "Editor");
 		panels.Panel<EditorExport>("MainNav", "Editor Export");
-		panels.Panel<EditorImport>("MainNav", "Editor Import");
 		Investors(panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance"));
 		MatchdayRevenuePanel revenue = panels.Panel<MatchdayRevenuePanel>("MainNav", "Matchday Revenue");
 		revenue.increaseFanbaseBtn = Child<PurchasePopup_Button>(revenue, "Increase Fanbase").gameObject;
