@@ -63,20 +63,12 @@ public class TransfersJobsTests : IDisposable
 		return row.GetComponentsInChildren<Text>(true)[0].text;
 	}
 
-	// Day by day, without the calendar, the user's matches played as the match scene plays them
-	static void AdvanceTo(DateTime date)
+	// One day on through the game loop (no match of the user's that day), what it raised left as it comes up
+	static void NextDay()
 	{
-		while (DateManager.GetDate() < date)
-		{
-			if (GameController.Instance.IsMatchDay())
-			{
-				MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
-				engine.QuickSimFixture(GameController.Instance.GetTodaysFixture());
-				UnityEngine.Object.Destroy(engine.gameObject);
-			}
-			GameController.Instance.Advance();
-			Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 60));
-		}
+		Assert.False(GameController.Instance.IsMatchDay());
+		GameController.Instance.Advance();
+		Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 60));
 	}
 
 	// Other clubs' players who would come, and whom the club could pay twice their value for
@@ -243,7 +235,7 @@ public class TransfersJobsTests : IDisposable
 	public void AClubsPlayerIsBoughtForTheAgreedFeeOnTheTermsHisAgentAccepts()
 	{
 		Club myClub = StartCareer();
-		AdvanceTo(GameController.GetSummerTransferWindowStartDate());
+		TestGame.AdvanceTo(GameController.GetSummerTransferWindowStartDate());
 		Player target = Affordable(myClub).First(p => p.GetMinFeeThatTheClubWillAccept() <= TransfersMakeOfferPopUp.RoundTransferFee(p.GetGenericPlayerValuation()));
 		Club seller = target.GetClub();
 		int fee = TransfersMakeOfferPopUp.RoundTransferFee(target.GetGenericPlayerValuation());
@@ -266,7 +258,7 @@ public class TransfersJobsTests : IDisposable
 
 		Assert.Same(myClub, target.GetClub());
 		Assert.DoesNotContain(target, seller._squadController.GetPlayers());
-		AdvanceTo(DateManager.GetDate().AddDays(1));
+		TestGame.AdvanceTo(DateManager.GetDate().AddDays(1));
 		Assert.NotNull(MailFor(Mail.MailType.YourTransferCompleted, target));
 		Assert.Null(MailFor(Mail.MailType.ContractOfferInterested, target));
 		TransferMarketMain_Panel transfers = Panel<TransferMarketMain_Panel>();
@@ -291,7 +283,7 @@ public class TransfersJobsTests : IDisposable
 
 		Assert.Same(myClub, freeAgent.GetClub());
 		Assert.Equal(squad + 1, myClub._squadController.GetPlayerCount());
-		AdvanceTo(DateManager.GetDate().AddDays(1));
+		TestGame.AdvanceTo(DateManager.GetDate().AddDays(1));
 		Assert.NotNull(MailFor(Mail.MailType.NewContractOfferConfirmed, freeAgent));
 		Assert.True(freeAgent.GetRemainingContractMonths() > 0);
 	}
@@ -300,7 +292,7 @@ public class TransfersJobsTests : IDisposable
 	public void AClubsOfferForOneOfTheUsersPlayersIsAcceptedAndHeLeavesForTheFee()
 	{
 		Club myClub = StartCareer();
-		AdvanceTo(GameController.GetSummerTransferWindowStartDate().AddDays(1));
+		TestGame.AdvanceTo(GameController.GetSummerTransferWindowStartDate().AddDays(1));
 		Mail offer = MailManager.GetMail(false).First(m => m._mailType == Mail.MailType.TransferOfferReceived1 && m._requiresAction == 0 && m._value2 >= m.GetPlayer().Wage);
 		Player player = offer.GetPlayer();
 		Club buyer = offer.GetClub();
@@ -321,7 +313,7 @@ public class TransfersJobsTests : IDisposable
 	public void AnotherClubsPlayerComesOnLoanForTheWageShareAgreed()
 	{
 		Club myClub = StartCareer();
-		AdvanceTo(GameController.GetSummerTransferWindowStartDate());
+		TestGame.AdvanceTo(GameController.GetSummerTransferWindowStartDate());
 		Player target = DataManager.Instance.Players.First(p => p.GetClub() != null && p.GetClub() != myClub && !p.IsInjured() && p.IsPlayerLoanableByClub(myClub, true));
 		Club parent = target.GetClub();
 		LoanAgreement_Popup loan = Panel<LoanAgreement_Popup>();
@@ -348,11 +340,11 @@ public class TransfersJobsTests : IDisposable
 	public void TheManagersSigningRequestShortlistsThePlayerAndDecliningItTakesHimOff()
 	{
 		StartCareer();
-		AdvanceTo(GameController.GetSummerTransferWindowStartDate());
+		TestGame.AdvanceTo(GameController.GetSummerTransferWindowStartDate());
 		Mail request = null;
 		while (request == null && DateManager.GetDate() < GameController.GetSummerTransferWindowEndDate())
 		{
-			AdvanceTo(DateManager.GetDate().AddDays(1));
+			TestGame.AdvanceTo(DateManager.GetDate().AddDays(1));
 			request = MailManager.GetMail(false).FirstOrDefault(m => ManagerRequests.Contains(m._mailType));
 		}
 		Player player = request.GetPlayer();
@@ -436,7 +428,7 @@ public class TransfersJobsTests : IDisposable
 			}
 			else
 			{
-				AdvanceTo(DateManager.GetDate().AddDays(1));
+				NextDay();
 			}
 		}
 
@@ -460,7 +452,7 @@ public class TransfersJobsTests : IDisposable
 		Mail recommendation = null;
 		while (recommendation == null && DateManager.GetDate() < GameController.GetSummerTransferWindowEndDate())
 		{
-			AdvanceTo(DateManager.GetDate().AddDays(1));
+			TestGame.AdvanceTo(DateManager.GetDate().AddDays(1));
 			recommendation = MailManager.GetMail(false).FirstOrDefault(m => m._mailType == Mail.MailType.ScoutPlayerRecommend);
 		}
 		Player player = recommendation.GetPlayer();
@@ -477,10 +469,10 @@ public class TransfersJobsTests : IDisposable
 	{
 		StartCareer();
 
-		AdvanceTo(GameController.GetSummerTransferWindowStartDate());
+		TestGame.AdvanceTo(GameController.GetSummerTransferWindowStartDate());
 		Assert.True(GameController.IsTransferWindowOpen());
 		Assert.Contains(MailManager.GetMail(false), m => m._mailType == Mail.MailType.TransferWindowOpenSummer);
-		AdvanceTo(new DateTime(2019, 7, 8));
+		TestGame.AdvanceTo(new DateTime(2019, 7, 8));
 		List<TransferHistory> deals = TransferMarket.GetGlobalTransferHistory().FindAll(t => t.from != null && t.to != null && t.from != t.to && t.fee > 0);
 		Assert.NotEmpty(deals);
 		Assert.All(deals.GroupBy(t => t.player).Select(g => g.Last()), t => Assert.Same(t.to, t.player.GetClub()));
@@ -490,9 +482,9 @@ public class TransfersJobsTests : IDisposable
 		Assert.Contains(home.newsBar.GetComponentsInChildren<Text>(true), line => line.text.Length > 0);
 
 		DateManager.SetDate(new DateTime(2019, 8, 23));
-		AdvanceTo(new DateTime(2019, 8, 24));
+		TestGame.AdvanceTo(new DateTime(2019, 8, 24));
 		Assert.Contains(MailManager.GetMail(false), m => m._mailType == Mail.MailType.TransferWindowClosing);
-		AdvanceTo(new DateTime(2019, 9, 1));
+		TestGame.AdvanceTo(new DateTime(2019, 9, 1));
 
 		Assert.False(GameController.IsTransferWindowOpen());
 		Assert.Contains(MailManager.GetMail(false), m => m._mailType == Mail.MailType.TransferWindowClosed);
@@ -504,7 +496,7 @@ public class TransfersJobsTests : IDisposable
 	public void TheBoardAndTheAgentsTurnAnApproachAwayWhenItBreaksTheirRules()
 	{
 		Club myClub = StartCareer();
-		AdvanceTo(GameController.GetSummerTransferWindowStartDate());
+		TestGame.AdvanceTo(GameController.GetSummerTransferWindowStartDate());
 		int funds = myClub._financeController.GetRemainingTransferBudget(true);
 		List<Player> others = DataManager.Instance.Players.FindAll(p => p.GetClub() != null && p.GetClub() != myClub && !p.IsOnLoan() && !p.IsStarPlayer());
 		Player affordable = Affordable(myClub).First();
@@ -524,7 +516,7 @@ public class TransfersJobsTests : IDisposable
 		Assert.False(Panel<TransfersMakeOfferPopUp>().IsActive());
 
 		// the next day the user may make offers again, until the club spends past its transfer budget
-		AdvanceTo(DateManager.GetDate().AddDays(1));
+		TestGame.AdvanceTo(DateManager.GetDate().AddDays(1));
 		Assert.Null(Approach(affordable));
 		Assert.True(Panel<TransfersMakeOfferPopUp>().IsActive());
 		Panel<TransfersMakeOfferPopUp>().OnBack();
@@ -542,7 +534,7 @@ public class TransfersJobsTests : IDisposable
 	public void AnOfferGoesNoLowerThanAFifthOfTheValueAndTooLowAnOneEndsInAnUltimatumWhichTheUserMayRefuse()
 	{
 		Club myClub = StartCareer();
-		AdvanceTo(GameController.GetSummerTransferWindowStartDate());
+		TestGame.AdvanceTo(GameController.GetSummerTransferWindowStartDate());
 		Player target = Affordable(myClub).First(p => p.GetClub().GetStaffMember(StaffType.CommercialManager) != null);
 		int value = TransfersMakeOfferPopUp.RoundTransferFee(target.GetGenericPlayerValuation());
 		int ultimatum = TransfersMakeOfferPopUp.RoundTransferFee((int)(target.GetMinFeeThatTheClubWillAccept() * 1.25f));
@@ -574,7 +566,7 @@ public class TransfersJobsTests : IDisposable
 	public void AClubTakesNoMoreThanThreePlayersOnLoanNorOneAlreadyOnLoan()
 	{
 		Club myClub = StartCareer();
-		AdvanceTo(GameController.GetSummerTransferWindowStartDate());
+		TestGame.AdvanceTo(GameController.GetSummerTransferWindowStartDate());
 		List<Player> loanable = DataManager.Instance.Players.FindAll(p => p.GetClub() != null && p.GetClub() != myClub && !p.IsInjured() && p.IsPlayerLoanableByClub(myClub, true));
 		LoanAgreement_Popup loan = Panel<LoanAgreement_Popup>();
 
@@ -602,7 +594,7 @@ public class TransfersJobsTests : IDisposable
 	public void TheBoardStopsASaleThatWouldLeaveTheSquadShort()
 	{
 		Club myClub = StartCareer();
-		AdvanceTo(GameController.GetSummerTransferWindowStartDate().AddDays(1));
+		TestGame.AdvanceTo(GameController.GetSummerTransferWindowStartDate().AddDays(1));
 		Mail offer = MailManager.GetMail(false).First(m => m._mailType == Mail.MailType.TransferOfferReceived1 && m._requiresAction == 0 && m._value2 >= m.GetPlayer().Wage);
 		Player player = offer.GetPlayer();
 		// the squad is down to 18 after the other sales
@@ -624,7 +616,7 @@ public class TransfersJobsTests : IDisposable
 	public void AnOfferTurnedDownInTheWindowComesBackBetterTheNextDay()
 	{
 		Club myClub = StartCareer();
-		AdvanceTo(GameController.GetSummerTransferWindowStartDate().AddDays(1));
+		TestGame.AdvanceTo(GameController.GetSummerTransferWindowStartDate().AddDays(1));
 		Mail first = MailManager.GetMail(false).First(m => m._mailType == Mail.MailType.TransferOfferReceived1 && m._requiresAction == 0 && m._value3 > 0);
 		Player player = first.GetPlayer();
 		int firstFee = TransferMarket.GetTransferNegotiationPayement(first._mailType, first._value1, first._value3);
@@ -633,7 +625,7 @@ public class TransfersJobsTests : IDisposable
 		Engine.RunFrames(30);
 		Assert.DoesNotContain(first, MailManager.GetMail(false));
 		Assert.Null(MailFor(Mail.MailType.TransferOfferReceived2, player));
-		AdvanceTo(DateManager.GetDate().AddDays(1));
+		TestGame.AdvanceTo(DateManager.GetDate().AddDays(1));
 
 		Mail second = MailManager.GetMail(false).Single(m => m._mailType == Mail.MailType.TransferOfferReceived2 && m._playerID == player._pID && m._clubID == first._clubID);
 		Assert.True(TransferMarket.GetTransferNegotiationPayement(second._mailType, second._value1, second._value3) > firstFee);
