@@ -319,7 +319,11 @@ public static class Scenes
 		match._eventIcons = Sprites(6);
 		// the score board reads nil-nil until a goal is scored
 		foreach (string score in new[] { "_homeScoreText", "_awayScoreText" })
-			((Text)typeof(ActiveMatch_Panel).GetField(score, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(match)).text = "0";
+		{
+			Text text = Child<Text>(match, score);
+			text.text = "0";
+			Set(match, score, text);
+		}
 		HalfTimePanel halfTime = panels.Panel<HalfTimePanel>("Main", "Half Time");
 		halfTime.matchStats = match._htStats = Child<MatchDisplayPanel_Stats>(halfTime, "Stats");
 		MatchChangesPanel changes = panels.Panel<MatchChangesPanel>("Main", "Match Changes");
