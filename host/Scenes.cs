@@ -179,6 +179,8 @@ public static class Scenes
 		CareerStatsPanel career = Child<CareerStatsPanel>(main[20], "Career Stats");
 		career.careerHistory = Child<ManagedScrollList>(career, "History");
 		Set(career.careerHistory, "_itemPrefab", Prefab<CareerHistoryListItem>(career.careerHistory, "History Entry"));
+		// the data editor's list of the data packs to import
+		panels.Panel<EditorImport>("MainNav", "Editor Import");
 		// the trophy cabinet's country toggles, one for each country of its list
 		TrophyCabinetPanel cabinet = (TrophyCabinetPanel)main[19];
 		cabinet.countryToggles = Children<Toggle>(cabinet, "Country", 14);

@@ -26,21 +26,21 @@ public class PanelsMailTests : IDisposable
 	{
 		Club myClub = TestGame.StartCareer(c => true);
 		// a club without an U23 manager, whose first team is its whole squad
-		Club rovers = DataManager.Instance.Clubs.First(c => c != myClub && c.GetStaffMember(StaffType.U23Manager) == null);
+		Club club = DataManager.Instance.Clubs.First(c => c != myClub && c.GetStaffMember(StaffType.U23Manager) == null);
 		SquadList_Panel squadList = PanelManager.Instance.GetSquadListPanel();
 
-		squadList.SetClub(rovers);
+		squadList.SetClub(club);
 		squadList.BringIn();
 
 		Assert.True(squadList.IsActive());
-		Assert.Equal(rovers.ClubName, squadList._clubName.text);
-		Assert.Equal(rovers._squadController.GetPlayers().Count, squadList._scrollList.Count());
+		Assert.Equal(club.ClubName, squadList._clubName.text);
+		Assert.Equal(club._squadController.GetPlayers().Count, squadList._scrollList.Count());
 		List<string> shown = new List<string>();
 		for (int i = 0; i < squadList._scrollList.Count(); i++)
 		{
 			shown.Add(squadList._scrollList.GetItem(i).GetComponent<PlayerStatsEntry>()._playerName.text);
 		}
-		Assert.Equal(rovers._squadController.GetPlayers().OrderByDescending(p => p.Overall).Select(p => p.PlayerName), shown);
+		Assert.Equal(club._squadController.GetPlayers().OrderByDescending(p => p.Overall).Select(p => p.PlayerName), shown);
 	}
 
 	[Fact]
