@@ -444,7 +444,7 @@ public static class Scenes
 	}
 
 	// The panels PanelManager keeps a field for, which its code looks for under it in every scene that has one, the
-	// pop-ups first
+	// pop-ups first; and the cards and contract pop-up that the ticker's messages bring in
 	static readonly (Type Type, string Name)[] CommonPopups =
 	{
 		(typeof(WarningsPopUp), "Warning Pop Up"),
@@ -464,6 +464,7 @@ public static class Scenes
 		(typeof(PhoneCallPopUp), "Phone Call Pop Up"),
 		(typeof(SeasonAwardsPanel), "Season Awards Pop Up"),
 		(typeof(KitEditor), "Kit Editor Pop Up"),
+		(typeof(StaffRenewContractPopUp), "Staff Contract Pop Up"),
 		(typeof(Newspaper), "Newspaper"),
 		(typeof(CalendarDisplay), "Calendar")
 	};
@@ -476,7 +477,9 @@ public static class Scenes
 		(typeof(MailDisplay_Panel), "Mail Display"),
 		(typeof(JobsScreen_Panel), "Jobs"),
 		(typeof(ClubOverviewPanel), "Board - Club Overview"),
-		(typeof(Staff_Panel), "Staff EDITOR")
+		(typeof(Staff_Panel), "Staff EDITOR"),
+		(typeof(PlayerInfo_Panel), "Player Info"),
+		(typeof(StaffSearchDataCard), "Staff Search Data Card")
 	};
 
 	// Adds the common panels the scene hasn't got: the pop-ups in groups of their own, the others to the main group
