@@ -154,6 +154,29 @@ public class FinanceJobsTests : IDisposable
 		Assert.False(MailManager.DoesMailExist(Mail.MailType.AllBudgetsIncreaseRequest));
 	}
 
+	// BudgetIncreasePopUp's request, which no panel or ticker of the game brings in: the board moves funds to wages
+	// three times at most
+	[Fact]
+	public void AWageBudgetRaiseRequestedFromTheBoardIsPaidFromTheFundsThreeTimesAtMost()
+	{
+		Club club = TestGame.StartCareer(BoardCanRaiseBudgets);
+		FinanceController finances = club._financeController;
+		TestGame.AdvanceTo(new DateTime(2019, 6, 10));
+		int total = finances.GetTotalWageBudget() + finances.TransferBudget;
+
+		for (int i = 0; i < 3; i++)
+		{
+			finances.GetNewBudgetsIfWageIncreaseRequestAccepted(out int wageBudget, out int _);
+			finances.RequestWageBudgetIncrease();
+			OpenMail(Mail.MailType.WageBudgetIncreaseRequest).OnAccept();
+			Assert.Equal(wageBudget, finances.GetTotalWageBudget());
+			Assert.Equal(total, finances.GetTotalWageBudget() + finances.TransferBudget);
+		}
+		finances.RequestWageBudgetIncrease();
+		Assert.False(MailManager.DoesMailExist(Mail.MailType.WageBudgetIncreaseRequest));
+		Assert.True(MailManager.DoesMailExist(Mail.MailType.BudgetIncreaseRequestRefused));
+	}
+
 	// The raise-finance pop-up as the board's button brings it in, its buttons set up
 	static InvestmentPanel OpenRaiseFinance()
 	{
