@@ -151,7 +151,7 @@ public class StadiumJobsTests : IDisposable
 	}
 
 	[Fact]
-	public void AFitnessCentreUpgradeIsBuiltAndTheWindowShowsTheWork()
+	public void AFitnessCentreUpgradePaidFromTheFundsStartsItsBuildingWork()
 	{
 		Club club = TestGame.StartCareer(CanAffordFitness);
 		int level = club.FitnessLevel;
