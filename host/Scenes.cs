@@ -12,6 +12,9 @@ public static class Scenes
 	// Sponsors a club can take: a club holds up to 16 at once (6 deals, 8 stadium boards, 2 premium boards)
 	const int SponsorCount = 32;
 
+	// A scout's searches at once: one for each 30 points of his rating
+	const int MaxScoutSearches = 3;
+
 	// The calendar shows today and four other days across its width (5.25 standard days wide, today 1.25)
 	const int CalendarDays = 6;
 
@@ -46,6 +49,7 @@ public static class Scenes
 		DataManager data = new GameObject("DataManager").AddComponent<DataManager>();
 		new GameObject("AvatarManager").AddComponent<AvatarManager>();
 		new GameObject("AchievementManager").AddComponent<AchievementManager>();
+		new GameObject("CSDNotificationManager").AddComponent<CSDNotificationManager>();
 		SponsorshipManager sponsorship = new GameObject("SponsorshipManager").AddComponent<SponsorshipManager>();
 		sponsorship.sponsors = Enumerable.Range(1, SponsorCount).Select(i => new Sponsor { name = "Sponsor " + i, agentName = "Agent " + i, agentAvatar = i }).ToArray();
 		PanelManager panels = Canvas();
@@ -80,15 +84,15 @@ public static class Scenes
 		panels.Panel<OrientationSelectPanel>("Main", "Orientation Select");
 		panels.Panel<ClubOverviewPanel>("Main", "Club Overview");
 		panels.Popup<UpgradeTierPopUp>("Upgrade Tier Pop Up");
-		panels.Popup<UpgradeCoachingBadgePopUp>("Upgrade Badge Pop Up");
+		Badges(panels, "Upgrade Badge Pop Up");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
 	}
 
 	// The board's interview, with its two answers (decline, accept) as the buttons' labels
-	static InterviewPanel Interview(PanelManager panels)
+	static InterviewPanel Interview(PanelManager panels, string groupID = "Main")
 	{
-		InterviewPanel interview = panels.Panel<InterviewPanel>("Main", "Interview");
+		InterviewPanel interview = panels.Panel<InterviewPanel>(groupID, "Interview");
 		interview.actionBtnsText = new[] { Child<Text>(interview, "Decline"), Child<Text>(interview, "Accept") };
 		interview.actionBtns = interview.actionBtnsText.Select(text => text.gameObject).ToArray();
 		return interview;
@@ -152,31 +156,66 @@ public static class Scenes
 		Set(home, "squadListPanel", main[1]);
 		panels.squadListPanelEditor = (SquadList_Panel)main[36];
 		panels.staffEditorPanel = (Staff_Panel)main[37];
+		// the transfer screens: their lists with the prefabs of their rows, the shortlist's filter, the scout's searches
+		TransferMarketMain_Panel transfers = (TransferMarketMain_Panel)main[3];
+		transfers.transferHistory = List<TransferHistory_ListItem>(transfers, "Transfer History");
+		transfers._transferActivityButtons = new[] { Child<Button>(transfers, "Player Search"), Child<Button>(transfers, "Targets"), Child<Button>(transfers, "Scouting") };
+		((TransferMarketShortlist_Panel)main[4]).shortlist = List<TransferMarket_ListItem>(main[4], "Shortlist");
+		Child<ShortlistFilterPanel>(main[4], "Filter");
+		((TransferMarket_Panel)main[6])._targetDisplayList = List<TransferMarket_ListItem>(main[6], "Targets");
+		ScoutPanel scouting = (ScoutPanel)main[29];
+		scouting._searchDisplays = Children<SearchDisplay>(scouting, "Search", MaxScoutSearches);
+		scouting._shortlistPanel = main[4];
+		scouting._searchPanel = main[30];
+		// the pop-ups the player card brings in for the deals it starts
+		panels.Popup<TransfersMakeOfferPopUp>("Transfer Offer Pop Up");
+		panels.Popup<LoanAgreement_Popup>("Loan Agreement Pop Up");
 		FriendlyTeamSelect friendlies = (FriendlyTeamSelect)main[39];
 		friendlies.teams = Children<FriendlyTeam>(friendlies, "Team", FriendlyRows).ToList();
+		// the interview for a job the agent found, and the overview of that club it leads to (the board's own overview
+		// shows the user's club)
+		Interview(panels, "MainNav").jobTargetPanel = panels.Panel<ClubOverviewPanel>("MainNav", "Club Overview");
+		// the profile's career history: a row for each club the user has managed
+		CareerStatsPanel career = Child<CareerStatsPanel>(main[20], "Career Stats");
+		career.careerHistory = Child<ManagedScrollList>(career, "History");
+		Set(career.careerHistory, "_itemPrefab", Prefab<CareerHistoryListItem>(career.careerHistory, "History Entry"));
+		// the data editor's list of the data packs to import
+		panels.Panel<EditorImport>("MainNav", "Editor Import");
 		// the trophy cabinet's country toggles, one for each country of its list
 		TrophyCabinetPanel cabinet = (TrophyCabinetPanel)main[19];
 		cabinet.countryToggles = Children<Toggle>(cabinet, "Country", 14);
 		// the board's targets: the league finish and the four sub-targets
 		TargetsExpectationsPanel targets = Child<TargetsExpectationsPanel>(main[12], "Targets");
 		targets.targets = Children<TargetExpectation>(targets, "Target", 5);
-		StaffTransferMarket_Panel staffMarket = (StaffTransferMarket_Panel)main[7];
-		staffMarket._targetDisplayList = Child<ManagedScrollList>(staffMarket, "Staff List");
-		Set(staffMarket._targetDisplayList, "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(staffMarket, "Staff Entry"));
-		// the card of one of the user's staff, and what it opens
+		// the staff market's list, and the mail listing a vacancy's applicants: a row per staff member
+		Set(Child<ManagedScrollList>(main[7], "Staff List"), "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(main[7], "Staff Entry"));
+		StaffListEmail applicants = Child<StaffListEmail>(main[16], "Staff List Email");
+		Set(Child<ManagedScrollList>(applicants, "Applicants"), "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(applicants, "Applicant"));
+		// the card of one of the user's staff, and what it opens (the contract pop-ups the players' card shares)
 		panels.Panel<MyStaffDataCard>("MainNav", "My Staff Data Card").gameObject.AddComponent<StaffDataCard>();
 		panels.Popup<StaffAgreeCompensationPopUp>("Staff Compensation Pop Up");
 		panels.Popup<StaffRenewContractPopUp>("Staff Contract Pop Up");
 		panels.Popup<StaffTerminateContractPopUp>("Staff Terminate Pop Up");
 		panels.Popup<StaffTrainingPopUp>("Staff Training Pop Up");
+		// the offer pop-up the player's card and an offer's mail bring in
+		panels.Popup<TransfersMakeOfferPopUp>("Make Offer Pop Up");
+		// the data editor the options open, and its export and import of data packs
+		panels.Panel<EditorMain>("MainNav", "Editor");
+		panels.Panel<EditorExport>("MainNav", "Editor Export");
+		panels.Panel<EditorImport>("MainNav", "Editor Import");
 		Investors(panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance"));
 		MatchdayRevenuePanel revenue = panels.Panel<MatchdayRevenuePanel>("MainNav", "Matchday Revenue");
 		revenue.increaseFanbaseBtn = Child<PurchasePopup_Button>(revenue, "Increase Fanbase").gameObject;
 		revenue.increaseFanbaseBtn.GetComponent<PurchasePopup_Button>()._purchaseType = PurchasePopup_Button.PopupTypes.FanbaseIncrease;
 		panels.Popup<SetTicketPricePopUp>("Set Ticket Price Pop Up");
 		panels.Popup<PurchasePopup>("Purchase Pop Up")._sprites = Sprites(13);
-		panels.Popup<UpgradeCoachingBadgePopUp>("You IAP Pop Up - Upgrade Badge");
-		panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
+		Badges(panels, "You IAP Pop Up - Upgrade Badge");
+		// a button for each agent
+		HireAgentPopUp agents = panels.Popup<HireAgentPopUp>("Hire Agent Pop Up");
+		agents.agentBtns = Children<Button>(agents, "Agent", 4);
+		// the options' resign
+		panels.Popup<ResignPopup>("Resign Pop Up");
+		Child<MainHubManager>(panels, "Main Hub Manager");
 		// the squad's rows, which open the player's card; the card's reports, and the pop-ups its buttons bring in (the
 		// contract pop-ups are the staff card's)
 		Prefab<PlayerStatsEntry>(main[1], "Player Entry");
@@ -213,6 +252,14 @@ public static class Scenes
 		Link(panels.gameObject);
 	}
 
+	// The coaching badges on sale: a button for each of the six, and its discounted form
+	static void Badges(PanelManager panels, string name)
+	{
+		UpgradeCoachingBadgePopUp badges = panels.Popup<UpgradeCoachingBadgePopUp>(name);
+		badges.coahcingButtons = Children<Button>(badges, "Badge", 6);
+		badges.discountButtons = Children<Button>(badges, "Discount Badge", 6);
+	}
+
 	// The raise-finance pop-up: a button for each kind of investor, which its screen locks out of season or past the
 	// wage cap, and brings in the purchase pop-up for that investment
 	static void Investors(InvestmentPanel panel)
@@ -239,8 +286,11 @@ public static class Scenes
 		UnemploymentHub hub = panels.Panel<UnemploymentHub>("Main", "Unemployment Hub", true);
 		hub._advancementIcons = Sprites(3);
 		panels.Panel<MailBox_Panel>("Main", "Mail Box");
+		// the interview for a vacancy, and the overview of that club it leads to
 		Interview(panels);
+		panels.Panel<ClubOverviewPanel>("Main", "Club Overview");
 		hub._clubPreview = panels.Panel<BasePanel>("Club Preview", "Club Preview");
+		Badges(panels, "Upgrade Badge Pop Up");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
 	}
@@ -364,6 +414,14 @@ public static class Scenes
 		T prefab = Child<T>(parent, name);
 		prefab.gameObject.SetActive(false);
 		return prefab;
+	}
+
+	// A scroll list under `parent`, with the prefab of its rows
+	static ManagedScrollList List<T>(Component parent, string name) where T : ManagedScrollItem
+	{
+		ManagedScrollList list = Child<ManagedScrollList>(parent, name);
+		Set(list, "_itemPrefab", Prefab<T>(list, name + " Entry"));
+		return list;
 	}
 
 	// An inspector field the scene sets, private to its class
