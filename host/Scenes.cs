@@ -372,11 +372,11 @@ public static class Scenes
 		panels.Popup<StadiumUpgrade_Popup>("Stadium Upgrade Pop Up");
 		Finish(panels, "Main");
 		StadiumController ground = new GameObject("Ground").AddComponent<StadiumController>();
-		Set(ground, "_stadiumModels", Children(ground, "Stadium", 6));
-		Set(ground, "_seatingModels", Children(ground, "Seating", 5));
-		Set(ground, "_constructionSites", Children(ground, "Construction", (int)ConstructionType.max));
+		Set(ground, "_stadiumModels", Children<Transform>(ground, "Stadium", 6).Select(model => model.gameObject).ToArray());
+		Set(ground, "_seatingModels", Children<Transform>(ground, "Seating", 5).Select(model => model.gameObject).ToArray());
+		Set(ground, "_constructionSites", Children<Transform>(ground, "Construction", (int)ConstructionType.max).Select(site => site.gameObject).ToArray());
 		CameraController camera = new GameObject("Main Camera").AddComponent<CameraController>();
-		camera._focusPoints = Children(camera, "Focus", (int)FocusTarget.Count).Select(point => point.transform).ToArray();
+		camera._focusPoints = Children<Transform>(camera, "Focus", (int)FocusTarget.Count);
 		Link(panels.gameObject, ground.gameObject, camera.gameObject);
 	}
 
@@ -384,7 +384,7 @@ public static class Scenes
 	static void Segments(BasePanel window, int count)
 	{
 		SegmentedProgressBar bar = Child<SegmentedProgressBar>(window, "Progress Bar");
-		Set(bar, "_segments", Enumerable.Range(0, count).Select(i => Child<Image>(bar, "Segment")).ToArray());
+		Set(bar, "_segments", Children<Image>(bar, "Segment", count));
 		Set(window, "_progressBar", bar);
 	}
 
@@ -400,12 +400,6 @@ public static class Scenes
 	static T[] Children<T>(Component parent, string name, int count) where T : Component
 	{
 		return Enumerable.Range(1, count).Select(i => Child<T>(parent, name + " " + i)).ToArray();
-	}
-
-	// Objects of the scene under `parent`, `count` of them
-	static GameObject[] Children(Component parent, string name, int count)
-	{
-		return Enumerable.Range(1, count).Select(i => Child<Transform>(parent, name + " " + i).gameObject).ToArray();
 	}
 
 	// A prefab the scene's code instantiates: kept inactive, as an asset is
