@@ -376,11 +376,11 @@ public static class Scenes
 		panels.Popup<StadiumUpgrade_Popup>("Stadium Upgrade Pop Up");
 		Finish(panels, "Main");
 		StadiumController ground = new GameObject("Ground").AddComponent<StadiumController>();
-		Set(ground, "_stadiumModels", Children(ground, "Stadium", 6));
-		Set(ground, "_seatingModels", Children(ground, "Seating", 5));
-		Set(ground, "_constructionSites", Children(ground, "Construction", (int)ConstructionType.max));
+		Set(ground, "_stadiumModels", Children<Transform>(ground, "Stadium", 6).Select(model => model.gameObject).ToArray());
+		Set(ground, "_seatingModels", Children<Transform>(ground, "Seating", 5).Select(model => model.gameObject).ToArray());
+		Set(ground, "_constructionSites", Children<Transform>(ground, "Construction", (int)ConstructionType.max).Select(site => site.gameObject).ToArray());
 		CameraController camera = new GameObject("Main Camera").AddComponent<CameraController>();
-		camera._focusPoints = Children(camera, "Focus", (int)FocusTarget.Count).Select(point => point.transform).ToArray();
+		camera._focusPoints = Children<Transform>(camera, "Focus", (int)FocusTarget.Count);
 		Link(panels.gameObject, ground.gameObject, camera.gameObject);
 	}
 
@@ -388,7 +388,7 @@ public static class Scenes
 	static void Segments(BasePanel window, int count)
 	{
 		SegmentedProgressBar bar = Child<SegmentedProgressBar>(window, "Progress Bar");
-		Set(bar, "_segments", Enumerable.Range(0, count).Select(i => Child<Image>(bar, "Segment")).ToArray());
+		Set(bar, "_segments", Children<Image>(bar, "Segment", count));
 		Set(window, "_progressBar", bar);
 	}
 
@@ -404,12 +404,6 @@ public static class Scenes
 	static T[] Children<T>(Component parent, string name, int count) where T : Component
 	{
 		return Enumerable.Range(1, count).Select(i => Child<T>(parent, name + " " + i)).ToArray();
-	}
-
-	// Objects of the scene under `parent`, `count` of them
-	static GameObject[] Children(Component parent, string name, int count)
-	{
-		return Enumerable.Range(1, count).Select(i => Child<Transform>(parent, name + " " + i).gameObject).ToArray();
 	}
 
 	// A prefab the scene's code instantiates: kept inactive, as an asset is
@@ -451,7 +445,7 @@ public static class Scenes
 	}
 
 	// The panels PanelManager keeps a field for, which its code looks for under it in every scene that has one, the
-	// pop-ups first
+	// pop-ups first; and the cards and contract pop-up that the ticker's messages bring in
 	static readonly (Type Type, string Name)[] CommonPopups =
 	{
 		(typeof(WarningsPopUp), "Warning Pop Up"),
@@ -471,6 +465,7 @@ public static class Scenes
 		(typeof(PhoneCallPopUp), "Phone Call Pop Up"),
 		(typeof(SeasonAwardsPanel), "Season Awards Pop Up"),
 		(typeof(KitEditor), "Kit Editor Pop Up"),
+		(typeof(StaffRenewContractPopUp), "Staff Contract Pop Up"),
 		(typeof(Newspaper), "Newspaper"),
 		(typeof(CalendarDisplay), "Calendar")
 	};
@@ -483,7 +478,9 @@ public static class Scenes
 		(typeof(MailDisplay_Panel), "Mail Display"),
 		(typeof(JobsScreen_Panel), "Jobs"),
 		(typeof(ClubOverviewPanel), "Board - Club Overview"),
-		(typeof(Staff_Panel), "Staff EDITOR")
+		(typeof(Staff_Panel), "Staff EDITOR"),
+		(typeof(PlayerInfo_Panel), "Player Info"),
+		(typeof(StaffSearchDataCard), "Staff Search Data Card")
 	};
 
 	// Adds the common panels the scene hasn't got: the pop-ups in groups of their own, the others to the main group
