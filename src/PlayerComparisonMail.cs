@@ -28,17 +28,6 @@ public class PlayerComparisonMail : PlayerPreviewMail
 			}
 		}
 
-		if (best == null)
-		{
-			_squadAvatar.SetNullAvatar();
-			_squadPlayerName.text = string.Empty;
-			_squadPlayerRating.text = string.Empty;
-			return;
-		}
-
-		_squadAvatar.SetFromSeed(best._avatarID);
-		_squadAvatar.SetPlayerClothes(best.GetKitStyle(), best.GetKitColor(1), best.GetKitColor(2));
-		_squadPlayerName.text = best.PlayerName;
-		_squadPlayerRating.text = best.GetRoundedOverallRating().ToString();
+		ShowPlayer(_squadAvatar, _squadPlayerName, _squadPlayerRating, best);
 	}
 }

@@ -18,22 +18,33 @@ public class PlayerPreviewMail : MailBodyOption
 	public virtual void ShowMail(string body, Player player)
 	{
 		ShowBody(body);
+		ShowPlayer(_avatar, _playerName, _playerRating, player);
 
 		if (player == null)
 		{
-			_avatar.SetNullAvatar();
-			_playerName.text = string.Empty;
 			_playerPosition.text = string.Empty;
-			_playerRating.text = string.Empty;
 			_playerClub.text = string.Empty;
 			return;
 		}
 
-		_avatar.SetFromSeed(player._avatarID);
-		_avatar.SetPlayerClothes(player.GetKitStyle(), player.GetKitColor(1), player.GetKitColor(2));
-		_playerName.text = player.PlayerName;
 		_playerPosition.text = player.Position.ToString();
-		_playerRating.text = player.GetRoundedOverallRating().ToString();
 		_playerClub.text = player.GetClub() != null ? player.GetClub().ClubName : I2.Loc.ScriptLocalization.FreeAgent;
+	}
+
+	// A player's card: his face in his club's kit, name and rating; blank without a player
+	protected static void ShowPlayer(Avatar avatar, Text name, Text rating, Player player)
+	{
+		if (player == null)
+		{
+			avatar.SetNullAvatar();
+			name.text = string.Empty;
+			rating.text = string.Empty;
+			return;
+		}
+
+		avatar.SetFromSeed(player._avatarID);
+		avatar.SetPlayerClothes(player.GetKitStyle(), player.GetKitColor(1), player.GetKitColor(2));
+		name.text = player.PlayerName;
+		rating.text = player.GetRoundedOverallRating().ToString();
 	}
 }

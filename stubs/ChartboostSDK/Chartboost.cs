@@ -1,11 +1,10 @@
 // Stand-in for the Chartboost SDK (ChartboostSDK.Chartboost), the ad network the game starts at launch.
-// No ad service is reached here: the SDK object is made and keeps its setting, and no ad is ever cached or shown.
+// No ad service is reached here: the SDK object is made, and no ad is ever cached or shown.
 namespace ChartboostSDK
 {
     public class Chartboost
     {
         private static Chartboost _instance;
-        private static bool _autoCacheAds;
 
         public static Chartboost Create()
         {
@@ -18,7 +17,6 @@ namespace ChartboostSDK
 
         public static void setAutoCacheAds(bool autoCacheAds)
         {
-            _autoCacheAds = autoCacheAds;
         }
     }
 }

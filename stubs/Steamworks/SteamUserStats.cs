@@ -5,7 +5,6 @@ namespace Steamworks
 {
     public struct SteamAPICall_t
     {
-        public ulong m_SteamAPICall;   // 0: invalid
     }
 
     public struct SteamLeaderboard_t
@@ -63,21 +62,8 @@ namespace Steamworks
     {
         public delegate void APIDispatchDelegate(T param, bool bIOFailure);
 
-        private SteamAPICall_t _call;
-        private APIDispatchDelegate _func;
-
-        public CallResult(APIDispatchDelegate func = null)
+        public void Set(SteamAPICall_t hAPICall, APIDispatchDelegate func)
         {
-            _func = func;
-        }
-
-        public void Set(SteamAPICall_t hAPICall, APIDispatchDelegate func = null)
-        {
-            _call = hAPICall;
-            if (func != null)
-            {
-                _func = func;
-            }
         }
     }
 }

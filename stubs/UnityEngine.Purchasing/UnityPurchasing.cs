@@ -22,11 +22,6 @@ namespace UnityEngine.Purchasing
         PurchasingUnavailable
     }
 
-    public enum InitializationFailureReason
-    {
-        PurchasingUnavailable
-    }
-
     public class ProductDefinition
     {
         public string id { get; }
@@ -60,7 +55,6 @@ namespace UnityEngine.Purchasing
     public interface IStoreListener
     {
         void OnInitialized(IStoreController controller, IExtensionProvider extensions);
-        void OnInitializeFailed(InitializationFailureReason error);
         PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
         void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason);
     }

@@ -16,9 +16,7 @@ namespace UnityEngine
 
 	public enum NetworkReachability
 	{
-		NotReachable,
-		ReachableViaCarrierDataNetwork,
-		ReachableViaLocalAreaNetwork
+		NotReachable
 	}
 
 	public enum ScreenOrientation

@@ -1,9 +1,8 @@
 // Stand-ins for Unity's asset types (Sprite, Texture, Texture2D, Font, AudioClip, Material, Shader, Mesh, TextAsset)
-// and Resources.Load: a file shipped under src/Assets/Resources/ loads as a TextAsset (text and bytes); art is
+// and Resources.Load: a file shipped under src/Assets/Resources/ loads as a TextAsset (its bytes); art is
 // not shipped, so art is a blank placeholder.
 using System;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -100,11 +99,6 @@ namespace UnityEngine
 		}
 
 		public byte[] bytes { get; }
-
-		public string text
-		{
-			get { return Encoding.UTF8.GetString(bytes); }
-		}
 	}
 
 	public sealed class Resources

@@ -345,31 +345,44 @@ namespace UnityEngine
 		// PlaceholderDepth deep and never repeat a type of their chain; arrays and lists are empty.
 		static void Fill(Component component)
 		{
+			foreach (FieldInfo field in SerializedFields(component))
+			{
+				object value = field.GetValue(component);
+				if (value == null && SerializedClass(field.FieldType, component))
+					field.SetValue(component, Serialized(component, field.FieldType));
+				else if (value is Array array && SerializedClass(field.FieldType.GetElementType(), component))
+				{
+					for (int i = 0; i < array.Length; i++)
+					{
+						if (array.GetValue(i) == null)
+							array.SetValue(Serialized(component, field.FieldType.GetElementType()), i);
+					}
+				}
+				else if (value == null && !field.IsDefined(typeof(HideInInspector)))
+				{
+					value = Placeholder(component, field.FieldType, field.Name);
+					if (value != null)
+						field.SetValue(component, value);
+				}
+			}
+		}
+
+		// The serialized fields of a component's own classes: public or [SerializeField], not [NonSerialized] or readonly
+		static IEnumerable<FieldInfo> SerializedFields(Component component)
+		{
 			for (Type type = component.GetType(); type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component); type = type.BaseType)
 			{
 				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (!(field.IsPublic || field.IsDefined(typeof(SerializeField))) || (field.Attributes & FieldAttributes.NotSerialized) != 0 || field.IsInitOnly)
-						continue;
-					object value = field.GetValue(component);
-					if (value == null && SerializedClass(field.FieldType, component))
-						field.SetValue(component, Serialized(component, field.FieldType));
-					else if (value is Array array && SerializedClass(field.FieldType.GetElementType(), component))
-					{
-						for (int i = 0; i < array.Length; i++)
-						{
-							if (array.GetValue(i) == null)
-								array.SetValue(Serialized(component, field.FieldType.GetElementType()), i);
-						}
-					}
-					else if (value == null && !field.IsDefined(typeof(HideInInspector)))
-					{
-						value = Placeholder(component, field.FieldType, field.Name);
-						if (value != null)
-							field.SetValue(component, value);
-					}
+					if (IsSerialized(field))
+						yield return field;
 				}
 			}
+		}
+
+		static bool IsSerialized(FieldInfo field)
+		{
+			return (field.IsPublic || field.IsDefined(typeof(SerializeField))) && (field.Attributes & FieldAttributes.NotSerialized) == 0 && !field.IsInitOnly;
 		}
 
 		// Instantiate: the clone keeps what the original's serialized fields point at outside the original's own object
@@ -377,24 +390,19 @@ namespace UnityEngine
 		// cloned, so the fields pointing at them are filled afresh
 		static void CopyReferences(Component original, Component clone)
 		{
-			for (Type type = original.GetType(); type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component); type = type.BaseType)
+			foreach (FieldInfo field in SerializedFields(original))
 			{
-				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (field.GetValue(original) is Array array && typeof(Object).IsAssignableFrom(field.FieldType.GetElementType()))
 				{
-					if (!(field.IsPublic || field.IsDefined(typeof(SerializeField))) || (field.Attributes & FieldAttributes.NotSerialized) != 0 || field.IsInitOnly)
-						continue;
-					if (field.GetValue(original) is Array array && typeof(Object).IsAssignableFrom(field.FieldType.GetElementType()))
-					{
-						field.SetValue(clone, array.Clone());
-						continue;
-					}
-					Object value = field.GetValue(original) as Object;
-					Transform target = value is Component component ? component.transform : (value as GameObject)?.transform;
-					while (target != null && target != original.transform)
-						target = target.parent;
-					if (value != null && target == null)
-						field.SetValue(clone, value);
+					field.SetValue(clone, array.Clone());
+					continue;
 				}
+				Object value = field.GetValue(original) as Object;
+				Transform target = value is Component component ? component.transform : (value as GameObject)?.transform;
+				while (target != null && target != original.transform)
+					target = target.parent;
+				if (value != null && target == null)
+					field.SetValue(clone, value);
 			}
 		}
 
@@ -405,8 +413,7 @@ namespace UnityEngine
 			object instance = Activator.CreateInstance(type);
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 			{
-				if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && (field.Attributes & FieldAttributes.NotSerialized) == 0 && !field.IsInitOnly
-					&& !field.IsDefined(typeof(HideInInspector)) && typeof(Object).IsAssignableFrom(field.FieldType) && field.GetValue(instance) == null)
+				if (IsSerialized(field) && !field.IsDefined(typeof(HideInInspector)) && typeof(Object).IsAssignableFrom(field.FieldType) && field.GetValue(instance) == null)
 					field.SetValue(instance, Placeholder(owner, field.FieldType, field.Name));
 			}
 			return instance;

@@ -44,11 +44,6 @@ namespace UnityEngine
 		{
 			return new Vector2(v.x, v.y);
 		}
-
-		public override string ToString()
-		{
-			return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ")";
-		}
 	}
 
 	public struct Vector3
@@ -82,11 +77,6 @@ namespace UnityEngine
 		{
 			t = Mathf.Clamp(t, 0, 1);
 			return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-		}
-
-		public override string ToString()
-		{
-			return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ", " + z.ToString("F2") + ")";
 		}
 	}
 
@@ -142,16 +132,6 @@ namespace UnityEngine
 			return !(lhs == rhs);
 		}
 
-		public override bool Equals(object other)
-		{
-			return other is Color color && this == color;
-		}
-
-		public override int GetHashCode()
-		{
-			return r.GetHashCode() ^ g.GetHashCode() << 2 ^ b.GetHashCode() >> 2 ^ a.GetHashCode() >> 1;
-		}
-
 		public override string ToString()
 		{
 			return "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")";
@@ -191,13 +171,8 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		float _x;
-		float _y;
-
 		public Rect(float x, float y, float width, float height)
 		{
-			_x = x;
-			_y = y;
 			this.width = width;
 			this.height = height;
 		}

@@ -66,11 +66,6 @@ namespace UnityEngine
 			return (T)Engine.Instantiate(original);
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			return Engine.Instantiate(original);
-		}
-
 		public static Object FindObjectOfType(Type type)
 		{
 			foreach (Object found in Engine.FindObjects(type))

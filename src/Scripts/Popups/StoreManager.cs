@@ -313,11 +313,6 @@ public class StoreManager : MonoBehaviour, IStoreListener
         _storeExtensions = extensions;
     }
 
-    public void OnInitializeFailed(InitializationFailureReason error)
-    {
-        Debug.Log("Store failed to initialise: " + error);
-    }
-
     // the store has been paid: award the product, or leave it for CSDUser.Initialise when no user is loaded yet
     public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e)
     {

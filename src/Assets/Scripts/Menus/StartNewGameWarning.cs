@@ -6,9 +6,4 @@ public class StartNewGameWarning : BasePanel
         Dismiss();
         DataManager.Instance.loadSaveGamePanel.OnStartNewGameWithoutWarning();
     }
-
-    public void OnCancel()
-    {
-        Dismiss();
-    }
 }

@@ -5,12 +5,6 @@ public static class Messenger
 {
     private static Dictionary<string, Delegate> _eventTable = new Dictionary<string, Delegate>();
 
-    public static void AddListener<T>(string eventType, Callback<T> handler)
-    {
-        _eventTable.TryGetValue(eventType, out Delegate existing);
-        _eventTable[eventType] = Delegate.Combine(existing, handler);
-    }
-
     public static void Broadcast<T>(string eventType, T arg1)
     {
         if (_eventTable.TryGetValue(eventType, out Delegate d) && d is Callback<T> callback)

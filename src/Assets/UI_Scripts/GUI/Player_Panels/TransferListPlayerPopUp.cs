@@ -38,17 +38,6 @@ public class TransferListPlayerPopUp : BasePanel
         UpdatePriceText();
     }
 
-    public void DecreasePrice()
-    {
-        _askingPrice -= (int)Utils.GetSignificantFigureInterval(_askingPrice, false);
-
-        if (_askingPrice < 0)
-        {
-            _askingPrice = 0;
-        }
-        UpdatePriceText();
-    }
-
     public void OnConfirm()
     {
         string senderName = Utils.StringFormat(ScriptLocalization.The_Board);
@@ -63,11 +52,6 @@ public class TransferListPlayerPopUp : BasePanel
             MailManager.AddMail(Mail.MailType.TransferListAccepted, senderName, 14, 0, -1, _player, null, null, 0);
         }
 
-        Dismiss();
-    }
-
-    public void OnBack()
-    {
         Dismiss();
     }
 
