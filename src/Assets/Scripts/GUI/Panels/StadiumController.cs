@@ -14,7 +14,6 @@ public class StadiumController : MonoBehaviour
 
     private int _stadiumLevel;
     private int _seatingLevel;
-    private bool _previewing;
 
     void Start()
     {
@@ -36,15 +35,13 @@ public class StadiumController : MonoBehaviour
 
     public void PreviewNextRank()
     {
-        _previewing = true;
         ShowLevels(Mathf.Min(_stadiumLevel + 1, _stadiumModels.Length - 1), 0);
     }
 
     public void ResetActiveDisplay(bool preview)
     {
-        if (_previewing && !preview)
+        if (!preview)
         {
-            _previewing = false;
             ShowLevels(_stadiumLevel, _seatingLevel);
         }
     }
@@ -53,7 +50,6 @@ public class StadiumController : MonoBehaviour
     public void ResetDisplays()
     {
         Club myClub = GameController.Instance.GetMyClub();
-        _previewing = false;
         if (myClub != null)
         {
             SetStadiumLevel(myClub.GetStadiumTier() - 1, myClub.GetSeatingTier() - 1);
