@@ -23,22 +23,7 @@ public class SimpleQuestionPopUp : BasePanel
 
     public void OnYes()
     {
-        Answer(true);
-    }
-
-    public void OnNo()
-    {
-        Answer(false);
-    }
-
-    private void Answer(bool yes)
-    {
         Dismiss();
-
-        if (!yes)
-        {
-            return;
-        }
 
         switch (_question)
         {
@@ -48,5 +33,10 @@ public class SimpleQuestionPopUp : BasePanel
                 DataManager.Instance.PostLogin(true, DataManager.Instance.GetSaveVersion(-1));
                 break;
         }
+    }
+
+    public void OnNo()
+    {
+        Dismiss();
     }
 }
