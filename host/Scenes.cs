@@ -177,8 +177,7 @@ public static class Scenes
 		Interview(panels, "MainNav").jobTargetPanel = panels.Panel<ClubOverviewPanel>("MainNav", "Club Overview");
 		// the profile's career history: a row for each club the user has managed
 		CareerStatsPanel career = Child<CareerStatsPanel>(main[20], "Career Stats");
-		career.careerHistory = Child<ManagedScrollList>(career, "History");
-		Set(career.careerHistory, "_itemPrefab", Prefab<CareerHistoryListItem>(career.careerHistory, "History Entry"));
+		career.careerHistory = List<CareerHistoryListItem>(career, "History");
 		// the data editor's list of the data packs to import
 		panels.Panel<EditorImport>("MainNav", "Editor Import");
 		// the trophy cabinet's country toggles, one for each country of its list
@@ -188,9 +187,8 @@ public static class Scenes
 		TargetsExpectationsPanel targets = Child<TargetsExpectationsPanel>(main[12], "Targets");
 		targets.targets = Children<TargetExpectation>(targets, "Target", 5);
 		// the staff market's list, and the mail listing a vacancy's applicants: a row per staff member
-		Set(Child<ManagedScrollList>(main[7], "Staff List"), "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(main[7], "Staff Entry"));
-		StaffListEmail applicants = Child<StaffListEmail>(main[16], "Staff List Email");
-		Set(Child<ManagedScrollList>(applicants, "Applicants"), "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(applicants, "Applicant"));
+		List<StaffTransferMarket_ListItem>(main[7], "Staff List");
+		List<StaffTransferMarket_ListItem>(Child<StaffListEmail>(main[16], "Staff List Email"), "Applicants");
 		// the card of one of the user's staff, and what it opens (the contract pop-ups the players' card shares)
 		panels.Panel<MyStaffDataCard>("MainNav", "My Staff Data Card").gameObject.AddComponent<StaffDataCard>();
 		panels.Popup<StaffAgreeCompensationPopUp>("Staff Compensation Pop Up");
@@ -306,8 +304,7 @@ public static class Scenes
 		Child<PlayerInfoView>(selection, "Player Info");
 		selection.teamSelectPopUp = panels.Popup<BasePanel>("Team Select Pop Up");
 		TodaysFixturesPanel fixtures = panels.Panel<TodaysFixturesPanel>("Main", "Todays Fixtures");
-		fixtures.todaysFixtures = Child<ManagedScrollList>(fixtures, "Fixtures");
-		Set(fixtures.todaysFixtures, "_itemPrefab", Prefab<FixtureEntry>(fixtures.todaysFixtures, "Fixture Entry"));
+		fixtures.todaysFixtures = List<FixtureEntry>(fixtures, "Fixtures");
 		// the two team sheets show side by side
 		SquadPreviewPanel squads = panels.Panel<SquadPreviewPanel>("Main", "Squad Preview");
 		fixtures._homePreviewPanel = selection._homePreviewPanel = squads;
@@ -350,8 +347,7 @@ public static class Scenes
 		// the day's results
 		FixtureList list = Child<FixtureList>(results, "Fixture List");
 		list._todayOnly = true;
-		ManagedScrollList fixtures = Child<ManagedScrollList>(list, "Fixtures");
-		Set(fixtures, "_itemPrefab", Prefab<FixtureEntry>(fixtures, "Fixture Entry"));
+		List<FixtureEntry>(list, "Fixtures");
 		Child<LeagueTable_Display>(Child<PMLeagueTable_Panel>(results, "League Table"), "Table");
 		Child<PMPressConference_Panel>(results, "Press Conference");
 		panels.Panel<PostMatchSummary_Panel>("Main", "Post Match Summary");
