@@ -190,7 +190,8 @@ public static class Scenes
 		List<StaffTransferMarket_ListItem>(main[7], "Staff List");
 		List<StaffTransferMarket_ListItem>(Child<StaffListEmail>(main[16], "Staff List Email"), "Applicants");
 		// the card of one of the user's staff, and what it opens (the contract pop-ups the players' card shares)
-		panels.Panel<MyStaffDataCard>("MainNav", "My Staff Data Card").gameObject.AddComponent<StaffDataCard>();
+		GameObject staffCard = panels.Panel<MyStaffDataCard>("MainNav", "My Staff Data Card").gameObject;
+		staffCard.AddComponent<StaffDataCard>();
 		panels.Popup<StaffAgreeCompensationPopUp>("Staff Compensation Pop Up");
 		panels.Popup<StaffRenewContractPopUp>("Staff Contract Pop Up");
 		panels.Popup<StaffTerminateContractPopUp>("Staff Terminate Pop Up");
@@ -236,7 +237,6 @@ public static class Scenes
 				upgrades.squadRehabButton = button.GetComponent<Button>();
 		}
 		// the staff card's training settings: a toggle for each focus and each intensity
-		GameObject staffCard = panels.GetComponentInChildren<MyStaffDataCard>(true).gameObject;
 		StaffDataCardTrainingFocus focus = staffCard.AddComponent<StaffDataCardTrainingFocus>();
 		focus.toggles = Toggles(focus, (int)StaffDataCardTrainingFocus.TrainingFocus.Max, focus.OnToggleChanged);
 		StaffDataCardTrainingIntensity intensity = staffCard.AddComponent<StaffDataCardTrainingIntensity>();
