@@ -496,7 +496,7 @@ public static class Scenes
 		// the calendar's day cells (yesterday, today and the days ahead across its width, and one to scroll in), and
 		// its bring-in transition: the advance it starts once in must wait until its BringIn has set it up
 		CalendarDisplay calendar = panels.GetComponentInChildren<CalendarDisplay>(true);
-		Set(calendar, "_entries", Enumerable.Range(0, CalendarDays).Select(i => Child<CalendarEntry>(calendar, "Day")).ToArray());
+		Set(calendar, "_entries", Children<CalendarEntry>(calendar, "Day", CalendarDays));
 		FadeIn(calendar);
 		// the awards' rows: a page shows up to four competitions (England's first four leagues, or its four cups)
 		SeasonAwardsPanel awards = panels.GetComponentInChildren<SeasonAwardsPanel>(true);
@@ -511,8 +511,8 @@ public static class Scenes
 		// the avatar editor's option pages, which its tabs bring in, in a group of their own; its skin and hair colours
 		CreateAvatar_Panel avatarEditor = panels.GetComponentInChildren<CreateAvatar_Panel>(true);
 		avatarEditor._optionsPanels = AvatarPages.Select(type => (AvatarOptions_Panel)panels.Panel(type, "Avatar Options", type.Name)).ToArray();
-		avatarEditor._skinColorToggles = Enumerable.Range(0, AvatarManager.SkinColorCount).Select(i => Child<Toggle>(avatarEditor, "Skin Colour")).ToArray();
-		avatarEditor._hairColorToggles = Enumerable.Range(0, AvatarManager.HairColorCount).Select(i => Child<Toggle>(avatarEditor, "Hair Colour")).ToArray();
+		avatarEditor._skinColorToggles = Children<Toggle>(avatarEditor, "Skin Colour", AvatarManager.SkinColorCount);
+		avatarEditor._hairColorToggles = Children<Toggle>(avatarEditor, "Hair Colour", AvatarManager.HairColorCount);
 	}
 
 	static readonly Type[] AvatarPages = { typeof(GenderOptions_Panel), typeof(FaceOptions_Panel), typeof(HairOptions_Panel), typeof(FacialHairOptions_Panel), typeof(AccessoriesOptions_Panel), typeof(ClothesOptions_Panel) };
