@@ -326,11 +326,12 @@ namespace UnityEngine
 			return component;
 		}
 
-		static Component FindExact(GameObject gameObject, Type type)
+		// The object's first live component of `type`, as it holds it (a placeholder's GetComponent adds one it lacks)
+		internal static Component FindExact(GameObject gameObject, Type type)
 		{
 			foreach (Component component in gameObject._components)
 			{
-				if (type.IsInstanceOfType(component))
+				if (type.IsInstanceOfType(component) && !component._destroyed)
 					return component;
 			}
 			return null;

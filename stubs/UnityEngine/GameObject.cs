@@ -73,12 +73,7 @@ namespace UnityEngine
 		// component, as its prefab would have held it.
 		public Component GetComponent(Type type)
 		{
-			foreach (Component component in _components)
-			{
-				if (type.IsInstanceOfType(component) && !component._destroyed)
-					return component;
-			}
-			return _placeholder ? Engine.AddComponent(this, type) : null;
+			return Engine.FindExact(this, type) ?? (_placeholder ? Engine.AddComponent(this, type) : null);
 		}
 
 		public static GameObject Find(string name)
