@@ -177,8 +177,7 @@ public static class Scenes
 		Interview(panels, "MainNav").jobTargetPanel = panels.Panel<ClubOverviewPanel>("MainNav", "Club Overview");
 		// the profile's career history: a row for each club the user has managed
 		CareerStatsPanel career = Child<CareerStatsPanel>(main[20], "Career Stats");
-		career.careerHistory = Child<ManagedScrollList>(career, "History");
-		Set(career.careerHistory, "_itemPrefab", Prefab<CareerHistoryListItem>(career.careerHistory, "History Entry"));
+		career.careerHistory = List<CareerHistoryListItem>(career, "History");
 		// the data editor's list of the data packs to import
 		panels.Panel<EditorImport>("MainNav", "Editor Import");
 		// the trophy cabinet's country toggles, one for each country of its list
@@ -188,11 +187,11 @@ public static class Scenes
 		TargetsExpectationsPanel targets = Child<TargetsExpectationsPanel>(main[12], "Targets");
 		targets.targets = Children<TargetExpectation>(targets, "Target", 5);
 		// the staff market's list, and the mail listing a vacancy's applicants: a row per staff member
-		Set(Child<ManagedScrollList>(main[7], "Staff List"), "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(main[7], "Staff Entry"));
-		StaffListEmail applicants = Child<StaffListEmail>(main[16], "Staff List Email");
-		Set(Child<ManagedScrollList>(applicants, "Applicants"), "_itemPrefab", Prefab<StaffTransferMarket_ListItem>(applicants, "Applicant"));
+		List<StaffTransferMarket_ListItem>(main[7], "Staff List");
+		List<StaffTransferMarket_ListItem>(Child<StaffListEmail>(main[16], "Staff List Email"), "Applicants");
 		// the card of one of the user's staff, and what it opens (the contract pop-ups the players' card shares)
-		panels.Panel<MyStaffDataCard>("MainNav", "My Staff Data Card").gameObject.AddComponent<StaffDataCard>();
+		GameObject staffCard = panels.Panel<MyStaffDataCard>("MainNav", "My Staff Data Card").gameObject;
+		staffCard.AddComponent<StaffDataCard>();
 		panels.Popup<StaffAgreeCompensationPopUp>("Staff Compensation Pop Up");
 		panels.Popup<StaffRenewContractPopUp>("Staff Contract Pop Up");
 		panels.Popup<StaffTerminateContractPopUp>("Staff Terminate Pop Up");
@@ -238,7 +237,6 @@ public static class Scenes
 				upgrades.squadRehabButton = button.GetComponent<Button>();
 		}
 		// the staff card's training settings: a toggle for each focus and each intensity
-		GameObject staffCard = panels.GetComponentInChildren<MyStaffDataCard>(true).gameObject;
 		StaffDataCardTrainingFocus focus = staffCard.AddComponent<StaffDataCardTrainingFocus>();
 		focus.toggles = Toggles(focus, (int)StaffDataCardTrainingFocus.TrainingFocus.Max, focus.OnToggleChanged);
 		StaffDataCardTrainingIntensity intensity = staffCard.AddComponent<StaffDataCardTrainingIntensity>();
@@ -306,8 +304,7 @@ public static class Scenes
 		Child<PlayerInfoView>(selection, "Player Info");
 		selection.teamSelectPopUp = panels.Popup<BasePanel>("Team Select Pop Up");
 		TodaysFixturesPanel fixtures = panels.Panel<TodaysFixturesPanel>("Main", "Todays Fixtures");
-		fixtures.todaysFixtures = Child<ManagedScrollList>(fixtures, "Fixtures");
-		Set(fixtures.todaysFixtures, "_itemPrefab", Prefab<FixtureEntry>(fixtures.todaysFixtures, "Fixture Entry"));
+		fixtures.todaysFixtures = List<FixtureEntry>(fixtures, "Fixtures");
 		// the two team sheets show side by side
 		SquadPreviewPanel squads = panels.Panel<SquadPreviewPanel>("Main", "Squad Preview");
 		fixtures._homePreviewPanel = selection._homePreviewPanel = squads;
@@ -350,8 +347,7 @@ public static class Scenes
 		// the day's results
 		FixtureList list = Child<FixtureList>(results, "Fixture List");
 		list._todayOnly = true;
-		ManagedScrollList fixtures = Child<ManagedScrollList>(list, "Fixtures");
-		Set(fixtures, "_itemPrefab", Prefab<FixtureEntry>(fixtures, "Fixture Entry"));
+		List<FixtureEntry>(list, "Fixtures");
 		Child<LeagueTable_Display>(Child<PMLeagueTable_Panel>(results, "League Table"), "Table");
 		Child<PMPressConference_Panel>(results, "Press Conference");
 		panels.Panel<PostMatchSummary_Panel>("Main", "Post Match Summary");
@@ -500,7 +496,7 @@ public static class Scenes
 		// the calendar's day cells (yesterday, today and the days ahead across its width, and one to scroll in), and
 		// its bring-in transition: the advance it starts once in must wait until its BringIn has set it up
 		CalendarDisplay calendar = panels.GetComponentInChildren<CalendarDisplay>(true);
-		Set(calendar, "_entries", Enumerable.Range(0, CalendarDays).Select(i => Child<CalendarEntry>(calendar, "Day")).ToArray());
+		Set(calendar, "_entries", Children<CalendarEntry>(calendar, "Day", CalendarDays));
 		FadeIn(calendar);
 		// the awards' rows: a page shows up to four competitions (England's first four leagues, or its four cups)
 		SeasonAwardsPanel awards = panels.GetComponentInChildren<SeasonAwardsPanel>(true);
@@ -515,8 +511,8 @@ public static class Scenes
 		// the avatar editor's option pages, which its tabs bring in, in a group of their own; its skin and hair colours
 		CreateAvatar_Panel avatarEditor = panels.GetComponentInChildren<CreateAvatar_Panel>(true);
 		avatarEditor._optionsPanels = AvatarPages.Select(type => (AvatarOptions_Panel)panels.Panel(type, "Avatar Options", type.Name)).ToArray();
-		avatarEditor._skinColorToggles = Enumerable.Range(0, AvatarManager.SkinColorCount).Select(i => Child<Toggle>(avatarEditor, "Skin Colour")).ToArray();
-		avatarEditor._hairColorToggles = Enumerable.Range(0, AvatarManager.HairColorCount).Select(i => Child<Toggle>(avatarEditor, "Hair Colour")).ToArray();
+		avatarEditor._skinColorToggles = Children<Toggle>(avatarEditor, "Skin Colour", AvatarManager.SkinColorCount);
+		avatarEditor._hairColorToggles = Children<Toggle>(avatarEditor, "Hair Colour", AvatarManager.HairColorCount);
 	}
 
 	static readonly Type[] AvatarPages = { typeof(GenderOptions_Panel), typeof(FaceOptions_Panel), typeof(HairOptions_Panel), typeof(FacialHairOptions_Panel), typeof(AccessoriesOptions_Panel), typeof(ClothesOptions_Panel) };
