@@ -109,11 +109,7 @@ public class CareerJobsTests : IDisposable
 	static void Advance()
 	{
 		if (GameController.Instance.IsMatchDay())
-		{
-			MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
-			engine.QuickSimFixture(GameController.Instance.GetTodaysFixture());
-			UnityEngine.Object.Destroy(engine.gameObject);
-		}
+			TestGame.PlayMatch(GameController.Instance.GetTodaysFixture());
 		MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
 		PanelManager.Instance.homeScreen.AdvancePressed();
 		Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, TestGame.MaxFrames));

@@ -125,15 +125,6 @@ public class CompetitionsJobsTests : IDisposable
 		return rewards;
 	}
 
-	// A match played as the loop plays it
-	static void Play(Fixture fixture)
-	{
-		DateManager.SetDate(fixture._matchDate);
-		MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
-		engine.QuickSimFixture(fixture);
-		UnityEngine.Object.Destroy(engine.gameObject);
-	}
-
 	[Fact]
 	public void TheLastLeagueResultCrownsTheUsersClubAndDrawsThePlayoffsOfTheNextFour()
 	{
@@ -146,7 +137,8 @@ public class CompetitionsJobsTests : IDisposable
 			: f._homeTeam.ClubID < f._awayTeam.ClubID ? ((byte)1, (byte)0) : ((byte)0, (byte)1));
 		Assert.False(league.AllPlayed());
 		Assert.Empty(FixtureManager.GetAllFixturesForCompetition(league._playoffID).Where(f => f._homeTeam != null));
-		Play(lastMatch);
+		DateManager.SetDate(lastMatch._matchDate);
+		TestGame.PlayMatch(lastMatch);
 
 		List<Club> table = league.GetLeagueTable();
 		Assert.True(league.AllPlayed());
@@ -387,7 +379,8 @@ public class CompetitionsJobsTests : IDisposable
 		League league = CompetitionManager.GetLeague(Country.Spain, 2);
 		List<Fixture> fixtures = FixtureManager.GetAllFixturesForCompetition(league._compID);
 		DateTime day = fixtures.Min(f => f._matchDate);
-		fixtures.FindAll(f => f._matchDate == day).ForEach(Play);
+		DateManager.SetDate(day);
+		fixtures.FindAll(f => f._matchDate == day).ForEach(TestGame.PlayMatch);
 
 		FixturesResultsDisplay_Panel results = Panel<FixturesResultsDisplay_Panel>();
 		results.BringIn();

@@ -350,13 +350,6 @@ public class FinanceJobsTests : IDisposable
 		return MailManager.GetMail(false).LastOrDefault(m => m._mailType == type);
 	}
 
-	static void Play(Fixture fixture)
-	{
-		MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
-		engine.QuickSimFixture(fixture);
-		UnityEngine.Object.Destroy(engine.gameObject);
-	}
-
 	[Fact]
 	public void AHomeMatchFillsTheGroundAndEarnsGateAndMerchandiseButAnUnder23GameNothing()
 	{
@@ -367,7 +360,7 @@ public class FinanceJobsTests : IDisposable
 
 		// an under-23 game, as the under-23 manager's week plays it, booked on Tuesday
 		Fixture under23 = new Fixture { _compID = "U23", _fixtureType = FixtureType.Friendly, _replay = -1, _homeTeamID = club.ClubID, _homeTeam = club, _awayTeamID = opponent.ClubID, _awayTeam = opponent };
-		Play(under23);
+		TestGame.PlayMatch(under23);
 		TestGame.AdvanceTo(new DateTime(2019, 6, 11));
 		Assert.Equal(0, finances.GetGateReceiptsPerGame());
 		Assert.Equal(0, opponent._financeController.GetGateReceiptsPerGame());
@@ -377,7 +370,7 @@ public class FinanceJobsTests : IDisposable
 		int attendance = home.GetAttendance(false);
 		int gate = (int)(FinanceController.GetHomeVenueTicketPrice(club) * attendance * 0.45f);
 		int merchandise = (int)(attendance * 1.1f * club.FacilitiesLevel * club._staffController.GetCommercialLevel());
-		Play(home);
+		TestGame.PlayMatch(home);
 		DateTime tuesday = home._matchDate.AddDays(1);
 		while (tuesday.DayOfWeek != DayOfWeek.Tuesday)
 			tuesday = tuesday.AddDays(1);

@@ -211,14 +211,6 @@ public class SquadJobsTests : IDisposable
 		Assert.False(Popup<TransferListPlayerPopUp>().IsActive());
 	}
 
-	// A match played as the match scene plays it
-	static void PlayMatch(Fixture fixture)
-	{
-		MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
-		engine.QuickSimFixture(fixture);
-		UnityEngine.Object.Destroy(engine.gameObject);
-	}
-
 	// What the coins on the user's balance buy
 	static int Price(StoreManager.PurchaseID purchase)
 	{
@@ -252,7 +244,7 @@ public class SquadJobsTests : IDisposable
 	{
 		if (GameController.Instance.IsMatchDay())
 		{
-			PlayMatch(GameController.Instance.GetTodaysFixture());
+			TestGame.PlayMatch(GameController.Instance.GetTodaysFixture());
 		}
 		GameController.Instance.Advance();
 		Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 600));
@@ -663,12 +655,12 @@ public class SquadJobsTests : IDisposable
 		for (int i = 0; i < 2; i++)
 		{
 			DateManager.SetDate(matches[i]._matchDate);
-			PlayMatch(matches[i]);
+			TestGame.PlayMatch(matches[i]);
 			Assert.True(player._lastMatchStats._startTime < 0);
 		}
 		Assert.False(player.IsSuspended());
 		DateManager.SetDate(matches[2]._matchDate);
-		PlayMatch(matches[2]);
+		TestGame.PlayMatch(matches[2]);
 		Assert.Equal(0, player._lastMatchStats._startTime);
 	}
 }

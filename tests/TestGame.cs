@@ -73,16 +73,20 @@ public sealed class TestGame : IDisposable
 		while (DateManager.GetDate() < date)
 		{
 			if (GameController.Instance.IsMatchDay())
-			{
-				MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
-				engine.QuickSimFixture(GameController.Instance.GetTodaysFixture());
-				UnityEngine.Object.Destroy(engine.gameObject);
-			}
+				PlayMatch(GameController.Instance.GetTodaysFixture());
 			GameController.Instance.Advance();
 			Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 60), string.Join("\n", Engine.Exceptions.Where(e => e.StackTrace.Contains("GameController"))));
 		}
 		TickerTapeList.ClearAllMessages();
 		ClosePopUps();
+	}
+
+	// A match played as the match scene plays it
+	public static void PlayMatch(Fixture fixture)
+	{
+		MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
+		engine.QuickSimFixture(fixture);
+		UnityEngine.Object.Destroy(engine.gameObject);
 	}
 
 	// The user closes each pop-up that comes up
