@@ -31,34 +31,6 @@ public class GameLoopTests : IDisposable
 		return TestGame.StartCareer(c => c.Country == country && c.GetTier(false) == 1);
 	}
 
-	// What the game threw within the loop (the placeholders standing in for the match scene's widgets throw in their own Update)
-	static IEnumerable<Exception> LoopExceptions()
-	{
-		return Engine.Exceptions.Where(e => e.StackTrace.Contains("GameController"));
-	}
-
-	// Today's match of the user's club, played as the match scene plays it
-	static void PlayMyMatch()
-	{
-		MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
-		engine.QuickSimFixture(GameController.Instance.GetTodaysFixture());
-		UnityEngine.Object.Destroy(engine.gameObject);
-	}
-
-	// Day by day, without the calendar
-	static void AdvanceTo(DateTime date)
-	{
-		while (DateManager.GetDate() < date)
-		{
-			if (GameController.Instance.IsMatchDay())
-			{
-				PlayMyMatch();
-			}
-			GameController.Instance.Advance();
-			Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 60), string.Join("\n", LoopExceptions()));
-		}
-	}
-
 	// Before pressing Advance the user reads what needs reading and deals with the messages
 	static void ReadEverything()
 	{
@@ -75,10 +47,10 @@ public class GameLoopTests : IDisposable
 		Action dayShown = () => days++;
 		DateManager.DateChanged += dayShown;
 
-		AdvanceTo(new DateTime(2019, 8, 19));
+		TestGame.AdvanceTo(new DateTime(2019, 8, 19));
 		DateManager.DateChanged -= dayShown;
 
-		Assert.Empty(LoopExceptions());
+		Assert.Empty(TestGame.LoopExceptions());
 		Assert.Equal(73, days);
 		Assert.All(FixtureManager.GetAllFixtures().FindAll(f => f._matchDate < DateManager.GetDate() && f._homeTeam != null && f._awayTeam != null), f => Assert.True(f._played));
 		Assert.All(CompetitionManager.Leagues, l => Assert.True(l.GetLeagueTable().Sum(c => c.GetLeagueInfo().points) > 0, l._compID));
@@ -95,7 +67,7 @@ public class GameLoopTests : IDisposable
 		{
 			ReadEverything();
 			hub.AdvancePressed();
-			Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, TestGame.MaxFrames), string.Join("\n", LoopExceptions()));
+			Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, TestGame.MaxFrames), string.Join("\n", TestGame.LoopExceptions()));
 		}
 
 		Assert.Equal(firstMatch._matchDate, DateManager.GetDate());
@@ -107,7 +79,7 @@ public class GameLoopTests : IDisposable
 		hub.AdvancePressed();
 		Assert.True(Engine.RunUntil(() => Engine.ActiveScene == "Match Day", TestGame.MaxFrames));
 
-		Assert.Empty(LoopExceptions());
+		Assert.Empty(TestGame.LoopExceptions());
 		Assert.False(firstMatch._played);
 		Assert.All(FixtureManager.GetFixturesForDate(DateManager.GetDate()).FindAll(f => f != firstMatch && f._homeTeam != null && f._awayTeam != null), f => Assert.True(f._played));
 		Assert.Equal(1, PlayerPrefs.GetInt("ForceLoss"));
@@ -129,13 +101,13 @@ public class GameLoopTests : IDisposable
 		GameController.ProcessingStageChanged += stageShown;
 		League secondTier = CompetitionManager.GetLeague(Country.Scotland, 2);
 
-		AdvanceTo(new DateTime(2020, 6, 6));
+		TestGame.AdvanceTo(new DateTime(2020, 6, 6));
 		List<Club> secondTierTable = secondTier.GetLeagueTable().OrderBy(c => c.GetCurrentRank()).ToList();
 		Assert.Empty(stages);
-		AdvanceTo(new DateTime(2020, 7, 13));
+		TestGame.AdvanceTo(new DateTime(2020, 7, 13));
 		GameController.ProcessingStageChanged -= stageShown;
 
-		Assert.Empty(LoopExceptions());
+		Assert.Empty(TestGame.LoopExceptions());
 		Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, stages);
 		Assert.Equal(1, secondTierTable[0].GetTier(false));
 		Assert.All(FixtureManager.GetAllFixtures(), f => Assert.True(f._matchDate >= new DateTime(2020, 7, 7)));
@@ -152,14 +124,14 @@ public class GameLoopTests : IDisposable
 		Engine.RunFrames(1);
 		TestGame.ClosePopUps();
 		Assert.True(Engine.RunUntil(() => TestGame.Showing<UnemploymentHub>("Unemployment", "Main"), TestGame.MaxFrames));
-		AdvanceTo(new DateTime(2019, 6, 12));
+		TestGame.AdvanceTo(new DateTime(2019, 6, 12));
 		Club nextClub = JobManager.GetJobs()[0]._club;
 		GameController.Instance.SetClub(nextClub);
 		Engine.RunFrames(1);
 		TestGame.ClosePopUps();
 		Assert.True(Engine.RunUntil(() => TestGame.Showing<HomeScreen_Panel>("Game Hub", "MainNav"), TestGame.MaxFrames));
 
-		Assert.Empty(LoopExceptions());
+		Assert.Empty(TestGame.LoopExceptions());
 		Assert.Equal(nextClub, GameController.Instance.GetMyClub());
 		Assert.Equal(nextClub.ClubID, DataManager.Instance.CurrentUser._club);
 		Assert.Equal(firstClub.ClubID, DataManager.Instance.CurrentUser._playerClubRecords.Last()._clubID);

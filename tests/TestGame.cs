@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -75,10 +76,16 @@ public sealed class TestGame : IDisposable
 			if (GameController.Instance.IsMatchDay())
 				PlayMatch(GameController.Instance.GetTodaysFixture());
 			GameController.Instance.Advance();
-			Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 60), string.Join("\n", Engine.Exceptions.Where(e => e.StackTrace.Contains("GameController"))));
+			Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 60), string.Join("\n", LoopExceptions()));
 		}
 		TickerTapeList.ClearAllMessages();
 		ClosePopUps();
+	}
+
+	// What the game threw within the loop (the placeholders standing in for the match scene's widgets throw in their own Update)
+	public static IEnumerable<Exception> LoopExceptions()
+	{
+		return Engine.Exceptions.Where(e => e.StackTrace.Contains("GameController"));
 	}
 
 	// A match played as the match scene plays it
