@@ -29,21 +29,16 @@ public class EditorJobsTests : IDisposable
 		return club;
 	}
 
-	static T Hub<T>() where T : BasePanel
-	{
-		return PanelManager.Instance.m_panelGroups.SelectMany(g => g.m_panels).OfType<T>().First();
-	}
-
 	// From the options, the editor: its list of competitions
 	static CompetitionEntry[] OpenEditor()
 	{
-		OptionsPanel options = Hub<OptionsPanel>();
+		OptionsPanel options = TestGame.Panel<OptionsPanel>();
 		options.BringIn();
 		Engine.RunFrames(1);
 		Assert.False(options.editorButton.gameObject.activeSelf);
 		options.OnEditor();
 		Engine.RunFrames(1);
-		EditorMain editor = Hub<EditorMain>();
+		EditorMain editor = TestGame.Panel<EditorMain>();
 		Assert.True(editor.IsActive());
 		return Entries(editor);
 	}
@@ -56,7 +51,7 @@ public class EditorJobsTests : IDisposable
 
 	static TextEntryPopUp TextEntry()
 	{
-		TextEntryPopUp textEntry = Hub<TextEntryPopUp>();
+		TextEntryPopUp textEntry = TestGame.Panel<TextEntryPopUp>();
 		Assert.True(textEntry.IsActive());
 		return textEntry;
 	}
@@ -90,7 +85,7 @@ public class EditorJobsTests : IDisposable
 		Engine.RunFrames(1);
 
 		Assert.Equal("Highland League", CompetitionManager.GetCompetitionName(leagueID));
-		Assert.Equal("Highland League", Entries(Hub<EditorMain>())[0].competitionName.text);
+		Assert.Equal("Highland League", Entries(TestGame.Panel<EditorMain>())[0].competitionName.text);
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -101,7 +96,7 @@ public class EditorJobsTests : IDisposable
 		CompetitionEntry[] entries = OpenEditor();
 		entries.First(e => e.competitionName.text == CompetitionManager.GetCompetitionName(club.GetCurrentLeague()._compID)).OnGoToLeague();
 		Engine.RunFrames(1);
-		Assert.True(Hub<CompetitionDisplay_Panel>().IsActive());
+		Assert.True(TestGame.Panel<CompetitionDisplay_Panel>().IsActive());
 		PanelManager.Instance.ShowClubOverviewPanel(club);
 		Engine.RunFrames(1);
 		ClubOverviewPanel overview = (ClubOverviewPanel)PanelManager.Instance.GetPanelByName("Board - Club Overview");
@@ -142,7 +137,7 @@ public class EditorJobsTests : IDisposable
 		Engine.RunFrames(1);
 		overview.OnEditName();
 		Engine.RunFrames(1);
-		Assert.False(Hub<TextEntryPopUp>().IsActive());
+		Assert.False(TestGame.Panel<TextEntryPopUp>().IsActive());
 		Assert.Equal(myClub.ClubName, overview.clubName.text);
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -178,7 +173,7 @@ public class EditorJobsTests : IDisposable
 
 		staffEditor.OnClickStaffMember((int)StaffType.Coach);
 		Engine.RunFrames(1);
-		CreateAvatar_Panel avatarEditor = Hub<CreateAvatar_Panel>();
+		CreateAvatar_Panel avatarEditor = TestGame.Panel<CreateAvatar_Panel>();
 		Assert.True(avatarEditor.IsActive());
 		avatarEditor.SetSkinColor(3);
 		avatarEditor.OnEndEdit();
@@ -190,7 +185,7 @@ public class EditorJobsTests : IDisposable
 	public void ADataPackIsExportedUnderTheDescriptionTypedWhichExportNeeds()
 	{
 		StartCareer();
-		EditorExport export = Hub<EditorExport>();
+		EditorExport export = TestGame.Panel<EditorExport>();
 		export.BringIn();
 		Engine.RunFrames(1);
 		Assert.False(export.exportButton.interactable);

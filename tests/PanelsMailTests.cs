@@ -15,12 +15,6 @@ public class PanelsMailTests : IDisposable
 		_game.Dispose();
 	}
 
-	// The scene's panel of that type
-	static T Panel<T>() where T : BasePanel
-	{
-		return PanelManager.Instance.m_panelGroups.SelectMany(g => g.m_panels).OfType<T>().First();
-	}
-
 	[Fact]
 	public void TheSquadListShowsTheChosenClubsPlayersBestFirst()
 	{
@@ -49,7 +43,7 @@ public class PanelsMailTests : IDisposable
 		TestGame.StartCareer(c => true);
 		int slot = PlayerPrefs.GetInt("LastSave", 0);
 		string savedUser = Path.Combine(_game.Folder, slot.ToString(), "UserBinary.csd");
-		SimpleQuestionPopUp question = Panel<SimpleQuestionPopUp>();
+		SimpleQuestionPopUp question = TestGame.Panel<SimpleQuestionPopUp>();
 		Assert.True(File.Exists(savedUser));
 
 		PanelManager.Instance.ShowSimpleQuestionPopUp(SimpleQuestionPopUp.SimpleQuestions.RestartGame);
@@ -73,7 +67,7 @@ public class PanelsMailTests : IDisposable
 	{
 		Club club = TestGame.StartCareer(c => true);
 		Player player = club._squadController.GetPlayers().First(p => !p.IsTransferLocked() && !p.IsTransferListed());
-		TransferListPlayerPopUp transferList = Panel<TransferListPlayerPopUp>();
+		TransferListPlayerPopUp transferList = TestGame.Panel<TransferListPlayerPopUp>();
 
 		transferList.SetPlayer(player, -1);
 		transferList.BringIn();

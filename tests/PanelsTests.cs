@@ -24,12 +24,6 @@ public class PanelsTests : IDisposable
 		return club;
 	}
 
-	// The scene's panel of that type
-	static T Panel<T>() where T : BasePanel
-	{
-		return PanelManager.Instance.m_panelGroups.SelectMany(g => g.m_panels).OfType<T>().First();
-	}
-
 	// The text of a Text field a component keeps private: its object is named after the field
 	static string TextOf(Component owner, string field)
 	{
@@ -48,7 +42,7 @@ public class PanelsTests : IDisposable
 		MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
 		TickerTapeList.ClearAllMessages();
 		PanelManager.Instance.homeScreen.AdvancePressed();
-		Assert.True(Engine.RunUntil(() => TestGame.Showing<TeamSelection_Panel>("Match Day", "Main") && !Panel<TeamSelection_Panel>().IsTransitioning(), TestGame.MaxFrames));
+		Assert.True(Engine.RunUntil(() => TestGame.Showing<TeamSelection_Panel>("Match Day", "Main") && !TestGame.Panel<TeamSelection_Panel>().IsTransitioning(), TestGame.MaxFrames));
 	}
 
 	// The team as picked, the day's fixtures and the team sheets, to the match under way and the changes panel
@@ -56,10 +50,10 @@ public class PanelsTests : IDisposable
 	static MatchChangesPanel OpenChangesDuringTheMatch(out ActiveMatch_Panel match)
 	{
 		PressAdvanceOnMatchDay();
-		Panel<TeamSelection_Panel>().Confirm();
-		Panel<TodaysFixturesPanel>().Continue();
-		Panel<SquadPreviewPanel>().OnBeginMatch();
-		ActiveMatch_Panel matchPanel = Panel<ActiveMatch_Panel>();
+		TestGame.Panel<TeamSelection_Panel>().Confirm();
+		TestGame.Panel<TodaysFixturesPanel>().Continue();
+		TestGame.Panel<SquadPreviewPanel>().OnBeginMatch();
+		ActiveMatch_Panel matchPanel = TestGame.Panel<ActiveMatch_Panel>();
 		MatchChangesPanel changes = matchPanel._changesPanel;
 		match = matchPanel;
 		Assert.True(Engine.RunUntil(() => matchPanel.GetEngine() != null && matchPanel.GetEngine().GetMatchTime() > 0, 600));
@@ -133,9 +127,9 @@ public class PanelsTests : IDisposable
 	{
 		PressAdvanceOnMatchDay();
 		Fixture today = GameController.Instance.GetTodaysFixture();
-		TodaysFixturesPanel fixtures = Panel<TodaysFixturesPanel>();
+		TodaysFixturesPanel fixtures = TestGame.Panel<TodaysFixturesPanel>();
 
-		Panel<TeamSelection_Panel>().Confirm();
+		TestGame.Panel<TeamSelection_Panel>().Confirm();
 
 		FixtureEntry[] rows = fixtures.todaysFixtures.GetComponentsInChildren<FixtureEntry>();
 		Assert.Equal(FixtureManager.GetFixturesForCompetitionForDate(today._compID, today._matchDate).Select(f => f._homeTeam.ClubName), rows.Select(r => r._homeTeam.text));
@@ -146,7 +140,7 @@ public class PanelsTests : IDisposable
 	public void TheTableOfAClubsLeagueShowsItsClubsInOrder()
 	{
 		Club club = StartAtFirstMatch();
-		CompetitionDisplay_Panel tables = Panel<CompetitionDisplay_Panel>();
+		CompetitionDisplay_Panel tables = TestGame.Panel<CompetitionDisplay_Panel>();
 
 		tables.SetStartLeague(club, 0);
 		tables.BringIn();
@@ -164,7 +158,7 @@ public class PanelsTests : IDisposable
 	public void TheFixturesScreenShowsTheUsersLeagueOnItsNextMatchDay()
 	{
 		Club club = StartAtFirstMatch();
-		FixturesResultsDisplay_Panel fixtures = Panel<FixturesResultsDisplay_Panel>();
+		FixturesResultsDisplay_Panel fixtures = TestGame.Panel<FixturesResultsDisplay_Panel>();
 
 		PanelManager.Instance.ShowFixtures();
 
@@ -215,8 +209,8 @@ public class PanelsTests : IDisposable
 		FirebaseManager.Instance.GetFirebaseAuth().CreateUserWithEmailAndPasswordAsync(email, "secret");
 		Engine.LoadScene("Startup");
 		Engine.RunFrames(1);
-		LoginPanel login = Panel<LoginPanel>();
-		LoadSaveGamePanel saves = Panel<LoadSaveGamePanel>();
+		LoginPanel login = TestGame.Panel<LoginPanel>();
+		LoadSaveGamePanel saves = TestGame.Panel<LoadSaveGamePanel>();
 		// without Firebase the start goes straight to the saves
 		Assert.True(LoginPanel.ShouldBypass());
 
@@ -240,8 +234,8 @@ public class PanelsTests : IDisposable
 	public void TheStaffScreenOpensTheCardOfTheStaffMemberPressed()
 	{
 		Club club = StartAtFirstMatch();
-		Staff_Panel staff = Panel<Staff_Panel>();
-		MyStaffDataCard card = Panel<MyStaffDataCard>();
+		Staff_Panel staff = TestGame.Panel<Staff_Panel>();
+		MyStaffDataCard card = TestGame.Panel<MyStaffDataCard>();
 
 		staff.BringIn();
 		staff.OnClickStaffMember((int)StaffType.Coach);
@@ -264,7 +258,7 @@ public class PanelsTests : IDisposable
 		DataManager.Instance.ExportNames(description, () => exported = true, error => { });
 		Assert.True(Engine.RunUntil(() => exported, 60));
 		club.ClubName = name;
-		EditorImport import = Panel<EditorImport>();
+		EditorImport import = TestGame.Panel<EditorImport>();
 
 		import.BringIn();
 		Assert.True(Engine.RunUntil(() => import.GetComponentsInChildren<ImportEntry>().Any(e => e.descriptionText.text == description), 600));

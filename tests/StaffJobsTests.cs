@@ -25,12 +25,6 @@ public class StaffJobsTests : IDisposable
 		return club;
 	}
 
-	// The scene's panel of that type
-	static T Hub<T>() where T : BasePanel
-	{
-		return PanelManager.Instance.m_panelGroups.SelectMany(g => g.m_panels).OfType<T>().First();
-	}
-
 	// A dropdown or text a component keeps private: its object is named after the field
 	static T Field<T>(Component owner, string field) where T : Component
 	{
@@ -85,13 +79,13 @@ public class StaffJobsTests : IDisposable
 	// The user opens one of his staff's cards from the staff screen
 	static StaffDataCard OpenMyStaffCard(StaffType role)
 	{
-		Staff_Panel staffScreen = Hub<Staff_Panel>();
+		Staff_Panel staffScreen = TestGame.Panel<Staff_Panel>();
 		staffScreen.BringIn();
 		Engine.RunFrames(1);
 		staffScreen.OnClickStaffMember((int)role);
 		Engine.RunFrames(1);
-		StaffDataCard card = Hub<MyStaffDataCard>().GetComponent<StaffDataCard>();
-		Assert.True(Hub<MyStaffDataCard>().IsActive());
+		StaffDataCard card = TestGame.Panel<MyStaffDataCard>().GetComponent<StaffDataCard>();
+		Assert.True(TestGame.Panel<MyStaffDataCard>().IsActive());
 		Assert.Equal(role, card.GetStaffType());
 		return card;
 	}
@@ -101,7 +95,7 @@ public class StaffJobsTests : IDisposable
 	{
 		OpenMyStaffCard(role).OnClickTerminateContract();
 		Engine.RunFrames(1);
-		StaffTerminateContractPopUp terminate = Hub<StaffTerminateContractPopUp>();
+		StaffTerminateContractPopUp terminate = TestGame.Panel<StaffTerminateContractPopUp>();
 		Assert.True(terminate.IsActive());
 		terminate.OnAccept();
 		Engine.RunFrames(1);
@@ -111,7 +105,7 @@ public class StaffJobsTests : IDisposable
 	// From the staff market's card of a staff member, the user makes an approach
 	static void Approach(Staff staff)
 	{
-		StaffSearchDataCard card = Hub<StaffSearchDataCard>();
+		StaffSearchDataCard card = TestGame.Panel<StaffSearchDataCard>();
 		card.SetStaff(staff);
 		card.BringIn();
 		Engine.RunFrames(1);
@@ -122,7 +116,7 @@ public class StaffJobsTests : IDisposable
 	// In the contract pop-up the user raises the wage offered until the agent agrees
 	static void OfferAContract(Func<bool> agreed)
 	{
-		StaffRenewContractPopUp contract = Hub<StaffRenewContractPopUp>();
+		StaffRenewContractPopUp contract = TestGame.Panel<StaffRenewContractPopUp>();
 		Assert.True(contract.IsActive());
 		// the agent introduces himself first
 		Engine.RunFrames(600);
@@ -137,7 +131,7 @@ public class StaffJobsTests : IDisposable
 	// The user opens the newest mail of the type from the mail box
 	static MailDisplay_Panel OpenMail(Mail.MailType type)
 	{
-		MailBox_Panel mailBox = Hub<MailBox_Panel>();
+		MailBox_Panel mailBox = TestGame.Panel<MailBox_Panel>();
 		mailBox.BringIn();
 		Engine.RunFrames(1);
 		mailBox._mailList.GetComponentsInChildren<EmailEntry>(true).Last(e => e.GetMail()._mailType == type).Pressed();
@@ -171,7 +165,7 @@ public class StaffJobsTests : IDisposable
 	public void TheStaffMarketListsTheCoachesInTheRatingBandBestFirstAndOpensTheOnePressed()
 	{
 		Club myClub = StartCareer();
-		StaffTransferMarket_Panel market = Hub<StaffTransferMarket_Panel>();
+		StaffTransferMarket_Panel market = TestGame.Panel<StaffTransferMarket_Panel>();
 		market.BringIn();
 		Engine.RunFrames(1);
 
@@ -193,7 +187,7 @@ public class StaffJobsTests : IDisposable
 
 		rows[0].Pressed();
 		Engine.RunFrames(30);
-		StaffSearchDataCard card = Hub<StaffSearchDataCard>();
+		StaffSearchDataCard card = TestGame.Panel<StaffSearchDataCard>();
 		Assert.True(card.IsActive());
 		Assert.Equal(Field<Text>(rows[0], "_targetName").text, Field<Text>(card, "_nameText").text);
 		AssertNothingThrown();
@@ -211,7 +205,7 @@ public class StaffJobsTests : IDisposable
 		Club oldClub = coach.GetClub();
 
 		Approach(coach);
-		StaffAgreeCompensationPopUp compensation = Hub<StaffAgreeCompensationPopUp>();
+		StaffAgreeCompensationPopUp compensation = TestGame.Panel<StaffAgreeCompensationPopUp>();
 		Assert.True(compensation.IsActive());
 		compensation.OnAccept();
 		Engine.RunFrames(1);
@@ -269,7 +263,7 @@ public class StaffJobsTests : IDisposable
 		Assert.NotEmpty(rows);
 		rows[0].Pressed();
 		Engine.RunFrames(1);
-		StaffSearchDataCard card = Hub<StaffSearchDataCard>();
+		StaffSearchDataCard card = TestGame.Panel<StaffSearchDataCard>();
 		Assert.True(card.IsActive());
 		Staff applicant = DataManager.Instance.Staff.First(s => s.Name == Field<Text>(card, "_nameText").text && s.Position == StaffType.Coach);
 		Assert.Null(applicant.GetClub());
@@ -301,7 +295,7 @@ public class StaffJobsTests : IDisposable
 		Assert.Equal(-1, myClub.GetStaffMember(StaffType.Coach).StaffID);
 		Assert.Equal(funds - severance, myClub._financeController.GetRemainingTransferBudget(true));
 		Assert.True(MailManager.DoesMailExist(Mail.MailType.TerminateContractAgreed));
-		Assert.True(Hub<NotificationPopUp>().IsActive());
+		Assert.True(TestGame.Panel<NotificationPopUp>().IsActive());
 		AssertNothingThrown();
 	}
 
@@ -356,7 +350,7 @@ public class StaffJobsTests : IDisposable
 		Engine.RunFrames(1);
 		Assert.Contains("NotInterestedNewChallenge", Warning());
 
-		Assert.False(Hub<StaffRenewContractPopUp>().IsActive());
+		Assert.False(TestGame.Panel<StaffRenewContractPopUp>().IsActive());
 		AssertNothingThrown();
 	}
 
@@ -372,7 +366,7 @@ public class StaffJobsTests : IDisposable
 
 		OpenMyStaffCard(StaffType.Coach).OnClickTraining();
 		Engine.RunFrames(1);
-		StaffTrainingPopUp training = Hub<StaffTrainingPopUp>();
+		StaffTrainingPopUp training = TestGame.Panel<StaffTrainingPopUp>();
 		Assert.True(training.IsActive());
 		Assert.Equal(price.ToString(), training.cost.text);
 		training.PurchasePressed();
@@ -505,7 +499,7 @@ public class StaffJobsTests : IDisposable
 	{
 		Club myClub = StartCareer();
 		myClub._staffController.Fire(myClub.GetStaffMember(StaffType.Coach), true, false);
-		Staff_Panel staffScreen = Hub<Staff_Panel>();
+		Staff_Panel staffScreen = TestGame.Panel<Staff_Panel>();
 
 		staffScreen.BringIn();
 		Engine.RunFrames(1);
@@ -514,7 +508,7 @@ public class StaffJobsTests : IDisposable
 		staffScreen.OnClickStaffMember((int)StaffType.Coach);
 		Engine.RunFrames(1);
 
-		Assert.False(Hub<MyStaffDataCard>().IsActive());
+		Assert.False(TestGame.Panel<MyStaffDataCard>().IsActive());
 		Assert.True(staffScreen.IsActive());
 		AssertNothingThrown();
 	}

@@ -16,27 +16,21 @@ public class StartJobsTests : IDisposable
 		_game.Dispose();
 	}
 
-	// The scene's panel of that type (the one named so, where it holds several)
-	static T Panel<T>(string name = null) where T : BasePanel
-	{
-		return PanelManager.Instance.m_panelGroups.SelectMany(g => g.m_panels).OfType<T>().First(p => name == null || p.name == name);
-	}
-
 	// A first launch, up to the profile screen of the new user
 	static UserCreation Launch()
 	{
 		Engine.LoadScene("Startup");
 		Assert.True(Engine.RunUntil(() => TestGame.Showing<UserCreation>("User Creation", "Main"), TestGame.MaxFrames));
-		return Panel<UserCreation>();
+		return TestGame.Panel<UserCreation>();
 	}
 
 	// A first launch, up to the choice of a career (the introduction skipped)
 	static JobsScreen_Panel ToCareerChoice()
 	{
 		Launch().OnConfirm();
-		Panel<InterviewPanel>().OnDecline();
+		TestGame.Panel<InterviewPanel>().OnDecline();
 		Assert.True(TestGame.Showing<CareerOptionsPanel>("User Creation", "Main"));
-		return Panel<JobsScreen_Panel>();
+		return TestGame.Panel<JobsScreen_Panel>();
 	}
 
 	// The club whose button the user presses on the jobs screen
@@ -49,14 +43,14 @@ public class StartJobsTests : IDisposable
 	// The board's interview, answered yes up to the overview of the club, then the application
 	static ClubOverviewPanel Interview(JobsScreen_Panel jobs)
 	{
-		InterviewPanel interview = Panel<InterviewPanel>();
+		InterviewPanel interview = TestGame.Panel<InterviewPanel>();
 		jobs.SeeMore_Pressed();
 		while (interview.IsActive())
 		{
 			interview.OnAccept();
 		}
 		Assert.True(TestGame.Showing<ClubOverviewPanel>("User Creation", "Main"));
-		return Panel<ClubOverviewPanel>();
+		return TestGame.Panel<ClubOverviewPanel>();
 	}
 
 	// The welcome of the new club read, the user is in the hub
@@ -70,14 +64,14 @@ public class StartJobsTests : IDisposable
 	// The hub's overview of the user's club
 	static ClubOverviewPanel Overview()
 	{
-		ClubOverviewPanel overview = Panel<ClubOverviewPanel>("Board - Club Overview");
+		ClubOverviewPanel overview = TestGame.Panel<ClubOverviewPanel>("Board - Club Overview");
 		overview.BringIn();
 		return overview;
 	}
 
 	static OptionsPanel Options()
 	{
-		OptionsPanel options = Panel<OptionsPanel>();
+		OptionsPanel options = TestGame.Panel<OptionsPanel>();
 		options.BringIn();
 		return options;
 	}
@@ -103,9 +97,9 @@ public class StartJobsTests : IDisposable
 	{
 		TestGame.StartCareer(c => true);
 		Overview().OnEditStaff();
-		Panel<Staff_Panel>("Staff EDITOR").OnEditUserName(true);
+		TestGame.Panel<Staff_Panel>("Staff EDITOR").OnEditUserName(true);
 
-		TextEntryPopUp entry = Panel<TextEntryPopUp>();
+		TextEntryPopUp entry = TestGame.Panel<TextEntryPopUp>();
 		Assert.True(entry.IsActive());
 		Assert.Equal("Morgan", entry.inputField.text);
 		entry.inputField.text = "Reyes";
@@ -119,7 +113,7 @@ public class StartJobsTests : IDisposable
 	public void TheIntroductionRunsItsEightPagesToTheCareerChoiceAndCanBeSkippedBeforeTheLast()
 	{
 		Launch().OnConfirm();
-		InterviewPanel interview = Panel<InterviewPanel>();
+		InterviewPanel interview = TestGame.Panel<InterviewPanel>();
 		GameObject skip = interview.actionBtns[0];
 
 		int pages = 1;
@@ -130,7 +124,7 @@ public class StartJobsTests : IDisposable
 		Assert.Equal(8, pages);
 		interview.OnAccept();
 		Assert.True(TestGame.Showing<CareerOptionsPanel>("User Creation", "Main"));
-		CareerOptionsPanel careerOptions = Panel<CareerOptionsPanel>();
+		CareerOptionsPanel careerOptions = TestGame.Panel<CareerOptionsPanel>();
 		Assert.Equal(DataManager.Instance.CurrentUser.GetCoachingLevelString(), careerOptions.currentBadgeName.text);
 		Assert.Equal(DataManager.Instance.CurrentUser.GetRating().ToString(), careerOptions.playerRating.text);
 
@@ -172,13 +166,13 @@ public class StartJobsTests : IDisposable
 		JobButton outOfReach = jobs.jobList.GetComponentsInChildren<JobButton>().Last();
 		Club club = Press(jobs, outOfReach);
 		Assert.False(DataManager.Instance.CurrentUser.CanApplyForJob(club));
-		InterviewPanel interview = Panel<InterviewPanel>();
+		InterviewPanel interview = TestGame.Panel<InterviewPanel>();
 		Interview(jobs).ApplyPressed();
 
 		Assert.True(interview.IsActive());
 		Assert.Equal(I2.Loc.ScriptLocalization.ViewCoachingBadges, interview.actionBtnsText[1].text);
 		interview.OnAccept();
-		Assert.True(Panel<UpgradeCoachingBadgePopUp>().IsActive());
+		Assert.True(TestGame.Panel<UpgradeCoachingBadgePopUp>().IsActive());
 		Assert.Null(GameController.Instance.GetMyClub());
 	}
 
@@ -210,7 +204,7 @@ public class StartJobsTests : IDisposable
 	public void AClubCreatedByTheUserIsTakenOnInThePortraitScenesHeChose()
 	{
 		ToCareerChoice();
-		ClubCreation_Panel creation = Panel<ClubCreation_Panel>();
+		ClubCreation_Panel creation = TestGame.Panel<ClubCreation_Panel>();
 		creation.BringIn();
 		creation.SetCountry(10);
 		creation._clubName.text = "Harbour Town";
@@ -222,7 +216,7 @@ public class StartJobsTests : IDisposable
 		creation.SetBadge(4);
 		creation.Apply();
 		Assert.True(TestGame.Showing<OrientationSelectPanel>("User Creation", "Main"));
-		Panel<OrientationSelectPanel>().SelectOrientation(false);
+		TestGame.Panel<OrientationSelectPanel>().SelectOrientation(false);
 		ToHub("Game Hub Port");
 
 		Club club = GameController.Instance.GetMyClub();
@@ -242,7 +236,7 @@ public class StartJobsTests : IDisposable
 		string secondary = club.Color2;
 
 		overview.OnEditKit();
-		KitEditor editor = Panel<KitEditor>();
+		KitEditor editor = TestGame.Panel<KitEditor>();
 		Assert.True(editor.IsActive());
 		editor.SetKitStyle(5);
 		editor._primaryRed.value = 0;
@@ -273,7 +267,7 @@ public class StartJobsTests : IDisposable
 		Assert.True(File.Exists(saved));
 
 		Options().RestartGame();
-		Panel<SimpleQuestionPopUp>().OnYes();
+		TestGame.Panel<SimpleQuestionPopUp>().OnYes();
 
 		Assert.True(Engine.RunUntil(() => TestGame.Showing<UserCreation>("User Creation", "Main"), TestGame.MaxFrames));
 		Assert.False(File.Exists(saved));
@@ -290,7 +284,7 @@ public class StartJobsTests : IDisposable
 		OptionsPanel options = Options();
 
 		options.OnSaveGame();
-		NotificationPopUp notification = Panel<NotificationPopUp>();
+		NotificationPopUp notification = TestGame.Panel<NotificationPopUp>();
 		Assert.True(notification.IsActive());
 		Assert.True(Engine.RunUntil(() => !notification.IsActive(), 300));
 		Assert.Equal(next, PlayerPrefs.GetInt("LastSave", 0));
@@ -335,7 +329,7 @@ public class StartJobsTests : IDisposable
 	{
 		Engine.LoadScene("Startup");
 		Engine.RunFrames(1);
-		CreateAccountPanel account = Panel<CreateAccountPanel>();
+		CreateAccountPanel account = TestGame.Panel<CreateAccountPanel>();
 		account.BringIn();
 		account.inputEmail.text = "alex@example.com";
 		account.inputPassword.text = "secret";

@@ -49,6 +49,12 @@ public sealed class TestGame : IDisposable
 		return group.m_activePanelIndex >= 0 && group.m_panels[group.m_activePanelIndex] is T;
 	}
 
+	// The scene's panel of that type (the one named so, where it holds several)
+	public static T Panel<T>(string name = null) where T : BasePanel
+	{
+		return PanelManager.Instance.m_panelGroups.SelectMany(g => g.m_panels).OfType<T>().First(p => name == null || p.name == name);
+	}
+
 	// A new career from the start: the Startup scene loads the shipped world, the user gives his name on the profile
 	// screen, takes the job at the first club that `which` picks, closes the welcome and is in the hub
 	public static Club StartCareer(Func<Club, bool> which)

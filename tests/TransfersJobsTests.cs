@@ -42,15 +42,9 @@ public class TransfersJobsTests : IDisposable
 		return club.Country == Country.England && club.GetClubRating() < 65;
 	}
 
-	// The hub's panel of that type, as its panel groups hold it
-	static T Panel<T>() where T : BasePanel
-	{
-		return PanelManager.Instance.m_panelGroups.SelectMany(g => g.m_panels).OfType<T>().First();
-	}
-
 	static bool ShowingCard(Player player)
 	{
-		return TestGame.Showing<PlayerInfo_Panel>("Game Hub", "MainNav") && Panel<PlayerInfo_Panel>()._player == player;
+		return TestGame.Showing<PlayerInfo_Panel>("Game Hub", "MainNav") && TestGame.Panel<PlayerInfo_Panel>()._player == player;
 	}
 
 	static List<TransferMarket_ListItem> Rows(BasePanel panel)
@@ -82,7 +76,7 @@ public class TransfersJobsTests : IDisposable
 	// Opens the card of a player the user is shown, as pressing him does
 	static PlayerInfo_Panel OpenCard(Player player)
 	{
-		PlayerInfo_Panel card = Panel<PlayerInfo_Panel>();
+		PlayerInfo_Panel card = TestGame.Panel<PlayerInfo_Panel>();
 		card.SetPlayer(player);
 		card.BringIn();
 		Engine.RunFrames(30);
@@ -164,7 +158,7 @@ public class TransfersJobsTests : IDisposable
 		Player wanted = DataManager.Instance.Players.First(p => p.ClubID == 159 && p.IsPlayerAttractedToClub(myClub));
 		string search = wanted.PlayerName.Substring(2);
 
-		PlayerSearchPanel searchPanel = Panel<PlayerSearchPanel>();
+		PlayerSearchPanel searchPanel = TestGame.Panel<PlayerSearchPanel>();
 		searchPanel.BringIn();
 		Engine.RunFrames(30);
 		searchPanel.inputField.text = search;
@@ -172,7 +166,7 @@ public class TransfersJobsTests : IDisposable
 		Engine.RunFrames(30);
 
 		Assert.True(TestGame.Showing<TransferMarket_Panel>("Game Hub", "MainNav"));
-		List<TransferMarket_ListItem> rows = Rows(Panel<TransferMarket_Panel>());
+		List<TransferMarket_ListItem> rows = Rows(TestGame.Panel<TransferMarket_Panel>());
 		Assert.Contains(wanted.PlayerName, rows.Select(RowName));
 		Assert.All(rows, r => Assert.Contains(search, RowName(r)));
 		List<int> ratings = rows.Select(r => int.Parse(r.GetComponentsInChildren<Text>(true)[1].text)).ToList();
@@ -188,7 +182,7 @@ public class TransfersJobsTests : IDisposable
 	public void TransferActivityIsClosedFromSevenJuneToTheEndOfJune()
 	{
 		StartCareer();
-		TransferMarketMain_Panel transfers = Panel<TransferMarketMain_Panel>();
+		TransferMarketMain_Panel transfers = TestGame.Panel<TransferMarketMain_Panel>();
 
 		transfers.BringIn();
 		Engine.RunFrames(30);
@@ -196,7 +190,7 @@ public class TransfersJobsTests : IDisposable
 		Assert.True(transfers._unavailableDisplay.activeSelf);
 
 		DateManager.SetDate(new DateTime(2019, 7, 1));
-		Panel<HomeScreen_Panel>().BringIn();
+		TestGame.Panel<HomeScreen_Panel>().BringIn();
 		transfers.BringIn();
 		Engine.RunFrames(30);
 		Assert.All(transfers._transferActivityButtons, b => Assert.True(b.interactable));
@@ -208,7 +202,7 @@ public class TransfersJobsTests : IDisposable
 	{
 		Club myClub = StartCareer();
 		Player wanted = DataManager.Instance.Players.First(p => p.ClubID == 159 && p.IsPlayerAttractedToClub(myClub));
-		TransferMarketShortlist_Panel targets = Panel<TransferMarketShortlist_Panel>();
+		TransferMarketShortlist_Panel targets = TestGame.Panel<TransferMarketShortlist_Panel>();
 		ShortlistFilterPanel filter = targets.filterPanel;
 
 		OpenCard(wanted).OnShortlist();
@@ -239,7 +233,7 @@ public class TransfersJobsTests : IDisposable
 		Player target = Affordable(myClub).First(p => p.GetMinFeeThatTheClubWillAccept() <= TransfersMakeOfferPopUp.RoundTransferFee(p.GetGenericPlayerValuation()));
 		Club seller = target.GetClub();
 		int fee = TransfersMakeOfferPopUp.RoundTransferFee(target.GetGenericPlayerValuation());
-		TransfersMakeOfferPopUp offer = Panel<TransfersMakeOfferPopUp>();
+		TransfersMakeOfferPopUp offer = TestGame.Panel<TransfersMakeOfferPopUp>();
 
 		OpenCard(target).OnClickMakeApproach();
 		Engine.RunFrames(1);
@@ -252,16 +246,16 @@ public class TransfersJobsTests : IDisposable
 		ReadMail(MailFor(Mail.MailType.ContractOfferInterested, target)).OnAccept();
 		Engine.RunFrames(30);
 		Assert.True(ShowingCard(target));
-		Panel<PlayerInfo_Panel>().OnClickMakeApproach();
+		TestGame.Panel<PlayerInfo_Panel>().OnClickMakeApproach();
 		Engine.RunFrames(1);
-		AgreeTerms(Panel<StaffRenewContractPopUp>());
+		AgreeTerms(TestGame.Panel<StaffRenewContractPopUp>());
 
 		Assert.Same(myClub, target.GetClub());
 		Assert.DoesNotContain(target, seller._squadController.GetPlayers());
 		TestGame.AdvanceTo(DateManager.GetDate().AddDays(1));
 		Assert.NotNull(MailFor(Mail.MailType.YourTransferCompleted, target));
 		Assert.Null(MailFor(Mail.MailType.ContractOfferInterested, target));
-		TransferMarketMain_Panel transfers = Panel<TransferMarketMain_Panel>();
+		TransferMarketMain_Panel transfers = TestGame.Panel<TransferMarketMain_Panel>();
 		transfers.BringIn();
 		Engine.RunFrames(30);
 		Assert.Equal(Utils.GetFormattedCurrency(fee), transfers.feesPaid.text);
@@ -279,7 +273,7 @@ public class TransfersJobsTests : IDisposable
 
 		OpenCard(freeAgent).OnClickMakeApproach();
 		Engine.RunFrames(1);
-		AgreeTerms(Panel<StaffRenewContractPopUp>());
+		AgreeTerms(TestGame.Panel<StaffRenewContractPopUp>());
 
 		Assert.Same(myClub, freeAgent.GetClub());
 		Assert.Equal(squad + 1, myClub._squadController.GetPlayerCount());
@@ -316,7 +310,7 @@ public class TransfersJobsTests : IDisposable
 		TestGame.AdvanceTo(GameController.GetSummerTransferWindowStartDate());
 		Player target = DataManager.Instance.Players.First(p => p.GetClub() != null && p.GetClub() != myClub && !p.IsInjured() && p.IsPlayerLoanableByClub(myClub, true));
 		Club parent = target.GetClub();
-		LoanAgreement_Popup loan = Panel<LoanAgreement_Popup>();
+		LoanAgreement_Popup loan = TestGame.Panel<LoanAgreement_Popup>();
 
 		PlayerInfo_Panel card = OpenCard(target);
 		Assert.True(card.GetComponentsInChildren<Button>(true).Single(b => b.name == "loanButton").gameObject.activeSelf);
@@ -354,7 +348,7 @@ public class TransfersJobsTests : IDisposable
 		Engine.RunFrames(30);
 		Assert.True(ShowingCard(player));
 
-		Panel<PlayerInfo_Panel>().GoToLastPanel();
+		TestGame.Panel<PlayerInfo_Panel>().GoToLastPanel();
 		Engine.RunFrames(30);
 		ReadMail(request).OnBack();
 		Engine.RunFrames(30);
@@ -379,7 +373,7 @@ public class TransfersJobsTests : IDisposable
 		Engine.RunFrames(1);
 		Assert.True(warning.IsActive());
 		Assert.True(warning.bribeButton.activeSelf);
-		Assert.False(Panel<StaffRenewContractPopUp>().IsActive());
+		Assert.False(TestGame.Panel<StaffRenewContractPopUp>().IsActive());
 		warning.OnWarningBypass();
 		Engine.RunFrames(30);
 		Assert.True(ticker.IsActive());
@@ -388,8 +382,8 @@ public class TransfersJobsTests : IDisposable
 
 		Assert.Equal(coins - price, user.GetCoinBalance());
 		Assert.Equal(freeAgent._pID, user.GetPaidToApproachPlayerStaff());
-		Assert.True(Panel<StaffRenewContractPopUp>().IsActive());
-		AgreeTerms(Panel<StaffRenewContractPopUp>());
+		Assert.True(TestGame.Panel<StaffRenewContractPopUp>().IsActive());
+		AgreeTerms(TestGame.Panel<StaffRenewContractPopUp>());
 		Assert.Same(myClub, freeAgent.GetClub());
 	}
 
@@ -397,8 +391,8 @@ public class TransfersJobsTests : IDisposable
 	public void TheScoutSentToFindACentralMidfielderShortlistsTheOnesHeFinds()
 	{
 		Club myClub = StartCareer(LowerLeagueClub);
-		ScoutPanel scouting = Panel<ScoutPanel>();
-		ScoutSearch_Panel search = Panel<ScoutSearch_Panel>();
+		ScoutPanel scouting = TestGame.Panel<ScoutPanel>();
+		ScoutSearch_Panel search = TestGame.Panel<ScoutSearch_Panel>();
 		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
 		Assert.True(TransferMarket.GetMaxScoutSearches() > 0);
 
@@ -440,7 +434,7 @@ public class TransfersJobsTests : IDisposable
 		ticker.OnAccept(0);
 		Engine.RunFrames(30);
 		Assert.True(TestGame.Showing<TransferMarketShortlist_Panel>("Game Hub", "MainNav"));
-		Assert.Equal(found.Count, Rows(Panel<TransferMarketShortlist_Panel>()).Count);
+		Assert.Equal(found.Count, Rows(TestGame.Panel<TransferMarketShortlist_Panel>()).Count);
 	}
 
 	[Fact]
@@ -476,7 +470,7 @@ public class TransfersJobsTests : IDisposable
 		List<TransferHistory> deals = TransferMarket.GetGlobalTransferHistory().FindAll(t => t.from != null && t.to != null && t.from != t.to && t.fee > 0);
 		Assert.NotEmpty(deals);
 		Assert.All(deals.GroupBy(t => t.player).Select(g => g.Last()), t => Assert.Same(t.to, t.player.GetClub()));
-		HomeScreen_Panel home = Panel<HomeScreen_Panel>();
+		HomeScreen_Panel home = TestGame.Panel<HomeScreen_Panel>();
 		home.RefreshPanel();
 		Engine.RunFrames(60);
 		Assert.Contains(home.newsBar.GetComponentsInChildren<Text>(true), line => line.text.Length > 0);
@@ -513,13 +507,13 @@ public class TransfersJobsTests : IDisposable
 			TransferMarket.PlayerOrStaffOfferMade();
 		}
 		Assert.Equal(I2.Loc.ScriptLocalization.NoMoreOffersToday, Approach(affordable));
-		Assert.False(Panel<TransfersMakeOfferPopUp>().IsActive());
+		Assert.False(TestGame.Panel<TransfersMakeOfferPopUp>().IsActive());
 
 		// the next day the user may make offers again, until the club spends past its transfer budget
 		TestGame.AdvanceTo(DateManager.GetDate().AddDays(1));
 		Assert.Null(Approach(affordable));
-		Assert.True(Panel<TransfersMakeOfferPopUp>().IsActive());
-		Panel<TransfersMakeOfferPopUp>().OnBack();
+		Assert.True(TestGame.Panel<TransfersMakeOfferPopUp>().IsActive());
+		TestGame.Panel<TransfersMakeOfferPopUp>().OnBack();
 		Engine.RunFrames(30);
 		myClub._financeController.PayTransferFee(null, funds * 2);
 		myClub.CheckBudgets();
@@ -527,7 +521,7 @@ public class TransfersJobsTests : IDisposable
 		OpenCard(affordable).OnClickLoanPlayer();
 		Engine.RunFrames(1);
 		Assert.Equal(I2.Loc.ScriptLocalization.BoardBlocksOffers, Warning());
-		Assert.False(Panel<LoanAgreement_Popup>().IsActive());
+		Assert.False(TestGame.Panel<LoanAgreement_Popup>().IsActive());
 	}
 
 	[Fact]
@@ -538,7 +532,7 @@ public class TransfersJobsTests : IDisposable
 		Player target = Affordable(myClub).First(p => p.GetClub().GetStaffMember(StaffType.CommercialManager) != null);
 		int value = TransfersMakeOfferPopUp.RoundTransferFee(target.GetGenericPlayerValuation());
 		int ultimatum = TransfersMakeOfferPopUp.RoundTransferFee((int)(target.GetMinFeeThatTheClubWillAccept() * 1.25f));
-		TransfersMakeOfferPopUp offer = Panel<TransfersMakeOfferPopUp>();
+		TransfersMakeOfferPopUp offer = TestGame.Panel<TransfersMakeOfferPopUp>();
 
 		Assert.Null(Approach(target));
 		for (int presses = 0; presses < 50; presses++)
@@ -568,7 +562,7 @@ public class TransfersJobsTests : IDisposable
 		Club myClub = StartCareer();
 		TestGame.AdvanceTo(GameController.GetSummerTransferWindowStartDate());
 		List<Player> loanable = DataManager.Instance.Players.FindAll(p => p.GetClub() != null && p.GetClub() != myClub && !p.IsInjured() && p.IsPlayerLoanableByClub(myClub, true));
-		LoanAgreement_Popup loan = Panel<LoanAgreement_Popup>();
+		LoanAgreement_Popup loan = TestGame.Panel<LoanAgreement_Popup>();
 
 		foreach (Player player in loanable.Take(3))
 		{
@@ -635,7 +629,7 @@ public class TransfersJobsTests : IDisposable
 	// The user sends the scout on a permanent search for players of the position
 	static void SendScout(PlayingPosition position)
 	{
-		ScoutSearch_Panel search = Panel<ScoutSearch_Panel>();
+		ScoutSearch_Panel search = TestGame.Panel<ScoutSearch_Panel>();
 		search.BringIn();
 		Engine.RunFrames(30);
 		Field<Dropdown>(search, "_posDD").value = (int)position;
