@@ -46,12 +46,6 @@ public class CompetitionsJobsTests : IDisposable
 		Engine.RunFrames(60);
 	}
 
-	// The text of a Text field a component keeps private: its object is named after the field
-	static string TextOf(Component owner, string field)
-	{
-		return owner.GetComponentsInChildren<Text>(true).First(t => t.name == field && t.transform.parent == owner.transform).text;
-	}
-
 	// The whole text of the message showing
 	static string TickerText()
 	{
@@ -308,7 +302,7 @@ public class CompetitionsJobsTests : IDisposable
 		// the country whose competitions the page's rows name (some share their names with other countries')
 		Func<Country> pageCountry = () =>
 		{
-			List<string> titles = awards.competitions.Where(row => row.gameObject.activeSelf).Select(row => TextOf(row, "_titleText")).ToList();
+			List<string> titles = awards.competitions.Where(row => row.gameObject.activeSelf).Select(row => TestGame.TextOf(row, "_titleText")).ToList();
 			return competitions.Where(c => titles.Contains(CompetitionManager.GetCompetitionName(c._compID))).GroupBy(c => c._country).OrderByDescending(g => g.Count()).First().Key;
 		};
 
@@ -317,7 +311,7 @@ public class CompetitionsJobsTests : IDisposable
 		TickerTapeList.ShowNextMessage();
 		Engine.RunFrames(30);
 		Assert.True(awards.IsActive());
-		Assert.Equal(CompetitionManager.GetCompetitionName("UEFA_1"), TextOf(awards.competitions[0], "_titleText"));
+		Assert.Equal(CompetitionManager.GetCompetitionName("UEFA_1"), TestGame.TextOf(awards.competitions[0], "_titleText"));
 		awards.OnNext();
 		Engine.RunFrames(30);
 		List<Country> pages = new List<Country>();
@@ -362,14 +356,14 @@ public class CompetitionsJobsTests : IDisposable
 		TrophyCabinetEntry[] shelves = cabinet.trophiesContainer.GetComponentsInChildren<TrophyCabinetEntry>();
 		// England's leagues and cups, and the European cups
 		Assert.Equal(CompetitionManager.GetLeagueCountForCountry(Country.England) + CompetitionManager.GetCupCountForCountry(Country.England) + 2, shelves.Length);
-		Assert.Equal(new[] { year.ToString() }, shelves.Select(s => TextOf(s, "_yearsText")).Where(t => t != string.Empty));
-		Assert.Equal(year.ToString(), TextOf(shelves.Single(s => TextOf(s, "_nameText") == CompetitionManager.GetCompetitionName(cup._compID)), "_yearsText"));
+		Assert.Equal(new[] { year.ToString() }, shelves.Select(s => TestGame.TextOf(s, "_yearsText")).Where(t => t != string.Empty));
+		Assert.Equal(year.ToString(), TestGame.TextOf(shelves.Single(s => TestGame.TextOf(s, "_nameText") == CompetitionManager.GetCompetitionName(cup._compID)), "_yearsText"));
 
 		cabinet.CountryChanged(1);
 		Engine.RunFrames(1);
 		shelves = cabinet.trophiesContainer.GetComponentsInChildren<TrophyCabinetEntry>();
 		Assert.Equal(CompetitionManager.GetLeagueCountForCountry(Country.France) + CompetitionManager.GetCupCountForCountry(Country.France) + 2, shelves.Length);
-		Assert.All(shelves, s => Assert.Empty(TextOf(s, "_yearsText")));
+		Assert.All(shelves, s => Assert.Empty(TestGame.TextOf(s, "_yearsText")));
 	}
 
 	[Fact]

@@ -24,12 +24,6 @@ public class PanelsTests : IDisposable
 		return club;
 	}
 
-	// The text of a Text field a component keeps private: its object is named after the field
-	static string TextOf(Component owner, string field)
-	{
-		return owner.GetComponentsInChildren<Text>(true).First(t => t.name == field && t.transform.parent == owner.transform).text;
-	}
-
 	static void AssertNothingThrownBy(params string[] classes)
 	{
 		Assert.Empty(Engine.Exceptions.Where(e => classes.Any(c => e.StackTrace.Contains(" " + c + "."))));
@@ -242,7 +236,7 @@ public class PanelsTests : IDisposable
 
 		Assert.True(card.IsActive());
 		Assert.Equal(StaffType.Coach, card.GetStaffType());
-		Assert.Equal(club.GetStaffMember(StaffType.Coach).Name, TextOf(card, "_nameText"));
+		Assert.Equal(club.GetStaffMember(StaffType.Coach).Name, TestGame.TextOf(card, "_nameText"));
 	}
 
 	[Fact]

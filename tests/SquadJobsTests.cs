@@ -31,24 +31,13 @@ public class SquadJobsTests : IDisposable
 		return (T)PanelManager.Instance.m_panelGroups.SelectMany(g => g.m_panels).First(p => p.GetType() == typeof(T));
 	}
 
-	// A widget a component keeps in a private field: its object is named after the field
-	static T Field<T>(Component owner, string field) where T : Component
-	{
-		return owner.GetComponentsInChildren<T>(true).First(t => t.name == field && t.transform.parent == owner.transform);
-	}
-
-	static string TextOf(Component owner, string field)
-	{
-		return Field<Text>(owner, field).text;
-	}
-
 	// The user opens the squad from the home screen and presses the player's row
 	static PlayerInfo_Panel OpenCard(Player player)
 	{
 		PanelManager.Instance.homeScreen.ShowSquadList();
 		ScrollList rows = PanelManager.Instance.squadListPanel._scrollList;
 		Enumerable.Range(0, rows.Count()).Select(i => rows.GetItem(i).GetComponent<PlayerStatsEntry>())
-			.First(row => TextOf(row, "_playerName") == player.PlayerName).OnSelectPlayer();
+			.First(row => TestGame.TextOf(row, "_playerName") == player.PlayerName).OnSelectPlayer();
 		Engine.RunFrames(1);
 		return Hub<PlayerInfo_Panel>();
 	}
@@ -71,8 +60,8 @@ public class SquadJobsTests : IDisposable
 
 		Assert.True(TestGame.Showing<PlayerInfo_Panel>("Game Hub", "MainNav"));
 		Assert.Same(player, card._player);
-		Assert.Equal(player.PlayerName, TextOf(card, "_name"));
-		Assert.Equal(Utils.GetFormattedCurrency(player.Wage), TextOf(card, "_wage"));
+		Assert.Equal(player.PlayerName, TestGame.TextOf(card, "_name"));
+		Assert.Equal(Utils.GetFormattedCurrency(player.Wage), TestGame.TextOf(card, "_wage"));
 	}
 
 	[Fact]
@@ -85,18 +74,18 @@ public class SquadJobsTests : IDisposable
 
 		// a new career starts on 7 June, before the window
 		PlayerInfo_Panel card = OpenCard(player);
-		Assert.False(Field<Button>(card, "transferButton").interactable);
-		Assert.False(Field<Button>(card, "loanButton").interactable);
-		Assert.True(Field<Button>(card, "renewContractButton").interactable);
+		Assert.False(TestGame.Field<Button>(card, "transferButton").interactable);
+		Assert.False(TestGame.Field<Button>(card, "loanButton").interactable);
+		Assert.True(TestGame.Field<Button>(card, "renewContractButton").interactable);
 
 		DateManager.SetDate(new DateTime(2019, 7, 1));
 		card = OpenCard(player);
-		Assert.True(Field<Button>(card, "transferButton").interactable);
-		Assert.True(Field<Button>(card, "loanButton").interactable);
+		Assert.True(TestGame.Field<Button>(card, "transferButton").interactable);
+		Assert.True(TestGame.Field<Button>(card, "loanButton").interactable);
 
 		card = OpenCard(injured);
-		Assert.True(Field<Button>(card, "transferButton").interactable);
-		Assert.False(Field<Button>(card, "loanButton").interactable);
+		Assert.True(TestGame.Field<Button>(card, "transferButton").interactable);
+		Assert.False(TestGame.Field<Button>(card, "loanButton").interactable);
 	}
 
 	[Fact]
@@ -586,7 +575,7 @@ public class SquadJobsTests : IDisposable
 		academy._scrollList.GetItem(0).GetComponent<ProspectListEntry>().Pressed();
 		PlayerInfo_Panel card = Hub<PlayerInfo_Panel>();
 		Assert.Same(youth, card._player);
-		Assert.False(Field<Button>(card, "renewContractButton").interactable);
+		Assert.False(TestGame.Field<Button>(card, "renewContractButton").interactable);
 		card.OnClickRenewContract();
 
 		Assert.Same(club, youth.GetClub());

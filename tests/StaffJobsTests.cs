@@ -25,12 +25,6 @@ public class StaffJobsTests : IDisposable
 		return club;
 	}
 
-	// A dropdown or text a component keeps private: its object is named after the field
-	static T Field<T>(Component owner, string field) where T : Component
-	{
-		return owner.GetComponentsInChildren<T>(true).First(c => c.name == field && c.transform.parent == owner.transform);
-	}
-
 	static void AssertNothingThrown()
 	{
 		Assert.Empty(Engine.Exceptions);
@@ -170,10 +164,10 @@ public class StaffJobsTests : IDisposable
 		Engine.RunFrames(1);
 
 		StaffTransferFilter_Panel filter = market.filterPanel;
-		Field<Dropdown>(filter, "_staffPosition").value = 2;
-		Field<Dropdown>(filter, "_contractStatus").value = 1;
-		Field<Dropdown>(filter, "_staffRating").value = 3;
-		Field<Dropdown>(filter, "_interestedInClub").value = 1;
+		TestGame.Field<Dropdown>(filter, "_staffPosition").value = 2;
+		TestGame.Field<Dropdown>(filter, "_contractStatus").value = 1;
+		TestGame.Field<Dropdown>(filter, "_staffRating").value = 3;
+		TestGame.Field<Dropdown>(filter, "_interestedInClub").value = 1;
 		filter.UpdateSearch_Pressed();
 		Engine.RunFrames(1);
 
@@ -181,7 +175,7 @@ public class StaffJobsTests : IDisposable
 		Staff[] expected = DataManager.Instance.Staff.Where(s => s.Position == StaffType.Coach && s.GetClub() != null && s.GetClub() != myClub && s.Rating >= 66 && s.Rating <= 75).ToArray();
 		Assert.NotEmpty(expected);
 		Assert.Equal(expected.Length, rows.Length);
-		int[] ratings = rows.Select(r => int.Parse(Field<Text>(r, "_targetRating").text)).ToArray();
+		int[] ratings = rows.Select(r => int.Parse(TestGame.Field<Text>(r, "_targetRating").text)).ToArray();
 		Assert.Equal(ratings.OrderByDescending(r => r), ratings);
 		Assert.Equal(expected.Max(s => s.Rating), ratings[0]);
 
@@ -189,7 +183,7 @@ public class StaffJobsTests : IDisposable
 		Engine.RunFrames(30);
 		StaffSearchDataCard card = TestGame.Panel<StaffSearchDataCard>();
 		Assert.True(card.IsActive());
-		Assert.Equal(Field<Text>(rows[0], "_targetName").text, Field<Text>(card, "_nameText").text);
+		Assert.Equal(TestGame.Field<Text>(rows[0], "_targetName").text, TestGame.Field<Text>(card, "_nameText").text);
 		AssertNothingThrown();
 	}
 
@@ -265,7 +259,7 @@ public class StaffJobsTests : IDisposable
 		Engine.RunFrames(1);
 		StaffSearchDataCard card = TestGame.Panel<StaffSearchDataCard>();
 		Assert.True(card.IsActive());
-		Staff applicant = DataManager.Instance.Staff.First(s => s.Name == Field<Text>(card, "_nameText").text && s.Position == StaffType.Coach);
+		Staff applicant = DataManager.Instance.Staff.First(s => s.Name == TestGame.Field<Text>(card, "_nameText").text && s.Position == StaffType.Coach);
 		Assert.Null(applicant.GetClub());
 		card.OnMakeApproach();
 		Engine.RunFrames(1);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // What a test that runs the game starts and ends with: a save folder and a cloud of its own (and of its test run's), the engine fresh with the
@@ -53,6 +54,17 @@ public sealed class TestGame : IDisposable
 	public static T Panel<T>(string name = null) where T : BasePanel
 	{
 		return PanelManager.Instance.m_panelGroups.SelectMany(g => g.m_panels).OfType<T>().First(p => name == null || p.name == name);
+	}
+
+	// A widget a component keeps in a private field: its object is named after the field
+	public static T Field<T>(Component owner, string field) where T : Component
+	{
+		return owner.GetComponentsInChildren<T>(true).First(t => t.name == field && t.transform.parent == owner.transform);
+	}
+
+	public static string TextOf(Component owner, string field)
+	{
+		return Field<Text>(owner, field).text;
 	}
 
 	// A new career from the start: the Startup scene loads the shipped world, the user gives his name on the profile
