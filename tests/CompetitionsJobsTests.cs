@@ -46,21 +46,12 @@ public class CompetitionsJobsTests : IDisposable
 		Engine.RunFrames(60);
 	}
 
-	// The whole text of the message showing
-	static string TickerText()
-	{
-		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
-		ticker.OnClickThrough();
-		Engine.RunFrames(1);
-		return ticker.messageText.text;
-	}
-
 	// The user presses OK on each message that comes up (the back button where there is one, as it then reads OK and
 	// the other goes somewhere), until one whose text holds `term` shows
 	static void ReadTickersUntil(string term)
 	{
 		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
-		for (int i = 0; i < 20 && ticker.IsActive() && !TickerText().Contains(term); i++)
+		for (int i = 0; i < 20 && ticker.IsActive() && !TestGame.TickerText().Contains(term); i++)
 		{
 			if (ticker.button1.activeSelf)
 				ticker.OnDecline();
@@ -69,7 +60,7 @@ public class CompetitionsJobsTests : IDisposable
 			Engine.RunFrames(30);
 		}
 		Assert.True(ticker.IsActive());
-		Assert.Contains(term, TickerText());
+		Assert.Contains(term, TestGame.TickerText());
 	}
 
 	// A message nothing in the game raises, shown as the game shows its others, once the user has read those

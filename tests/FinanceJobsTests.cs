@@ -20,16 +20,6 @@ public class FinanceJobsTests : IDisposable
 		return (T)PanelManager.Instance.GetPanelByName(name);
 	}
 
-	// The ticker the user reads, once it has typed its message out
-	static string TickerText()
-	{
-		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
-		Assert.True(ticker.IsActive());
-		ticker.OnClickThrough();
-		Engine.RunFrames(1);
-		return ticker.messageText.text;
-	}
-
 	// The user opens the newest mail of the type from the mail box, from the home screen
 	static MailDisplay_Panel OpenMail(Mail.MailType type)
 	{
@@ -106,11 +96,11 @@ public class FinanceJobsTests : IDisposable
 		Panel<BudgetsPanel>("Finances").BringIn();
 
 		Panel<BudgetsPanel>("Finances").OnMeetTheBoard();
-		Assert.Contains("TB_Intro", TickerText());
+		Assert.Contains("TB_Intro", TestGame.TickerText());
 		PanelManager.Instance.GetTickerTapePopUp().OnAccept(0);
-		Assert.Contains("TB_Fundsintro", TickerText());
+		Assert.Contains("TB_Fundsintro", TestGame.TickerText());
 		PanelManager.Instance.GetTickerTapePopUp().OnAccept(0);
-		Assert.Contains("TB_FundsEnd", TickerText());
+		Assert.Contains("TB_FundsEnd", TestGame.TickerText());
 		TestGame.ClosePopUps();
 		OpenMail(Mail.MailType.AllBudgetsIncreaseRequest).OnAccept();
 
@@ -144,7 +134,7 @@ public class FinanceJobsTests : IDisposable
 		Panel<BudgetsPanel>("Finances").OnMeetTheBoard();
 		ticker.OnAccept(0);
 		ticker.OnAccept(0);
-		Assert.Contains("TB_FundsEndAlreadyAsked", TickerText());
+		Assert.Contains("TB_FundsEndAlreadyAsked", TestGame.TickerText());
 		TestGame.ClosePopUps();
 
 		// asked again once it has been answered

@@ -41,23 +41,13 @@ public class StaffJobsTests : IDisposable
 		return text;
 	}
 
-	// The ticker the user reads, once it has typed its message out
-	static string TickerText()
-	{
-		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
-		Assert.True(ticker.IsActive());
-		ticker.OnClickThrough();
-		Engine.RunFrames(1);
-		return ticker.messageText.text;
-	}
-
 	// The user reads what comes up, turning each message down or closing it, until the ticker with the term shows
 	static void ReadUntil(string term)
 	{
 		for (int i = 0; i < 20; i++)
 		{
 			TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
-			if (ticker.IsActive() && TickerText().Contains(term))
+			if (ticker.IsActive() && TestGame.TickerText().Contains(term))
 				return;
 			PanelGroup open = PanelManager.Instance.m_panelGroups.First(g => g.m_groupID.Contains("POPUP") && g.m_activePanelIndex >= 0);
 			BasePanel panel = open.m_panels[open.m_activePanelIndex];
@@ -377,7 +367,7 @@ public class StaffJobsTests : IDisposable
 
 		Assert.Equal(0, user.GetCoinBalance());
 		Assert.Equal(Mathf.Min(100f, morale + 25f), coach.Morale);
-		Assert.Contains("StaffTrainingConfirm", TickerText());
+		Assert.Contains("StaffTrainingConfirm", TestGame.TickerText());
 		// the course ends in 60 days
 		Assert.True(TickerTapeList.IsStaffTrainingInProgress(coach));
 		AssertNothingThrown();
@@ -440,22 +430,22 @@ public class StaffJobsTests : IDisposable
 
 		OpenMyStaffCard(StaffType.Manager).OnMeetManager();
 		Engine.RunFrames(1);
-		Assert.Contains("TM_Intro", TickerText());
+		Assert.Contains("TM_Intro", TestGame.TickerText());
 		ticker.OnAccept(1);
 		Engine.RunFrames(1);
-		Assert.Contains("ManagerAdoptPlaystyle", TickerText());
+		Assert.Contains("ManagerAdoptPlaystyle", TestGame.TickerText());
 		ticker.OnAccept(0);
 		Engine.RunFrames(1);
-		Assert.Contains("ManagerAdoptPlaystyleYes", TickerText());
+		Assert.Contains("ManagerAdoptPlaystyleYes", TestGame.TickerText());
 		Assert.Equal(user.PreferredPlaystyle, manager.PreferredPlaystyle);
 		TestGame.ClosePopUps();
 
 		OpenMyStaffCard(StaffType.Coach).OnSetPlayingStyle();
 		Engine.RunFrames(1);
-		Assert.Contains("CoachAdoptPlaystyle", TickerText());
+		Assert.Contains("CoachAdoptPlaystyle", TestGame.TickerText());
 		ticker.OnAccept(0);
 		Engine.RunFrames(1);
-		Assert.Contains("CoachAdoptPlaystyleYes", TickerText());
+		Assert.Contains("CoachAdoptPlaystyleYes", TestGame.TickerText());
 		Assert.Equal(user.PreferredPlaystyle, coach.PreferredPlaystyle);
 		AssertNothingThrown();
 	}
@@ -476,7 +466,7 @@ public class StaffJobsTests : IDisposable
 		// the manager's job, with an improved contract
 		ticker.OnAccept(1);
 		Engine.RunFrames(1);
-		Assert.Contains("AssistantManPromoteOfferYes", TickerText());
+		Assert.Contains("AssistantManPromoteOfferYes", TestGame.TickerText());
 		ticker.OnAccept(0);
 		Engine.RunFrames(1);
 

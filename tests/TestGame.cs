@@ -67,6 +67,16 @@ public sealed class TestGame : IDisposable
 		return Field<Text>(owner, field).text;
 	}
 
+	// The ticker the user reads, once it has typed its message out
+	public static string TickerText()
+	{
+		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+		Assert.True(ticker.IsActive());
+		ticker.OnClickThrough();
+		Engine.RunFrames(1);
+		return ticker.messageText.text;
+	}
+
 	// A new career from the start: the Startup scene loads the shipped world, the user gives his name on the profile
 	// screen, takes the job at the first club that `which` picks, closes the welcome and is in the hub
 	public static Club StartCareer(Func<Club, bool> which)
