@@ -61,9 +61,7 @@ public class AvatarTests : IDisposable
 
 		// saved, and the game launched again
 		DataManager.Instance.SaveGame();
-		Engine.Reset();
-		Engine.LoadScene("Startup");
-		Assert.True(Engine.RunUntil(() => TestGame.Showing<HomeScreen_Panel>("Game Hub", "MainNav"), TestGame.MaxFrames));
+		TestGame.Relaunch();
 		Staff coach = DataManager.Instance.Staff.Find(s => s.StaffID == coachID);
 		Assert.Equal(5, (coach._avatarID >> 10) & 0x3F);
 		Assert.Equal(3, (coach._avatarID >> 6) & 0xF);

@@ -718,13 +718,9 @@ public class CareerJobsTests : IDisposable
 		// the reminder of the bonus was scheduled for yesterday
 		PlayerPrefs.SetInt("LastNotificationType0", (int)CSDNotificationManager.CSDNotificationType.ReturnBonus);
 		PlayerPrefs.SetString("LastNotificationDate0", DateTime.Now.AddDays(-1).ToString(DataManager.DateCulture));
-		PlayerPrefs.Save();
 		int coins = User.GetCoinBalance();
 
-		Engine.Reset();
-		Engine.LoadScene("Startup");
-		Assert.True(Engine.RunUntil(() => TestGame.Showing<HomeScreen_Panel>("Game Hub", "MainNav"), TestGame.MaxFrames));
-		Engine.RunFrames(30);
+		TestGame.Relaunch();
 		RewardsPopUp reward = PanelManager.Instance.GetRewardsPopUp();
 		Assert.True(reward.IsActive());
 		reward.OnClaimReward();

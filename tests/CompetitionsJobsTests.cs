@@ -29,16 +29,6 @@ public class CompetitionsJobsTests : IDisposable
 		return PanelManager.Instance.GetComponentInChildren<T>(true);
 	}
 
-	// The game is started again: the saved career resumes at the hub
-	static void Relaunch()
-	{
-		PlayerPrefs.Save();
-		Engine.Reset();
-		Engine.LoadScene("Startup");
-		Assert.True(Engine.RunUntil(() => TestGame.Showing<HomeScreen_Panel>("Game Hub", "MainNav"), TestGame.MaxFrames));
-		Engine.RunFrames(30);
-	}
-
 	// The user saves from the options screen
 	static void Save()
 	{
@@ -413,21 +403,21 @@ public class CompetitionsJobsTests : IDisposable
 
 		// the next day the board pays the first bonus, with a message whose text is the game's term
 		LastPlayedYesterday();
-		Relaunch();
+		TestGame.Relaunch();
 		Assert.Equal(coins + 400, User.GetCoinBalance());
 		ReadTickersUntil("DailyBonus");
 		TestGame.ClosePopUps();
 		Save();
 
 		// again the same day: nothing
-		Relaunch();
+		TestGame.Relaunch();
 		Assert.Equal(coins + 400, User.GetCoinBalance());
 		Assert.False(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.DailyBonus));
 		Assert.False(PanelManager.Instance.GetRewardsPopUp().IsActive());
 
 		// the day after, a reward to claim
 		LastPlayedYesterday();
-		Relaunch();
+		TestGame.Relaunch();
 		RewardsPopUp reward = PanelManager.Instance.GetRewardsPopUp();
 		Assert.True(reward.IsActive());
 		Assert.Equal("RewardDaily", reward.titleText.text);
@@ -566,7 +556,7 @@ public class CompetitionsJobsTests : IDisposable
 		Save();
 		// a new process starts without a language
 		I2.Loc.LocalizationManager.CurrentLanguageCode = string.Empty;
-		Relaunch();
+		TestGame.Relaunch();
 		Assert.Equal("zh-CN", I2.Loc.LocalizationManager.CurrentLanguageCode);
 		Assert.False(SoundManager.Get().m_bSFXEnabled);
 		Assert.Equal(Country.Scotland, User._prefCountry);

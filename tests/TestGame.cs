@@ -95,6 +95,16 @@ public sealed class TestGame : IDisposable
 		return club;
 	}
 
+	// The game is started again: the saved career resumes at the hub
+	public static void Relaunch()
+	{
+		PlayerPrefs.Save();
+		Engine.Reset();
+		Engine.LoadScene("Startup");
+		Assert.True(Engine.RunUntil(() => Showing<HomeScreen_Panel>("Game Hub", "MainNav"), MaxFrames));
+		Engine.RunFrames(30);
+	}
+
 	// Day by day through the game loop to `date`, the user's matches played on their days as the match scene plays
 	// them; then the user closes what came up
 	public static void AdvanceTo(DateTime date)
