@@ -42,9 +42,7 @@ public class MatchDayJobsTests : IDisposable
 		Club club = StartCareer();
 		Fixture fixture = FixtureManager.GetAllFixturesForClub(club).Where(which).OrderBy(f => f._matchDate).First();
 		DateManager.SetDate(fixture._matchDate);
-		ReadEverything();
-		PanelManager.Instance.homeScreen.AdvancePressed();
-		Assert.True(Engine.RunUntil(() => TestGame.Showing<TeamSelection_Panel>("Match Day", "Main") && !Panel<TeamSelection_Panel>().IsTransitioning(), TestGame.MaxFrames));
+		TestGame.PressAdvanceOnMatchDay();
 		_thrownBefore = Engine.Exceptions.Count;
 		return fixture;
 	}
@@ -52,17 +50,6 @@ public class MatchDayJobsTests : IDisposable
 	Fixture PressAdvanceOnLeagueMatchDay()
 	{
 		return PressAdvanceOnMatchDay(f => f._fixtureType == FixtureType.League);
-	}
-
-	// The team as picked, the day's fixtures and the team sheets, to the kick-off
-	static ActiveMatch_Panel KickOff()
-	{
-		Panel<TeamSelection_Panel>().Confirm();
-		Panel<TodaysFixturesPanel>().Continue();
-		Panel<SquadPreviewPanel>().OnBeginMatch();
-		ActiveMatch_Panel match = Panel<ActiveMatch_Panel>();
-		Assert.True(Engine.RunUntil(() => match.GetEngine() != null && match.GetEngine().GetMatchTime() > 0, 600));
-		return match;
 	}
 
 	// The match skipped to its end, and the user presses Continue to the end of match screen
@@ -230,7 +217,7 @@ public class MatchDayJobsTests : IDisposable
 	public void AMatchIsPlayedLiveWithCommentaryThroughHalfTimeToFullTime()
 	{
 		Fixture fixture = PressAdvanceOnLeagueMatchDay();
-		ActiveMatch_Panel match = KickOff();
+		ActiveMatch_Panel match = TestGame.KickOff();
 		match.SpeedToggle_Pressed();
 		Text commentary = Panel<CommentaryManager>().commentary;
 		HashSet<string> commented = new HashSet<string>();
@@ -255,7 +242,7 @@ public class MatchDayJobsTests : IDisposable
 	public void TheEndOfTheMatchShowsTheScoreAndTheReactionsThenTheResults()
 	{
 		Fixture fixture = PressAdvanceOnLeagueMatchDay();
-		EndMatchPanel end = SkipToTheEnd(KickOff());
+		EndMatchPanel end = SkipToTheEnd(TestGame.KickOff());
 
 		Assert.Equal(fixture._homeScore.ToString(), end.homeTeamScore.text);
 		Assert.Equal(fixture._awayScore.ToString(), end.awayTeamScore.text);
@@ -271,7 +258,7 @@ public class MatchDayJobsTests : IDisposable
 	public void AfterTheMatchTheDaysResultsAndBothManagersSpeakThenTheGameIsSavedAndTheHubLoads()
 	{
 		Fixture fixture = PressAdvanceOnLeagueMatchDay();
-		SkipToTheEnd(KickOff()).Continue();
+		SkipToTheEnd(TestGame.KickOff()).Continue();
 		Engine.RunFrames(2);
 		PMResults_Panel results = Panel<PMResults_Panel>();
 		PMPressConference_Panel conference = Panel<PMPressConference_Panel>();

@@ -33,10 +33,7 @@ public class PanelsTests : IDisposable
 	static void PressAdvanceOnMatchDay()
 	{
 		StartAtFirstMatch();
-		MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
-		TickerTapeList.ClearAllMessages();
-		PanelManager.Instance.homeScreen.AdvancePressed();
-		Assert.True(Engine.RunUntil(() => TestGame.Showing<TeamSelection_Panel>("Match Day", "Main") && !TestGame.Panel<TeamSelection_Panel>().IsTransitioning(), TestGame.MaxFrames));
+		TestGame.PressAdvanceOnMatchDay();
 	}
 
 	// The team as picked, the day's fixtures and the team sheets, to the match under way and the changes panel
@@ -44,13 +41,8 @@ public class PanelsTests : IDisposable
 	static MatchChangesPanel OpenChangesDuringTheMatch(out ActiveMatch_Panel match)
 	{
 		PressAdvanceOnMatchDay();
-		TestGame.Panel<TeamSelection_Panel>().Confirm();
-		TestGame.Panel<TodaysFixturesPanel>().Continue();
-		TestGame.Panel<SquadPreviewPanel>().OnBeginMatch();
-		ActiveMatch_Panel matchPanel = TestGame.Panel<ActiveMatch_Panel>();
-		MatchChangesPanel changes = matchPanel._changesPanel;
-		match = matchPanel;
-		Assert.True(Engine.RunUntil(() => matchPanel.GetEngine() != null && matchPanel.GetEngine().GetMatchTime() > 0, 600));
+		match = TestGame.KickOff();
+		MatchChangesPanel changes = match._changesPanel;
 
 		match.MakeChanges_Pressed();
 		Engine.RunFrames(1);

@@ -105,6 +105,27 @@ public sealed class TestGame : IDisposable
 		Engine.RunFrames(30);
 	}
 
+	// Today being a match day of the user's, what needs reading read, the user presses Advance and the Match Day scene
+	// opens on the team selection
+	public static void PressAdvanceOnMatchDay()
+	{
+		MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
+		TickerTapeList.ClearAllMessages();
+		PanelManager.Instance.homeScreen.AdvancePressed();
+		Assert.True(Engine.RunUntil(() => Showing<TeamSelection_Panel>("Match Day", "Main") && !Panel<TeamSelection_Panel>().IsTransitioning(), MaxFrames));
+	}
+
+	// The team as picked, the day's fixtures and the team sheets, to the kick-off
+	public static ActiveMatch_Panel KickOff()
+	{
+		Panel<TeamSelection_Panel>().Confirm();
+		Panel<TodaysFixturesPanel>().Continue();
+		Panel<SquadPreviewPanel>().OnBeginMatch();
+		ActiveMatch_Panel match = Panel<ActiveMatch_Panel>();
+		Assert.True(Engine.RunUntil(() => match.GetEngine() != null && match.GetEngine().GetMatchTime() > 0, 600));
+		return match;
+	}
+
 	// Day by day through the game loop to `date`, the user's matches played on their days as the match scene plays
 	// them; then the user closes what came up
 	public static void AdvanceTo(DateTime date)
