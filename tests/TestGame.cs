@@ -8,8 +8,9 @@ using Xunit;
 
 // What a test that runs the game starts and ends with: a save folder and a cloud of its own (and of its test run's), the engine fresh with the
 // game's scenes registered as the host registers them, and at the end the game's static managers wiped by the
-// game's own restart, so the next test starts from nothing as a new process would. And the steps most tests
-// take: a new career from the start to the hub, closing pop-ups, asking what a scene shows.
+// game's own restart, so the next test starts from nothing as a new process would. And the steps several test
+// classes take: a new career from the start to the hub, the days advanced, a match played, the match day entered,
+// the game launched again, closing pop-ups, reading a ticker, asking what a scene shows and finding its panels.
 public sealed class TestGame : IDisposable
 {
 	public const int MaxFrames = 3000;
