@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // The competitions, the rewards and coins, and the settings and help, as the player meets them in the host's scenes
@@ -29,16 +28,6 @@ public class CompetitionsJobsTests : IDisposable
 		return PanelManager.Instance.GetComponentInChildren<T>(true);
 	}
 
-	// The game is started again: the saved career resumes at the hub
-	static void Relaunch()
-	{
-		PlayerPrefs.Save();
-		Engine.Reset();
-		Engine.LoadScene("Startup");
-		Assert.True(Engine.RunUntil(() => TestGame.Showing<HomeScreen_Panel>("Game Hub", "MainNav"), TestGame.MaxFrames));
-		Engine.RunFrames(30);
-	}
-
 	// The user saves from the options screen
 	static void Save()
 	{
@@ -46,27 +35,12 @@ public class CompetitionsJobsTests : IDisposable
 		Engine.RunFrames(60);
 	}
 
-	// The text of a Text field a component keeps private: its object is named after the field
-	static string TextOf(Component owner, string field)
-	{
-		return owner.GetComponentsInChildren<Text>(true).First(t => t.name == field && t.transform.parent == owner.transform).text;
-	}
-
-	// The whole text of the message showing
-	static string TickerText()
-	{
-		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
-		ticker.OnClickThrough();
-		Engine.RunFrames(1);
-		return ticker.messageText.text;
-	}
-
 	// The user presses OK on each message that comes up (the back button where there is one, as it then reads OK and
 	// the other goes somewhere), until one whose text holds `term` shows
 	static void ReadTickersUntil(string term)
 	{
 		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
-		for (int i = 0; i < 20 && ticker.IsActive() && !TickerText().Contains(term); i++)
+		for (int i = 0; i < 20 && ticker.IsActive() && !TestGame.TickerText().Contains(term); i++)
 		{
 			if (ticker.button1.activeSelf)
 				ticker.OnDecline();
@@ -75,7 +49,7 @@ public class CompetitionsJobsTests : IDisposable
 			Engine.RunFrames(30);
 		}
 		Assert.True(ticker.IsActive());
-		Assert.Contains(term, TickerText());
+		Assert.Contains(term, TestGame.TickerText());
 	}
 
 	// A message nothing in the game raises, shown as the game shows its others, once the user has read those
@@ -125,15 +99,6 @@ public class CompetitionsJobsTests : IDisposable
 		return rewards;
 	}
 
-	// A match played as the loop plays it
-	static void Play(Fixture fixture)
-	{
-		DateManager.SetDate(fixture._matchDate);
-		MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
-		engine.QuickSimFixture(fixture);
-		UnityEngine.Object.Destroy(engine.gameObject);
-	}
-
 	[Fact]
 	public void TheLastLeagueResultCrownsTheUsersClubAndDrawsThePlayoffsOfTheNextFour()
 	{
@@ -146,7 +111,8 @@ public class CompetitionsJobsTests : IDisposable
 			: f._homeTeam.ClubID < f._awayTeam.ClubID ? ((byte)1, (byte)0) : ((byte)0, (byte)1));
 		Assert.False(league.AllPlayed());
 		Assert.Empty(FixtureManager.GetAllFixturesForCompetition(league._playoffID).Where(f => f._homeTeam != null));
-		Play(lastMatch);
+		DateManager.SetDate(lastMatch._matchDate);
+		TestGame.PlayMatch(lastMatch);
 
 		List<Club> table = league.GetLeagueTable();
 		Assert.True(league.AllPlayed());
@@ -316,7 +282,7 @@ public class CompetitionsJobsTests : IDisposable
 		// the country whose competitions the page's rows name (some share their names with other countries')
 		Func<Country> pageCountry = () =>
 		{
-			List<string> titles = awards.competitions.Where(row => row.gameObject.activeSelf).Select(row => TextOf(row, "_titleText")).ToList();
+			List<string> titles = awards.competitions.Where(row => row.gameObject.activeSelf).Select(row => TestGame.TextOf(row, "_titleText")).ToList();
 			return competitions.Where(c => titles.Contains(CompetitionManager.GetCompetitionName(c._compID))).GroupBy(c => c._country).OrderByDescending(g => g.Count()).First().Key;
 		};
 
@@ -325,7 +291,7 @@ public class CompetitionsJobsTests : IDisposable
 		TickerTapeList.ShowNextMessage();
 		Engine.RunFrames(30);
 		Assert.True(awards.IsActive());
-		Assert.Equal(CompetitionManager.GetCompetitionName("UEFA_1"), TextOf(awards.competitions[0], "_titleText"));
+		Assert.Equal(CompetitionManager.GetCompetitionName("UEFA_1"), TestGame.TextOf(awards.competitions[0], "_titleText"));
 		awards.OnNext();
 		Engine.RunFrames(30);
 		List<Country> pages = new List<Country>();
@@ -370,14 +336,14 @@ public class CompetitionsJobsTests : IDisposable
 		TrophyCabinetEntry[] shelves = cabinet.trophiesContainer.GetComponentsInChildren<TrophyCabinetEntry>();
 		// England's leagues and cups, and the European cups
 		Assert.Equal(CompetitionManager.GetLeagueCountForCountry(Country.England) + CompetitionManager.GetCupCountForCountry(Country.England) + 2, shelves.Length);
-		Assert.Equal(new[] { year.ToString() }, shelves.Select(s => TextOf(s, "_yearsText")).Where(t => t != string.Empty));
-		Assert.Equal(year.ToString(), TextOf(shelves.Single(s => TextOf(s, "_nameText") == CompetitionManager.GetCompetitionName(cup._compID)), "_yearsText"));
+		Assert.Equal(new[] { year.ToString() }, shelves.Select(s => TestGame.TextOf(s, "_yearsText")).Where(t => t != string.Empty));
+		Assert.Equal(year.ToString(), TestGame.TextOf(shelves.Single(s => TestGame.TextOf(s, "_nameText") == CompetitionManager.GetCompetitionName(cup._compID)), "_yearsText"));
 
 		cabinet.CountryChanged(1);
 		Engine.RunFrames(1);
 		shelves = cabinet.trophiesContainer.GetComponentsInChildren<TrophyCabinetEntry>();
 		Assert.Equal(CompetitionManager.GetLeagueCountForCountry(Country.France) + CompetitionManager.GetCupCountForCountry(Country.France) + 2, shelves.Length);
-		Assert.All(shelves, s => Assert.Empty(TextOf(s, "_yearsText")));
+		Assert.All(shelves, s => Assert.Empty(TestGame.TextOf(s, "_yearsText")));
 	}
 
 	[Fact]
@@ -387,7 +353,8 @@ public class CompetitionsJobsTests : IDisposable
 		League league = CompetitionManager.GetLeague(Country.Spain, 2);
 		List<Fixture> fixtures = FixtureManager.GetAllFixturesForCompetition(league._compID);
 		DateTime day = fixtures.Min(f => f._matchDate);
-		fixtures.FindAll(f => f._matchDate == day).ForEach(Play);
+		DateManager.SetDate(day);
+		fixtures.FindAll(f => f._matchDate == day).ForEach(TestGame.PlayMatch);
 
 		FixturesResultsDisplay_Panel results = Panel<FixturesResultsDisplay_Panel>();
 		results.BringIn();
@@ -435,21 +402,21 @@ public class CompetitionsJobsTests : IDisposable
 
 		// the next day the board pays the first bonus, with a message whose text is the game's term
 		LastPlayedYesterday();
-		Relaunch();
+		TestGame.Relaunch();
 		Assert.Equal(coins + 400, User.GetCoinBalance());
 		ReadTickersUntil("DailyBonus");
 		TestGame.ClosePopUps();
 		Save();
 
 		// again the same day: nothing
-		Relaunch();
+		TestGame.Relaunch();
 		Assert.Equal(coins + 400, User.GetCoinBalance());
 		Assert.False(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.DailyBonus));
 		Assert.False(PanelManager.Instance.GetRewardsPopUp().IsActive());
 
 		// the day after, a reward to claim
 		LastPlayedYesterday();
-		Relaunch();
+		TestGame.Relaunch();
 		RewardsPopUp reward = PanelManager.Instance.GetRewardsPopUp();
 		Assert.True(reward.IsActive());
 		Assert.Equal("RewardDaily", reward.titleText.text);
@@ -588,7 +555,7 @@ public class CompetitionsJobsTests : IDisposable
 		Save();
 		// a new process starts without a language
 		I2.Loc.LocalizationManager.CurrentLanguageCode = string.Empty;
-		Relaunch();
+		TestGame.Relaunch();
 		Assert.Equal("zh-CN", I2.Loc.LocalizationManager.CurrentLanguageCode);
 		Assert.False(SoundManager.Get().m_bSFXEnabled);
 		Assert.Equal(Country.Scotland, User._prefCountry);

@@ -20,16 +20,6 @@ public class FinanceJobsTests : IDisposable
 		return (T)PanelManager.Instance.GetPanelByName(name);
 	}
 
-	// The ticker the user reads, once it has typed its message out
-	static string TickerText()
-	{
-		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
-		Assert.True(ticker.IsActive());
-		ticker.OnClickThrough();
-		Engine.RunFrames(1);
-		return ticker.messageText.text;
-	}
-
 	// The user opens the newest mail of the type from the mail box, from the home screen
 	static MailDisplay_Panel OpenMail(Mail.MailType type)
 	{
@@ -106,11 +96,11 @@ public class FinanceJobsTests : IDisposable
 		Panel<BudgetsPanel>("Finances").BringIn();
 
 		Panel<BudgetsPanel>("Finances").OnMeetTheBoard();
-		Assert.Contains("TB_Intro", TickerText());
+		Assert.Contains("TB_Intro", TestGame.TickerText());
 		PanelManager.Instance.GetTickerTapePopUp().OnAccept(0);
-		Assert.Contains("TB_Fundsintro", TickerText());
+		Assert.Contains("TB_Fundsintro", TestGame.TickerText());
 		PanelManager.Instance.GetTickerTapePopUp().OnAccept(0);
-		Assert.Contains("TB_FundsEnd", TickerText());
+		Assert.Contains("TB_FundsEnd", TestGame.TickerText());
 		TestGame.ClosePopUps();
 		OpenMail(Mail.MailType.AllBudgetsIncreaseRequest).OnAccept();
 
@@ -144,7 +134,7 @@ public class FinanceJobsTests : IDisposable
 		Panel<BudgetsPanel>("Finances").OnMeetTheBoard();
 		ticker.OnAccept(0);
 		ticker.OnAccept(0);
-		Assert.Contains("TB_FundsEndAlreadyAsked", TickerText());
+		Assert.Contains("TB_FundsEndAlreadyAsked", TestGame.TickerText());
 		TestGame.ClosePopUps();
 
 		// asked again once it has been answered
@@ -350,13 +340,6 @@ public class FinanceJobsTests : IDisposable
 		return MailManager.GetMail(false).LastOrDefault(m => m._mailType == type);
 	}
 
-	static void Play(Fixture fixture)
-	{
-		MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
-		engine.QuickSimFixture(fixture);
-		UnityEngine.Object.Destroy(engine.gameObject);
-	}
-
 	[Fact]
 	public void AHomeMatchFillsTheGroundAndEarnsGateAndMerchandiseButAnUnder23GameNothing()
 	{
@@ -367,7 +350,7 @@ public class FinanceJobsTests : IDisposable
 
 		// an under-23 game, as the under-23 manager's week plays it, booked on Tuesday
 		Fixture under23 = new Fixture { _compID = "U23", _fixtureType = FixtureType.Friendly, _replay = -1, _homeTeamID = club.ClubID, _homeTeam = club, _awayTeamID = opponent.ClubID, _awayTeam = opponent };
-		Play(under23);
+		TestGame.PlayMatch(under23);
 		TestGame.AdvanceTo(new DateTime(2019, 6, 11));
 		Assert.Equal(0, finances.GetGateReceiptsPerGame());
 		Assert.Equal(0, opponent._financeController.GetGateReceiptsPerGame());
@@ -377,7 +360,7 @@ public class FinanceJobsTests : IDisposable
 		int attendance = home.GetAttendance(false);
 		int gate = (int)(FinanceController.GetHomeVenueTicketPrice(club) * attendance * 0.45f);
 		int merchandise = (int)(attendance * 1.1f * club.FacilitiesLevel * club._staffController.GetCommercialLevel());
-		Play(home);
+		TestGame.PlayMatch(home);
 		DateTime tuesday = home._matchDate.AddDays(1);
 		while (tuesday.DayOfWeek != DayOfWeek.Tuesday)
 			tuesday = tuesday.AddDays(1);

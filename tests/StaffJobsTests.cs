@@ -25,18 +25,6 @@ public class StaffJobsTests : IDisposable
 		return club;
 	}
 
-	// The scene's panel of that type
-	static T Hub<T>() where T : BasePanel
-	{
-		return PanelManager.Instance.m_panelGroups.SelectMany(g => g.m_panels).OfType<T>().First();
-	}
-
-	// A dropdown or text a component keeps private: its object is named after the field
-	static T Field<T>(Component owner, string field) where T : Component
-	{
-		return owner.GetComponentsInChildren<T>(true).First(c => c.name == field && c.transform.parent == owner.transform);
-	}
-
 	static void AssertNothingThrown()
 	{
 		Assert.Empty(Engine.Exceptions);
@@ -53,23 +41,13 @@ public class StaffJobsTests : IDisposable
 		return text;
 	}
 
-	// The ticker the user reads, once it has typed its message out
-	static string TickerText()
-	{
-		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
-		Assert.True(ticker.IsActive());
-		ticker.OnClickThrough();
-		Engine.RunFrames(1);
-		return ticker.messageText.text;
-	}
-
 	// The user reads what comes up, turning each message down or closing it, until the ticker with the term shows
 	static void ReadUntil(string term)
 	{
 		for (int i = 0; i < 20; i++)
 		{
 			TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
-			if (ticker.IsActive() && TickerText().Contains(term))
+			if (ticker.IsActive() && TestGame.TickerText().Contains(term))
 				return;
 			PanelGroup open = PanelManager.Instance.m_panelGroups.First(g => g.m_groupID.Contains("POPUP") && g.m_activePanelIndex >= 0);
 			BasePanel panel = open.m_panels[open.m_activePanelIndex];
@@ -85,13 +63,13 @@ public class StaffJobsTests : IDisposable
 	// The user opens one of his staff's cards from the staff screen
 	static StaffDataCard OpenMyStaffCard(StaffType role)
 	{
-		Staff_Panel staffScreen = Hub<Staff_Panel>();
+		Staff_Panel staffScreen = TestGame.Panel<Staff_Panel>();
 		staffScreen.BringIn();
 		Engine.RunFrames(1);
 		staffScreen.OnClickStaffMember((int)role);
 		Engine.RunFrames(1);
-		StaffDataCard card = Hub<MyStaffDataCard>().GetComponent<StaffDataCard>();
-		Assert.True(Hub<MyStaffDataCard>().IsActive());
+		StaffDataCard card = TestGame.Panel<MyStaffDataCard>().GetComponent<StaffDataCard>();
+		Assert.True(TestGame.Panel<MyStaffDataCard>().IsActive());
 		Assert.Equal(role, card.GetStaffType());
 		return card;
 	}
@@ -101,7 +79,7 @@ public class StaffJobsTests : IDisposable
 	{
 		OpenMyStaffCard(role).OnClickTerminateContract();
 		Engine.RunFrames(1);
-		StaffTerminateContractPopUp terminate = Hub<StaffTerminateContractPopUp>();
+		StaffTerminateContractPopUp terminate = TestGame.Panel<StaffTerminateContractPopUp>();
 		Assert.True(terminate.IsActive());
 		terminate.OnAccept();
 		Engine.RunFrames(1);
@@ -111,7 +89,7 @@ public class StaffJobsTests : IDisposable
 	// From the staff market's card of a staff member, the user makes an approach
 	static void Approach(Staff staff)
 	{
-		StaffSearchDataCard card = Hub<StaffSearchDataCard>();
+		StaffSearchDataCard card = TestGame.Panel<StaffSearchDataCard>();
 		card.SetStaff(staff);
 		card.BringIn();
 		Engine.RunFrames(1);
@@ -122,7 +100,7 @@ public class StaffJobsTests : IDisposable
 	// In the contract pop-up the user raises the wage offered until the agent agrees
 	static void OfferAContract(Func<bool> agreed)
 	{
-		StaffRenewContractPopUp contract = Hub<StaffRenewContractPopUp>();
+		StaffRenewContractPopUp contract = TestGame.Panel<StaffRenewContractPopUp>();
 		Assert.True(contract.IsActive());
 		// the agent introduces himself first
 		Engine.RunFrames(600);
@@ -137,7 +115,7 @@ public class StaffJobsTests : IDisposable
 	// The user opens the newest mail of the type from the mail box
 	static MailDisplay_Panel OpenMail(Mail.MailType type)
 	{
-		MailBox_Panel mailBox = Hub<MailBox_Panel>();
+		MailBox_Panel mailBox = TestGame.Panel<MailBox_Panel>();
 		mailBox.BringIn();
 		Engine.RunFrames(1);
 		mailBox._mailList.GetComponentsInChildren<EmailEntry>(true).Last(e => e.GetMail()._mailType == type).Pressed();
@@ -171,15 +149,15 @@ public class StaffJobsTests : IDisposable
 	public void TheStaffMarketListsTheCoachesInTheRatingBandBestFirstAndOpensTheOnePressed()
 	{
 		Club myClub = StartCareer();
-		StaffTransferMarket_Panel market = Hub<StaffTransferMarket_Panel>();
+		StaffTransferMarket_Panel market = TestGame.Panel<StaffTransferMarket_Panel>();
 		market.BringIn();
 		Engine.RunFrames(1);
 
 		StaffTransferFilter_Panel filter = market.filterPanel;
-		Field<Dropdown>(filter, "_staffPosition").value = 2;
-		Field<Dropdown>(filter, "_contractStatus").value = 1;
-		Field<Dropdown>(filter, "_staffRating").value = 3;
-		Field<Dropdown>(filter, "_interestedInClub").value = 1;
+		TestGame.Field<Dropdown>(filter, "_staffPosition").value = 2;
+		TestGame.Field<Dropdown>(filter, "_contractStatus").value = 1;
+		TestGame.Field<Dropdown>(filter, "_staffRating").value = 3;
+		TestGame.Field<Dropdown>(filter, "_interestedInClub").value = 1;
 		filter.UpdateSearch_Pressed();
 		Engine.RunFrames(1);
 
@@ -187,15 +165,15 @@ public class StaffJobsTests : IDisposable
 		Staff[] expected = DataManager.Instance.Staff.Where(s => s.Position == StaffType.Coach && s.GetClub() != null && s.GetClub() != myClub && s.Rating >= 66 && s.Rating <= 75).ToArray();
 		Assert.NotEmpty(expected);
 		Assert.Equal(expected.Length, rows.Length);
-		int[] ratings = rows.Select(r => int.Parse(Field<Text>(r, "_targetRating").text)).ToArray();
+		int[] ratings = rows.Select(r => int.Parse(TestGame.Field<Text>(r, "_targetRating").text)).ToArray();
 		Assert.Equal(ratings.OrderByDescending(r => r), ratings);
 		Assert.Equal(expected.Max(s => s.Rating), ratings[0]);
 
 		rows[0].Pressed();
 		Engine.RunFrames(30);
-		StaffSearchDataCard card = Hub<StaffSearchDataCard>();
+		StaffSearchDataCard card = TestGame.Panel<StaffSearchDataCard>();
 		Assert.True(card.IsActive());
-		Assert.Equal(Field<Text>(rows[0], "_targetName").text, Field<Text>(card, "_nameText").text);
+		Assert.Equal(TestGame.Field<Text>(rows[0], "_targetName").text, TestGame.Field<Text>(card, "_nameText").text);
 		AssertNothingThrown();
 	}
 
@@ -211,7 +189,7 @@ public class StaffJobsTests : IDisposable
 		Club oldClub = coach.GetClub();
 
 		Approach(coach);
-		StaffAgreeCompensationPopUp compensation = Hub<StaffAgreeCompensationPopUp>();
+		StaffAgreeCompensationPopUp compensation = TestGame.Panel<StaffAgreeCompensationPopUp>();
 		Assert.True(compensation.IsActive());
 		compensation.OnAccept();
 		Engine.RunFrames(1);
@@ -269,9 +247,9 @@ public class StaffJobsTests : IDisposable
 		Assert.NotEmpty(rows);
 		rows[0].Pressed();
 		Engine.RunFrames(1);
-		StaffSearchDataCard card = Hub<StaffSearchDataCard>();
+		StaffSearchDataCard card = TestGame.Panel<StaffSearchDataCard>();
 		Assert.True(card.IsActive());
-		Staff applicant = DataManager.Instance.Staff.First(s => s.Name == Field<Text>(card, "_nameText").text && s.Position == StaffType.Coach);
+		Staff applicant = DataManager.Instance.Staff.First(s => s.Name == TestGame.Field<Text>(card, "_nameText").text && s.Position == StaffType.Coach);
 		Assert.Null(applicant.GetClub());
 		card.OnMakeApproach();
 		Engine.RunFrames(1);
@@ -301,7 +279,7 @@ public class StaffJobsTests : IDisposable
 		Assert.Equal(-1, myClub.GetStaffMember(StaffType.Coach).StaffID);
 		Assert.Equal(funds - severance, myClub._financeController.GetRemainingTransferBudget(true));
 		Assert.True(MailManager.DoesMailExist(Mail.MailType.TerminateContractAgreed));
-		Assert.True(Hub<NotificationPopUp>().IsActive());
+		Assert.True(TestGame.Panel<NotificationPopUp>().IsActive());
 		AssertNothingThrown();
 	}
 
@@ -356,7 +334,7 @@ public class StaffJobsTests : IDisposable
 		Engine.RunFrames(1);
 		Assert.Contains("NotInterestedNewChallenge", Warning());
 
-		Assert.False(Hub<StaffRenewContractPopUp>().IsActive());
+		Assert.False(TestGame.Panel<StaffRenewContractPopUp>().IsActive());
 		AssertNothingThrown();
 	}
 
@@ -372,7 +350,7 @@ public class StaffJobsTests : IDisposable
 
 		OpenMyStaffCard(StaffType.Coach).OnClickTraining();
 		Engine.RunFrames(1);
-		StaffTrainingPopUp training = Hub<StaffTrainingPopUp>();
+		StaffTrainingPopUp training = TestGame.Panel<StaffTrainingPopUp>();
 		Assert.True(training.IsActive());
 		Assert.Equal(price.ToString(), training.cost.text);
 		training.PurchasePressed();
@@ -389,7 +367,7 @@ public class StaffJobsTests : IDisposable
 
 		Assert.Equal(0, user.GetCoinBalance());
 		Assert.Equal(Mathf.Min(100f, morale + 25f), coach.Morale);
-		Assert.Contains("StaffTrainingConfirm", TickerText());
+		Assert.Contains("StaffTrainingConfirm", TestGame.TickerText());
 		// the course ends in 60 days
 		Assert.True(TickerTapeList.IsStaffTrainingInProgress(coach));
 		AssertNothingThrown();
@@ -452,22 +430,22 @@ public class StaffJobsTests : IDisposable
 
 		OpenMyStaffCard(StaffType.Manager).OnMeetManager();
 		Engine.RunFrames(1);
-		Assert.Contains("TM_Intro", TickerText());
+		Assert.Contains("TM_Intro", TestGame.TickerText());
 		ticker.OnAccept(1);
 		Engine.RunFrames(1);
-		Assert.Contains("ManagerAdoptPlaystyle", TickerText());
+		Assert.Contains("ManagerAdoptPlaystyle", TestGame.TickerText());
 		ticker.OnAccept(0);
 		Engine.RunFrames(1);
-		Assert.Contains("ManagerAdoptPlaystyleYes", TickerText());
+		Assert.Contains("ManagerAdoptPlaystyleYes", TestGame.TickerText());
 		Assert.Equal(user.PreferredPlaystyle, manager.PreferredPlaystyle);
 		TestGame.ClosePopUps();
 
 		OpenMyStaffCard(StaffType.Coach).OnSetPlayingStyle();
 		Engine.RunFrames(1);
-		Assert.Contains("CoachAdoptPlaystyle", TickerText());
+		Assert.Contains("CoachAdoptPlaystyle", TestGame.TickerText());
 		ticker.OnAccept(0);
 		Engine.RunFrames(1);
-		Assert.Contains("CoachAdoptPlaystyleYes", TickerText());
+		Assert.Contains("CoachAdoptPlaystyleYes", TestGame.TickerText());
 		Assert.Equal(user.PreferredPlaystyle, coach.PreferredPlaystyle);
 		AssertNothingThrown();
 	}
@@ -488,7 +466,7 @@ public class StaffJobsTests : IDisposable
 		// the manager's job, with an improved contract
 		ticker.OnAccept(1);
 		Engine.RunFrames(1);
-		Assert.Contains("AssistantManPromoteOfferYes", TickerText());
+		Assert.Contains("AssistantManPromoteOfferYes", TestGame.TickerText());
 		ticker.OnAccept(0);
 		Engine.RunFrames(1);
 
@@ -505,7 +483,7 @@ public class StaffJobsTests : IDisposable
 	{
 		Club myClub = StartCareer();
 		myClub._staffController.Fire(myClub.GetStaffMember(StaffType.Coach), true, false);
-		Staff_Panel staffScreen = Hub<Staff_Panel>();
+		Staff_Panel staffScreen = TestGame.Panel<Staff_Panel>();
 
 		staffScreen.BringIn();
 		Engine.RunFrames(1);
@@ -514,7 +492,7 @@ public class StaffJobsTests : IDisposable
 		staffScreen.OnClickStaffMember((int)StaffType.Coach);
 		Engine.RunFrames(1);
 
-		Assert.False(Hub<MyStaffDataCard>().IsActive());
+		Assert.False(TestGame.Panel<MyStaffDataCard>().IsActive());
 		Assert.True(staffScreen.IsActive());
 		AssertNothingThrown();
 	}

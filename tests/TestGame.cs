@@ -1,13 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // What a test that runs the game starts and ends with: a save folder and a cloud of its own (and of its test run's), the engine fresh with the
 // game's scenes registered as the host registers them, and at the end the game's static managers wiped by the
-// game's own restart, so the next test starts from nothing as a new process would. And the steps most tests
-// take: a new career from the start to the hub, closing pop-ups, asking what a scene shows.
+// game's own restart, so the next test starts from nothing as a new process would. And the steps several test
+// classes take: a new career from the start to the hub, the days advanced, a match played, the match day entered,
+// the game launched again, closing pop-ups, reading a ticker, asking what a scene shows and finding its panels.
 public sealed class TestGame : IDisposable
 {
 	public const int MaxFrames = 3000;
@@ -48,6 +51,33 @@ public sealed class TestGame : IDisposable
 		return group.m_activePanelIndex >= 0 && group.m_panels[group.m_activePanelIndex] is T;
 	}
 
+	// The scene's panel of that type (the one named so, where it holds several)
+	public static T Panel<T>(string name = null) where T : BasePanel
+	{
+		return PanelManager.Instance.m_panelGroups.SelectMany(g => g.m_panels).OfType<T>().First(p => name == null || p.name == name);
+	}
+
+	// A widget a component keeps in a private field: its object is named after the field
+	public static T Field<T>(Component owner, string field) where T : Component
+	{
+		return owner.GetComponentsInChildren<T>(true).First(t => t.name == field && t.transform.parent == owner.transform);
+	}
+
+	public static string TextOf(Component owner, string field)
+	{
+		return Field<Text>(owner, field).text;
+	}
+
+	// The ticker the user reads, once it has typed its message out
+	public static string TickerText()
+	{
+		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+		Assert.True(ticker.IsActive());
+		ticker.OnClickThrough();
+		Engine.RunFrames(1);
+		return ticker.messageText.text;
+	}
+
 	// A new career from the start: the Startup scene loads the shipped world, the user gives his name on the profile
 	// screen, takes the job at the first club that `which` picks, closes the welcome and is in the hub
 	public static Club StartCareer(Func<Club, bool> which)
@@ -66,6 +96,37 @@ public sealed class TestGame : IDisposable
 		return club;
 	}
 
+	// The game is started again: the saved career resumes at the hub
+	public static void Relaunch()
+	{
+		PlayerPrefs.Save();
+		Engine.Reset();
+		Engine.LoadScene("Startup");
+		Assert.True(Engine.RunUntil(() => Showing<HomeScreen_Panel>("Game Hub", "MainNav"), MaxFrames));
+		Engine.RunFrames(30);
+	}
+
+	// Today being a match day of the user's, what needs reading read, the user presses Advance and the Match Day scene
+	// opens on the team selection
+	public static void PressAdvanceOnMatchDay()
+	{
+		MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
+		TickerTapeList.ClearAllMessages();
+		PanelManager.Instance.homeScreen.AdvancePressed();
+		Assert.True(Engine.RunUntil(() => Showing<TeamSelection_Panel>("Match Day", "Main") && !Panel<TeamSelection_Panel>().IsTransitioning(), MaxFrames));
+	}
+
+	// The team as picked, the day's fixtures and the team sheets, to the kick-off
+	public static ActiveMatch_Panel KickOff()
+	{
+		Panel<TeamSelection_Panel>().Confirm();
+		Panel<TodaysFixturesPanel>().Continue();
+		Panel<SquadPreviewPanel>().OnBeginMatch();
+		ActiveMatch_Panel match = Panel<ActiveMatch_Panel>();
+		Assert.True(Engine.RunUntil(() => match.GetEngine() != null && match.GetEngine().GetMatchTime() > 0, 600));
+		return match;
+	}
+
 	// Day by day through the game loop to `date`, the user's matches played on their days as the match scene plays
 	// them; then the user closes what came up
 	public static void AdvanceTo(DateTime date)
@@ -73,16 +134,26 @@ public sealed class TestGame : IDisposable
 		while (DateManager.GetDate() < date)
 		{
 			if (GameController.Instance.IsMatchDay())
-			{
-				MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
-				engine.QuickSimFixture(GameController.Instance.GetTodaysFixture());
-				UnityEngine.Object.Destroy(engine.gameObject);
-			}
+				PlayMatch(GameController.Instance.GetTodaysFixture());
 			GameController.Instance.Advance();
-			Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 60), string.Join("\n", Engine.Exceptions.Where(e => e.StackTrace.Contains("GameController"))));
+			Assert.True(Engine.RunUntil(() => !GameController.Instance.IsAdvancing(), 60), string.Join("\n", LoopExceptions()));
 		}
 		TickerTapeList.ClearAllMessages();
 		ClosePopUps();
+	}
+
+	// What the game threw within the loop (the placeholders standing in for the match scene's widgets throw in their own Update)
+	public static IEnumerable<Exception> LoopExceptions()
+	{
+		return Engine.Exceptions.Where(e => e.StackTrace.Contains("GameController"));
+	}
+
+	// A match played as the match scene plays it
+	public static void PlayMatch(Fixture fixture)
+	{
+		MatchEngine engine = new GameObject().AddComponent<MatchEngine>();
+		engine.QuickSimFixture(fixture);
+		UnityEngine.Object.Destroy(engine.gameObject);
 	}
 
 	// The user closes each pop-up that comes up
