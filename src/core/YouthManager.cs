@@ -14,6 +14,20 @@ public static class YouthManager
         _youthPlayers = new Player[0];
     }
 
+    /// <summary>
+    /// The season's intake: one youth per level of the club's academy, rated on the club and its academy
+    /// </summary>
+    public static void NewIntake(Club club)
+    {
+        for (int i = 0; i < club.YouthLevel; i++)
+        {
+            Player player = DataManager.Instance.GetEmptyPlayer(club);
+            player.GenerateAsNewPlayer(club.GetClubRating() + (club.YouthLevel - 3) * 2 + UnityEngine.Random.Range(-5, 8), (PlayerRole)UnityEngine.Random.Range(0, 4), true);
+            player.SetAsUserYouth();
+        }
+        Load();
+    }
+
     public static void Load()
     {
         _youthPlayers = DataManager.Instance.Players.Where(p => p.ClubID == YouthTeamClubID).ToArray();

@@ -331,6 +331,12 @@ public class GameController : MonoBehaviour
             yield return NewSeason();
         }
 
+        // The academy's intake, on the day the academy manager reminds the user to view its players
+        if (_myClub != null && date.Month == 5 && date.Day == 31)
+        {
+            YouthManager.NewIntake(_myClub);
+        }
+
         if (_myClub != null)
         {
             if (_myClub.GetCurrentLeague() != null)
