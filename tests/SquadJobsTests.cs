@@ -559,22 +559,22 @@ public class SquadJobsTests : IDisposable
 		Assert.Equal((int)StaffDataCardTrainingIntensity.TrainingIntensity.Relaxed, User.trainingIntensity);
 	}
 
-	// Nothing in the game makes a youth of the user's academy (Player.SetAsUserYouth is never called): a young free agent is
-	// made one here, as the academy would hold him
+	// The academy's intake comes on the last day of May, one youth per level of the academy (the season's days before it
+	// skipped); a prospect promoted from his card signs a one-year pro contract, and the next May brings a new intake
 	[Fact]
-	public void AnAcademyProspectPromotedFromHisCardSignsAOneYearProContract()
+	public void AnAcademyProspectOfTheMayIntakePromotedFromHisCardSignsAOneYearProContract()
 	{
 		Club club = TestGame.StartCareer(c => true);
-		Player youth = DataManager.Instance.Players.First(p => p.GetClub() == null && p.GetAge() < 19);
-		youth.SetAsUserYouth();
-		YouthManager.Load();
+		DateManager.SetDate(new DateTime(2020, 5, 30));
+		TestGame.AdvanceTo(new DateTime(2020, 5, 31));
 		AcademyManager_Panel academy = Hub<AcademyManager_Panel>();
 
 		academy.BringIn();
-		Assert.Equal(1, academy._scrollList.Count());
+		Assert.Equal(club.YouthLevel, academy._scrollList.Count());
 		academy._scrollList.GetItem(0).GetComponent<ProspectListEntry>().Pressed();
 		PlayerInfo_Panel card = Hub<PlayerInfo_Panel>();
-		Assert.Same(youth, card._player);
+		Player youth = card._player;
+		Assert.Equal(17, youth.GetAge());
 		Assert.False(TestGame.Field<Button>(card, "renewContractButton").interactable);
 		card.OnClickRenewContract();
 
@@ -584,6 +584,11 @@ public class SquadJobsTests : IDisposable
 		Assert.DoesNotContain(youth, YouthManager._youthPlayers);
 		Assert.True(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.ThanksForOfferOneYearProContract) || Popup<TickerTapePopUp>().IsActive());
 		Assert.True(TestGame.Showing<HomeScreen_Panel>("Game Hub", "MainNav"));
+
+		DateManager.SetDate(new DateTime(2021, 5, 30));
+		TestGame.AdvanceTo(new DateTime(2021, 5, 31));
+		Assert.Equal(2 * club.YouthLevel - 1, YouthManager._youthPlayers.Count(p => p != null));
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
