@@ -316,6 +316,14 @@ public static class Scenes
 		pitch._awayChevrons = Children<Image>(pitch, "Away Chevron", 3);
 		match._displayPanels = new MatchDisplayPanel[] { Child<MatchDisplayPanel_Stats>(match, "Stats"), Child<CommentaryManager>(match, "Commentary"), pitch, Child<MatchDisplayPanel_Player>(match, "Players") };
 		match._eventIcons = Sprites(6);
+		// the highlight viewer that the match panel starts at kick-off, with the camera it shows a highlight through, set
+		// as SSCVisual.CameraCreate sets one (the highlight layer, seen from above)
+		HighlightViewer highlights = new GameObject("Highlight Viewer").AddComponent<HighlightViewer>();
+		highlights.hlCam = Child<Camera>(highlights, "Highlight Camera");
+		highlights.hlCam.orthographic = true;
+		highlights.hlCam.orthographicSize = 480f;
+		highlights.hlCam.cullingMask = 1 << SSCData.iSSCVisualLayer;
+		Set(match, "hlViewer", highlights);
 		// the score board reads nil-nil until a goal is scored
 		foreach (string score in new[] { "_homeScoreText", "_awayScoreText" })
 		{
