@@ -1,6 +1,12 @@
 // Stand-in for Steamworks.NET's stats, achievements and leaderboards (SteamUserStats, CallResult<T> and the
-// types they pass). No Steam client runs here: SteamManager never initialises, the calls fail as the API's do
-// without a client, and an API call's handle is invalid, so its CallResult is never answered.
+// types they pass). No Steam client runs here. The user's achievements are a small working store: read at
+// SteamManager's start from SteamAchievements.txt under Application.persistentDataPath (one name a line), recorded
+// by SetAchievement, kept in the file by StoreStats, answered by GetAchievement. Leaderboards are Steam's servers:
+// an API call's handle is invalid, so its CallResult is never answered.
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
 namespace Steamworks
 {
     public struct SteamAPICall_t
@@ -31,6 +37,20 @@ namespace Steamworks
 
     public static class SteamUserStats
     {
+        static HashSet<string> _achievements;
+
+        static string FilePath
+        {
+            get { return Path.Combine(Application.persistentDataPath, "SteamAchievements.txt"); }
+        }
+
+        // What the Steam client reads for the user at the API's start
+        internal static bool Init()
+        {
+            _achievements = File.Exists(FilePath) ? new HashSet<string>(File.ReadAllLines(FilePath)) : new HashSet<string>();
+            return true;
+        }
+
         public static SteamAPICall_t FindLeaderboard(string pchLeaderboardName)
         {
             return new SteamAPICall_t();
@@ -43,18 +63,28 @@ namespace Steamworks
 
         public static bool GetAchievement(string pchName, out bool pbAchieved)
         {
-            pbAchieved = false;
-            return false;
+            pbAchieved = SteamManager.Initialized && _achievements.Contains(pchName);
+            return SteamManager.Initialized;
         }
 
         public static bool SetAchievement(string pchName)
         {
-            return false;
+            if (!SteamManager.Initialized)
+            {
+                return false;
+            }
+            _achievements.Add(pchName);
+            return true;
         }
 
         public static bool StoreStats()
         {
-            return false;
+            if (!SteamManager.Initialized)
+            {
+                return false;
+            }
+            File.WriteAllLines(FilePath, _achievements);
+            return true;
         }
     }
 
