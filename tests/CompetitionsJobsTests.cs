@@ -455,33 +455,41 @@ public class CompetitionsJobsTests : IDisposable
 		Assert.Equal(coins + 750 + 250, User.GetCoinBalance());
 	}
 
-	[Fact]
-	public void AnAchievementsRewardIsClaimedOnceAndOnlyOnceItIsCompleted()
+	// The user's achievements panel: its entries as the game left them
+	static AchievementEntry[] Achievements()
 	{
-		TestGame.StartCareer(c => true);
 		AchievementPanel panel = Panel<AchievementPanel>();
 		panel.BringIn();
 		Engine.RunFrames(30);
-		AchievementEntry[] entries = panel._achievementList.GetComponentsInChildren<AchievementEntry>(true);
-		Assert.Equal((int)AchievementManager.Achievement.NumAchievements, entries.Length);
-		AchievementManager.Achievement achievement = Enumerable.Range(0, entries.Length).Select(i => (AchievementManager.Achievement)i)
-			.First(a => AchievementManager.Instance.GetAchievementRewardType(a) == AchievementManager.AchievementRewardType.Coins);
-		AchievementEntry entry = entries[(int)achievement];
+		return panel._achievementList.GetComponentsInChildren<AchievementEntry>(true);
+	}
+
+	[Fact]
+	public void AnAchievementUnlockedInPlayIsCompletedItsRewardClaimedOnceAndItStaysKnownAfterARelaunch()
+	{
+		TestGame.StartCareer(c => true);
+		IEnumerable<AchievementManager.Achievement> all = Enumerable.Range(0, (int)AchievementManager.Achievement.NumAchievements).Select(i => (AchievementManager.Achievement)i);
+		AchievementManager.Achievement achievement = all.First(a => AchievementManager.Instance.GetAchievementRewardType(a) == AchievementManager.AchievementRewardType.Coins);
+		AchievementManager.Achievement locked = all.First(a => AchievementManager.Instance.GetAchievementRewardType(a) == AchievementManager.AchievementRewardType.Tactical);
 		int reward = (int)AchievementManager.Instance.GetAchievementRewardAmount(achievement);
 		int coins = User.GetCoinBalance();
 
-		// Steam, which would report the achievement completed, isn't here: nothing is
-		Assert.False(entry.AchievementCompleted());
-		entry.OnRewardClaimed();
-		Assert.Equal(coins, User.GetCoinBalance());
+		// the game unlocks it in play
+		AchievementManager.Instance.UnlockAchievement(achievement);
+		AchievementEntry[] entries = Achievements();
+		Assert.Equal((int)AchievementManager.Achievement.NumAchievements, entries.Length);
+		AchievementEntry entry = entries[(int)achievement];
 
-		// as the platform's report marks it
-		entry.SetCompleted(true);
+		// one not unlocked can't be claimed
+		Assert.False(entries[(int)locked].rewardButton.interactable);
+		entries[(int)locked].OnRewardClaimed();
+		Assert.False(User.achievementAwardGiven[(int)locked]);
+
+		Assert.True(entry.AchievementCompleted());
 		Assert.True(entry.rewardButton.interactable);
 		entry.OnRewardClaimed();
 		entry.OnRewardClaimed();
 		Assert.Equal(coins + reward, User.GetCoinBalance());
-		Assert.True(User.achievementAwardGiven[(int)achievement]);
 		Assert.False(entry.rewardButton.interactable);
 
 		// the badge pop-up names it
@@ -492,6 +500,15 @@ public class CompetitionsJobsTests : IDisposable
 		Assert.Equal(AchievementManager.Instance.GetAchievementWonString(achievement), badge.title.text);
 		badge.OnClaimReward();
 		Engine.RunFrames(30);
+		Assert.Equal(coins + reward, User.GetCoinBalance());
+
+		// saved and started again: the unlock is known, its reward paid
+		Save();
+		TestGame.Relaunch();
+		entry = Achievements()[(int)achievement];
+		Assert.True(entry.AchievementCompleted());
+		Assert.False(entry.rewardButton.interactable);
+		entry.OnRewardClaimed();
 		Assert.Equal(coins + reward, User.GetCoinBalance());
 	}
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using UnityEngine.SocialPlatforms;
+using Steamworks;
 
-// The list of achievements, one AchievementEntry each, marked completed from the platform's achievement data.
+// The list of achievements, one AchievementEntry each, marked completed where the game records them (Steam's user stats).
 public class AchievementPanel : BasePanel
 {
     public ScrollList _achievementList;
@@ -22,25 +22,10 @@ public class AchievementPanel : BasePanel
             {
                 AchievementEntry entry = Instantiate(_entryPrefab);
                 entry.SetAchievement((AchievementManager.Achievement)i);
+                SteamUserStats.GetAchievement(entry.GetAchievementID(), out bool completed);
+                entry.SetCompleted(completed);
                 _entries.Add(entry);
                 _achievementList.AddItem(entry.gameObject);
-            }
-
-            AchievementManager.GetAchievementDetails(ShowCompleted);
-        }
-    }
-
-    private void ShowCompleted(IAchievement[] achievements)
-    {
-        for (int i = 0; i < achievements.Length; i++)
-        {
-            if (achievements[i].completed)
-            {
-                AchievementEntry entry = _entries.Find(e => e.GetAchievementID() == achievements[i].id);
-                if (entry != null)
-                {
-                    entry.SetCompleted(true);
-                }
             }
         }
     }
