@@ -245,6 +245,13 @@ public static class Scenes
 		staffCard.AddComponent<StaffDataCardInjuredPlayers>();
 		Finish(panels, "MainNav");
 		Link(panels.gameObject);
+		// the data editor's own league table, and the squad editor's rows, buttons that open a player for editing (made
+		// once the links are set: the game's screens keep the table and rows they link to); the board's overview's kits
+		panels.GetComponentInChildren<EditorMain>(true).CompetitionEditor = panels.Panel<CompetitionDisplay_Panel>("MainNav", "League EDITOR");
+		SquadList_Panel squadEditor = (SquadList_Panel)main[36];
+		squadEditor._entryPrefab = Prefab<PlayerStatsEntry>(squadEditor, "Player Entry");
+		squadEditor._entryPrefab.gameObject.AddComponent<Button>();
+		((ClubOverviewPanel)main[13]).Kits = Kits(main[13], "Kit");
 	}
 
 	// The coaching badges on sale: a button for each of the six, and its discounted form

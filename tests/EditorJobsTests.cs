@@ -3,10 +3,11 @@ using System.IO;
 using System.Linq;
 using Firebase.Storage;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The data editor's jobs (jobs.md, section O), from a new career's hub in the host's scenes: the editor the options
-// open, renaming competitions, editing clubs and their staff, exporting a data pack. The game's start switches Firebase
+// open, renaming competitions, editing clubs, their staff and players, exporting a data pack. The game's start switches Firebase
 // off (DataManager.Start), which hides the options' editor button and bypasses the sign-in: the tests sign in and press
 // what the button would.
 public class EditorJobsTests : IDisposable
@@ -89,23 +90,42 @@ public class EditorJobsTests : IDisposable
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// From the editor's list, the league's table, and the overview of a club in it for editing (the table's rows open
-	// no club: nothing calls PanelManager.ShowClubOverviewPanel, so the test calls it as such a row would)
+	// From the editor's list, the league's table, and the overview of a club in it, opened for editing from its row
 	static ClubOverviewPanel EditClub(Club club)
 	{
 		CompetitionEntry[] entries = OpenEditor();
 		entries.First(e => e.competitionName.text == CompetitionManager.GetCompetitionName(club.GetCurrentLeague()._compID)).OnGoToLeague();
 		Engine.RunFrames(1);
-		Assert.True(TestGame.Panel<CompetitionDisplay_Panel>().IsActive());
-		PanelManager.Instance.ShowClubOverviewPanel(club);
+		Assert.True(TestGame.Panel<CompetitionDisplay_Panel>("League EDITOR").IsActive());
+		Row(club).GetComponent<Button>().onClick.Invoke();
 		Engine.RunFrames(1);
 		ClubOverviewPanel overview = (ClubOverviewPanel)PanelManager.Instance.GetPanelByName("Board - Club Overview");
 		Assert.True(overview.IsActive());
 		return overview;
 	}
 
+	// The editor's table's row of a club
+	static Text Row(Club club)
+	{
+		ScrollList rows = TestGame.Panel<CompetitionDisplay_Panel>("League EDITOR")._leagueTable._tableList;
+		return rows.GetItem(club.GetCurrentLeague().GetLeagueTable().IndexOf(club)).GetComponent<Text>();
+	}
+
+	// The text of a file of the data pack then exported from the editor (the test's cloud holds no other pack)
+	static string Exported(string file)
+	{
+		EditorExport export = TestGame.Panel<EditorExport>();
+		export.BringIn();
+		Engine.RunFrames(1);
+		export.inputField.text = "Edited";
+		export.OnTextEntryChanged();
+		export.OnExport();
+		Engine.RunFrames(1);
+		return File.ReadAllText(FirebaseManager.Instance.GetFirebaseRootStorageRef().Child("datapacks/1/" + file).GetDownloadUrlAsync().Result.LocalPath);
+	}
+
 	[Fact]
-	public void AClubsNameAndGroundAreEditedFromItsOverviewOnlyInTheEditor()
+	public void AClubsNameGroundAndKitAreEditedFromTheEditorsTableOnlyInTheEditorAndExported()
 	{
 		Club myClub = StartCareer();
 		Club club = CompetitionManager.GetLeague(Country.Scotland, 2).GetLeagueTable()[0];
@@ -128,6 +148,17 @@ public class EditorJobsTests : IDisposable
 		Assert.Equal("Harbour Rovers", overview.clubName.text);
 		Assert.Equal("The Quay", club.Ground);
 		Assert.Equal("The Quay", overview.stadium.text);
+		overview.OnEditKit();
+		Engine.RunFrames(1);
+		TestGame.Panel<KitEditor>().SetKitStyle(5);
+		TestGame.Panel<KitEditor>().Apply();
+		Engine.RunFrames(1);
+		Assert.Equal(5, club.KitStyle);
+		Assert.True(overview.Kits[4].gameObject.activeSelf);
+		overview.GoToLastPanel();
+		Engine.RunFrames(1);
+		Assert.Contains("Harbour Rovers", Row(club).text);
+		Assert.Contains("Harbour Rovers", Exported("ClubNamesBinary.txt"));
 
 		// out of the editor the overview is the user's club's, and its names are not for editing
 		overview.OnLeaveEditor();
@@ -179,6 +210,43 @@ public class EditorJobsTests : IDisposable
 		avatarEditor.OnEndEdit();
 		Assert.Equal(3, (coach._avatarID >> 6) & 0xF);
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void APlayerOpenedFromTheSquadEditorIsShownWithHisNewNameAndAvatarAndExportedSo()
+	{
+		StartCareer();
+		Club club = CompetitionManager.GetLeague(Country.Scotland, 2).GetLeagueTable()[0];
+		Player player = club._squadController.GetFirstTeamSquad()[0];
+		EditClub(club).OnEditSquad();
+		Engine.RunFrames(1);
+		SquadList_Panel squadEditor = PanelManager.Instance.GetSquadListEditorPanel();
+		Assert.True(squadEditor.IsActive());
+
+		Entry(squadEditor, player).GetComponent<Button>().onClick.Invoke();
+		Engine.RunFrames(1);
+		TextEntryPopUp textEntry = TextEntry();
+		textEntry.inputFieldInitial.text = "K";
+		textEntry.inputFieldSurname.text = "Moffat";
+		textEntry.OnEndEdit();
+		Engine.RunFrames(1);
+		Assert.Equal("K.Moffat", Entry(squadEditor, player)._playerName.text);
+		CreateAvatar_Panel avatarEditor = TestGame.Panel<CreateAvatar_Panel>();
+		Assert.True(avatarEditor.IsActive());
+		avatarEditor.SetSkinColor(3);
+		avatarEditor.OnEndEdit();
+		Engine.RunFrames(1);
+
+		Assert.Equal(3, (player._avatarID >> 6) & 0xF);
+		Assert.Equal(player._avatarID, Entry(squadEditor, player)._avatar.GetSeed());
+		Assert.Contains("K.Moffat", Exported("PlayerNamesBinary.txt"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The squad editor's row showing a player's name
+	static PlayerStatsEntry Entry(SquadList_Panel squadEditor, Player player)
+	{
+		return Enumerable.Range(0, squadEditor._scrollList.Count()).Select(i => squadEditor._scrollList.GetItem(i).GetComponent<PlayerStatsEntry>()).Single(e => e._playerName.text == player.PlayerName);
 	}
 
 	[Fact]

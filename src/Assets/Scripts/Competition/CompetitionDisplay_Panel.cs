@@ -1,7 +1,7 @@
 using UnityEngine.UI;
 
 // The league table screen, opened from a club's overview or the editor's competition list
-// on the league of the given club.
+// on the league of the given club. The editor's own ("... EDITOR") opens the clubs for editing.
 public class CompetitionDisplay_Panel : BasePanel
 {
     public Text _leagueName;
@@ -22,6 +22,7 @@ public class CompetitionDisplay_Panel : BasePanel
         if (calledByManager && _startClub != null)
         {
             _leagueName.text = CompetitionManager.GetCompetitionName(CompetitionManager.GetLeagueID(_startClub.Country, _startClub.GetTier(false)));
+            _leagueTable.SetEditClubs(name.Contains("EDITOR"));
             _leagueTable.SetCountry(_startClub.Country);
             _leagueTable.SetTier(_startClub.GetTier(false));
         }

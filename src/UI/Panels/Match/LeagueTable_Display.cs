@@ -10,6 +10,7 @@ public class LeagueTable_Display : MonoBehaviour
 
     private Country country = Country.Max;
     private int tier = 1;
+    private bool editClubs;
 
     private void Start()
     {
@@ -39,6 +40,12 @@ public class LeagueTable_Display : MonoBehaviour
         UpdateDisplay();
     }
 
+    // The data editor's table: pressing a club's row opens its overview for editing
+    public void SetEditClubs(bool edit)
+    {
+        editClubs = edit;
+    }
+
     public Country GetCountry()
     {
         return country;
@@ -65,6 +72,11 @@ public class LeagueTable_Display : MonoBehaviour
             LeagueInfo li = clubs[i].GetLeagueInfo();
             Text row = Instantiate(_rowPrefab);
             row.text = Utils.StringFormat("{0}. {1}   {2}   {3}   {4}", i + 1, clubs[i].ClubName, li.played, li.goalDiff, li.points);
+            if (editClubs)
+            {
+                Club club = clubs[i];
+                row.GetComponent<Button>().onClick.AddListener(() => PanelManager.Instance.ShowClubOverviewPanel(club));
+            }
             _tableList.AddItem(row.gameObject);
         }
     }

@@ -590,6 +590,13 @@ public class ClubOverviewPanel : BasePanel
         PanelManager.Instance.ShowStaffEditorPanel(club);
     }
 
+    public void OnEditSquad()
+    {
+        SquadList_Panel squadEditor = PanelManager.Instance.GetSquadListEditorPanel();
+        squadEditor.SetClub(club);
+        squadEditor.BringIn();
+    }
+
     #region Club Editor
     private void ClubNameChanged()
     {
