@@ -239,6 +239,40 @@ public class MatchDayJobsTests : IDisposable
 	}
 
 	[Fact]
+	public void ChangesMadeInTheMatchCountAsMeddlingAndPastTheManagersLimitHeThreatensToQuit()
+	{
+		// results drawn so that no other word of the manager's comes before his word on meddling
+		UnityEngine.Random.InitState(1);
+		Club club = StartCareer();
+		Fixture[] fixtures = FixtureManager.GetAllFixturesForClub(club).Where(f => f._fixtureType != FixtureType.Friendly).OrderBy(f => f._matchDate).Take(2).ToArray();
+		int limit = (8 - club.GetStaffMember(StaffType.Manager).Personality) * 10;
+		CSDUser user = DataManager.Instance.CurrentUser;
+		user.TeamMeddlingCostToDate = limit + 4;
+
+		// a match without changes eases the manager
+		DateManager.SetDate(fixtures[0]._matchDate);
+		TestGame.PlayMatch(fixtures[0]);
+		Assert.Equal(limit - 1, user.TeamMeddlingCostToDate);
+
+		// a substitution and a switch of positions
+		DateManager.SetDate(fixtures[1]._matchDate);
+		TestGame.PressAdvanceOnMatchDay();
+		ActiveMatch_Panel match = TestGame.KickOff();
+		match.MakeChanges_Pressed();
+		Engine.RunFrames(1);
+		MatchChangesPanel changes = match._changesPanel;
+		Assert.True(changes.SwitchMarkers(changes._subContainers[0].GetMarker(), changes._activeElevenContainers[10].GetMarker()));
+		Assert.True(changes.SwitchMarkers(changes._activeElevenContainers[1].GetMarker(), changes._activeElevenContainers[2].GetMarker()));
+		changes.Confirm();
+		SkipToTheEnd(match);
+
+		Assert.Equal(2, match.GetEngine().GetMeddlingCost());
+		Assert.Equal(limit + 1, user.TeamMeddlingCostToDate);
+		Assert.Contains("ManagerQuitThreatInterference", TestGame.TickerText());
+		AssertNothingThrown();
+	}
+
+	[Fact]
 	public void TheEndOfTheMatchShowsTheScoreAndTheReactionsThenTheResults()
 	{
 		Fixture fixture = PressAdvanceOnLeagueMatchDay();

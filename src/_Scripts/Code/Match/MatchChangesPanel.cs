@@ -19,6 +19,7 @@ public class MatchChangesPanel : BasePanel
     MatchSquad _matchSquad;
     List<PlayerChangeMarker> _markers = new List<PlayerChangeMarker>();
     int _plannedSubs;
+    int _plannedSwitches;
 
     public override void BringIn(bool calledByManager)
     {
@@ -28,6 +29,7 @@ public class MatchChangesPanel : BasePanel
         {
             _matchSquad = GameController.Instance.GetMyClub()._squadController.GetMatchDaySquad();
             _plannedSubs = 0;
+            _plannedSwitches = 0;
 
             float cellHeight = _pitchDisplay.rect.height / 23f;
             float cellWidth = _pitchDisplay.rect.width / 21f;
@@ -90,6 +92,7 @@ public class MatchChangesPanel : BasePanel
             }
 
             SwapZones(marker1, marker2);
+            _plannedSwitches++;
             return true;
         }
 
@@ -164,6 +167,8 @@ public class MatchChangesPanel : BasePanel
             _matchSquad._activePlayers[i] = _activeElevenContainers[i].GetMarker().GetPlayer();
         }
         _matchSquad.UpdateActivePlayers();
+        // Each change the user makes to the running match counts against the manager's patience
+        engine.AddMeddling(_plannedSubs + _plannedSwitches);
 
         GoToLastPanel();
     }
