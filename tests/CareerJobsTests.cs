@@ -448,12 +448,28 @@ public class CareerJobsTests : IDisposable
 		Assert.Equal(club.ClubID, User._playerClubRecords.Last()._clubID);
 	}
 
-	// Job 97: out of work, the user picks a vacancy in the unemployment hub, sits the interview and takes the job
+	// Job 97: out of work, the user advances a month in the unemployment hub, the club he left without a manager
+	// playing on; then he picks a vacancy, sits the interview and takes the job
 	[Fact]
-	public void AnUnemployedUserIsInterviewedForAVacancyAndTakesTheJob()
+	public void AnUnemployedUserAdvancesAMonthThenIsInterviewedForAVacancyAndTakesTheJob()
 	{
-		StartCareer(c => c.Country == Country.England);
+		Club club = StartCareer(c => c.Country == Country.England && Manager(c) != null);
+		DateManager.SetDate(new DateTime(2019, 9, 1));
 		UnemploymentHub hub = Unemployed();
+		club._staffController.Fire(Manager(club), true, false);
+		DateTime monthOn = DateManager.GetDate().AddDays(30);
+
+		for (int presses = 0; DateManager.GetDate() < monthOn && presses < 10; presses++)
+		{
+			hub.AdvancePressed();
+			Engine.RunUntil(() => !CalendarDisplay._isActive || DateManager.GetDate() >= monthOn, TestGame.MaxFrames);
+			// the user taps the calendar to stop it
+			GameController.Instance.HaltAdvance();
+			Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, TestGame.MaxFrames), string.Join("\n", Engine.Exceptions));
+			TestGame.ClosePopUps();
+		}
+		Assert.Empty(Engine.Exceptions);
+		Assert.True(DateManager.GetDate() >= monthOn);
 
 		hub._jobButtons[0].OnToggled(true);
 		Club vacancy = JobManager.GetJobs().Select(j => j._club).Single(c => c.ClubName == hub.clubText.text);

@@ -77,6 +77,7 @@ public class GameController : MonoBehaviour
         {
             user.targets.OnLeaveJob();
             TickerTapeList.ClearAllMessages();
+            MailManager.HardReset();
             JobsScreen_Panel.ShowNoClubMessage(user.GetFiredFromJob());
             StartCoroutine(GoToScene(SceneID.Unemployment));
             return;
@@ -556,11 +557,12 @@ public class GameController : MonoBehaviour
             Fixture fixture = fixtures[i];
             if (!fixture._played && fixture._homeTeam != null && fixture._awayTeam != null && fixture._homeTeam != exceptClub && fixture._awayTeam != exceptClub)
             {
-                if (fixture._homeTeam != _myClub)
+                // The new manager's wage is the one the user's board would offer (FinanceController.GetBoardRecommendWageForStaff)
+                if (_myClub != null && fixture._homeTeam != _myClub)
                 {
                     fixture._homeTeam._staffController.ForceHireManagerIfPositionVacant();
                 }
-                if (fixture._awayTeam != _myClub)
+                if (_myClub != null && fixture._awayTeam != _myClub)
                 {
                     fixture._awayTeam._staffController.ForceHireManagerIfPositionVacant();
                 }
