@@ -115,6 +115,27 @@ public class GameLoopTests : IDisposable
 	}
 
 	[Fact]
+	public void AClubRelegatedOutOfTheLeaguesIsLeftAtTheNewSeasonAndTheUserGoesToTheUnemploymentHub()
+	{
+		Club myClub = TestGame.StartCareer(c => c.Country == Country.Brazil && c.GetTier(false) == 2);
+		TestGame.AdvanceTo(new DateTime(2020, 6, 6));
+		// the club finished bottom of the bottom league
+		myClub.GetLeagueInfo().points = -1;
+		myClub.GetCurrentLeague().SetClubRanks();
+
+		ReadEverything();
+		PanelManager.Instance.homeScreen.AdvancePressed();
+		Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, TestGame.MaxFrames), string.Join("\n", TestGame.LoopExceptions()));
+		TestGame.ClosePopUps();
+
+		Assert.True(Engine.RunUntil(() => TestGame.Showing<UnemploymentHub>("Unemployment", "Main"), TestGame.MaxFrames));
+		Assert.Empty(Engine.Exceptions);
+		Assert.True(DateManager.GetDate() >= new DateTime(2020, 6, 7));
+		Assert.Null(myClub.GetCurrentLeague());
+		Assert.Null(GameController.Instance.GetMyClub());
+	}
+
+	[Fact]
 	public void TheSackedUserWaitsInTheUnemploymentHubUntilTakingTheNextJob()
 	{
 		Club firstClub = StartNewGame(Country.Scotland);

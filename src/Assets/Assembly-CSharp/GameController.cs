@@ -482,6 +482,11 @@ public class GameController : MonoBehaviour
         yield return null;
         FixtureManager.GenerateFixtures(false);
         CompetitionManager.ChampsLeague.Initialise();
+        if (_myClub != null && _myClub.GetCurrentLeague() == null)
+        {
+            // Relegated out of the league system: the club is left, as the hub does for a club with no league
+            SetClub(null);
+        }
 
         ProcessingStageChanged?.Invoke(1);
         yield return null;
