@@ -77,6 +77,7 @@ public class GameController : MonoBehaviour
         {
             user.targets.OnLeaveJob();
             TickerTapeList.ClearAllMessages();
+            MailManager.HardReset();
             JobsScreen_Panel.ShowNoClubMessage(user.GetFiredFromJob());
             StartCoroutine(GoToScene(SceneID.Unemployment));
             return;
@@ -487,6 +488,11 @@ public class GameController : MonoBehaviour
         yield return null;
         FixtureManager.GenerateFixtures(false);
         CompetitionManager.ChampsLeague.Initialise();
+        if (_myClub != null && _myClub.GetCurrentLeague() == null)
+        {
+            // Relegated out of the league system: the club is left, as the hub does for a club with no league
+            SetClub(null);
+        }
 
         ProcessingStageChanged?.Invoke(1);
         yield return null;
@@ -562,11 +568,12 @@ public class GameController : MonoBehaviour
             Fixture fixture = fixtures[i];
             if (!fixture._played && fixture._homeTeam != null && fixture._awayTeam != null && fixture._homeTeam != exceptClub && fixture._awayTeam != exceptClub)
             {
-                if (fixture._homeTeam != _myClub)
+                // The new manager's wage is the one the user's board would offer (FinanceController.GetBoardRecommendWageForStaff)
+                if (_myClub != null && fixture._homeTeam != _myClub)
                 {
                     fixture._homeTeam._staffController.ForceHireManagerIfPositionVacant();
                 }
-                if (fixture._awayTeam != _myClub)
+                if (_myClub != null && fixture._awayTeam != _myClub)
                 {
                     fixture._awayTeam._staffController.ForceHireManagerIfPositionVacant();
                 }
