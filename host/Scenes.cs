@@ -82,11 +82,20 @@ public static class Scenes
 		clubCreation._kitPreviews = Kits(clubCreation, "Kit Preview");
 		clubCreation._kitToggles = Kits(clubCreation, "Kit Toggle");
 		panels.Panel<OrientationSelectPanel>("Main", "Orientation Select");
-		panels.Panel<ClubOverviewPanel>("Main", "Club Overview");
+		Overview(panels);
 		panels.Popup<UpgradeTierPopUp>("Upgrade Tier Pop Up");
 		Badges(panels, "Upgrade Badge Pop Up");
 		Finish(panels, "Main");
 		Link(panels.gameObject);
+	}
+
+	// The overview of a club on offer, with what it opens: the table of the club's league, and the resign pop-up that
+	// applying from a job brings in
+	static void Overview(PanelManager panels)
+	{
+		panels.Panel<ClubOverviewPanel>("Main", "Club Overview");
+		panels.Panel<CompetitionDisplay_Panel>("Main", "League Tables");
+		panels.Popup<ResignPopup>("Resign Pop Up");
 	}
 
 	// The board's interview, with its two answers (decline, accept) as the buttons' labels
@@ -151,7 +160,6 @@ public static class Scenes
 			panels.Panel(type, "MainNav", name, type == typeof(HomeScreen_Panel));
 		BasePanel[] main = panels.GetPanelGroup("MainNav").m_panels;
 		HomeScreen_Panel home = (HomeScreen_Panel)main[0];
-		home._advancementIcons = Sprites(3);
 		panels.squadListPanel = (SquadList_Panel)main[1];
 		Set(home, "squadListPanel", main[1]);
 		panels.squadListPanelEditor = (SquadList_Panel)main[36];
@@ -283,7 +291,7 @@ public static class Scenes
 		panels.Panel<MailBox_Panel>("Main", "Mail Box");
 		// the interview for a vacancy, and the overview of that club it leads to
 		Interview(panels);
-		panels.Panel<ClubOverviewPanel>("Main", "Club Overview");
+		Overview(panels);
 		hub._clubPreview = panels.Panel<BasePanel>("Club Preview", "Club Preview");
 		Badges(panels, "Upgrade Badge Pop Up");
 		Finish(panels, "Main");
@@ -493,6 +501,8 @@ public static class Scenes
 			if (!held.Any(type.IsInstanceOfType))
 				panels.Panel(type, mainGroupID, name);
 		}
+		// the home screen's advance icons (off, on, mail)
+		panels.GetComponentInChildren<HomeScreen_Panel>(true)._advancementIcons = Sprites(3);
 		// the calendar's day cells (yesterday, today and the days ahead across its width, and one to scroll in), and
 		// its bring-in transition: the advance it starts once in must wait until its BringIn has set it up
 		CalendarDisplay calendar = panels.GetComponentInChildren<CalendarDisplay>(true);

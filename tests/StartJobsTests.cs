@@ -153,6 +153,21 @@ public class StartJobsTests : IDisposable
 		Assert.Same(club, GameController.Instance.GetMyClub());
 		Assert.Equal(club.GetMonthlyWageCalc(), user.monthlyWage);
 		Assert.False(user.playingAnyClubMode);
+
+		// a month on with the hub's Advance, what needs reading read and the matches played on their days
+		DateTime monthOn = DateManager.GetDate().AddDays(30);
+		for (int presses = 0; DateManager.GetDate() < monthOn && presses < 60; presses++)
+		{
+			MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
+			TickerTapeList.ClearAllMessages();
+			TestGame.ClosePopUps();
+			if (GameController.Instance.IsMatchDay())
+				TestGame.PlayMatch(GameController.Instance.GetTodaysFixture());
+			PanelManager.Instance.homeScreen.AdvancePressed();
+			Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, TestGame.MaxFrames));
+		}
+		Assert.True(DateManager.GetDate() >= monthOn);
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
