@@ -160,6 +160,15 @@ public static class Scenes
 			panels.Panel(type, "MainNav", name, type == typeof(HomeScreen_Panel));
 		BasePanel[] main = panels.GetPanelGroup("MainNav").m_panels;
 		HomeScreen_Panel home = (HomeScreen_Panel)main[0];
+		Set(home, "financePanel", Child<FinancialSnapshotPanel>(home, "financePanel"));
+		// the nav bar: a button to each of the main screens (home, team, staff, transfers, finances, board, mail,
+		// tables, fixtures, options), which pop-ups and the ticker lock
+		home.navButtons = new[] { 0, 1, 2, 3, 10, 12, 15, 17, 18, 22 }.Select(i =>
+		{
+			Button button = Child<Button>(panels, "Nav " + main[i].name);
+			button.onClick.AddListener(() => main[i].BringIn());
+			return button;
+		}).ToArray();
 		panels.squadListPanel = (SquadList_Panel)main[1];
 		Set(home, "squadListPanel", main[1]);
 		panels.squadListPanelEditor = (SquadList_Panel)main[36];
@@ -209,8 +218,14 @@ public static class Scenes
 		panels.Panel<EditorExport>("MainNav", "Editor Export");
 		Investors(panels.Popup<InvestmentPanel>("Board - IAP Pop Up - Raise Finance"));
 		MatchdayRevenuePanel revenue = panels.Panel<MatchdayRevenuePanel>("MainNav", "Matchday Revenue");
-		revenue.increaseFanbaseBtn = Child<PurchasePopup_Button>(revenue, "Increase Fanbase").gameObject;
-		revenue.increaseFanbaseBtn.GetComponent<PurchasePopup_Button>()._purchaseType = PurchasePopup_Button.PopupTypes.FanbaseIncrease;
+		// the fan boost on sale from the matchday revenue and from the board's overview of the club
+		revenue.increaseFanbaseBtn = Purchase(revenue, PurchasePopup_Button.PopupTypes.FanbaseIncrease).gameObject;
+		((ClubOverviewPanel)main[13]).increaseFanbaseBtn = Purchase(main[13], PurchasePopup_Button.PopupTypes.FanbaseIncrease).gameObject;
+		// the board's answers to a plea for more money: the budgets' raise, and the choices when funds run short
+		panels.Popup<BudgetIncreasePopUp>("Budget Increase Pop Up");
+		panels.Popup<NotEnoughFundsPopUp>("Not Enough Funds Pop Up");
+		// the account the login pop-up creates
+		panels.Popup<CreateAccountPanel>("Create Account Pop Up");
 		panels.Popup<SetTicketPricePopUp>("Set Ticket Price Pop Up");
 		panels.Popup<PurchasePopup>("Purchase Pop Up")._sprites = Sprites(13);
 		Badges(panels, "You IAP Pop Up - Upgrade Badge");
@@ -239,8 +254,7 @@ public static class Scenes
 		foreach (PurchasePopup_Button.PopupTypes type in new[] { PurchasePopup_Button.PopupTypes.FitnessCamp, PurchasePopup_Button.PopupTypes.MoraleCamp,
 			PurchasePopup_Button.PopupTypes.LuxuryRetreat, PurchasePopup_Button.PopupTypes.SquadRehab, PurchasePopup_Button.PopupTypes.ManagerAwayTrip })
 		{
-			PurchasePopup_Button button = Child<PurchasePopup_Button>(upgrades, type.ToString());
-			button._purchaseType = type;
+			PurchasePopup_Button button = Purchase(upgrades, type);
 			if (type == PurchasePopup_Button.PopupTypes.SquadRehab)
 				upgrades.squadRehabButton = button.GetComponent<Button>();
 		}
@@ -250,7 +264,8 @@ public static class Scenes
 		StaffDataCardTrainingIntensity intensity = staffCard.AddComponent<StaffDataCardTrainingIntensity>();
 		intensity.toggles = Toggles(intensity, (int)StaffDataCardTrainingIntensity.TrainingIntensity.Max, intensity.OnToggleChanged);
 		// and the list of the injured, whose buttons bring in the physio pop-up
-		staffCard.AddComponent<StaffDataCardInjuredPlayers>();
+		StaffDataCardInjuredPlayers injured = staffCard.AddComponent<StaffDataCardInjuredPlayers>();
+		injured.injuredPlayerBtnPrefab = Prefab<InjuredPlayerBtn>(injured, "Injured Player").gameObject;
 		Finish(panels, "MainNav");
 		Link(panels.gameObject);
 	}
@@ -270,9 +285,7 @@ public static class Scenes
 		RaiseFinanceScreenUtil screen = panel.gameObject.AddComponent<RaiseFinanceScreenUtil>();
 		Button Investor(PurchasePopup_Button.PopupTypes type)
 		{
-			PurchasePopup_Button button = Child<PurchasePopup_Button>(panel, type.ToString());
-			button._purchaseType = type;
-			return button.GetComponent<Button>();
+			return Purchase(panel, type).GetComponent<Button>();
 		}
 		screen.localInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.LocalInvestment);
 		screen.supportersInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.SupportersInvestment);
@@ -280,6 +293,14 @@ public static class Scenes
 		screen.globalInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.GlobalInvestment);
 		screen.millionaireInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.MultiMillionaireInvestment);
 		screen.billionaireInvestmentBtn = panel.BillionaireInvestmentBtn = Investor(PurchasePopup_Button.PopupTypes.BillionaireInvestment);
+	}
+
+	// A button that brings in the purchase pop-up for what it sells
+	static PurchasePopup_Button Purchase(Component owner, PurchasePopup_Button.PopupTypes type)
+	{
+		PurchasePopup_Button button = Child<PurchasePopup_Button>(owner, type.ToString());
+		button._purchaseType = type;
+		return button;
 	}
 
 	// Out of work: the unemployment hub, with the job offers
@@ -309,6 +330,9 @@ public static class Scenes
 		selection._oppActiveElevenContainers = Children<PlayerDropZone>(selection, "Opponent Position", 11);
 		selection._formationDropdown = Child<Dropdown>(selection, "Formation");
 		selection._formationDropdown.AddOptions(Enumerable.Range(0, (int)FormationID.Count).Select(i => Utils.GetFormationString((FormationID)i)).ToList());
+		// the mentality and the defensive tactic, whose options the panel sets
+		selection._mentalityDropdown = Child<Dropdown>(selection, "Mentality");
+		selection._tacticDropdown = Child<Dropdown>(selection, "Tactic");
 		Child<PlayerInfoView>(selection, "Player Info");
 		selection.teamSelectPopUp = panels.Popup<BasePanel>("Team Select Pop Up");
 		TodaysFixturesPanel fixtures = panels.Panel<TodaysFixturesPanel>("Main", "Todays Fixtures");
@@ -333,13 +357,22 @@ public static class Scenes
 		}
 		HalfTimePanel halfTime = panels.Panel<HalfTimePanel>("Main", "Half Time");
 		halfTime.matchStats = match._htStats = Child<MatchDisplayPanel_Stats>(halfTime, "Stats");
+		// what the manager, his assistant and the sports scientist say at half time
+		HalfTimeMsg[] messages = OneOfEach<HalfTimeMsg, HalfTimeMsg.MsgType>(halfTime, (message, type) => message.msgType = type);
+		(halfTime.managerMsg, halfTime.assistantManagerMsg, halfTime.sportsScientistMsg) = (messages[0], messages[1], messages[2]);
 		MatchChangesPanel changes = panels.Panel<MatchChangesPanel>("Main", "Match Changes");
 		changes._activeElevenContainers = Children<PlayerChangeDropZone>(changes, "Position", 11);
 		changes._subContainers = Children<PlayerChangeDropZone>(changes, "Substitute", 7);
 		changes._markerPrefab = Prefab<PlayerChangeMarker>(changes, "Player Marker");
 		changes._markerPrefab._movementIcons = Sprites(2);
-		panels.Panel<EndMatchPanel>("Main", "End Match");
-		panels.Panel<EndGameStats_Panel>("Main", "End Game Stats");
+		// the end of the match: the tweets of the press, a fan and a player; the stats' rows of each side's players (the
+		// eleven and the seven substitutes of a league match)
+		EndMatchPanel end = panels.Panel<EndMatchPanel>("Main", "End Match");
+		SocialMedisTweets[] tweets = OneOfEach<SocialMedisTweets, SocialMedisTweets.TweetType>(end, (tweet, type) => tweet.tweetType = type);
+		(end.pressTweet, end.fanTweet, end.playerTweet) = (tweets[0], tweets[1], tweets[2]);
+		EndGameStats_Panel stats = panels.Panel<EndGameStats_Panel>("Main", "End Game Stats");
+		stats._homePlayers = Children<HTPlayerDisplay>(stats, "Home Player", 18);
+		stats._awayPlayers = Children<HTPlayerDisplay>(stats, "Away Player", 18);
 		// their set-up is done once in: the team selection picks on it, the match starts on it
 		FadeIn(selection);
 		FadeIn(match);
@@ -408,6 +441,17 @@ public static class Scenes
 	static T[] Children<T>(Component parent, string name, int count) where T : Component
 	{
 		return Enumerable.Range(1, count).Select(i => Child<T>(parent, name + " " + i)).ToArray();
+	}
+
+	// An object of each kind under `parent`, named after it, its kind set by `setKind`
+	static T[] OneOfEach<T, TKind>(Component parent, Action<T, TKind> setKind) where T : Component where TKind : Enum
+	{
+		return Enum.GetValues(typeof(TKind)).Cast<TKind>().Select(kind =>
+		{
+			T child = Child<T>(parent, kind.ToString());
+			setKind(child, kind);
+			return child;
+		}).ToArray();
 	}
 
 	// A prefab the scene's code instantiates: kept inactive, as an asset is
@@ -501,6 +545,10 @@ public static class Scenes
 			if (!held.Any(type.IsInstanceOfType))
 				panels.Panel(type, mainGroupID, name);
 		}
+		// the ticker's answers (a question has up to four), the buttons' labels
+		TickerTapePopUp ticker = panels.GetComponentInChildren<TickerTapePopUp>(true);
+		ticker.actionBtnsText = Children<Text>(ticker, "Answer", 4);
+		ticker.actionBtns = ticker.actionBtnsText.Select(text => text.gameObject).ToArray();
 		// the home screen's advance icons (off, on, mail)
 		panels.GetComponentInChildren<HomeScreen_Panel>(true)._advancementIcons = Sprites(3);
 		// the calendar's day cells (yesterday, today and the days ahead across its width, and one to scroll in), and

@@ -97,6 +97,11 @@ public class FinanceJobsTests : IDisposable
 
 		Panel<BudgetsPanel>("Finances").OnMeetTheBoard();
 		Assert.Contains("TB_Intro", TestGame.TickerText());
+		// the board's question, its two answers on the ticker's buttons, the nav bar locked meanwhile
+		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
+		Assert.Equal(new[] { I2.Loc.ScriptLocalization.IncreaseFunds, I2.Loc.ScriptLocalization.NewContract }, ticker.actionBtnsText.Where(t => t.gameObject.activeSelf).Select(t => t.text));
+		Assert.NotEmpty(PanelManager.Instance.homeScreen.navButtons);
+		Assert.DoesNotContain(PanelManager.Instance.homeScreen.navButtons, b => b.interactable);
 		PanelManager.Instance.GetTickerTapePopUp().OnAccept(0);
 		Assert.Contains("TB_Fundsintro", TestGame.TickerText());
 		PanelManager.Instance.GetTickerTapePopUp().OnAccept(0);
@@ -116,8 +121,11 @@ public class FinanceJobsTests : IDisposable
 		Club club = TestGame.StartCareer(BoardCanRaiseBudgets);
 		TickerTapePopUp ticker = PanelManager.Instance.GetTickerTapePopUp();
 
-		// 7 June: the season's budgets are still being set
-		club._financeController.RequestAllBudgetsIncrease();
+		// 7 June: the season's budgets are still being set, when the user short of funds asks the board
+		NotEnoughFundsPopUp noFunds = Panel<NotEnoughFundsPopUp>("Not Enough Funds Pop Up");
+		noFunds.BringIn();
+		Assert.True(noFunds.boardRequestButton.interactable);
+		noFunds.OnRequestFundsFromBoard();
 		Assert.True(MailManager.DoesMailExist(Mail.MailType.BudgetIncreaseRequestRefused));
 		Assert.False(MailManager.DoesMailExist(Mail.MailType.AllBudgetsIncreaseRequest));
 
@@ -144,8 +152,7 @@ public class FinanceJobsTests : IDisposable
 		Assert.False(MailManager.DoesMailExist(Mail.MailType.AllBudgetsIncreaseRequest));
 	}
 
-	// BudgetIncreasePopUp's request, which no panel or ticker of the game brings in: the board moves funds to wages
-	// three times at most
+	// The board's pop-up for a bigger wage budget: the board moves funds to wages three times at most
 	[Fact]
 	public void AWageBudgetRaiseRequestedFromTheBoardIsPaidFromTheFundsThreeTimesAtMost()
 	{
@@ -157,7 +164,8 @@ public class FinanceJobsTests : IDisposable
 		for (int i = 0; i < 3; i++)
 		{
 			finances.GetNewBudgetsIfWageIncreaseRequestAccepted(out int wageBudget, out int _);
-			finances.RequestWageBudgetIncrease();
+			Panel<BudgetIncreasePopUp>("Budget Increase Pop Up").BringIn();
+			Panel<BudgetIncreasePopUp>("Budget Increase Pop Up").OnRequestWageBudgetIncrease();
 			OpenMail(Mail.MailType.WageBudgetIncreaseRequest).OnAccept();
 			Assert.Equal(wageBudget, finances.GetTotalWageBudget());
 			Assert.Equal(total, finances.GetTotalWageBudget() + finances.TransferBudget);
@@ -284,25 +292,30 @@ public class FinanceJobsTests : IDisposable
 	}
 
 	[Fact]
-	public void AFanBoostBoughtFromTheMatchdayScreenGrowsTheFanbaseUntilItIsTooBigToOffer()
+	public void AFanBoostBoughtFromTheMatchdayScreenOrTheClubOverviewGrowsTheFanbaseUntilItIsTooBigToOffer()
 	{
 		Club club = TestGame.StartCareer(c => true);
-		DataManager.Instance.CurrentUser.AddCoins(StoreManager.GetBasePrice(StoreManager.PurchaseID.FanbaseIncrease), false);
-		int fanbase = club.Fanbase;
 		MatchdayRevenuePanel revenue = Panel<MatchdayRevenuePanel>("Matchday Revenue");
-		revenue.BringIn();
-		Engine.RunFrames(1);
+		ClubOverviewPanel overview = Panel<ClubOverviewPanel>("Board - Club Overview");
 
-		Assert.True(revenue.increaseFanbaseBtn.activeSelf);
-		revenue.increaseFanbaseBtn.GetComponent<Button>().onClick.Invoke();
-		Panel<PurchasePopup>("Purchase Pop Up").PurchasePressed();
-		Assert.Equal((int)(fanbase * 1.05f), club.Fanbase);
-		Assert.Equal(0, DataManager.Instance.CurrentUser.GetCoinBalance());
+		foreach ((BasePanel screen, GameObject button) in new[] { (revenue, revenue.increaseFanbaseBtn), ((BasePanel)overview, overview.increaseFanbaseBtn) })
+		{
+			DataManager.Instance.CurrentUser.AddCoins(StoreManager.GetBasePrice(StoreManager.PurchaseID.FanbaseIncrease), false);
+			int fanbase = club.Fanbase;
+			screen.BringIn();
+			Engine.RunFrames(1);
+			Assert.True(button.activeSelf);
+			button.GetComponent<Button>().onClick.Invoke();
+			Panel<PurchasePopup>("Purchase Pop Up").PurchasePressed();
+			Assert.Equal((int)(fanbase * 1.05f), club.Fanbase);
+			Assert.Equal(0, DataManager.Instance.CurrentUser.GetCoinBalance());
+		}
 
 		club.AdjustFanbase(4500000);
-		revenue.Dismiss();
 		revenue.BringIn();
 		Assert.False(revenue.increaseFanbaseBtn.activeSelf);
+		overview.BringIn();
+		Assert.False(overview.increaseFanbaseBtn.activeSelf);
 	}
 
 	[Fact]

@@ -152,6 +152,8 @@ public class MatchDayJobsTests : IDisposable
 		Assert.All(selection._oppStartingEleven, m => Assert.Equal(opponent, m.GetPlayer().GetClub()));
 		Assert.Equal((int)mine.GetFormation(true), selection._formationDropdown.value);
 		selection._formationDropdown.value = (int)FormationID._4231;
+		selection._mentalityDropdown.value = (int)Mentality.Attacking;
+		selection._tacticDropdown.value = (int)DefensiveTactic.DropOff;
 
 		// a starter dropped from the team: the eleven is short and Confirm stays
 		selection.MoveToUnpicked(selection._startingEleven[10]);
@@ -166,6 +168,8 @@ public class MatchDayJobsTests : IDisposable
 		Assert.True(TestGame.Showing<TodaysFixturesPanel>("Match Day", "Main"));
 		Assert.All(mine._activePlayers, p => Assert.NotNull(p));
 		Assert.Equal(FormationID._4231, mine.GetFormation(true));
+		Assert.Equal(Mentality.Attacking, mine.GetMentality(false));
+		Assert.Equal(DefensiveTactic.DropOff, mine.GetDefensiveTactic(false));
 		AssertNothingThrown();
 	}
 
@@ -226,6 +230,10 @@ public class MatchDayJobsTests : IDisposable
 		Assert.True(playUntil(() => TestGame.Showing<HalfTimePanel>("Match Day", "Main")));
 		HalfTimePanel halfTime = Panel<HalfTimePanel>();
 		Assert.Equal(match.GetEngine().GetHomeScore().ToString(), halfTime.homeTeamScore.text);
+		// each speaker says his own piece
+		Club club = GameController.Instance.GetMyClub();
+		Assert.Equal(new[] { StaffType.Manager, StaffType.AssistantManager, StaffType.SportsScientist }.Select(s => club.GetStaffMember(s).Name),
+			new[] { halfTime.managerMsg, halfTime.assistantManagerMsg, halfTime.sportsScientistMsg }.Select(m => m.fromName.text));
 		Assert.True(match.GetEngine().IsPaused());
 		halfTime.OnResume();
 		Assert.True(playUntil(() => fixture._played));
@@ -247,7 +255,20 @@ public class MatchDayJobsTests : IDisposable
 		Assert.Equal(fixture._homeScore.ToString(), end.homeTeamScore.text);
 		Assert.Equal(fixture._awayScore.ToString(), end.awayTeamScore.text);
 		Assert.NotEmpty(end.pressTweet.GetComponentsInChildren<Text>().Where(t => t.text != ""));
-		end.Continue();
+		// the press's tweet, a fan's, and one of the players' (under his club's name) where one has his say
+		Assert.Equal("@sportsdesk", end.pressTweet.fromAddress.text);
+		Assert.NotEqual("@sportsdesk", end.fanTweet.fromAddress.text);
+		if (end.playerTweet.gameObject.activeSelf)
+			Assert.Contains(GameController.Instance.GetMyClub().ClubName, end.playerTweet.fromName.text);
+		// the stats page the end screen's button brings in: each side's eleven with their ratings
+		EndGameStats_Panel stats = Panel<EndGameStats_Panel>();
+		stats.BringIn();
+		foreach ((Club club, HTPlayerDisplay[] rows) in new[] { (fixture._homeTeam, stats._homePlayers), (fixture._awayTeam, stats._awayPlayers) })
+		{
+			Assert.Equal(club._squadController.GetLastStartingEleven().Select(p => p.PlayerName + " " + (p._matchRating[0] / 100f).ToString("N1")),
+				rows.Take(11).Select(r => r._playerName.text + " " + r._matchRating.text));
+		}
+		stats.Continue();
 		Engine.RunFrames(2);
 
 		Assert.True(TestGame.Showing<PMResults_Panel>("Post Match", "Main"));

@@ -446,6 +446,7 @@ public class SquadJobsTests : IDisposable
 		staff.OnClickStaffMember((int)StaffType.Physiotherapist);
 		StaffDataCardInjuredPlayers injured = Hub<MyStaffDataCard>().GetComponent<StaffDataCardInjuredPlayers>();
 		Assert.Equal(1, injured.playerList.Count());
+		Assert.Equal(player.PlayerName, TestGame.TextOf(injured.playerList.GetItem(0).GetComponent<InjuredPlayerBtn>(), "_nameText"));
 		injured.playerList.GetItem(0).GetComponent<InjuredPlayerBtn>().Pressed();
 		Assert.True(physio.IsActive());
 		Assert.Equal(StoreManager.GetPlayerRehabPrice(player).ToString(), physio.costText.text);

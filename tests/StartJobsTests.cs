@@ -154,13 +154,13 @@ public class StartJobsTests : IDisposable
 		Assert.Equal(club.GetMonthlyWageCalc(), user.monthlyWage);
 		Assert.False(user.playingAnyClubMode);
 
-		// a month on with the hub's Advance, what needs reading read and the matches played on their days
+		// a month on with the hub's Advance, what came up closed, what needs reading read, the matches played on their days
 		DateTime monthOn = DateManager.GetDate().AddDays(30);
 		for (int presses = 0; DateManager.GetDate() < monthOn && presses < 60; presses++)
 		{
+			TestGame.ClosePopUps();
 			MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
 			TickerTapeList.ClearAllMessages();
-			TestGame.ClosePopUps();
 			if (GameController.Instance.IsMatchDay())
 				TestGame.PlayMatch(GameController.Instance.GetTodaysFixture());
 			PanelManager.Instance.homeScreen.AdvancePressed();
@@ -355,5 +355,16 @@ public class StartJobsTests : IDisposable
 		Assert.True(account.errorMsg.gameObject.activeSelf);
 		Assert.Equal(I2.Loc.ScriptLocalization.ErrorPasswordsDontMatch, account.errorMsg.text);
 		Assert.False(FirebaseManager.Instance.GetFirebaseAuth().SignInWithEmailAndPasswordAsync("alex@example.com", "secret").IsCompletedSuccessfully);
+	}
+
+	[Fact]
+	public void TheLoginInTheHubLeadsToTheCreationOfAnAccount()
+	{
+		TestGame.StartCareer(c => true);
+		PanelManager.Instance.GoToLoginPanel();
+		TestGame.Panel<LoginPanel>().CreateAccountPressed();
+
+		Assert.True(TestGame.Panel<CreateAccountPanel>().IsActive());
+		Assert.Empty(Engine.Exceptions);
 	}
 }
