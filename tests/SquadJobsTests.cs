@@ -593,10 +593,14 @@ public class SquadJobsTests : IDisposable
 		// the user has taken on a U23 manager (no club starts with one)
 		Staff u23Manager = DataManager.Instance.Staff.First(s => s.Position == StaffType.U23Manager && s.GetClub() == null);
 		club._staffController.Hire(u23Manager, (int)u23Manager.GetMinimumWage(), 0, 2);
-		// the U23 games run from September; 1 September 2019 is a Sunday
-		DateManager.SetDate(new DateTime(2019, 9, 1));
+		// the U23 games run from September, and no game was named for the last Friday of August (29 August 2019 is a Thursday)
+		DateManager.SetDate(new DateTime(2019, 8, 29));
 
-		AdvanceADay();
+		while (DateManager.GetDate().DayOfWeek != DayOfWeek.Monday)
+		{
+			TestGame.ClosePopUps();
+			AdvanceADay();
+		}
 		Mail weekAhead = MailManager.GetMail(false).Single(m => m._mailType == Mail.MailType.U23GameThisWeek);
 		Assert.NotSame(club, weekAhead.GetClub());
 		Assert.Equal(club.Country, weekAhead.GetClub().Country);

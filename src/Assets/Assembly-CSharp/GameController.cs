@@ -85,6 +85,7 @@ public class GameController : MonoBehaviour
         if (newGame)
         {
             user.Initialise();
+            user.U23OpponentClubID = -1;
         }
 
         user.playingAnyClubMode = anyClub;
