@@ -255,11 +255,11 @@ public class SquadJobsTests : IDisposable
 	}
 
 	[Fact]
-	public void APlayerOfferedOutOnLoanJoinsTheClubWhoseCallIsAgreedAndIsRecalledFromHisCard()
+	public void APlayerOfferedOutOnLoanOnTheWindowsFirstDayJoinsTheClubWhoseCallIsAgreedAndIsRecalledFromHisCard()
 	{
 		Club club = TestGame.StartCareer(c => true);
-		DateManager.SetDate(new DateTime(2019, 7, 1));
-		// the clubs start their searches for players, the loan takers the board looks among, as the days go by
+		DateManager.SetDate(new DateTime(2019, 6, 30));
+		// the window opens on 1 July: the clubs start their searches for players, the loan takers the board looks among
 		AdvanceADay();
 		TestGame.ClosePopUps();
 		Player player = club._squadController.GetPlayers().First(p => p._squadStatus == SquadStatus.Surplus && !p.IsInjured());

@@ -494,7 +494,7 @@ public class TransfersJobsTests : IDisposable
 		int funds = myClub._financeController.GetRemainingTransferBudget(true);
 		List<Player> others = DataManager.Instance.Players.FindAll(p => p.GetClub() != null && p.GetClub() != myClub && !p.IsOnLoan() && !p.IsStarPlayer());
 		Player affordable = Affordable(myClub).First();
-		Player tooDear = others.First(p => p.IsPlayerAttractedToClub(myClub) && p.GetGenericPlayerValuation() > funds * 3);
+		Player tooDear = others.First(p => p.GetGenericPlayerValuation() > funds * 3);
 		Player uninterested = others.First(p => !p.IsPlayerAttractedToClub(myClub) && !p.CanPlayerBePersuadedToJoinClub(myClub) && p.GetGenericPlayerValuation() < funds);
 		Player sold = myClub._squadController.GetPlayers().First(p => p._squadStatus == SquadStatus.Surplus || p._squadStatus == SquadStatus.Reserves);
 

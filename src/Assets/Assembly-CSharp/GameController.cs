@@ -446,6 +446,8 @@ public class GameController : MonoBehaviour
         if (summerOpens || winterOpens)
         {
             TransferMarket.Reset();
+            // The clubs start their searches on the window's first day, before the user acts on it
+            TransferMarket.TransferWindowUpdate();
             if (_myClub != null)
             {
                 MailManager.AddMail(summerOpens ? Mail.MailType.TransferWindowOpenSummer : Mail.MailType.TransferWindowOpenWinter, ScriptLocalization.The_Board, 7, 0, -1);
