@@ -276,7 +276,8 @@ public class MatchDayJobsTests : IDisposable
 
 		Assert.Equal(2, match.GetEngine().GetMeddlingCost());
 		Assert.Equal(limit + 1, user.TeamMeddlingCostToDate);
-		Assert.Contains("ManagerQuitThreatInterference", TestGame.TickerText());
+		// his ticker comes, behind any other the match brought
+		Assert.True(TickerTapeList.IsTickerTapePending(TickerTapeEntry.TickerTapePanelType.ManagerQuitThreatInterference));
 		AssertNothingThrown();
 	}
 
