@@ -34,8 +34,7 @@ public class GameLoopTests : IDisposable
 	// Before pressing Advance the user reads what needs reading and deals with the messages
 	static void ReadEverything()
 	{
-		MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
-		TickerTapeList.ClearAllMessages();
+		TestGame.ReadEverything();
 		TestGame.ClosePopUps();
 	}
 

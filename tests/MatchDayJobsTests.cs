@@ -28,13 +28,6 @@ public class MatchDayJobsTests : IDisposable
 		return club;
 	}
 
-	// The user has read what needs reading and dealt with the messages
-	static void ReadEverything()
-	{
-		MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
-		TickerTapeList.ClearAllMessages();
-	}
-
 	// On the day of the club's first match that `which` picks, the user presses Advance and the Match Day scene opens
 	// on the team selection
 	Fixture PressAdvanceOnMatchDay(Func<Fixture, bool> which)
@@ -82,7 +75,7 @@ public class MatchDayJobsTests : IDisposable
 	public void AdvanceOpensTheMailThatNeedsAnAnswerInsteadOfMovingOn()
 	{
 		Club club = StartCareer();
-		ReadEverything();
+		TestGame.ReadEverything();
 		DateTime today = DateManager.GetDate();
 		Club bidder = DataManager.Instance.Clubs.First(c => c != club && c.Country == Country.Scotland);
 		MailManager.AddMail(Mail.MailType.OfferWithNoFee, "Agent", 7, 0, 0, club._squadController.GetPlayers()[0], null, bidder, 0, null, 1000);

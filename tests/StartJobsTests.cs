@@ -159,8 +159,7 @@ public class StartJobsTests : IDisposable
 		for (int presses = 0; DateManager.GetDate() < monthOn && presses < 60; presses++)
 		{
 			TestGame.ClosePopUps();
-			MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
-			TickerTapeList.ClearAllMessages();
+			TestGame.ReadEverything();
 			if (GameController.Instance.IsMatchDay())
 				TestGame.PlayMatch(GameController.Instance.GetTodaysFixture());
 			PanelManager.Instance.homeScreen.AdvancePressed();

@@ -106,12 +106,18 @@ public sealed class TestGame : IDisposable
 		Engine.RunFrames(30);
 	}
 
+	// The user has read what needs reading and dealt with the messages
+	public static void ReadEverything()
+	{
+		MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
+		TickerTapeList.ClearAllMessages();
+	}
+
 	// Today being a match day of the user's, what needs reading read, the user presses Advance and the Match Day scene
 	// opens on the team selection
 	public static void PressAdvanceOnMatchDay()
 	{
-		MailManager.GetMail(false).ForEach(m => m._requiresAction = -2);
-		TickerTapeList.ClearAllMessages();
+		ReadEverything();
 		PanelManager.Instance.homeScreen.AdvancePressed();
 		Assert.True(Engine.RunUntil(() => Showing<TeamSelection_Panel>("Match Day", "Main") && !Panel<TeamSelection_Panel>().IsTransitioning(), MaxFrames));
 	}
