@@ -156,4 +156,22 @@ public class GameLoopTests : IDisposable
 		Assert.Equal(nextClub.ClubID, DataManager.Instance.CurrentUser._club);
 		Assert.Equal(firstClub.ClubID, DataManager.Instance.CurrentUser._playerClubRecords.Last()._clubID);
 	}
+
+	// 1 July 2025, the summer window's first day, is a Tuesday, the day of the weekly update that looks for loan clubs
+	// among the window's searches
+	[Fact]
+	public void AWindowOpeningOnTheWeeklyUpdatesDayIsAdvancedThrough()
+	{
+		StartNewGame(Country.Scotland);
+		DateManager.SetDate(new DateTime(2025, 6, 30));
+
+		while (DateManager.GetDate() <= new DateTime(2025, 7, 1))
+		{
+			ReadEverything();
+			PanelManager.Instance.homeScreen.AdvancePressed();
+			Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, TestGame.MaxFrames), string.Join("\n", Engine.Exceptions));
+		}
+
+		Assert.Empty(Engine.Exceptions);
+	}
 }

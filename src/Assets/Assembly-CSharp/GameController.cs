@@ -316,6 +316,9 @@ public class GameController : MonoBehaviour
     {
         DateTime date = DateManager.GetDate();
 
+        // A window's searches are set up on its first day before the updates read them
+        TransferWindowEvents(date);
+
         if (date.DayOfWeek == WeeklyUpdateDay)
         {
             WeeklyUpdate(date);
@@ -325,8 +328,6 @@ public class GameController : MonoBehaviour
         {
             MonthlyUpdate(date);
         }
-
-        TransferWindowEvents(date);
 
         if (date.Month == 6 && date.Day == 7)
         {
