@@ -2,8 +2,10 @@
 // the game loads, its root objects and what the scene sets on them, as found from the code that expects it.
 // Program and the tests register them with the engine.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using I2.Loc;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -269,11 +271,13 @@ public static class Scenes
 		Finish(panels, "MainNav");
 		Link(panels.gameObject);
 		// the data editor's own league table, and the squad editor's rows, buttons that open a player for editing (made
-		// once the links are set: the game's screens keep the table and rows they link to); the board's overview's kits
+		// once the links are set: the game's screens keep the table and rows they link to; their cards are the squad's
+		// rows' card); the board's overview's kits
 		panels.GetComponentInChildren<EditorMain>(true).CompetitionEditor = panels.Panel<CompetitionDisplay_Panel>("MainNav", "League EDITOR");
 		SquadList_Panel squadEditor = (SquadList_Panel)main[36];
-		squadEditor._entryPrefab = Prefab<PlayerStatsEntry>(squadEditor, "Player Entry");
-		squadEditor._entryPrefab.gameObject.AddComponent<Button>();
+		PlayerStatsEntry editorRow = squadEditor._entryPrefab = Prefab<PlayerStatsEntry>(squadEditor, "Player Entry");
+		editorRow.playerDataCard = editorRow.youthPlayerDataCard = editorRow.myPlayerDataCards = playerInfo;
+		editorRow.gameObject.AddComponent<Button>();
 		((ClubOverviewPanel)main[13]).Kits = Kits(main[13], "Kit");
 	}
 
@@ -355,6 +359,11 @@ public static class Scenes
 		pitch._awayChevrons = Children<Image>(pitch, "Away Chevron", 3);
 		match._displayPanels = new MatchDisplayPanel[] { Child<MatchDisplayPanel_Stats>(match, "Stats"), Child<CommentaryManager>(match, "Commentary"), pitch, Child<MatchDisplayPanel_Player>(match, "Players") };
 		match._eventIcons = Sprites(6);
+		// the speeds the panel names for 0 to 3, showing the engine's starting speed
+		Dropdown speed = Child<Dropdown>(match, "_speedDropdown");
+		speed.AddOptions(new List<string> { ScriptLocalization.GameSpeedSlow, ScriptLocalization.GameSpeedNormal, ScriptLocalization.GameSpeedFast, ScriptLocalization.GameSpeedUltra });
+		speed.value = 2;
+		Set(match, "_speedDropdown", speed);
 		// the highlight viewer that the match panel starts at kick-off, with the camera it shows a highlight through, set
 		// as SSCVisual.CameraCreate sets one (the highlight layer, seen from above)
 		HighlightViewer highlights = new GameObject("Highlight Viewer").AddComponent<HighlightViewer>();
@@ -469,12 +478,14 @@ public static class Scenes
 		}).ToArray();
 	}
 
-	// A prefab the scene's code instantiates: kept inactive, as an asset is
+	// A prefab the scene's code instantiates: active, as an asset is, and kept out of the running scene under an
+	// inactive object of its own
 	static T Prefab<T>(Component parent, string name) where T : Component
 	{
-		T prefab = Child<T>(parent, name);
-		prefab.gameObject.SetActive(false);
-		return prefab;
+		GameObject asset = new GameObject(name + " Asset");
+		asset.transform.SetParent(parent.transform);
+		asset.SetActive(false);
+		return Child<T>(asset.transform, name);
 	}
 
 	// A scroll list under `parent`, with the prefab of its rows

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using I2.Loc;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -216,6 +217,12 @@ public class MatchDayJobsTests : IDisposable
 		Fixture fixture = PressAdvanceOnLeagueMatchDay();
 		ActiveMatch_Panel match = TestGame.KickOff();
 		match.SpeedToggle_Pressed();
+		// a speed chosen from the dropdown, the slowest, then the fastest to play on at
+		Dropdown speed = TestGame.Field<Dropdown>(match, "_speedDropdown");
+		speed.value = speed.options.FindIndex(o => o.text == ScriptLocalization.GameSpeedSlow);
+		Assert.Equal(0, match.GetEngine().GetSpeed());
+		speed.value = speed.options.FindIndex(o => o.text == ScriptLocalization.GameSpeedUltra);
+		Assert.Equal(3, match.GetEngine().GetSpeed());
 		Text commentary = Panel<CommentaryManager>().commentary;
 		HashSet<string> commented = new HashSet<string>();
 		Func<Func<bool>, bool> playUntil = done => Engine.RunUntil(() => commented.Add(commentary.text) && done() || done(), 20000);

@@ -58,6 +58,9 @@ public class SquadJobsTests : IDisposable
 
 		PlayerInfo_Panel card = OpenCard(player);
 
+		// the rows are as active as the list's own
+		ScrollList rows = PanelManager.Instance.squadListPanel._scrollList;
+		Assert.All(Enumerable.Range(0, rows.Count()), i => Assert.True(rows.GetItem(i).activeSelf));
 		Assert.True(TestGame.Showing<PlayerInfo_Panel>("Game Hub", "MainNav"));
 		Assert.Same(player, card._player);
 		Assert.Equal(player.PlayerName, TestGame.TextOf(card, "_name"));
