@@ -38,6 +38,14 @@ public class GameLoopTests : IDisposable
 		TestGame.ClosePopUps();
 	}
 
+	// The user, having read everything, presses the hub's Advance and the calendar runs until it stops
+	static void PressAdvance()
+	{
+		ReadEverything();
+		PanelManager.Instance.homeScreen.AdvancePressed();
+		Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, TestGame.MaxFrames), string.Join("\n", TestGame.LoopExceptions()));
+	}
+
 	[Fact]
 	public void AdvancingPlaysEveryClubsMatchesAndMovesTheLeagueTables()
 	{
@@ -64,9 +72,7 @@ public class GameLoopTests : IDisposable
 
 		for (int presses = 0; !GameController.Instance.IsMatchDay() && presses < 60; presses++)
 		{
-			ReadEverything();
-			hub.AdvancePressed();
-			Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, TestGame.MaxFrames), string.Join("\n", TestGame.LoopExceptions()));
+			PressAdvance();
 		}
 
 		Assert.Equal(firstMatch._matchDate, DateManager.GetDate());
@@ -122,9 +128,7 @@ public class GameLoopTests : IDisposable
 		myClub.GetLeagueInfo().points = -1;
 		myClub.GetCurrentLeague().SetClubRanks();
 
-		ReadEverything();
-		PanelManager.Instance.homeScreen.AdvancePressed();
-		Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, TestGame.MaxFrames), string.Join("\n", TestGame.LoopExceptions()));
+		PressAdvance();
 		TestGame.ClosePopUps();
 
 		Assert.True(Engine.RunUntil(() => TestGame.Showing<UnemploymentHub>("Unemployment", "Main"), TestGame.MaxFrames));
@@ -167,9 +171,7 @@ public class GameLoopTests : IDisposable
 
 		while (DateManager.GetDate() <= new DateTime(2025, 7, 1))
 		{
-			ReadEverything();
-			PanelManager.Instance.homeScreen.AdvancePressed();
-			Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, TestGame.MaxFrames), string.Join("\n", Engine.Exceptions));
+			PressAdvance();
 		}
 
 		Assert.Empty(Engine.Exceptions);
