@@ -166,7 +166,12 @@ public class GameLoopTests : IDisposable
 	[Fact]
 	public void AWindowOpeningOnTheWeeklyUpdatesDayIsAdvancedThrough()
 	{
-		StartNewGame(Country.Scotland);
+		Club club = StartNewGame(Country.Scotland);
+		// the jump skips six seasons of the user's renewals: leave the squad as they would have, a third of it ending on 30 June 2025
+		foreach (Player player in club._squadController.GetPlayers())
+		{
+			player.ExtendContract(2025 - player.GetContractExpiryYear() + player._pID % 3);
+		}
 		DateManager.SetDate(new DateTime(2025, 6, 30));
 
 		while (DateManager.GetDate() <= new DateTime(2025, 7, 1))
