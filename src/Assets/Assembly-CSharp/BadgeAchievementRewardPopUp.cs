@@ -93,7 +93,7 @@ public class BadgeAchievementRewardPopUp : BasePanel {
                         comp = CompetitionManager.Leagues.FirstOrDefault(c => c._compID == showReward.extraRewardInfoString || c._playoffID == showReward.extraRewardInfoString);
                         if(comp != null)
                         {
-                            playoff = true;
+                            playoff = comp._compID != showReward.extraRewardInfoString;
                         }
                         else
                         {
