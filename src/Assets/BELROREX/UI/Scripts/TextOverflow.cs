@@ -56,6 +56,10 @@ public class TextOverflow : Text
             lastLength = text.Length;
           }
         }
+        else
+        {
+          overflowBox.text = string.Empty;
+        }
       }
       else
       {
