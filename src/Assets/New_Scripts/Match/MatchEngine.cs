@@ -491,6 +491,8 @@ public class MatchEngine : MonoBehaviour {
 
 		if(fixture._fixtureType == FixtureType.League)
 			subCount = 7;
+		else
+			subCount = 3;
 
 		_forceLoss = forceLoss;
 		
@@ -658,6 +660,8 @@ public class MatchEngine : MonoBehaviour {
 	{
 		if(fixture._fixtureType == FixtureType.League)
 			subCount = 7;
+		else
+			subCount = 3;
 		 
 		_teams[0] = fixture._homeTeam._squadController.GetMatchDaySquad();
 		_teams[1] = fixture._awayTeam._squadController.GetMatchDaySquad();
