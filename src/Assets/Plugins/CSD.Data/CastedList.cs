@@ -54,7 +54,8 @@ public class CastedList<TTo,TFrom> :
 
 	public void CopyTo(TTo[] array, int arrayIndex)
 	{
-		BaseList.CopyTo((TFrom[])(object)array, arrayIndex);
+		for (int i = 0; i < BaseList.Count; i++)
+			array[arrayIndex + i] = (TTo)(object)BaseList[i];
 	}
 
 	public bool Remove(TTo item)
