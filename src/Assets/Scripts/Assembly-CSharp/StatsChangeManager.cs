@@ -72,7 +72,7 @@ public class StatsChangeManager : MonoBehaviour
 	
 	public static void GetAllStatChanges(Action<List<StatChange>> callback)
 	{
-		var contents = DataManager.Instance.ReadTextFile("Staff.txt");
+		var contents = DataManager.Instance.ReadTextFile("StatChange.txt");
 		var result = DataManager.FromJSON<List<StatChange>>(contents);
 		callback(result);
 	}
