@@ -27,6 +27,12 @@ public class ClothesOptions_Panel : AvatarOptions_Panel
 
             if (count != _clothes.Count)
             {
+                for (int i = 0; i < _clothes.Count; i++)
+                {
+                    GameObject.Destroy(_clothes[i].gameObject);
+                }
+                _clothes.Clear();
+
                 for (int i = 0; i < count; i++)
                 {
                     ClothesPreview clothesPreview = GameObject.Instantiate(_clothesPrefab);
