@@ -77,6 +77,8 @@ public class CommentaryManager : MatchDisplayPanel
         engine.KeeperSave_Event         -= KeeperSave;
         engine.Cross_Event              -= CrossMade;
         engine.EndOfHalf_Event          -= EndOfHalf;
+        engine.EndOfMatch_Event         -= EndOfMatch;
+        engine.QuietCommentaryEvent     -= SetupAdditionallCommentary;
         engine.SkipMatch_Event          -= SkipMatch;
     }
 
