@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Firebase.Auth;
+using Firebase.Extensions;
 using I2.Loc;
 
 public class CreateAccountPanel : BasePanel
@@ -70,7 +71,7 @@ public class CreateAccountPanel : BasePanel
 
     public void FireBaseSIgnInNewUserEmail(string email, string password)
     {
-        FirebaseManager.Instance.GetFirebaseAuth().CreateUserWithEmailAndPasswordAsync(email, password).ContinueWith(task =>
+        FirebaseManager.Instance.GetFirebaseAuth().CreateUserWithEmailAndPasswordAsync(email, password).ContinueWithOnMainThread(task =>
         {
             if (task.IsCanceled)
             {
