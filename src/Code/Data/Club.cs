@@ -44,6 +44,7 @@ public partial class Club
                 break;
             case 5:
                 List<Player> players6 = _squadController.GetSurplusAndReservePlayers();
+                if (players6.Count == 0) break;
                 int i6 = UnityEngine.Random.Range(0, players6.Count);
                 if (!players6[i6].IsInjured()) players6[i6].DropFitnessAfterBadBehaviour();
                 PanelManager.Instance.ShowTickerTapeMessage(manager, TickerTapeEntry.TickerTapePanelType.PlayerBehaviour6, ScriptLocalization.Decline, ScriptLocalization.AGREE, 0, (int)players6[i6]._pID, -30);

@@ -987,6 +987,7 @@ public partial class Club
                     staffID = DataManager.Instance.Staff[i].StaffID;
                 }
             }
+            ++staffID;
             DataManager.Instance.Staff.Add(staff);
         }
 
@@ -999,7 +1000,7 @@ public partial class Club
         staff.Tactic = (sbyte)Random.Range(0, 3);
         staff.Personality = (sbyte)Random.Range(1, 6);
         staff.Nationality = player.Nationality;
-        staff.StaffID = (short)(staffID + 1);
+        staff.StaffID = (short)staffID;
         staff.Morale = player.Morale;
         staff.Rating = (sbyte)Random.Range(Mathf.Max(rating - 25, 50), Mathf.Min(rating + 15, 85));
         staff.Wage = 0;
@@ -1063,7 +1064,7 @@ public partial class Club
     /// </summary>
     public void FinalWeeklyUpdate()
     {
-        if (this != GameController.Instance.GetMyClub())
+        if (this == GameController.Instance.GetMyClub())
         {
             int transferProfitLoss = _financeController.GetTransferProfitLoss();
             if (transferProfitLoss >= 10000000)
@@ -1074,7 +1075,9 @@ public partial class Club
             {
                 AchievementManager.Instance.UnlockAchievement(AchievementManager.Achievement.Generate50MillTransferProfit);
             }
-
+        }
+        else
+        {
             if (_financeController.GetRemainingTransferBudget(false) > 0)
             {
                 _financeController.SpendDevFunds(_financeController.GetRemainingTransferBudget(false) / 5);
