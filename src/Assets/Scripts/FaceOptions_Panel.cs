@@ -27,7 +27,12 @@ public class FaceOptions_Panel : AvatarOptions_Panel
 
             if (count > _faces.Count)
             {
-                for (int i = 0; i < count; i++)
+                for (int i = 0; i < _faces.Count; i++)
+                {
+                    _faces[i].UpdateDisplay(_creationPanel._avatarPreview);
+                }
+
+                for (int i = _faces.Count; i < count; i++)
                 {
                     FacePreview facePreview = GameObject.Instantiate(_facePrefab);
                     facePreview.Initialise(i, this, _toggleGroup);
