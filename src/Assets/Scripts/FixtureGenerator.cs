@@ -1305,7 +1305,7 @@ public class FixtureGenerator
                         {
                             bool assigned = false;
 
-                            if (gameDate.DayOfWeek == DayOfWeek.Tuesday)
+                            if (dates[seedIndex].DayOfWeek == DayOfWeek.Tuesday)
                             {
                                 if (containsMidWeek)
                                 {
@@ -1331,7 +1331,7 @@ public class FixtureGenerator
 
                             if (containsMidWeek && !assigned)
                             {
-                                if (gameDate.DayOfWeek == DayOfWeek.Thursday)
+                                if (dates[seedIndex].DayOfWeek == DayOfWeek.Thursday)
                                 {
                                     fixture._matchDate = dates[seedIndex];
                                     assigned = true;
