@@ -25,6 +25,7 @@ public class StadiumDisplayController : MonoBehaviour
 				_activeStadium.transform.SetParent(_stadiumParent);
 				_activeStadium.transform.SetAsFirstSibling();
 				_activeStadium.transform.localPosition = Vector3.zero;
+				_activeStadium.transform.localScale = Vector3.one;
                 RectTransform storedTransform = _activeStadium.GetComponent<RectTransform>();
                 storedTransform.offsetMin = _stretchMin;
                 storedTransform.offsetMax = _stretchMax;
