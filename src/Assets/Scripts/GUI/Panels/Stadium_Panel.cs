@@ -182,7 +182,7 @@ public class Stadium_Panel : BasePanel
         //update when active build changes only
         UpdateConstructionDisplays();
 
-        _stadiumDisplay.UpdateStatus(myClub, _activeStadiumJob);
+        _stadiumDisplay.UpdateStatus(myClub, _activeStadiumJob != null ? _activeStadiumJob : _activeSeatingJob);
         developmentBudgetRemaining.text = Utils.StringFormat(I2.Loc.ScriptLocalization.AvailableFundsAmount, Utils.GetFormattedCurrency(myClub._financeController.GetRemainingTransferBudget()));
         location.text = myClub.GetGroundName();
 
