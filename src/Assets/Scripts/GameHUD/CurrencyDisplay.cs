@@ -35,7 +35,7 @@ public class CurrencyDisplay : MonoBehaviour
 
     private void UpdateText()
     {
-        _textField.text = DataManager.Instance.CurrentUser.GetCoinBalance().ToString("#,#");
+        _textField.text = DataManager.Instance.CurrentUser.GetCoinBalance().ToString("#,0");
     }
 
 }
