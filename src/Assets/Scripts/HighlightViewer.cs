@@ -328,6 +328,7 @@ public class HighlightViewer : MonoBehaviour
             return true;
         }
 
+        UIManager.Instance.UnlockInput();
         if(callback != null)
             callback();
         
@@ -415,6 +416,7 @@ public class HighlightViewer : MonoBehaviour
             return true;
         }
 
+        UIManager.Instance.UnlockInput();
         if(callback != null)
             callback();
 
