@@ -83,7 +83,7 @@ public class KitEditor : BasePanel
     {
         if (!IsTransitioning() && Input.GetKeyUp(KeyCode.Escape))
         {
-            DismissPanel();
+            Back();
         }
     }
 
