@@ -600,7 +600,7 @@ public class MatchSquad
 		{
 			float num = 0f;
 			float num2 = 0f;
-			float styleRating = GetStyleRating();
+			float styleRating = (_manager != null && _assManager != null && _coach != null) ? GetStyleRating() : 0f;
 			for (int i = 0; i < 11; i++)
 			{
 				num2 += _activePlayers[i].Overall;
