@@ -20,7 +20,12 @@ public class HairOptions_Panel : AvatarOptions_Panel
             int count = AvatarManager.Instance.GetHairCount(gender);
             if (count > _previews.Count)
             {
-                for (int i = 0; i < count; i++)
+                for (int i = 0; i < _previews.Count; i++)
+                {
+                    _previews[i].UpdateDisplay(_creationPanel._avatarPreview);
+                }
+
+                for (int i = _previews.Count; i < count; i++)
                 {
                     HairPreview preview = Instantiate(_hairPrefab);
                     preview.Initialise(i, this, _toggleGroup);
