@@ -36,6 +36,11 @@ public class ImportEntry : MonoBehaviour
 
         Task[] downloads = packFiles.Select(file => folder.Child(file).GetFileAsync(Path.Combine(Application.persistentDataPath, file))).ToArray();
         yield return new WaitUntil(() => downloads.All(download => download.IsCompleted));
+        if (downloads.Any(download => download.IsFaulted || download.IsCanceled))
+        {
+            PanelManager.Instance.DismissProcessingMessage();
+            yield break;
+        }
 
         DataManager.Instance.ImportNames();
         EditorMain.competitionNamesChanged = true;
