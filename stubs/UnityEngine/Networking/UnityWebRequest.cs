@@ -1,20 +1,21 @@
-// Stand-in for UnityEngine.Networking.UnityWebRequest. There is no network here: a request is done one frame
-// after it is made, having downloaded nothing.
+// Stand-in for UnityEngine.Networking.UnityWebRequest. There is no network here: a request is done as soon as it
+// is sent, having downloaded nothing.
 namespace UnityEngine.Networking
 {
 	public class UnityWebRequest
 	{
-		readonly int _frame;
-
-		public UnityWebRequest(string url)
+		public static UnityWebRequest Get(string url)
 		{
-			_frame = Engine.FrameCount;
+			return new UnityWebRequest();
 		}
 
-		public bool isDone
+		public AsyncOperation SendWebRequest()
 		{
-			get { return Engine.FrameCount > _frame; }
+			isDone = true;
+			return new AsyncOperation { isDone = true, progress = 1 };
 		}
+
+		public bool isDone { get; private set; }
 
 		public ulong downloadedBytes
 		{

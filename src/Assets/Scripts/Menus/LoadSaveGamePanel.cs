@@ -160,10 +160,11 @@ public class LoadSaveGamePanel : BasePanel
     } 
     private IEnumerator CheckInternetConnectionViaWeb(Callback OnNotConnected)
     {
-        UnityWebRequest www = new UnityWebRequest("https://connectivity-check.example/document/edit");
+        UnityWebRequest www = UnityWebRequest.Get("https://connectivity-check.example/document/edit");
+        yield return www.SendWebRequest();
         while (!www.isDone)
         {
-            yield return www;
+            yield return null;
         }
 
         if (www == null || (www.isDone == true && www.downloadedBytes == 0))
