@@ -47,6 +47,7 @@ public class ClubCreation_Panel : BasePanel
         if (calledByManager == true)
         {
             club = new ClubCreationData();
+            _currentPage = 1;
 
             club.clubName = string.Empty;
             club.country = Country.England;
