@@ -56,7 +56,7 @@ public class StaffDataCardTactical : StaffDataCardExtraBase {
                 case StaffType.AssistantManager:
                 case StaffType.Coach:
                     Staff manager = myClub.GetStaffMember(StaffType.Manager);
-                    extraInfo.text = Utils.GetTacticalInfoString(staffMember.GetPreferredPlaystyle(true), manager.GetPreferredPlaystyle(true));
+                    extraInfo.text = manager != null ? Utils.GetTacticalInfoString(staffMember.GetPreferredPlaystyle(true), manager.GetPreferredPlaystyle(true)) : "";
                     break;
             }
         }
