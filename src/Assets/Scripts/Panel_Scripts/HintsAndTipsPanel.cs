@@ -68,9 +68,9 @@ public class HintsAndTipsPanel : BasePanel {
                 break;
             case HintType.StaffRating:
                 int staffRating = myClub.GetStaffRating();
-                if (staffRating > myClub.GetStaffRating() + 3)
+                if (staffRating > myClub.GetClubRating() + 3)
                     return Health.Good;
-                if (staffRating > myClub.GetStaffRating() - 2)
+                if (staffRating > myClub.GetClubRating() - 2)
                     return Health.Okay;
                 return Health.Poor;
             case HintType.SquadRating:
