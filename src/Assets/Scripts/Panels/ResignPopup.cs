@@ -104,6 +104,7 @@ public class ResignPopup : BasePanel
             else if (interviewPanel != null)
             {
                 interviewPanel.BringInBadgeWarning();
+                return;
             }
         }
 
