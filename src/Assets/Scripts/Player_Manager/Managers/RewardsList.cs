@@ -132,6 +132,10 @@ public static class RewardsList
                         {
                             bapopUp.ShowReward(reward);
                         }
+                        else
+                        {
+                            return;
+                        }
                     }
                     break;
                 default:
@@ -142,6 +146,10 @@ public static class RewardsList
                         if (popUp != null && !RewardsPopUp.IsShowingMsg())
                         {
                             popUp.ShowReward(reward);
+                        }
+                        else
+                        {
+                            return;
                         }
                     }
                     break;
