@@ -388,6 +388,11 @@ public class TeamSelection_Panel : BasePanel
 
 	void CreateYourMarkers()
 	{
+		foreach (PlayerSelectMarker oldMarker in _allMarkers)
+			if (oldMarker != null)
+				Destroy(oldMarker.gameObject);
+		_allMarkers.Clear();
+		_unselected.Clear();
 		float cellHeight = _pitchDisplay.rect.height / 23f;
 		float cellWidth = _pitchDisplay.rect.width / 21f;
 		for (int i = 0; i < 11; i++)
@@ -479,7 +484,8 @@ public class TeamSelection_Panel : BasePanel
 					avSquadOverall += _matchSquad._activePlayers[i].GetRoundedOverallRating();
 				}
 			}
-		avSquadOverall /= _availablePlayers;
+		if (_availablePlayers > 0)
+			avSquadOverall /= _availablePlayers;
 		_activeSquadOverall.text = avSquadOverall.ToString();
 		Debug.Log ("our defense = " + _matchSquad.GetDefensiveRating(false,true) + ", our midfield = " + _matchSquad.GetMidRating(false,true) + ", our attack = " + _matchSquad.GetOffenseRating(false,true));
 
@@ -493,6 +499,7 @@ public class TeamSelection_Panel : BasePanel
 	{
 	   
 		_matchSquad.SetFormationAndUpdateGamePlan((FormationID)(((int)_matchSquad.GetFormation(true) + 1) % 16), true);
+		_formationDropdown.value = (int)_matchSquad.GetFormation(true);
 		_formationText.text = _matchSquad.GetFormation(true).ToString();
 		RepositionActiveEleven();
 	}
@@ -502,6 +509,7 @@ public class TeamSelection_Panel : BasePanel
 
 
 		_matchSquad.SetFormationAndUpdateGamePlan((FormationID)(((int)_matchSquad.GetFormation(true) + 7) % 16), true);
+		_formationDropdown.value = (int)_matchSquad.GetFormation(true);
 		_formationText.text = _matchSquad.GetFormation(true).ToString();
 		RepositionActiveEleven();
 	}
