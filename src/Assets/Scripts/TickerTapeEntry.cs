@@ -511,7 +511,7 @@ public class TickerTapeEntry
 				}
 				break;
 			case TickerTapePanelType.ScoutIntroduction:
-				if (entry.staff.GetClub() == GameController.Instance.GetMyClub() && GameController.Instance.GetMyClub() != null)
+				if (entry.staff != null && entry.staff.GetClub() == GameController.Instance.GetMyClub() && GameController.Instance.GetMyClub() != null)
 				{
 					return Utils.StringFormat(ScriptLocalization.ScoutIntroduction);
 				}
@@ -1204,7 +1204,11 @@ public class TickerTapeEntry
             case TickerTapePanelType.TooManyPlayersU23ManagerHired:
                 return Utils.StringFormat(ScriptLocalization.Tomanyplayers23managerhired, entry.param1, entry.param2, entry.param2);
             case TickerTapePanelType.PlayerRetiresDueToInjury:
-                return Utils.StringFormat(ScriptLocalization.Playerretiresduetoinjury, Utils.GetRoleString(entry.staff.Position));
+                if (entry.staff != null)
+                {
+                    return Utils.StringFormat(ScriptLocalization.Playerretiresduetoinjury, Utils.GetRoleString(entry.staff.Position));
+                }
+                break;
             case TickerTapePanelType.AssistantManPlayerConcerns:
                 return Utils.StringFormat(ScriptLocalization.AssistantManPlayerConcerns);
             case TickerTapePanelType.AgentCountryRequest:
