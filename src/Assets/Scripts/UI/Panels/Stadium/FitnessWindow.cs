@@ -53,7 +53,7 @@ public class FitnessWindow : BasePanel
             if (_constructionDisplay.gameObject.activeSelf)
                 _constructionDisplay.gameObject.SetActive(false);
 
-            if (club.FitnessLevel < club.GetMaxStadiumTier())
+            if (club.FitnessLevel < club.GetStadiumTier())
             {
                 _progressBar.SetProgress(club.FitnessLevel, club.FitnessLevel + 1);
                 _costText.text = Utils.StringFormat(I2.Loc.ScriptLocalization.UpgradeCostAmount, Utils.GetFormattedCurrency(club.GetFitnessUpgradeCost()));
