@@ -52,7 +52,7 @@ public class MedicalWindow : BasePanel
             if (_constructionDisplay.gameObject.activeSelf)
                 _constructionDisplay.gameObject.SetActive(false);
 
-            if (club.MedicalLevel < club.GetMaxStadiumTier())
+            if (club.MedicalLevel < club.GetStadiumTier())
             {
                 _progressBar.SetProgress(club.MedicalLevel, club.MedicalLevel + 1);
                 _costText.text = Utils.StringFormat(I2.Loc.ScriptLocalization.UpgradeCostAmount, Utils.GetFormattedCurrency(club.GetMedicalUpgradeCost()));
