@@ -122,7 +122,7 @@ public class TransfersMakeOfferPopUp : BasePanel
 
                 if (transferText != null)
                 {
-                    transferText.text = Utils.StringFormat(ScriptLocalization.PlayerValuation, ownerClub.ClubName, Utils.GetFormattedCurrency(player.GetGenericPlayerValuation()));
+                    transferText.text = Utils.StringFormat(ScriptLocalization.PlayerValuation, ownerClub != null ? ownerClub.ClubName : "", Utils.GetFormattedCurrency(player.GetGenericPlayerValuation()));
                 }
                 if (_availableFunds != null)
                 {
