@@ -674,6 +674,16 @@ public class CareerJobsTests : IDisposable
 
 		List<string> rows = profile.careerStats.careerHistory.GetComponentsInChildren<CareerHistoryListItem>().Select(r => r.clubName.text).ToList();
 		Assert.Equal(new[] { second.ClubName, first.ClubName }, rows);
+
+		// saved and started again, the list is the same
+		TestGame.Panel<OptionsPanel>().OnSaveGame();
+		Engine.RunFrames(60);
+		TestGame.Relaunch();
+		profile = (MyProfilePanel)PanelManager.Instance.GetPanelByName("My Profile");
+		profile.BringIn();
+		Engine.RunFrames(30);
+		rows = profile.careerStats.careerHistory.GetComponentsInChildren<CareerHistoryListItem>().Select(r => r.clubName.text).ToList();
+		Assert.Equal(new[] { second.ClubName, first.ClubName }, rows);
 	}
 
 	// Job 100 (checks): the user's reputation rises no further than ten above his club's rating, and falls no lower than 50

@@ -1373,10 +1373,13 @@ public class CSDUser
 
         strSize = BitConverter.ToInt16(data, idx);
         idx += 2;
+        if (_playerClubRecords == null)
+            _playerClubRecords = new List<ClubRecord>();
         for (int i = 0; i < strSize; i++)
         {
             ClubRecord newRecord = new ClubRecord();
             idx = newRecord.Deserialize(data, idx);
+            _playerClubRecords.Add(newRecord);
         }
 
         idx = targets.Deserialize(data, idx);
@@ -2156,7 +2159,7 @@ public class CSDUser
 	public void AdjustReputation(float amount, bool useModifiers = true)
     {
         Club thisClub = GameController.Instance.GetMyClub();
-		if (useModifiers) {
+		if (useModifiers && thisClub != null) {
 			float modifier = 1.0f;
 			if (amount > 0) {
 				modifier = thisClub.GetClubRating () / GetRating ();
