@@ -52,8 +52,9 @@ public class TransitionManager : MonoBehaviour
 
         if (m_activeTransitions.Count == 0 && TransitionCompleteEvent != null)
         {
-            TransitionCompleteEvent.Invoke();
+            System.Action completeEvent = TransitionCompleteEvent;
             TransitionCompleteEvent = null;
+            completeEvent.Invoke();
         }
     }
     public void PlayTransition(TransitionPlacement placement, System.Action TransitionComplete)
@@ -102,8 +103,9 @@ public class TransitionManager : MonoBehaviour
 
                 if (TransitionCompleteEvent != null)
                 {
-                    TransitionCompleteEvent.Invoke();
+                    System.Action completeEvent = TransitionCompleteEvent;
                     TransitionCompleteEvent = null;
+                    completeEvent.Invoke();
                 }
             }
         }
