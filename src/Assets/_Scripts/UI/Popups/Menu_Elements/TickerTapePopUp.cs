@@ -1118,7 +1118,13 @@ public class TickerTapePopUp : BasePanel
             {
                 if(displayingSameAvatar == true)
                 {
-                    ShowMessageFromSameAvatar(nextTickerTapePanel); //use this same ticker tape pop up
+                    if (ShowMessageFromSameAvatar(nextTickerTapePanel) == false) //use this same ticker tape pop up
+                    {
+                        //didnt show pop up, should get it out the list anyway
+                        TickerTapeList.RemoveEntry(nextTickerTapePanel);
+                        DismissThisPanel();
+                        TickerTapeList.ShowNextMessage(); //show next pop up
+                    }
                 }
             }
         }
@@ -2503,7 +2509,8 @@ public class TickerTapePopUp : BasePanel
                     {
                         //didnt show pop up, should get it out the list anyway
                         TickerTapeList.RemoveEntry(nextTickerTapePanel);
-                        OnAccept(acceptBtnNumber); //recursive to reach next message
+                        DismissThisPanel();
+                        TickerTapeList.ShowNextMessage(); //show next pop up
                     }
                 }
             }
