@@ -837,8 +837,6 @@ public static class Utils
 			{
 				AdjustAgentConfidenceInYou((PlayStyle)i, agentDailyIncrease);
 			}
-
-			SetAgentConfidenceInYou((PlayStyle)i, defaultAgentConfidence);
 		}
 	}
 
@@ -962,6 +960,11 @@ public static class Utils
 
 	public static void AdjustAgentConfidenceInYou(PlayStyle playStyle, float adjustement)
 	{
+		if (playStyle == PlayStyle.None)
+		{
+			playStyle = PlayStyle.Possession;
+		}
+
 		AdjustAgentConfidenceInYou((int)playStyle - 1, adjustement);
 	}
 
