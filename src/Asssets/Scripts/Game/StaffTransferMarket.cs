@@ -293,7 +293,7 @@ public static class StaffTransferMarket
                 staffSuitability += 2;
             }
 
-            if (bestApplicant == null || worstSuitability < staffSuitability)
+            if (bestApplicant == null || staffSuitability < worstSuitability)
             {
                 bestApplicant = applicants[i];
                 worstSuitability = staffSuitability;
@@ -530,7 +530,7 @@ public static class StaffTransferMarket
 
         if (staffMember.GetCompensationValue(forClub) > forClub._financeController.GetRemainingTransferBudget(true))
         {
-            suitabilityMetric += 100 * ((staffMember.GetCompensationValue(forClub) - forClub._financeController.GetRemainingTransferBudget(true)) / forClub._financeController.TransferBudget);
+            suitabilityMetric += Mathf.RoundToInt(100f * ((float)(staffMember.GetCompensationValue(forClub) - forClub._financeController.GetRemainingTransferBudget(true)) / Mathf.Max(1f, forClub._financeController.TransferBudget)));
         }
 
         return suitabilityMetric;
@@ -1204,7 +1204,7 @@ public static class StaffTransferMarket
                             SearchRequests[i] = new List<StaffSearchRequest>();
                         }
 
-                        for (int j = 0; j < SearchRequests[i].Count; j++)
+                        for (int j = SearchRequests[i].Count - 1; j >= 0; j--)
                         {
                             SearchRequests[i][j]._requestee = DataManager.Instance.Clubs.Find(c => c.ClubID == SearchRequests[i][j]._requesteeID);
                             for (int k = 0; k < SearchRequests[i][j]._applicants.Count; k++)
