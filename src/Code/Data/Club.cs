@@ -33,6 +33,7 @@ public partial class Club
                 break;
             case 3:
                 List<Player> players4 = _squadController.GetSurplusAndReservePlayers();
+                if (players4.Count == 0) break;
                 int i4 = UnityEngine.Random.Range(0, players4.Count);
                 if (!players4[i4].IsInjured()) players4[i4].DropFitnessAfterBadBehaviour();
                 PanelManager.Instance.ShowTickerTapeMessage(manager, TickerTapeEntry.TickerTapePanelType.PlayerBehaviour4, ScriptLocalization.Decline, ScriptLocalization.AGREE, 0, (int)players4[i4]._pID, -30);
@@ -581,8 +582,8 @@ public partial class Club
                 }
             }
         }
-        int meddlingBorderline = (8 - manager.Personality) * 10;
-        int meddlingQuit = (8 - manager.Personality) * 20;
+        int meddlingBorderline = manager != null ? (8 - manager.Personality) * 10 : int.MaxValue;
+        int meddlingQuit = manager != null ? (8 - manager.Personality) * 20 : int.MaxValue;
         if (meddlingCost > 0)
         {
             DataManager.Instance.CurrentUser.TeamMeddlingCostToDate += meddlingCost;
