@@ -212,6 +212,7 @@ public class CupData : Competition
 			else
 			{
 				thisRound._matchesRemaining--;
+				GiveResultAward(fixture,fixture.GetWinner(),fixture.GetLoser());
 			}
 		}
 
