@@ -87,7 +87,7 @@ public class League : Competition
                 break;
             }
             case PlayoffType.OneUpOneDown:
-                SetUpPromotionPlayoff(2);
+                SetUpPromotionPlayoff(_automaticPromotion);
                 break;
             case PlayoffType.OneDownOneUp:
                 SetUpRelegationPlayoff();
