@@ -45,7 +45,7 @@ public class FixtureList : MonoBehaviour
     {
         if (_awaitingUpdate)
         {
-            OnChangeLeague(_competitionID, false);
+            OnChangeLeague(_competitionID, _myTeamOnly);
             _awaitingUpdate = false;
         }
     }
