@@ -390,14 +390,14 @@ public class MailDisplay_Panel : BasePanel
 			case Mail.MailType.YouSackManagerBoardHappy:
 			{
 				_standardBody.ShowMail(Mail.GetBody(mail._mailType, new string[] { _mail.GetStaff().Name }));
-				_activeBody = _playerPreviewBody;
+				_activeBody = _standardBody;
 				SetButtons();
 				break;
 			}
 			case Mail.MailType.YouSackManagerBoardNotHappy:
 			{
 				_standardBody.ShowMail(Mail.GetBody(mail._mailType, new string[] { _mail.GetStaff().Name }));
-				_activeBody = _playerPreviewBody;
+				_activeBody = _standardBody;
 				SetButtons();
 				break;
 			}
@@ -2622,16 +2622,16 @@ public class MailDisplay_Panel : BasePanel
                         float agentFee = TransferMarket.GetTransferNegotiationPayement(_mail._mailType, _mail._value1, _mail._value3);
 
 					Staff boardMember = GameController.Instance.GetMyClub().GetStaffMember(StaffType.Manager);
-					string staffName = boardMember.Name;
+					string staffName = boardMember != null ? boardMember.Name : string.Empty;
 
 					float mValue = _mail.GetPlayer().GetGenericPlayerValuation();
 
-					if (_mail.GetPlayer()._squadStatus == SquadStatus.FirstString
+					if (boardMember != null && _mail.GetPlayer()._squadStatus == SquadStatus.FirstString
 						&& agentFee <= mValue * 3.5f)
 					{
 						PanelManager.Instance.ShowTickerTapeMessage(boardMember, TickerTapeEntry.TickerTapePanelType.ManagerUnhappyWithSale, null, ScriptLocalization.ButtonOkay, 1, (int)_mail.GetPlayer()._pID, _mail.GetClub().ClubID);
 					}
-					else if (_mail.GetPlayer()._squadStatus == SquadStatus.Reserves
+					else if (boardMember != null && _mail.GetPlayer()._squadStatus == SquadStatus.Reserves
 						&& _mail.GetPlayer().GetRoundedOverallRating() > GameController.Instance.GetMyClub().GetClubRating() - 4
 						&& agentFee <= mValue * 2.5f)
 					{
