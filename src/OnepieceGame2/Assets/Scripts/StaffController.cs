@@ -1343,7 +1343,14 @@ public class StaffController
 
     public void ClearSearchRequests(bool removeFromMarket)
     {
-        if (removeFromMarket) return;
+        if (removeFromMarket)
+        {
+            foreach (StaffSearchRequest request in _currentSearches.ToList())
+            {
+                request._stage = TransferStage.AwaitingDeletion;
+                StaffTransferMarket.RemoveSearchRequest(request);
+            }
+        }
         _currentSearches.Clear();
     }
 
