@@ -1150,7 +1150,7 @@ public class Player : IListData {
 		
 		float CSAndFocusModifier; // modifier for both the Clubs Restfulness modifier and the Fitness Coach Rating
 		if (sportsScience != null && _currentClub != null) {
-			CSAndFocusModifier = Mathf.Clamp (sportsScience.Rating - _currentClub.GetClubRating () * 0.005f, -0.05f, 0.05f);
+			CSAndFocusModifier = Mathf.Clamp ((sportsScience.Rating - _currentClub.GetClubRating ()) * 0.005f, -0.05f, 0.05f);
 
 			CSAndFocusModifier += 1;
 		} else {
