@@ -268,6 +268,12 @@ public class PlayerRetraining_Popup : BasePanel
             }
             _bgOption1.color = Utils.GetRoleColour(GetRole(bestFitAfter));
         }
+        else
+        {
+            op1 = player.Position;
+            _posOption1.text = string.Empty;
+            _posRating1.text = string.Empty;
+        }
 
 
     }
