@@ -115,13 +115,14 @@ public class PlayerStatsPanel : BasePanel
                         if (club.GetCountry() == activeCountries[i])
                         {
                             _countryDropdown.value = i;
-                            _tierSelect.value = (int)club.GetTier(false) - 1;
                             break;
                         }
                     }
                 }
 
                 CountryChanged(false);
+                if (club != null && club.GetCountry() == _country)
+                    _tierSelect.value = (int)club.GetTier(false) - 1;
                 PopulateList();
 
                 listInitialised = true;
