@@ -110,7 +110,7 @@ public class EndGameStats_Panel : BasePanel
                 else
                 {
                     Player homeStar;
-                    fixture._homeTeam._squadController.GetLastMatchStarPlayer(out homeStar);
+                    GameController.Instance.GetMyClub()._squadController.GetLastMatchStarPlayer(out homeStar);
                     var homeMatchPlayers = new System.Collections.Generic.List<Player>();
                     homeMatchPlayers.AddRange(GameController.Instance.GetMyClub()._squadController.GetLastStartingEleven());
                     homeMatchPlayers.AddRange(GameController.Instance.GetMyClub()._squadController.GetLastStartingSubs().FindAll(p => p._lastMatchStats._startTime >= 0));
