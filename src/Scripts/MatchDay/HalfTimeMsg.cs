@@ -46,6 +46,7 @@ public class HalfTimeMsg : MonoBehaviour
         this.tweet.text = tweet;
 
         transform.localScale = new Vector3(0, 0, 1);
+        scale = 0.0f;
 
         lerpStarted = false;
     }
