@@ -397,7 +397,7 @@ public partial class Club
         {
             monthlyWage = GetMonthlyWageCalc();
             if (finalOffer)
-                monthlyWage *= 0.1f;
+                monthlyWage *= 1.1f;
 
             monthlyWage = Mathf.Clamp(Utils.RoundToIncrement(monthlyWage, 100), 100, 1500);
 
@@ -427,7 +427,7 @@ public partial class Club
         {
             winBonus = GetWinBonusCalc();
             if (finalOffer)
-                winBonus *= 0.1f;
+                winBonus *= 1.1f;
 
             winBonus = Mathf.Max(Utils.RoundToIncrement(winBonus, 100), 100);
 
@@ -453,7 +453,7 @@ public partial class Club
         {
             htb = GetHitTargetBonusCalc();
             if (finalOffer)
-                htb *= 0.1f;
+                htb *= 1.1f;
 
             htb = Mathf.Max(Utils.RoundToIncrement(htb, 100), 100);
 
