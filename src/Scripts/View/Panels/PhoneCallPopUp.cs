@@ -234,7 +234,7 @@ public class PhoneCallPopUp : BasePanel {
 					Staff commercialManager = myClub.GetStaffMember(StaffType.CommercialManager);
 
 					bestOffer = myClub._financeController.GetBaseAmountForNewContract((SponsorshipType)sponsorType); //maximum offer that could be had
-					float extra = (commercialManager.Rating - (myClub.GetClubRating() * 0.05f));
+					float extra = ((commercialManager != null ? commercialManager.Rating : 0) - (myClub.GetClubRating() * 0.05f));
 					extra += 1;
 					extra = Mathf.Clamp(extra, 0.9f, 1.5f);
 					bestOffer = (int)((float)bestOffer * extra); 
