@@ -318,7 +318,7 @@ public class MatchDayPrePressConference : BasePanel
             case ConferenceState.Question:
                 StartAnim();
 
-                showText = GetQuestionText();
+                showText = GetQuestionText() ?? string.Empty;
                 introText.text = "";
 
                 break;
