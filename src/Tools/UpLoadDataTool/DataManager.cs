@@ -700,6 +700,7 @@ public class DataManager : MonoBehaviour
 
         Debug.Log("User cache cleared successfully");
 
+        Instance.hasUserData = false;
         Instance.ResetData(false, backUpRep);
 
         PlayerPrefs.Save();
@@ -759,6 +760,7 @@ public class DataManager : MonoBehaviour
         {
             Players.Clear();
         }
+        EmptyPlayers.Clear();
         Club.HardReset();
         DateManager.HardReset();
         Mail.HardReset();
@@ -847,6 +849,7 @@ public class DataManager : MonoBehaviour
         GlobalFilePath = _persistentDataPath + "/";
         // Copy the files from the default folder to a persistent data path folder
         CopyFilesToPersistentDataPath();
+        PlayerPrefs.SetInt("LastSave", 0);
         LoadGame(true, GetSaveVersion());
     }
 
@@ -1044,6 +1047,7 @@ public class DataManager : MonoBehaviour
         if(_progressText != null)
             _progressText.text = I2.Loc.ScriptLocalization.LoadingUser;
         var error = false;
+        var userLoadFailed = false;
 
         //MARK: - Load User Data
         if (loadLocal)
@@ -1052,9 +1056,16 @@ public class DataManager : MonoBehaviour
             {
                 if (found)
                 {
-                    var bytes = File.ReadAllBytes(GlobalFilePath + "UserBinary.csd");
-                    CurrentUser = new CSDUser();
-                    CurrentUser.Deserialize(bytes, saveVersion);
+                    try
+                    {
+                        var bytes = File.ReadAllBytes(GlobalFilePath + "UserBinary.csd");
+                        CurrentUser = new CSDUser();
+                        CurrentUser.Deserialize(bytes, saveVersion);
+                    }
+                    catch (Exception)
+                    {
+                        userLoadFailed = true;
+                    }
                 }
                 else
                 {
@@ -1080,6 +1091,11 @@ public class DataManager : MonoBehaviour
             {
                 error = true;
             }
+        }
+        if (userLoadFailed)
+        {
+            ResetData(true);    // error on the localstorage data, we need to reset everything
+            yield break;
         }
         // Problem with load no point in continuing
         if (error)
@@ -1237,6 +1253,11 @@ public class DataManager : MonoBehaviour
                     i = player.Deserialize(data, i, saveVersion);
                     Players.Add(player);
                 }
+                EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == 0));
+                EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == -1));
+                EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == -2));
+                EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == -3));
+                EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == -4));
                 Debug.Log("Players Deserialized");
             }
             else
