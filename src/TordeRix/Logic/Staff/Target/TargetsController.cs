@@ -394,7 +394,7 @@ public class TargetsController
 			List<Club> leagueTable = currentLeague.GetLeagueTable();
 			if (leagueTable != null && leagueTable.Count > 0)
 			{
-				leagueTable.OrderByDescending((Club c) => c.GetClubRating());
+				leagueTable = leagueTable.OrderByDescending((Club c) => c.GetClubRating()).ToList();
 				for (int i = 0; i < leagueTable.Count; i++)
 				{
 					if (leagueTable[i] == myClub)
