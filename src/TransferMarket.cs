@@ -201,11 +201,7 @@ public static class TransferMarket
 
 	public static void SetManagerRequest(Player target, TransferPrio status)
 	{
-		if (_currentManagerRequest == null)
-		{
-			_currentManagerRequest = new SearchRequest();
-		}
-
+		_currentManagerRequest = new SearchRequest();
 		_currentManagerRequest.playerID = target._pID;
 		_currentManagerRequest.priority = status;
 
@@ -1609,6 +1605,10 @@ public static class TransferMarket
 	{
 		float maxWageLimit = player.Wage * 0.6f;
 		List<Club> results = new List<Club>();
+		if (!s_searchRequests.ContainsKey(player.Position))
+		{
+			return;
+		}
 		for(int i = 0; i < s_searchRequests[player.Position].Count; i++)
 		{
 			if (s_searchRequests[player.Position][i]._requestee.GetCurrentLeague() == null)
@@ -2048,7 +2048,8 @@ public static class TransferMarket
 					for (int i = 0; i < kp.Value.offers.Count; i++)
 					{
 						kp.Value.offers[i]._club = DataManager.Instance.Clubs.Find(c => { return c.ClubID == kp.Value.offers[i]._clubID; });
-						kp.Value.offers[i]._linkedRequest = s_searchRequests[kp.Value.offeree.Position].FirstOrDefault(r => r._requestID == kp.Value.offers[i]._linkedRequestID);
+						List<PlayerSearchRequest> posRequests;
+						kp.Value.offers[i]._linkedRequest = (s_searchRequests.TryGetValue(kp.Value.offeree.Position, out posRequests) && posRequests != null) ? posRequests.FirstOrDefault(r => r._requestID == kp.Value.offers[i]._linkedRequestID) : null;
 					}
 				}
 
