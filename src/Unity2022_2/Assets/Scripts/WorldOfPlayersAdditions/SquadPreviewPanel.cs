@@ -48,6 +48,11 @@ public class SquadPreviewPanel : BasePanel
         float height = _pitchDisplay.rect.height / 23f;
         float width = _pitchDisplay.rect.width / 21f;
 
+        foreach (PlayerPreview oldPlayer in _pitchDisplay.GetComponentsInChildren<PlayerPreview>(true))
+            Destroy(oldPlayer.gameObject);
+        foreach (SubPreview oldSub in _subContainer.GetComponentsInChildren<SubPreview>(true))
+            Destroy(oldSub.gameObject);
+
         for (int i = 0; i < 11; i++)
         {
             PlayerPreview player = Instantiate(_playerPrefab);
