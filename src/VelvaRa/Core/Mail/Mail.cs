@@ -625,7 +625,14 @@ public class Mail
             case MailType.ManagerUnhappyWithSale:
             case MailType.ManagerUnhappyWithSaleRes:
 			case MailType.ManagerKeyPlayerDealRequest:
-                return GameController.Instance.GetMyClub().GetStaffMember(StaffType.Manager)._avatarID;
+			{
+				Staff myManager = GameController.Instance.GetMyClub().GetStaffMember(StaffType.Manager);
+				if (myManager != null)
+				{
+					return myManager._avatarID;
+				}
+				break;
+			}
 
 			case MailType.PlayersWantStyleChange:
 			case MailType.PlayersDontSuitStyle:
@@ -918,7 +925,11 @@ public class Mail
 			case MailType.YourTransferOfferAccepted:
 				if (GetPlayer() != null)
 				{
-					return GetPlayer().GetClub().GetStaffMember(StaffType.Manager)._avatarID;
+					Staff playerClubManager = GetPlayer().GetClub().GetStaffMember(StaffType.Manager);
+					if (playerClubManager != null)
+					{
+						return playerClubManager._avatarID;
+					}
 				}
                 break;
 
@@ -946,7 +957,11 @@ public class Mail
             case MailType.OfferWithNoFee:
 				if (GetClub() != null)
 				{
-					return GetClub().GetStaffMember(StaffType.Manager)._avatarID;
+					Staff clubManager = GetClub().GetStaffMember(StaffType.Manager);
+					if (clubManager != null)
+					{
+						return clubManager._avatarID;
+					}
 				}
 
                 break;
@@ -998,9 +1013,9 @@ public class Mail
 		{
 			_player = DataManager.Instance.Players.FirstOrDefault(p => p._pID == _playerID);
 		}
-		if (_staff == null && _staffID >= 0)
+		if (_staff == null)
 		{
-			_staff = DataManager.Instance.Staff.FirstOrDefault(s => s.StaffID == _staffID);
+			GetStaff();
 		}
 		if (_club == null && _clubID >= 0)
 		{
