@@ -789,13 +789,13 @@ public partial class Club
             {
                 return 1;
             }
-            else if (ExpectedRank <= 7)
+            else if (ExpectedRank <= 6)
             {
                 return 4;
             }
             else if (ExpectedRank <= (league.GetTeamCount() / 2) + 2)
             {
-                return 7;
+                return 6;
             }
             else if (ExpectedRank < league.GetTeamCount() - league.GetRelegationCount(false))
             {
