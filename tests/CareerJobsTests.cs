@@ -182,7 +182,7 @@ public class CareerJobsTests : IDisposable
 		return club.GetStaffMember(StaffType.Manager);
 	}
 
-	// Job 90: the user sets the club's philosophy from the hub: the board answers, and the manager is asked to play that way
+	// The user sets the club's philosophy from the hub: the board answers, and the manager is asked to play that way
 	[Fact]
 	public void TheUserSetsThePhilosophyAndTheManagerIsAskedToAdoptIt()
 	{
@@ -202,7 +202,7 @@ public class CareerJobsTests : IDisposable
 		Assert.Equal("ManagerAdoptPlaystyleYes", Ticker());
 	}
 
-	// Job 91: the board's targets show on its page; the user finds the budget too small, and the board answers before the targets are agreed
+	// The board's targets show on its page; the user finds the budget too small, and the board answers before the targets are agreed
 	[Fact]
 	public void TheUserDisputesTheBudgetBeforeAgreeingTheSeasonTargets()
 	{
@@ -229,7 +229,7 @@ public class CareerJobsTests : IDisposable
 		Assert.True(club._financeController.GetWeeklyWageBudget() > wageBudget);
 	}
 
-	// Job 90 (checks): a manager of the most stubborn personality won't change his style for the user's philosophy
+	// A manager of the most stubborn personality won't change his style for the user's philosophy
 	[Fact]
 	public void TheMostStubbornManagerWontAdoptTheUsersPhilosophy()
 	{
@@ -246,7 +246,7 @@ public class CareerJobsTests : IDisposable
 		Assert.Equal(0, User.ForceManagerToMatchYourPlayStyle);
 	}
 
-	// Job 91 (checks): a user who finds the targets unrealistic and would resign over them is asked to confirm; going
+	// A user who finds the targets unrealistic and would resign over them is asked to confirm; going
 	// back, the budgets are put to him again, and confirming, he leaves the club of his own accord
 	[Fact]
 	public void ResigningOverTheTargetsIsConfirmedFirst()
@@ -275,7 +275,7 @@ public class CareerJobsTests : IDisposable
 		Assert.Equal(club.ClubID, User._playerClubRecords.Last()._clubID);
 	}
 
-	// Job 92: the board reviews the club's progress in December
+	// The board reviews the club's progress in December
 	[Fact]
 	public void TheBoardReviewsTheClubsProgressInDecember()
 	{
@@ -290,7 +290,7 @@ public class CareerJobsTests : IDisposable
 		Assert.Matches("^BoardProgress(Concerns|Satisfied|Pleased)Dec$", review);
 	}
 
-	// Job 92, a take-over (nothing in the game starts one): the new board resets its confidence in the user and changes the club's funding
+	// A take-over (nothing in the game starts one): the new board resets its confidence in the user and changes the club's funding
 	[Fact]
 	public void ANewBoardTakesOverOnceAndMakesItsOwnMind()
 	{
@@ -307,7 +307,7 @@ public class CareerJobsTests : IDisposable
 		Assert.Equal((int)Newspaper.NewsPaperHeadline.NewBoard, User.PendingNewsPaperHeadline);
 	}
 
-	// Job 93: as the transfer window opens, an unhappy player asks to leave; turned down, he is unhappier still
+	// As the transfer window opens, an unhappy player asks to leave; turned down, he is unhappier still
 	[Fact]
 	public void AnUnhappyPlayerTurnedDownWhenHeAsksToLeaveLosesMorale()
 	{
@@ -329,7 +329,7 @@ public class CareerJobsTests : IDisposable
 		Assert.False(player.IsTransferListed());
 	}
 
-	// Job 94: the season over, the board reviews it and offers the user, who has won the league, a new two-year deal
+	// The season over, the board reviews it and offers the user, who has won the league, a new two-year deal
 	[Fact]
 	public void TheBoardReviewsTheSeasonAndTheUserSignsTheNewDealOffered()
 	{
@@ -350,7 +350,7 @@ public class CareerJobsTests : IDisposable
 		Assert.True(User.GetMonthlyWage() > wage);
 	}
 
-	// Job 94 (checks): turning down the board's best offer with a year of the contract left, the user stays on it
+	// Turning down the board's best offer with a year of the contract left, the user stays on it
 	[Fact]
 	public void TheUserTurningDownTheBoardsBestOfferStaysUnderContract()
 	{
@@ -372,7 +372,7 @@ public class CareerJobsTests : IDisposable
 		Assert.Equal(years, User.GetRemainingContractYears());
 	}
 
-	// Job 95: the season over, the board reviews it and dismisses the user, who has missed the target, with compensation
+	// The season over, the board reviews it and dismisses the user, who has missed the target, with compensation
 	[Fact]
 	public void TheBoardDismissesTheUserAtTheSeasonsEndWithCompensation()
 	{
@@ -421,7 +421,7 @@ public class CareerJobsTests : IDisposable
 		Assert.Null(GameController.Instance.GetMyClub());
 	}
 
-	// Job 96: three months into the job the user may resign from the options, and leaves for the unemployment hub
+	// Three months into the job the user may resign from the options, and leaves for the unemployment hub
 	[Fact]
 	public void TheUserResignsAfterThreeMonthsAndIsOutOfWork()
 	{
@@ -448,7 +448,7 @@ public class CareerJobsTests : IDisposable
 		Assert.Equal(club.ClubID, User._playerClubRecords.Last()._clubID);
 	}
 
-	// Job 97: out of work, the user advances a month in the unemployment hub, the club he left without a manager
+	// Out of work, the user advances a month in the unemployment hub, the club he left without a manager
 	// playing on; then he picks a vacancy, sits the interview and takes the job
 	[Fact]
 	public void AnUnemployedUserAdvancesAMonthThenIsInterviewedForAVacancyAndTakesTheJob()
@@ -483,7 +483,7 @@ public class CareerJobsTests : IDisposable
 		Assert.Same(vacancy, GameController.Instance.GetMyClub());
 	}
 
-	// Job 98: the user hires an agent offered on a new job, paying in coins, and is rated higher for it
+	// The user hires an agent offered on a new job, paying in coins, and is rated higher for it
 	[Fact]
 	public void TheUserHiresTheAgentOfferedWithTheNewJob()
 	{
@@ -556,7 +556,7 @@ public class CareerJobsTests : IDisposable
 		Assert.False(User.GetFiredFromJob());
 	}
 
-	// Job 97 (checks): out of work, the user is shown clubs above his rating too; applying to one, the board asks for a
+	// Out of work, the user is shown clubs above his rating too; applying to one, the board asks for a
 	// better coaching badge and shows the badges on sale
 	[Fact]
 	public void AClubAboveTheUsersRatingAsksForABetterBadge()
@@ -581,7 +581,7 @@ public class CareerJobsTests : IDisposable
 		Assert.True(interview.coachingBadgePopUp.IsActive());
 	}
 
-	// Job 97: a club's job offer by mail (nothing in the game sends one), turned down from the mailbox, makes the news
+	// A club's job offer by mail (nothing in the game sends one), turned down from the mailbox, makes the news
 	[Fact]
 	public void AJobOfferTurnedDownByMailMakesTheNews()
 	{
@@ -599,7 +599,7 @@ public class CareerJobsTests : IDisposable
 		Assert.Equal(offering.ClubID, User.PendingNewsIntPaperParam1);
 	}
 
-	// Job 98 (checks): an agent the user can't pay for sends him to buy coins; one hired, his button is off; his
+	// An agent the user can't pay for sends him to buy coins; one hired, his button is off; his
 	// contract not renewed in March, the user has no agent
 	[Fact]
 	public void TheAgentIsPaidInCoinsAndLeavesWhenNotRenewed()
@@ -632,7 +632,7 @@ public class CareerJobsTests : IDisposable
 		Assert.Equal(-1, User.GetAgent());
 	}
 
-	// Job 99: a rising reputation earns the user a free badge; a badge bought from the pop-up extends the contract
+	// A rising reputation earns the user a free badge; a badge bought from the pop-up extends the contract
 	[Fact]
 	public void TheUserEarnsABadgeByReputationAndBuysTheNext()
 	{
@@ -657,7 +657,7 @@ public class CareerJobsTests : IDisposable
 		Assert.Equal(years + 1, User.GetRemainingContractYears());
 	}
 
-	// Job 100: the user's profile lists the clubs he has managed, the current one first
+	// The user's profile lists the clubs he has managed, the current one first
 	[Fact]
 	public void TheProfileListsTheClubsTheUserHasManaged()
 	{
@@ -686,7 +686,7 @@ public class CareerJobsTests : IDisposable
 		Assert.Equal(new[] { second.ClubName, first.ClubName }, rows);
 	}
 
-	// Job 100 (checks): the user's reputation rises no further than ten above his club's rating, and falls no lower than 50
+	// The user's reputation rises no further than ten above his club's rating, and falls no lower than 50
 	[Fact]
 	public void TheUsersReputationStaysWithinItsBounds()
 	{
@@ -698,7 +698,7 @@ public class CareerJobsTests : IDisposable
 		Assert.Equal(50f, User.GetReputation(false));
 	}
 
-	// Job 104: a headline shows over the hub, the newest replacing one still waiting; shared (no service to share to
+	// A headline shows over the hub, the newest replacing one still waiting; shared (no service to share to
 	// here) and closed, its follow-up comes: the fans calling for the user's head cost him the board's confidence
 	[Fact]
 	public void TheNewestHeadlineShowsAndClosingItHasItsEffect()
@@ -722,7 +722,7 @@ public class CareerJobsTests : IDisposable
 		Assert.Equal(confidence - 1, User.BoardConfidenceInYou);
 	}
 
-	// Job 105: the hub's news bar runs the latest moves: the club's manager just sacked
+	// The hub's news bar runs the latest moves: the club's manager just sacked
 	[Fact]
 	public void TheNewsBarRunsTheSackingOfTheManager()
 	{
@@ -736,7 +736,7 @@ public class CareerJobsTests : IDisposable
 		Assert.True(Engine.RunUntil(() => lines.Any(l => l.text.StartsWith("NewsBarManagerSacked")), 60));
 	}
 
-	// Job 106: back in the game, a return reminder it had scheduled pays the return bonus; the next reminders are set
+	// Back in the game, a return reminder it had scheduled pays the return bonus; the next reminders are set
 	[Fact]
 	public void ReturningAfterAReminderPaysTheReturnBonus()
 	{
@@ -754,7 +754,7 @@ public class CareerJobsTests : IDisposable
 		Assert.Equal(coins + Reward.GetRewardAmount(Reward.RewardType.ReturnBonus), User.GetCoinBalance());
 	}
 
-	// Job 102 (checks): warnings show one at a time, each after the one before is closed; a ticker tape message with
+	// Warnings show one at a time, each after the one before is closed; a ticker tape message with
 	// nothing to say is dropped
 	[Fact]
 	public void WarningsShowInTurnAndAnEmptyTickerMessageIsDropped()

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The data editor's jobs (jobs.md, section O), from a new career's hub in the host's scenes: the editor the options
+// The data editor's jobs, from a new career's hub in the host's scenes: the editor the options
 // open, renaming competitions, editing clubs, their staff and players, exporting a data pack. The game's start switches Firebase
 // off (DataManager.Start), which hides the options' editor button and bypasses the sign-in: the tests sign in and press
 // what the button would.

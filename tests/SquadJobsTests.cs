@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The squad's jobs (jobs.md, E), run from a new career in the host's scenes through the panels the user presses
+// The squad's jobs, run from a new career in the host's scenes through the panels the user presses
 public class SquadJobsTests : IDisposable
 {
 	readonly TestGame _game = new TestGame("SquadJobsTests");

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The staff jobs (jobs.md, section G), from a new career in the host's scenes, through the panels the player presses
+// The staff jobs, from a new career in the host's scenes, through the panels the player presses
 public class StaffJobsTests : IDisposable
 {
 	readonly TestGame _game = new TestGame("StaffJobsTests");
