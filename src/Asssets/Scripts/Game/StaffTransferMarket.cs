@@ -271,7 +271,7 @@ public static class StaffTransferMarket
            s.Rating >= (int)minRating && s.Rating <= (int)maxRating && s.IsStaffMemberAtractedToClub(forManagerOfClub) && s.LastClub != forManagerOfClub.ClubID);
 
         Staff bestApplicant = null;
-        int worstSuitability = 0;
+        int bestSuitability = 0;
 
 
         for (int i = 0; i < applicants.Count; i++)
@@ -293,10 +293,10 @@ public static class StaffTransferMarket
                 staffSuitability += 2;
             }
 
-            if (bestApplicant == null || staffSuitability < worstSuitability)
+            if (bestApplicant == null || staffSuitability < bestSuitability)
             {
                 bestApplicant = applicants[i];
-                worstSuitability = staffSuitability;
+                bestSuitability = staffSuitability;
             }
         }
 
@@ -457,7 +457,7 @@ public static class StaffTransferMarket
         if (applicants != null && applicants.Count > 0)
         {
             int bestIndex = -1;
-            int worstSuitability = 0;
+            int bestSuitability = 0;
             for (int i = 0; i < applicants.Count; i++)
             {
                 //If the applicant is employed somewhere, check the amount they are being paid currently
@@ -479,10 +479,10 @@ public static class StaffTransferMarket
 
                 int staffSuitability = GetStaffSuitability(applicants[i], forClub);
 
-                if (bestIndex == -1 || staffSuitability < worstSuitability)
+                if (bestIndex == -1 || staffSuitability < bestSuitability)
                 {
                     bestIndex = i;
-                    worstSuitability = staffSuitability;
+                    bestSuitability = staffSuitability;
                 }
             }
 
