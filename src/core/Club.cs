@@ -602,22 +602,22 @@ public partial class Club
 
     public int GetTrainingGroundUpgradeCost()
     {
-        return (int)(int)Utils.RoundToSignificantFigure(TrainingLevel * (0.8f) * Fanbase);
+        return (int)Utils.RoundToSignificantFigure(TrainingLevel * (0.8f) * Fanbase);
     }
 
     public int GetAcademyUpgradeCost()
     {
-        return (int)(int)Utils.RoundToSignificantFigure(YouthLevel * (0.9f) * Fanbase);
+        return (int)Utils.RoundToSignificantFigure(YouthLevel * (0.9f) * Fanbase);
     }
 
     public int GetFitnessUpgradeCost()
     {
-        return (int)(int)Utils.RoundToSignificantFigure(FitnessLevel * (0.9f) * Fanbase);
+        return (int)Utils.RoundToSignificantFigure(FitnessLevel * (0.9f) * Fanbase);
     }
 
     public int GetMedicalUpgradeCost()
     {
-        return (int)(int)Utils.RoundToSignificantFigure(MedicalLevel * (0.9f) * Fanbase);
+        return (int)Utils.RoundToSignificantFigure(MedicalLevel * (0.9f) * Fanbase);
     }
 
     public void SetSponsorsForNewManager()

@@ -442,7 +442,7 @@ public partial class Club
 
     public int GetNewContractDrawBonusCalc(int endSeasonReviewScore, int tierChange, bool finalOffer = false)
     {
-        return (int)(float)(GetNewContractWinBonusCalc(endSeasonReviewScore, tierChange, finalOffer) / 4);    
+        return GetNewContractWinBonusCalc(endSeasonReviewScore, tierChange, finalOffer) / 4;    
     }
 
     public int GetNewContractHitTargetBonusCalc(int endSeasonReviewScore, int tierChange, bool finalOffer = false)
