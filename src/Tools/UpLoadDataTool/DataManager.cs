@@ -1226,11 +1226,6 @@ public class DataManager : MonoBehaviour
                     i = player.Deserialize(data, i, saveVersion);
                     Players.Add(player);
                 }
-                EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == 0));
-                EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == -1));
-                EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == -2));
-                EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == -3));
-                EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == -4));
             }
             catch (Exception exp)
             {
@@ -1253,11 +1248,6 @@ public class DataManager : MonoBehaviour
                     i = player.Deserialize(data, i, saveVersion);
                     Players.Add(player);
                 }
-                EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == 0));
-                EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == -1));
-                EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == -2));
-                EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == -3));
-                EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == -4));
                 Debug.Log("Players Deserialized");
             }
             else
@@ -1266,6 +1256,11 @@ public class DataManager : MonoBehaviour
                 yield break;
             }
         }
+        EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == 0));
+        EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == -1));
+        EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == -2));
+        EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == -3));
+        EmptyPlayers.AddRange(Players.FindAll(p => p.ClubID == -4));
 
         _playersInit = true;
 
