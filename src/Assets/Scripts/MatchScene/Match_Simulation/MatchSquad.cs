@@ -600,7 +600,7 @@ public class MatchSquad
 		{
 			float num = 0f;
 			float num2 = 0f;
-			float styleRating = (_manager != null && _assManager != null && _coach != null) ? GetStyleRating() : 0f;
+			float styleRating = 0f;
 			for (int i = 0; i < 11; i++)
 			{
 				num2 += _activePlayers[i].Overall;
@@ -608,6 +608,7 @@ public class MatchSquad
 			num2 /= 11f;
 			if (_manager != null && _assManager != null && _coach != null)
 			{
+				styleRating = GetStyleRating();
 				if (_manager.GetClub() == GameController.Instance.GetMyClub())
 				{
 					if (DataManager.Instance.CurrentUser.ForceManagerToMatchYourPlayStyle == 0)
