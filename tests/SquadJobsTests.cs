@@ -111,6 +111,13 @@ public class SquadJobsTests : IDisposable
 		pitch.First(d => d._player != null).OnPressed();
 		Assert.True(TestGame.Showing<PlayerInfo_Panel>("Game Hub", "MainNav"));
 		Assert.Same(eleven[0], Hub<PlayerInfo_Panel>()._player);
+
+		// with the keepers let go, the hole in goal is his first thought when the report is opened again
+		foreach (Player keeper in club._squadController.GetPlayers().Where(p => p.Position == PlayingPosition.GK).ToList())
+			club._squadController.ReleasePlayer(keeper, false);
+		report.BringIn();
+		Engine.RunFrames(1);
+		Assert.Equal(I2.Loc.ScriptLocalization.ManagersAdvFirstStringHoles, ManagerAdvice_Panel.GetManagersThoughts1());
 	}
 
 	[Fact]

@@ -169,8 +169,8 @@ public class ManagerAdvice_Panel : BasePanel
                             PlayerAdvice_Display display = Instantiate(_playerPrefab);
                             display.SetParent(this);
                             _firstString[i] = display;
-                            AddPriority(AdvicePriority.FirstStringHoles);
                         }
+                        AddPriority(AdvicePriority.FirstStringHoles);
                         _firstString[i].SetPlayer(null, SquadStatus.FirstString, 0f, fsReqs[i], PlayerAdvice_Display.ManagerAdvice.None);
                     }
                 }
