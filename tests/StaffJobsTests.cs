@@ -417,6 +417,29 @@ public class StaffJobsTests : IDisposable
 	}
 
 	[Fact]
+	public void TheManagerTurnedDownForABetterDealThanTheCoachHiredOnMoreThanHimCanStayOnUnhappy()
+	{
+		Club myClub = StartCareer();
+		Staff manager = myClub.GetStaffMember(StaffType.Manager);
+		myClub._staffController.Fire(myClub.GetStaffMember(StaffType.Coach), true, false);
+		Staff coach = DataManager.Instance.Staff.First(s => s.Position == StaffType.Coach && s.GetClub() == null);
+
+		// a coach taken on for more than the manager earns: the next day the manager asks for a better deal, turned down
+		myClub._staffController.Hire(coach, manager.Wage + 1000, 0);
+		Advance();
+		ReadUntil("ManagerWantsImprovedDeal");
+		float morale = manager.Morale;
+		// a draw from the half in which he stays on rather than resigning
+		UnityEngine.Random.InitState(2);
+		PanelManager.Instance.GetTickerTapePopUp().OnDecline();
+		Engine.RunFrames(1);
+
+		Assert.Same(manager, myClub.GetStaffMember(StaffType.Manager));
+		Assert.Equal(Math.Max(0f, morale - 50f), manager.Morale);
+		AssertNothingThrown();
+	}
+
+	[Fact]
 	public void TheManagerAndTheCoachAreMadeToPlayTheUsersStyle()
 	{
 		Club myClub = StartCareer();

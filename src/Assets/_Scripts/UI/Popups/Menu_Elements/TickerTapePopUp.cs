@@ -995,7 +995,7 @@ public class TickerTapePopUp : BasePanel
                 {
                     break;
                 }
-                if (UnityEngine.Random.Range(0, 50) < 50)
+                if (UnityEngine.Random.Range(0, 100) < 50)
                 {
                     thisEntry.GetMsgStaff().GetClub()._staffController.Fire(thisEntry.GetMsgStaff(), false, false, false);
                     MoraleManager.AdjustBoardConfidenceInYouByPercentage(-40);
