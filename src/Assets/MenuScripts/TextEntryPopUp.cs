@@ -232,9 +232,10 @@ public class TextEntryPopUp : BasePanel
             }
             else if (competitionID != null)
             {
+                CompetitionManager.SetCompetitionName(competitionID, inputField.text);
+
                 if (OnCompetitionNameChanged != null)
                 {
-                    CompetitionManager.SetCompetitionName(competitionID, inputField.text);
                     OnCompetitionNameChanged.Invoke();
                 }
             }
