@@ -59,7 +59,7 @@ public class StatsChangeManager : MonoBehaviour
         {
             var json = DataManager.ToJSON(statChanges);
 
-			StreamWriter writer = new StreamWriter(Application.streamingAssetsPath + "/StatChange.txt");
+			StreamWriter writer = new StreamWriter(DataManager.Instance.GlobalFilePath + "StatChange.txt");
             writer.Write(json);
             writer.Close();
         }
