@@ -154,7 +154,8 @@ public class StartJobsTests : IDisposable
 		Assert.Equal(club.GetMonthlyWageCalc(), user.monthlyWage);
 		Assert.False(user.playingAnyClubMode);
 
-		// a month on with the hub's Advance, what came up closed, what needs reading read, the matches played on their days
+		// a month on with the hub's Advance, what came up closed, what needs reading read, the matches played on their days,
+		// back on the home screen whose button it is (Advance opens the mail box on mail that needs a reply)
 		DateTime monthOn = DateManager.GetDate().AddDays(30);
 		for (int presses = 0; DateManager.GetDate() < monthOn && presses < 60; presses++)
 		{
@@ -162,6 +163,8 @@ public class StartJobsTests : IDisposable
 			TestGame.ReadEverything();
 			if (GameController.Instance.IsMatchDay())
 				TestGame.PlayMatch(GameController.Instance.GetTodaysFixture());
+			PanelManager.Instance.GoToHomeScreenPanel();
+			Engine.RunFrames(1);
 			PanelManager.Instance.homeScreen.AdvancePressed();
 			Assert.True(Engine.RunUntil(() => !CalendarDisplay._isActive, TestGame.MaxFrames));
 		}
